@@ -1,0 +1,908 @@
+#region Using Directives
+
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using VectorDraw.Geometry;
+using VectorDraw.Professional.vdObjects;
+using Settings;
+using ShapeLibrary;
+using App.Grid;
+using App.Support;
+
+#endregion
+
+// ReSharper disable once CheckNamespace
+
+namespace AldaVio
+{
+    public partial class frmEquipmentLibrary : XtraForm
+    {
+        #region "Workspace access"
+
+        /// <summary>
+        /// Every helper here takes loosely typed arguments and casts them to the concrete type at
+        /// the call. A wrong type throws InvalidCastException at that cast. A null passes the cast
+        /// and then fails on the member access with NullReferenceException. The workspace getters
+        /// below only read members and never cache them.
+        /// </summary>
+        internal static object GetProgramIcon(object workspace)
+        {
+            return ((Workspace)workspace).ProgramIcon;
+        }
+
+        internal static object GetDataAccess(object workspace)
+        {
+            return ((Workspace)workspace).DataAccess;
+        }
+
+        internal static object GetManufacturersCollection(object dataAccess)
+        {
+            return ((DataAccess)dataAccess).GlobalManufacturersCollection;
+        }
+
+        internal static object GetEquipmentConnection(object workspace)
+        {
+            return ((Workspace)workspace).GlobalEquipmentConnection;
+        }
+
+        internal static object GetCommunityConnection(object workspace)
+        {
+            return ((Workspace)workspace).GlobalCommunityConnection;
+        }
+
+        internal static object GetWorkspaceItem(object workspace)
+        {
+            return ((Workspace)workspace).GetItem();
+        }
+
+        internal static AppModes GetAppMode(object workspace)
+        {
+            return ((Workspace)workspace).AppMode;
+        }
+
+        internal static object GetWorkspaceHandle(object workspace)
+        {
+            return ((Workspace)workspace).GetHandle();
+        }
+
+        #endregion
+
+        #region "Settings"
+
+        /// <summary>
+        /// Section and key must be strings or null. Any other type throws at the cast before the
+        /// settings store is reached.
+        /// </summary>
+        internal static object GetProjectSetting(SettingsPaths sp, object section, object key)
+        {
+            return SettingsUtilities.GetProjectSetting(sp, (string)section, (string)key);
+        }
+
+        /// <summary>
+        /// The second argument is passed to the store as its section and the third as the value.
+        /// Both must be strings or null.
+        /// </summary>
+        internal static void SetProjectSetting(SettingsPaths sp, object section, object value)
+        {
+            SettingsUtilities.SetProjectSetting(sp, (string)section, (string)value);
+        }
+
+        #endregion
+
+        #region "Event wiring"
+
+        /// <summary>
+        /// Each call adds the handler once more, so wiring the same handler twice makes it run
+        /// twice per event. Nothing here removes handlers.
+        /// </summary>
+        internal static void AddPositionChangedHandler(object bindingSource, object handler)
+        {
+            ((BindingSource)bindingSource).PositionChanged += (EventHandler)handler;
+        }
+
+        /// <summary>
+        /// RunWorkerCompleted is raised on the thread that started the worker when that thread has
+        /// a synchronization context, usually the UI thread. Its handler may touch controls.
+        /// </summary>
+        internal static void AddRunWorkerCompletedHandler(object worker, object handler)
+        {
+            ((BackgroundWorker)worker).RunWorkerCompleted += (RunWorkerCompletedEventHandler)handler;
+        }
+
+        /// <summary>
+        /// DoWork runs on a pool thread, so its handler must not touch controls except through
+        /// Control.Invoke.
+        /// </summary>
+        internal static void AddDoWorkHandler(object worker, object handler)
+        {
+            ((BackgroundWorker)worker).DoWork += (DoWorkEventHandler)handler;
+        }
+
+        internal static void AddActivatedHandler(object form, object handler)
+        {
+            ((Form)form).Activated += (EventHandler)handler;
+        }
+
+        internal static void AddPropertyChangedHandler(object displayProperty, object handler)
+        {
+            ((DisplayPropertyInfo)displayProperty).PropertyChanged += (PropertyChangedEventHandler)handler;
+        }
+
+        internal static void AddCurrentItemChangedHandler(object bindingSource, object handler)
+        {
+            ((BindingSource)bindingSource).CurrentItemChanged += (EventHandler)handler;
+        }
+
+        #endregion
+
+        #region "Parsing and text"
+
+        internal static object GetProductName()
+        {
+            return Application.ProductName;
+        }
+
+        /// <summary>
+        /// bool.Parse ignores case and surrounding white space, so " True " and "false" both parse.
+        /// A null string throws ArgumentNullException, and any other text throws FormatException.
+        /// </summary>
+        internal static bool ParseBool(object text)
+        {
+            return bool.Parse((string)text);
+        }
+
+        /// <summary>
+        /// The accepted range is -32768 to 32767, so "40000" throws OverflowException. Parsing
+        /// follows the current culture, and a null string throws ArgumentNullException.
+        /// </summary>
+        internal static short ParseShort(object text)
+        {
+            return short.Parse((string)text);
+        }
+
+        /// <summary>
+        /// Parsing uses the current culture. Values outside the Int32 range throw
+        /// OverflowException, and non-numeric text throws FormatException.
+        /// </summary>
+        internal static int ParseInt(object text)
+        {
+            return int.Parse((string)text);
+        }
+
+        /// <summary>
+        /// string.Concat treats a null part as empty, so ("a", null, "c") gives "ac".
+        /// </summary>
+        internal static object ConcatThree(object first, object second, object third)
+        {
+            return string.Concat((string)first, (string)second, (string)third);
+        }
+
+        internal static object ConcatTwo(object first, object second)
+        {
+            return string.Concat((string)first, (string)second);
+        }
+
+        /// <summary>
+        /// The argument binds to the single-object overload, so an object[] passed in counts as one
+        /// value and fills only {0}. A null format throws ArgumentNullException. An index above {0}
+        /// throws FormatException.
+        /// </summary>
+        internal static object FormatText(object format, object arg)
+        {
+            return string.Format((string)format, arg);
+        }
+
+        internal static void WriteLine(object text)
+        {
+            Console.WriteLine((string)text);
+        }
+
+        /// <summary>
+        /// Only the cast to string happens here; the result is whatever StubHelpers.Echo returns.
+        /// </summary>
+        internal static object LookupString(object text)
+        {
+            return StubHelpers.Echo((string)text);
+        }
+
+        internal static object ToLowerText(object text)
+        {
+            // This follows the current culture, so results can differ between machines for some
+            // letters.
+            return ((string)text).ToLower();
+        }
+
+        internal static object SplitText(object text, object separators)
+        {
+            // A null or empty separator array splits on white space. Adjacent separators yield
+            // empty entries, so "a,,b" split on ',' gives three parts.
+            return ((string)text).Split((char[])separators);
+        }
+
+        /// <summary>
+        /// Strings are compared ordinally and case-sensitively. Two nulls compare equal, and null
+        /// never equals "".
+        /// </summary>
+        internal static bool TextEquals(object left, object right)
+        {
+            return (string)left == (string)right;
+        }
+
+        internal static bool TextNotEquals(object left, object right)
+        {
+            return (string)left != (string)right;
+        }
+
+        internal static bool IsNullOrEmptyText(object text)
+        {
+            // True for both null and "", so callers cannot tell the two apart through this check.
+            return string.IsNullOrEmpty((string)text);
+        }
+
+        internal static object GetExceptionMessage(object exception)
+        {
+            return ((Exception)exception).Message;
+        }
+
+        #endregion
+
+        #region "Enumeration and disposal"
+
+        /// <summary>
+        /// MoveNext throws InvalidOperationException if the underlying collection changed after the
+        /// enumerator was made.
+        /// </summary>
+        internal static bool MoveNextItem(object enumerator)
+        {
+            return ((IEnumerator)enumerator).MoveNext();
+        }
+
+        /// <summary>
+        /// Current is only meaningful after MoveNext has returned true.
+        /// </summary>
+        internal static object GetEnumeratorCurrent(object enumerator)
+        {
+            return ((IEnumerator)enumerator).Current;
+        }
+
+        internal static void ClearCollection(object collection)
+        {
+            ((CollectionBase)collection).Clear();
+        }
+
+        /// <summary>
+        /// Dispose may be called more than once on types that follow the usual disposal pattern.
+        /// The object must not be used after this call.
+        /// </summary>
+        internal static void DisposeObject(object disposable)
+        {
+            ((IDisposable)disposable).Dispose();
+        }
+
+        #endregion
+
+        #region "Controls and forms"
+
+        internal static void SetFormIcon(object form, object icon)
+        {
+            ((Form)form).Icon = (Icon)icon;
+        }
+
+        internal static void SetControlText(object control, object text)
+        {
+            ((Control)control).Text = (string)text;
+        }
+
+        internal static object GetControlText(object control)
+        {
+            return ((Control)control).Text;
+        }
+
+        internal static object GetControlName(object control)
+        {
+            return ((Control)control).Name;
+        }
+
+        /// <summary>
+        /// Invoke blocks the caller until the UI thread has run the delegate. Calling it from a
+        /// worker while the UI thread waits on that worker deadlocks both threads. It throws if the
+        /// control's handle has not been created.
+        /// </summary>
+        internal static object InvokeControl(object control, object method)
+        {
+            return ((Control)control).Invoke((Delegate)method);
+        }
+
+        /// <summary>
+        /// The array elements are matched to the delegate's parameters by position. A count or type
+        /// mismatch throws when the delegate runs.
+        /// </summary>
+        internal static object InvokeControlWithArgs(object control, object method, object args)
+        {
+            return ((Control)control).Invoke((Delegate)method, (object[])args);
+        }
+
+        internal static void SetControlEnabled(object control, bool enabled)
+        {
+            ((Control)control).Enabled = enabled;
+        }
+
+        internal static void SetControlVisible(object control, bool visible)
+        {
+            ((Control)control).Visible = visible;
+        }
+
+        /// <summary>
+        /// Focus returns false when the control cannot take focus, for example while hidden or
+        /// disabled. Callers should check the result rather than assume focus moved.
+        /// </summary>
+        internal static bool FocusControl(object control)
+        {
+            return ((Control)control).Focus();
+        }
+
+        internal static void RefreshControl(object control)
+        {
+            ((Control)control).Refresh();
+        }
+
+        internal static void ShowControl(object control)
+        {
+            ((Control)control).Show();
+        }
+
+        /// <summary>
+        /// ResumeLayout pairs with an earlier SuspendLayout. Extra calls have no effect beyond a
+        /// layout pass.
+        /// </summary>
+        internal static void ResumeControlLayout(object control)
+        {
+            ((Control)control).ResumeLayout();
+        }
+
+        /// <summary>
+        /// Closing a form shown modally hides it but does not dispose it. Disposal is left to
+        /// whoever showed it.
+        /// </summary>
+        internal static void CloseForm(object form)
+        {
+            ((Form)form).Close();
+        }
+
+        /// <summary>
+        /// The form is not disposed when ShowDialog returns, so the caller owns its disposal. The
+        /// owner is the active window.
+        /// </summary>
+        internal static DialogResult ShowDialogForm(object form)
+        {
+            return ((Form)form).ShowDialog();
+        }
+
+        /// <summary>
+        /// Passing an explicit owner keeps the dialog above that window.
+        /// </summary>
+        internal static DialogResult ShowDialogOwned(object form, object owner)
+        {
+            return ((Form)form).ShowDialog((IWin32Window)owner);
+        }
+
+        /// <summary>
+        /// The library form is handed to the button map itself, so the cast requires this exact
+        /// form type.
+        /// </summary>
+        internal static void ApplyButtonMap(object buttonMap, object library, object workspace)
+        {
+            ((ucButtonMap)buttonMap).Init((frmEquipmentLibrary)library, (Workspace)workspace);
+        }
+
+        internal static void DrawColumnHeader(object e)
+        {
+            GridPainting.DrawColumnHeader((ColumnHeaderCustomDrawEventArgs)e);
+        }
+
+        internal static void InitDescriptorPositions2(object descriptorLocations, object fileName)
+        {
+            ((ucDescriptorLocations)descriptorLocations).InitDescriptorPositions((string)fileName);
+        }
+
+        internal static int GetMouseX(object e)
+        {
+            return ((MouseEventArgs)e).X;
+        }
+
+        internal static int GetMouseY(object e)
+        {
+            return ((MouseEventArgs)e).Y;
+        }
+
+        /// <summary>
+        /// DoEvents processes queued messages immediately. This can re-enter event handlers of this
+        /// form, including the one calling it, before this call returns.
+        /// </summary>
+        internal static void DoEvents()
+        {
+            Application.DoEvents();
+        }
+
+        #endregion
+
+        #region "Timers, binding and background work"
+
+        /// <summary>
+        /// This is a Windows Forms timer, so its Tick event runs on the UI thread. It only fires
+        /// while messages are being pumped.
+        /// </summary>
+        internal static void SetTimerEnabled(object timer, bool enabled)
+        {
+            ((Timer)timer).Enabled = enabled;
+        }
+
+        /// <summary>
+        /// The interval is in milliseconds and must be at least 1. Zero or a negative value throws
+        /// ArgumentOutOfRangeException.
+        /// </summary>
+        internal static void SetTimerInterval(object timer, int interval)
+        {
+            ((Timer)timer).Interval = interval;
+        }
+
+        /// <summary>
+        /// Pass true when the item schema changed so bound controls rebuild their columns. Pass
+        /// false to refresh values only.
+        /// </summary>
+        internal static void ResetBindings2(object bindingSource, bool metadataChanged)
+        {
+            ((BindingSource)bindingSource).ResetBindings(metadataChanged);
+        }
+
+        /// <summary>
+        /// Assigning a data source resets the position and raises the binding source's change
+        /// events. Handlers wired above may fire during this call.
+        /// </summary>
+        internal static void SetDataSource(object bindingSource, object dataSource)
+        {
+            ((BindingSource)bindingSource).DataSource = dataSource;
+        }
+
+        /// <summary>
+        /// Current is null when the list is empty.
+        /// </summary>
+        internal static object GetCurrentItem(object bindingSource)
+        {
+            return ((BindingSource)bindingSource).Current;
+        }
+
+        internal static bool GetIsBusy(object worker)
+        {
+            return ((BackgroundWorker)worker).IsBusy;
+        }
+
+        /// <summary>
+        /// Calling this while the worker is still busy throws InvalidOperationException. GetIsBusy
+        /// should be checked first.
+        /// </summary>
+        internal static void RunWorkerAsync2(object worker)
+        {
+            ((BackgroundWorker)worker).RunWorkerAsync();
+        }
+
+        /// <summary>
+        /// PropertyName may be null or empty, which by convention means all properties changed.
+        /// </summary>
+        internal static object GetPropertyName(object e)
+        {
+            return ((PropertyChangedEventArgs)e).PropertyName;
+        }
+
+        #endregion
+
+        #region "Drawing and blocks"
+
+        internal static void EnsureDwgDefaults(object document, object name)
+        {
+            ValidateDwg.EnsureAldaVioDefaults((vdDocument)document, (string)name);
+        }
+
+        internal static void SetCreateBlockDocument(object createBlock, object document)
+        {
+            ((CreateBlock)createBlock).Document = (vdDocument)document;
+        }
+
+        internal static object GetCreateBlockDocument(object createBlock)
+        {
+            return ((CreateBlock)createBlock).Document;
+        }
+
+        internal static void SetLibEditMode(object createBlock, bool value)
+        {
+            ((CreateBlock)createBlock).LibEditMode = value;
+        }
+
+        /// <summary>
+        /// This returns whatever CreateBlockInDrawing produces, still typed as object. The system
+        /// and equipment arguments are cast to their concrete types before the call.
+        /// </summary>
+        internal static object CreateBlockInDrawing2(object createBlock, bool UseDefaultBlockNames, object insertionPoint, object blockName, bool Silent, object displayProperty, object system, object equipment)
+        {
+            return ((CreateBlock)createBlock).CreateBlockInDrawing(UseDefaultBlockNames, (gPoint)insertionPoint, (string)blockName, Silent, (DisplayPropertyInfo)displayProperty, (Systems)system, (AldaVio.GlobalDataAccess.Equipment)equipment);
+        }
+
+        internal static void SetSystemName(object system, object value)
+        {
+            ((Systems)system).Sysname = (string)value;
+        }
+
+        internal static void SetSystemAlias(object system, object value)
+        {
+            ((Systems)system).Alias = (string)value;
+        }
+
+        internal static void SetSystemLocation(object system, object value)
+        {
+            ((Systems)system).Location = (string)value;
+        }
+
+        #endregion
+
+        #region "Display properties"
+
+        internal static void SetCreationMode(object displayProperty, CreationModes value)
+        {
+            ((DisplayPropertyInfo)displayProperty).CreationMode = value;
+        }
+
+        internal static CreationModes GetCreationMode(object displayProperty)
+        {
+            return ((DisplayPropertyInfo)displayProperty).CreationMode;
+        }
+
+        internal static object GetBodyColor(object displayProperty)
+        {
+            return ((DisplayPropertyInfo)displayProperty).BodyColor;
+        }
+
+        internal static void SetShapeMode(object displayProperty, ShapeModes value)
+        {
+            ((DisplayPropertyInfo)displayProperty).ShapeMode = value;
+        }
+
+        internal static ShapeModes GetShapeMode(object displayProperty)
+        {
+            return ((DisplayPropertyInfo)displayProperty).ShapeMode;
+        }
+
+        internal static void SetStockShapeNumber(object displayProperty, int value)
+        {
+            ((DisplayPropertyInfo)displayProperty).StockShapeNumber = value;
+        }
+
+        internal static void SetBottomBulgeFactor(object displayProperty, double value)
+        {
+            ((DisplayPropertyInfo)displayProperty).BottomBulgeFactor = value;
+        }
+
+        internal static void SetLeftBulgeFactor(object displayProperty, double value)
+        {
+            ((DisplayPropertyInfo)displayProperty).LeftBulgeFactor = value;
+        }
+
+        internal static void SetTopBulgeFactor(object displayProperty, double value)
+        {
+            ((DisplayPropertyInfo)displayProperty).TopBulgeFactor = value;
+        }
+
+        internal static void SetRightBulgeFactor(object displayProperty, double value)
+        {
+            ((DisplayPropertyInfo)displayProperty).RightBulgeFactor = value;
+        }
+
+        internal static void SetTearBottomSide(object displayProperty, bool value)
+        {
+            ((DisplayPropertyInfo)displayProperty).TearBottom = value;
+        }
+
+        internal static void SetTearLeftSide(object displayProperty, bool value)
+        {
+            ((DisplayPropertyInfo)displayProperty).TearLeftSide = value;
+        }
+
+        internal static void SetTearRightSide(object displayProperty, bool value)
+        {
+            ((DisplayPropertyInfo)displayProperty).TearRightSide = value;
+        }
+
+        internal static void SetTearTopSide(object displayProperty, bool value)
+        {
+            ((DisplayPropertyInfo)displayProperty).TearTop = value;
+        }
+
+        internal static void SetVerticallyCenterPins(object displayProperty, bool value)
+        {
+            ((DisplayPropertyInfo)displayProperty).VerticallyCenterPins = value;
+        }
+
+        internal static void SetTextOutSide(object displayProperty, bool value)
+        {
+            ((DisplayPropertyInfo)displayProperty).TextOutSide = value;
+        }
+
+        internal static void SetMechanicalViewRule(object displayProperty, MechanicalViewRules value)
+        {
+            ((DisplayPropertyInfo)displayProperty).MechanicalViewRule = value;
+        }
+
+        /// <summary>
+        /// Pass true before a batch of the setters below and false afterwards, so the batch is
+        /// bracketed by one freeze and one release.
+        /// </summary>
+        internal static void FreezePropertyEvents(object displayProperty, bool freeze)
+        {
+            ((DisplayPropertyInfo)displayProperty).FreezePropertyChangedEvent(freeze);
+        }
+
+        #endregion
+
+        #region "Stock shapes"
+
+        internal static void SetShapeImage(object shape, object image)
+        {
+            ((StockShapesInfo)shape).ShapeImage = (Image)image;
+        }
+
+        internal static void SetDescription(object shape, object value)
+        {
+            ((StockShapesInfo)shape).Description = (string)value;
+        }
+
+        internal static void SetShapeNumber(object shape, int value)
+        {
+            ((StockShapesInfo)shape).ShapeNumber = value;
+        }
+
+        internal static int GetShapeNumber(object shape)
+        {
+            return ((StockShapesInfo)shape).ShapeNumber;
+        }
+
+        internal static void SetForceCenter(object shape, bool value)
+        {
+            ((StockShapesInfo)shape).ForceCenter = value;
+        }
+
+        internal static bool GetForceCenter(object shape)
+        {
+            return ((StockShapesInfo)shape).ForceCenter;
+        }
+
+        internal static void SetTearBottom(object shape, bool value)
+        {
+            ((StockShapesInfo)shape).TearBottom = value;
+        }
+
+        internal static bool GetTearBottom(object shape)
+        {
+            return ((StockShapesInfo)shape).TearBottom;
+        }
+
+        internal static void SetTearLeft(object shape, bool value)
+        {
+            ((StockShapesInfo)shape).TearLeft = value;
+        }
+
+        internal static bool GetTearLeft(object shape)
+        {
+            return ((StockShapesInfo)shape).TearLeft;
+        }
+
+        internal static void SetTearRight(object shape, bool value)
+        {
+            ((StockShapesInfo)shape).TearRight = value;
+        }
+
+        internal static bool GetTearRight(object shape)
+        {
+            return ((StockShapesInfo)shape).TearRight;
+        }
+
+        internal static void SetTearTop(object shape, bool value)
+        {
+            ((StockShapesInfo)shape).TearTop = value;
+        }
+
+        internal static bool GetTearTop(object shape)
+        {
+            return ((StockShapesInfo)shape).TearTop;
+        }
+
+        internal static void SetBulgeRight(object shape, double value)
+        {
+            ((StockShapesInfo)shape).BulgeRight = value;
+        }
+
+        internal static void SetBulgeLeft(object shape, double value)
+        {
+            ((StockShapesInfo)shape).BulgeLeft = value;
+        }
+
+        internal static double GetBulgeLeft(object shape)
+        {
+            return ((StockShapesInfo)shape).BulgeLeft;
+        }
+
+        internal static bool GetTextOutside(object shape)
+        {
+            return ((StockShapesInfo)shape).TextOutside;
+        }
+
+        internal static void SetShapeFileImage(object shapeFile, object image)
+        {
+            ((ShapeFileInfo)shapeFile).ShapeImage = (Image)image;
+        }
+
+        #endregion
+
+        #region "Symbols"
+
+        /// <summary>
+        /// This sets the symbol's title.
+        /// </summary>
+        internal static void SetTargetName(object symbol, object value)
+        {
+            ((Symbol)symbol).SetTitle((string)value);
+        }
+
+        /// <summary>
+        /// This sets the symbol's category.
+        /// </summary>
+        internal static void SetTargetTitle(object symbol, object value)
+        {
+            ((Symbol)symbol).SetCategory((string)value);
+        }
+
+        /// <summary>
+        /// This sets the symbol's notes.
+        /// </summary>
+        internal static void SetTargetPath(object symbol, object value)
+        {
+            ((Symbol)symbol).SetNotes((string)value);
+        }
+
+        internal static void SetTargetBitmap(object symbol, object bitmap)
+        {
+            ((Symbol)symbol).SetThumbnail((Bitmap)bitmap);
+        }
+
+        #endregion
+
+        #region "File system"
+
+        /// <summary>
+        /// This lists only the immediate subdirectories. It throws DirectoryNotFoundException if
+        /// the directory no longer exists.
+        /// </summary>
+        internal static object GetDirectories2(object directory)
+        {
+            return ((DirectoryInfo)directory).GetDirectories();
+        }
+
+        internal static object GetFullName(object info)
+        {
+            return ((FileSystemInfo)info).FullName;
+        }
+
+        internal static object GetItemName(object info)
+        {
+            return ((FileSystemInfo)info).Name;
+        }
+
+        #endregion
+
+        #region "Images"
+
+        /// <summary>
+        /// Generated resource properties return a new image on each access, so the caller owns the
+        /// returned instance and repeated calls do not share one.
+        /// </summary>
+        internal static object GetLibraryImage0()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1280;
+        }
+
+        internal static object GetLibraryImage2()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1282;
+        }
+
+        internal static object GetLibraryImage3()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1283;
+        }
+
+        internal static object GetLibraryImage4()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1284;
+        }
+
+        internal static object GetLibraryImage5()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1285;
+        }
+
+        internal static object GetLibraryImage7()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1287;
+        }
+
+        internal static object GetLibraryImage8()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1288;
+        }
+
+        internal static object GetLibraryImage9()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1289;
+        }
+
+        internal static object GetLibraryImage10()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12810;
+        }
+
+        internal static object GetLibraryImage11()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12811;
+        }
+
+        internal static object GetLibraryImage12()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12812;
+        }
+
+        internal static object GetLibraryImage13()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12813;
+        }
+
+        internal static object GetLibraryImage14()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12814;
+        }
+
+        internal static object GetLibraryImage15()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12815;
+        }
+
+        internal static object Get3dRackEnclosureImage()
+        {
+            return SyroTia.Properties.Resources._3dRack_Enclosure128;
+        }
+
+        internal static object Get3dRackTrayImage()
+        {
+            return SyroTia.Properties.Resources._3d_rackTray128;
+        }
+
+        internal static object Get3dHalfRightImage()
+        {
+            return SyroTia.Properties.Resources._3d_half_right128;
+        }
+
+        /// <summary>
+        /// This image is returned when no preview is available, and like the others it is a fresh
+        /// instance on each call.
+        /// </summary>
+        internal static object GetNoPreviewImage()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_ilNoPrev0;
+        }
+
+        #endregion
+    }
+}

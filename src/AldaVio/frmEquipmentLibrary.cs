@@ -1,0 +1,393 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraGrid.Views.Grid;
+using EntitySpaces.Interfaces;
+using App.Grid;
+using App.Support;
+using ShapeLibrary;
+using AldaVio.GlobalDataAccess;
+
+namespace AldaVio
+{
+    /// <summary>
+    /// Manages and controls <b>Equipments Library</b> window
+    /// </summary>
+    public partial class frmEquipmentLibrary : DevExpress.XtraEditors.XtraForm
+    {
+        #region Events
+
+        #region Retrieves the data from the DB
+        /// <summary>
+        /// Retrieves the data from the DB. Is a worker whose main purpose
+        /// is not to lock the UI while querying the database.
+        /// </summary>
+        private void LoadEquipmentInBackground(object sender, DoWorkEventArgs e)
+        {
+            EquipmentCollection equips = null;
+            Int32 initialSerial = 0;
+            int previewMode;
+
+            equips = new EquipmentCollection();
+            // The collection must be pointed at the workspace's equipment connection before
+            // LoadAll. Otherwise the query runs against whatever connection the collection would
+            // use by default.
+            equips.es.Connection.Name = ((esConnectionElement)GetEquipmentConnection(workspace)).Name;
+            equips.LoadAll();
+
+            // 0 = no previews, 1 = all equipments, 2 = approved equipments only
+            previewMode = ParseShort(GetProjectSetting(SettingsPaths.Application,
+                ResourceLookup.StringTable.GetString(35610), ResourceLookup.StringTable.GetString(35652)));
+
+            // A zero mode ends the worker before any block preview is generated. The count of
+            // saved previews is then never written out.
+            if (previewMode == 0)
+                return;
+
+            foreach (Equipment e1 in equips)
+            {
+                // Any mode value other than 1 or 2 matches no equipment, so nothing is saved. The
+                // count is still written as zero.
+                if (previewMode == 1 || (previewMode == 2 && e1.Approved == true))
+                {
+                    // SaveEquipment returns a number that is summed into the total reported below.
+                    // For example, three approved items each returning 1 give a total of 3.
+                    initialSerial += SaveEquipment(e1, true);
+                }
+            }
+
+            WriteLine(ConcatThree(ResourceLookup.StringTable.GetString(35658), initialSerial.ToString(),
+                ResourceLookup.StringTable.GetString(35682)));
+        }
+
+        private void OnLibraryLoadCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+        }
+        #endregion
+
+        private void InitializeLibraryWork(object sender, DoWorkEventArgs e)
+        {
+            // The flag stays set while the grids and trees are rebuilt. OnSelectedObjectChanged
+            // checks it and skips preview redraws that are triggered by rebinding.
+            isInputGridBusy = true;
+
+            // This method runs on a worker thread in Standard mode, so every control update is
+            // marshalled back to the form's thread.
+            InvokeControl(this, new MethodInvoker(BindGridSources));
+            this.Invoke(new MethodInvoker(BuildNavigationTree));
+            InvokeControlWithArgs(this, new LibraryTaskDelegate(LoadShapeFiles), new object[1]);
+            InvokeControlWithArgs(this, new LibraryTaskDelegate(LoadShapeTree), new object[1]);
+            InvokeControl(this, new MethodInvoker(ResetTabSelection));
+            this.Invoke(new MethodInvoker(SetTitleText));
+
+            // The flag is not cleared if one of the invoked steps throws.
+            isInputGridBusy = false;
+        }
+
+        private void HandlePreviewClosing(object sender, CancelEventArgs e)
+        {
+        }
+
+        private void OnClosingSaveSettings(object sender, CancelEventArgs e)
+        {
+            ApplyButtonMap(barManager, this, workspace);
+        }
+
+        private void HandleIdleEvent(object sender, EventArgs e)
+        {
+        }
+
+        private void UpdateControlsEnabled(object sender, ListChangedEventArgs e)
+        {
+            // Edit and delete are re-enabled on every list change regardless of what changed.
+            canEdit = true;
+            editItem.Enabled = canEdit;
+            deleteItem.Enabled = canEdit;
+        }
+
+        /// <summary>
+        /// Shows the current equipment in the status bar and the form caption
+        /// </summary>
+        private void UpdateStatusBarText(object sender, EventArgs e)
+        {
+            Equipment tse = null;
+
+            RefreshEquipmentDetails();
+
+            tse = equipmentBindingSource2.Current as Equipment;
+
+            // Without a name or a manufacturer there is nothing to build the caption from. The
+            // status bar and caption keep their previous text.
+            if (tse == null || tse.EquipmentName == null || tse.UpToManufacturersByFKManufacturer == null)
+                return;
+
+            SetControlText(this, string.Format((string)LookupString(ResourceLookup.StringTable.GetString(36170)),
+                tse.UpToManufacturersByFKManufacturer.ManufacturerName, tse.EquipmentName, tse.es.Connection.Name, GetProductName()));
+
+            SetSbText(string.Format((string)LookupString(ResourceLookup.StringTable.GetString(36234)),
+                tse.EquipmentName.ToString(), tse.InputsCollectionByFKEquip.Count.ToString(), tse.OutputsCollectionByFkEquipment.Count.ToString()));
+
+            // The signal grids are initialised only when selectAllCheck is checked. The signals
+            // tab is focused first and the equipment tab is then restored, so the user's view does
+            // not change.
+            if (!selectAllCheck.Checked)
+                return;
+
+            FocusControl(signalsTabPage);
+            inputsGrid.ForceInitialize();
+            outputsGrid.ForceInitialize();
+            FocusControl(equipmentTabPage);
+            SetTimerEnabled(previewTimer, true);
+        }
+
+        private void OnRefreshRequested(object sender, EventArgs e)
+        {
+            CloseForm(this);
+        }
+
+        /// <summary>
+        /// Prepares grids, property editors and drawing previews when the library is loaded
+        /// </summary>
+        private void OnLibraryLoad(object sender, EventArgs e)
+        {
+            DisplayPropertyInfo selObj;
+            int previewMode;
+            bool runSymbolWorker;
+
+            // Standard mode binds the equipment grids and the locations editor. Other modes use
+            // only the shared editors that follow.
+            if (EditMode == EquipmentLibraryEditModes.Standard)
+            {
+                ResetBindings2(equipmentBindingSource2, true);
+                BindPropertyGrids();
+                DoEvents();
+                ConfigureEquipmentColumns();
+                DoEvents();
+
+                selObj = new DisplayPropertyInfo(PresetModes.UserValues);
+                propertyGrid.SelectedObject = selObj;
+                AddPropertyChangedHandler(selObj, new PropertyChangedEventHandler(SyncCreationModeSelection));
+                // The property grid's rows must already exist for these name lookups, so
+                // BindPropertyGrids and the SelectedObject assignment have to come first.
+                propertyGrid.Rows[ResourceLookup.StringTable.GetString(36306)].ChildRows[ResourceLookup.StringTable.GetString(36336)].Properties.RowEdit = locationsButtonEdit;
+            }
+
+            locationsButtonEdit.ButtonClick += new ButtonPressedEventHandler(OnLocationsButtonPressed);
+            propertyGrid.Rows[ResourceLookup.StringTable.GetString(36384)].ChildRows[ResourceLookup.StringTable.GetString(36414)].Properties.RowEdit = bodyColorButtonEdit;
+            bodyColorButtonEdit.ButtonClick += new ButtonPressedEventHandler(OnBodyColorButtonPressed);
+
+            BindSignalAndConnectorLists();
+            DoEvents();
+            AddCurrentItemChangedHandler(symbolBindingSource, new EventHandler(OnSelectedObjectChanged));
+
+            if (editMode == EquipmentLibraryEditModes.Standard)
+                SetTimerEnabled(refreshTimer, true);
+
+            drawingControl.EnsureDocument();
+            EnsureDwgDefaults(drawingControl.ActiveDocument, GetWorkspaceItem(workspace));
+            // Turn off UCS axis and tooltips in both previews
+            drawingControl.ActiveDocument.ShowUCSAxis = false;
+            drawingControl.ActiveDocument.EnableToolTips = false;
+
+            drawingControl2.EnsureDocument();
+            EnsureDwgDefaults(drawingControl2.ActiveDocument, GetWorkspaceItem(workspace));
+            drawingControl2.ActiveDocument.ShowUCSAxis = false;
+            drawingControl2.ActiveDocument.EnableToolTips = false;
+            DoEvents();
+
+            // Outside Standard mode the library setup runs synchronously on the UI thread. In
+            // Standard mode it goes to libraryWorker, which is started only when the worker is not
+            // already busy.
+            if (editMode != EquipmentLibraryEditModes.Standard)
+            {
+                this.InitializeLibraryWork(null, null);
+            }
+            else if (!GetIsBusy(libraryWorker))
+            {
+                libraryWorker.RunWorkerAsync();
+            }
+
+            if (EditMode != EquipmentLibraryEditModes.Standard)
+            {
+                // In non-Standard mode the property grid's SelectedObject is never assigned in
+                // this method. It must already have been set, or the method throws.
+                selObj = (DisplayPropertyInfo)propertyGrid.SelectedObject;
+                if (selObj == null)
+                    throw new NullReferenceException(ResourceLookup.StringTable.GetString(36558));
+                SetCreationMode(selObj, CreationModes.FunctionalBlock);
+                UpdatePreview(drawingControl.ActiveDocument);
+            }
+            else
+            {
+                // RefreshBindings must run before the selected object is read.
+                this.RefreshBindings(null, null);
+                selObj = (DisplayPropertyInfo)propertyGrid.SelectedObject;
+                if (selObj == null)
+                    throw new NullReferenceException(ResourceLookup.StringTable.GetString(36496));
+                SetCreationMode(selObj, CreationModes.FunctionalBlock);
+            }
+            DoEvents();
+
+            // If the setting is missing or unparsable, int.TryParse writes 0 to the out value. The
+            // preset 1 is then lost, and previews stay off.
+            previewMode = 1;
+            int.TryParse((string)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36620),
+                ResourceLookup.StringTable.GetString(36662)), out previewMode);
+
+            if (previewMode != 0)
+            {
+                // Any exception while starting the preview worker is swallowed so the form still
+                // opens.
+                try
+                {
+                    RunWorkerAsync2(previewWorker);
+                }
+                catch
+                {
+                }
+            }
+
+            // bool.TryParse likewise sets the value to false on failure. A non-boolean setting
+            // therefore disables the symbol worker even though the default passed in is true.
+            runSymbolWorker = true;
+            bool.TryParse((string)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36668),
+                true.ToString()), out runSymbolWorker);
+
+            if (runSymbolWorker)
+                RunWorkerAsync2(symbolWorker);
+
+            DoEvents();
+            ApplyPaletteSettings();
+
+            equipmentGridView.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(OnFocusedRowChangedNoOp);
+            equipmentGridView.SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(OnSelectionChangedNoOp);
+            SetTimerEnabled(startupTimer, true);
+
+            // OnSelectedObjectChanged ignores symbol changes until this point. This keeps the
+            // bindings made during loading from switching the creation mode.
+            IsLocked = true;
+            DoEvents();
+        }
+
+        /// <summary>
+        /// Applies the current symbol to the property object and refreshes the preview
+        /// </summary>
+        private void OnSelectedObjectChanged(object sender, EventArgs e)
+        {
+            DisplayPropertyInfo selObj;
+            Symbol symbol;
+
+            if (!IsLocked)
+                return;
+
+            selObj = (DisplayPropertyInfo)propertyGrid.SelectedObject;
+            symbol = GetCurrentItem(symbolBindingSource) as Symbol;
+
+            if (symbol == null)
+                return;
+
+            // Choosing a symbol forces the mechanical front elevation mode before the symbol is
+            // assigned.
+            SetCreationMode(selObj, CreationModes.MechanicalFrontElevation);
+            selObj.SelectedSymbol = symbol;
+
+            if (!isInputGridBusy)
+                UpdatePreview(drawingControl.ActiveDocument);
+        }
+        #endregion
+
+        #region Load tables data and preview
+
+        /// <summary>
+        /// Load signal types and connectors lists from the DB
+        /// </summary>
+        private void BindSignalAndConnectorLists()
+        {
+            SignalTypesCollection tseBlock = new SignalTypesCollection();
+            ConnectorsCollection tseConnectors;
+
+            // For signal types table
+            tseBlock.es.Connection.Name = ((esConnectionElement)GetEquipmentConnection(workspace)).Name;
+            tseBlock.QueryReset();
+            tseBlock.LoadAll();
+            tseBlock.Sort = ResourceLookup.StringTable.GetString(36702);
+
+            // The data source is cleared first so the bound controls drop the old collection
+            // before the new one is attached.
+            SetDataSource(signalTypesSource, null);
+            signalTypesSource.DataSource = tseBlock;
+
+            // For connectors table
+            tseConnectors = new ConnectorsCollection();
+            tseConnectors.es.Connection.Name = ((esConnectionElement)GetEquipmentConnection(workspace)).Name;
+            tseConnectors.QueryReset();
+            tseConnectors.LoadAll();
+            tseConnectors.Sort = ResourceLookup.StringTable.GetString(36722);
+
+            SetDataSource(connectorsSource, null);
+            SetDataSource(connectorsSource, tseConnectors);
+        }
+
+        /// <summary>
+        /// Binds the shape and symbol lists to their grids.
+        /// </summary>
+        private void BindGridSources()
+        {
+            SetDataSource(shapesBindingSource, stockShapes);
+            shapesGrid.DataSource = shapesBindingSource;
+
+            SetDataSource(symbolBindingSource, equipmentList);
+            symbolGrid.DataSource = symbolBindingSource;
+        }
+
+        private void BindPropertyGrids()
+        {
+            // The data sources are reset to null so that reassigning the same binding source still
+            // forces both grids to rebind.
+            equipmentGrid.DataSource = null;
+            detailsGrid.DataSource = null;
+
+            equipmentGrid.DataSource = equipmentBindingSource2;
+            detailsGrid.DataSource = equipmentBindingSource2;
+            BuildDetailViews();
+        }
+
+        private void SetTitleText()
+        {
+            titleLabel.Text = StubHelpers.Echo(ResourceLookup.StringTable.GetString(35702));
+        }
+
+        internal void ResetTabSelection()
+        {
+            SetControlEnabled(addButton2, true);
+            SetControlVisible(optionsPanel, false);
+            creationModeGroup.SelectedIndex = 0;
+        }
+
+        #endregion
+
+        #region Grid Properties
+
+        /// <summary>
+        /// Repaints the grid
+        /// </summary>
+        private void DrawColumnHeaderStandard(object sender, ColumnHeaderCustomDrawEventArgs e)
+        {
+            GridPainting.DrawColumnHeader(e);
+            // Handled stops the grid from drawing its default header over the custom one.
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// <see cref="DrawColumnHeaderStandard"/>
+        /// </summary>
+        private void DrawColumnHeaderCustom(object sender, ColumnHeaderCustomDrawEventArgs e)
+        {
+            DrawColumnHeader(e);
+            e.Handled = true;
+        }
+
+        #endregion
+    }
+}

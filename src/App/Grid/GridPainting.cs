@@ -1,0 +1,120 @@
+namespace App.Grid
+{
+    using System.Runtime.CompilerServices;
+    using DevExpress.XtraGrid.Views.Base;
+    using DevExpress.XtraGrid.Views.Grid;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+
+    internal partial class GridPainting
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void DrawColumnHeader(ColumnHeaderCustomDrawEventArgs e)
+        {
+            Rectangle rectangle4 = e.Info.CaptionRect;
+            e.Info.Caption = "";
+            // The caption is blanked before the default painter runs so it draws background,
+            // borders and sort glyphs without horizontal text, leaving room for the vertical
+            // caption.
+            e.Painter.DrawObject(e.Info);
+            // A null column means a header area with no column, such as the empty space after the
+            // last one; it keeps only the default background.
+            if (e.Column == null)
+            {
+                return;
+            }
+            Graphics graphics = e.Graphics;
+            GraphicsState state = graphics.Save();
+            StringFormat format = new StringFormat();
+            format.Trimming = StringTrimming.EllipsisCharacter;
+            // DirectionVertical turns the text a quarter turn; the ellipsis trimming cuts captions
+            // longer than the header height.
+            format.FormatFlags |= StringFormatFlags.DirectionVertical;
+            graphics.DrawString(e.Column.Caption, e.Appearance.Font, e.Appearance.GetForeBrush(e.Cache), rectangle4, format);
+            // The state saved above is restored so later painting on the same Graphics is
+            // unaffected.
+            graphics.Restore(state);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SelectCellsAndRefresh(GridView e)
+        {
+            int[] selectedRows = e.GetSelectedRows();
+            if (selectedRows == null || selectedRows.Length == 0)
+            {
+                return;
+            }
+            // The first entry of GetSelectedRows is the source row; its values are copied down to
+            // every other selected cell.
+            int rowHandle = selectedRows[0];
+            GridCell[] selectedCells = e.GetSelectedCells();
+            for (int index = 0; index < selectedCells.Length; index++)
+            {
+                GridCell cell = selectedCells[index];
+                // Cells of the source row are skipped, so only other rows change.
+                if (rowHandle == cell.RowHandle)
+                {
+                    continue;
+                }
+                e.SetRowCellValue(cell.RowHandle, cell.Column, e.GetRowCellValue(rowHandle, cell.Column));
+            }
+            // One refresh after the loop redraws the grid once for all the values set.
+            e.RefreshData();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public GridPainting()
+        {
+            InitializeLicense();
+            ide(this);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object SaveGraphicsState(object e) => 
+            ((Graphics) e).Save();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetTrimming(object e, StringTrimming A_1)
+        {
+            ((StringFormat) e).Trimming = A_1;
+        }
+
+        internal static bool AlwaysFalse() => 
+            false;
+
+        internal static bool AlwaysTrue() => 
+            true;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static StringFormatFlags GetFormatFlags(object e) => 
+            ((StringFormat) e).FormatFlags;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetFormatFlags(object e, StringFormatFlags A_1)
+        {
+            ((StringFormat) e).FormatFlags = A_1;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static RectangleF ToRectangleF(Rectangle e) => 
+            e;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void DrawCaptionText(object e, object A_1, object A_2, object A_3, RectangleF A_4, object A_5)
+        {
+            ((Graphics) e).DrawString((string) A_1, (Font) A_2, (Brush) A_3, A_4, (StringFormat) A_5);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RestoreGraphicsState(object e, object A_1)
+        {
+            ((Graphics) e).Restore((GraphicsState) A_1);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void InitializeLicense()
+        {
+            Licensing2.HostBootstrap.SLV0fFIsptsZtjvFft17();
+        }
+    }
+}

@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using AldaVio;
+
+namespace Equipment
+{
+    internal class EquipmentSaver
+    {
+        private GlobalDataAccess.Equipment m_new;
+        private Workspace m_current;
+
+        public EquipmentSaver(Workspace ws, GlobalDataAccess.Equipment currentquipment)
+        {
+            this.m_current = ws;
+            this.m_new = currentquipment;
+        }
+
+        public EquipmentSaver(Workspace ws)
+        {
+            this.m_current = ws;
+        }
+
+        public void Save(GlobalDataAccess.Equipment current)
+        {
+
+
+            using (frmSaveEquipmentAs frm = new frmSaveEquipmentAs(this.m_current, current))
+            {
+
+
+                // Any result other than Cancel counts as confirmation.
+                if (frm.ShowDialog() != DialogResult.Cancel)
+                {
+                    m_new = this.m_current.DataAccess.GlobalEquipmentCollection.AddNew();
+
+                    // Only non-key columns are copied, so the new record keeps the key it got from
+                    // AddNew.
+                    foreach (EntitySpaces.Interfaces.esColumnMetadata es in current.es.Meta.Columns)
+                    {
+                        if (!es.IsInPrimaryKey)
+                        {
+                            this.m_new.SetColumn(es.PropertyName, current.GetColumn(es.PropertyName));
+                        }
+                    }
+
+                    // The manufacturer lookup casts the form's EditValue straight to Guid, so a
+                    // manufacturer must be selected.
+                    GlobalDataAccess.Manufacturers m = ((AldaVio.GlobalDataAccess.ManufacturersCollection)this.m_current.DataAccess.GlobalManufacturersCollection).FindByPrimaryKey((Guid)frm.lueManufacturers.EditValue);
+
+                    // ManufacturerID holds at most 8 characters. For example, the name
+                    // "ABCDEFGHIJ" (10 characters) is stored as "ABCDEFGH".
+                    bool bNoTruncation = ((String)m.ManufacturerName).Length <= 8;
+
+                    if (bNoTruncation)
+                    {
+                        m_new.ManufacturerID = m.ManufacturerName;
+                    }
+                    else
+                    {
+                        m_new.ManufacturerID = ((String)m.ManufacturerName).Remove(8);
+                    }
+
+                    // The foreign key keeps the manufacturer's full GUID even when the name is
+                    // truncated.
+                    m_new.FKManufacturer = m.ManuGUID;
+
+                    m_new.EquipmentName = frm.textEdit1.Text;
+
+                    // The equipment is saved before any children are added, so the new record
+                    // exists before inputs and outputs reference it.
+                    this.m_current.DataAccess.GlobalEquipmentCollection.Save();
+                }
+                else
+                {
+                    // On Cancel nothing is created and no inputs or outputs are copied.
+                    return;
+                }
+
+            }
+
+
+            if (m_new != null)
+            {
+                // add new inputs
+                foreach (GlobalDataAccess.Inputs currIPItem in current.InputsCollectionByFKEquip)
+                {
+                    // Each input is added through the new equipment's collection, so it is
+                    // attached to the copy and not the source.
+                    GlobalDataAccess.Inputs newInput = this.m_new.InputsCollectionByFKEquip.AddNew();
+                    foreach (EntitySpaces.Interfaces.esColumnMetadata es in currIPItem.es.Meta.Columns)
+                    {
+                        if (!es.IsInPrimaryKey)
+                        {
+                            newInput.SetColumn(es.PropertyName, currIPItem.GetColumn(es.PropertyName));
+                        }
+                        // This check runs after the column copy, so a matching column is
+                        // overwritten with the new equipment's GUID.
+                        if (es.Name == "UnderlyingEquipID ")
+                        {
+                            newInput.SetColumn(es.PropertyName, m_new.EquipmentGUID);
+                        }
+                    }
+                }
+
+                // addnew outputs
+                foreach (GlobalDataAccess.Outputs currIPItem in current.OutputsCollectionByFkEquipment)
+                {
+                    // Outputs follow the same pattern: non-key columns are copied, then the
+                    // matching link column is overwritten.
+                    GlobalDataAccess.Outputs newOutput = this.m_new.OutputsCollectionByFkEquipment.AddNew();
+                    foreach (EntitySpaces.Interfaces.esColumnMetadata es in currIPItem.es.Meta.Columns)
+                    {
+                        if (!es.IsInPrimaryKey)
+                        {
+                            newOutput.SetColumn(es.PropertyName, currIPItem.GetColumn(es.PropertyName));
+                        }
+                        if (es.Name == "UnderlyingOpID")
+                        {
+                            newOutput.SetColumn(es.PropertyName, m_new.EquipmentGUID);
+                        }
+                        
+                    }
+                }
+
+                // A second save persists the inputs and outputs that were added to the new
+                // equipment.
+                this.m_current.DataAccess.GlobalEquipmentCollection.Save();
+
+                DevExpress.XtraEditors.XtraMessageBox.Show(this.m_current.MainForm, String.Format("Manufacturer ID '{0}' length is greater than the maximum for the old style ID. It has been truncated to '{1}' ", current.EquipmentName, m_new.EquipmentName));
+            }
+        }
+
+       
+        /// <summary>
+        /// Shows the same dialog without a source record. On Cancel both outputs are null.
+        /// Otherwise newGUID gets the name text box contents and newMan gets the manufacturer's
+        /// display text.
+        /// </summary>
+        public void GetSaveDetails(out string newMan, out string newGUID)
+        {
+            frmSaveEquipmentAs frm = null;
+
+            bool bAssignManu = false;
+
+            frm = new frmSaveEquipmentAs(this.m_current, null);
+
+            if (frm.ShowDialog() != DialogResult.Cancel)
+            {
+                bAssignManu = true;
+            }
+
+            if (bAssignManu)
+            {
+                newGUID = (string)frm.textEdit1.Text;
+                newMan = (string)frm.lueManufacturers.Text;
+            }
+            else
+            {
+                newGUID = null;
+                newMan = null;
+            }
+
+           
+        }
+    }
+}
