@@ -61,7 +61,7 @@ namespace Launcher
             ApplyVisualStyles();
             SetTextRenderingCompatibility(false);
 
-            ExceptionLogger exceptionLogger = new ExceptionLogger();
+            LoggingUtilities.ExceptionLogger exceptionLogger = new LoggingUtilities.ExceptionLogger();
             string logFolder = (string)CombinePath(GetCommonFolderPath(), ResourceLookup.StringTable.GetString(185784));
             if (!DirectoryExists(logFolder))
             {
