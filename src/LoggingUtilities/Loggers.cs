@@ -15,6 +15,8 @@ namespace LoggingUtilities
         public TextFileLogger(string fileName, string folder)
         {
             LogFilePath = Path.Combine(folder, fileName);
+            Directory.CreateDirectory(folder);
+            File.AppendAllText(LogFilePath, string.Empty);
         }
 
         public string LogFilePath { get; private set; }
