@@ -102,8 +102,8 @@ namespace AldaVio
             #endregion Temporarily to adjust for concept block
 
             // Opens an undo group that is closed near the end of the method, so the whole
-            // insertion undoes as one step. The early return for a failed mechanical build leaves
-            // the group open.
+            // insertion undoes as one step. The early return after a mechanical build closes it
+            // too.
             Document.UndoHistory.StoreUndoGroup(true, "Insert New Symbol");
 
 
@@ -205,7 +205,7 @@ namespace AldaVio
                         // stays null, so the check after the switch returns null.
                         if (!String.IsNullOrEmpty(equip.BlockRef))
                         {
-                            pi.BlockReferecePath = AldaVio.GlobalLib.Paths.GetFullPathFromSupportPath(equip.BlockRef);
+                            pi.BlockReferecePath = new AldaVio.Equipment_Library.EquipmentLibraryHelpers(workspace).FullPathFromSupportPath(equip.BlockRef);
 
                             // An empty resolved path means the support-path lookup failed; only a
                             // message is recorded and oBlock stays null.
@@ -238,7 +238,7 @@ namespace AldaVio
                         // If the reference is empty, any path already held in pi.BlockReferecePath
                         // is still used below, so a path from an earlier call can be reused.
                         if (!String.IsNullOrEmpty(equip.BlockRef))
-                            pi.BlockReferecePath = AldaVio.GlobalLib.Paths.GetFullPathFromSupportPath(equip.BlockRef);
+                            pi.BlockReferecePath = new AldaVio.Equipment_Library.EquipmentLibraryHelpers(workspace).FullPathFromSupportPath(equip.BlockRef);
 
                         if (!String.IsNullOrEmpty(pi.BlockReferecePath))
                         {
@@ -255,7 +255,10 @@ namespace AldaVio
 
                 //if couold not be crreated then exit
                 if (blnAddAttributes && oBlock == null)
+                {
+                    Document.UndoHistory.StoreUndoGroup(false, "Insert New Symbol");
                     return null;
+                }
             }
 	        else
 	        {
@@ -899,6 +902,69 @@ namespace AldaVio
                     }
                 }
 
+                // The standard text styles and layers are made before the tags below look them up.
+                vdTextstyle textstylenew = new vdTextstyle();
+
+                textstylenew = Document.TextStyles.FindName("WC-Light-Txt");
+                if (textstylenew == null)
+                {
+                    Document.TextStyles.Add("WC-Light-Txt");
+                }
+
+                textstylenew = Document.TextStyles.FindName("WC-Regular-Txt");
+                if (textstylenew == null)
+                {
+                    Document.TextStyles.Add("WC-Regular-Txt");
+                }
+
+                textstylenew = Document.TextStyles.FindName("WC-ForceMain-Txt");
+                if (textstylenew == null)
+                {
+                    Document.TextStyles.Add("WC-ForceMain-Txt");
+                }
+
+                textstylenew = Document.TextStyles.FindName("WC-Heavy-Txt");
+                if (textstylenew == null)
+                {
+                    Document.TextStyles.Add("WC-Heavy-Txt");
+                }
+
+                textstylenew = Document.TextStyles.FindName("WC-ExtraHeavy-Txt");
+                if (textstylenew == null)
+                {
+                    Document.TextStyles.Add("WC-ExtraHeavy-Txt");
+                }
+
+                oLayer = Document.Layers.FindName("WC_PN");
+                if (oLayer == null)
+                {
+                    Document.Layers.Add("WC_PN");
+                }
+
+                oLayer = Document.Layers.FindName("WC_PID_SYSNAME");
+                if (oLayer == null)
+                {
+                    Document.Layers.Add("WC_PID_SYSNAME");
+                }
+
+                oLayer = Document.Layers.FindName("WC_PID_ALIAS");
+                if (oLayer == null)
+                {
+                    Document.Layers.Add("WC_PID_ALIAS");
+                }
+
+                oLayer = Document.Layers.FindName("WC_PID_EQUIP");
+                if (oLayer == null)
+                {
+                    Document.Layers.Add("WC_PID_EQUIP");
+                }
+
+                oLayer = Document.Layers.FindName("WC_PID_Manu");
+                if (oLayer == null)
+                {
+                    Document.Layers.Add("WC_PID_Manu");
+                }
+
                 // Each missing tag is placed from the current bounding box, which grows as tags
                 // are added, so the order below changes where later tags go.
                 if ((blnSysname == false))
@@ -910,8 +976,6 @@ namespace AldaVio
                                               "Sysname");
                     oTag3000.HorJustify = hJust;
                     oTag3000.VerJustify = vdtextVercenter;
-                    // Layers and styles are looked up before the code further down creates the
-                    // missing ones, so on the first run these tags can get a null layer or style.
                     oTag3000.Layer = Document.Layers.FindName("WC_PID_SYSNAME");
                     oTag3000.Style = Document.TextStyles.FindName("WC-Light-Txt");
                     oTag3000.Invalidate();
@@ -985,67 +1049,6 @@ namespace AldaVio
                 Document.PointStyleSize = 0.25;
                 blnLeftJustify = false;
 
-                vdTextstyle textstylenew = new vdTextstyle();
-
-                textstylenew = Document.TextStyles.FindName("WC-Light-Txt");
-                if (textstylenew == null)
-                {
-                    Document.TextStyles.Add("WC-Light-Txt");
-                }
-
-                textstylenew = Document.TextStyles.FindName("WC-Regular-Txt");
-                if (textstylenew == null)
-                {
-                    Document.TextStyles.Add("WC-Regular-Txt");
-                }
-
-                textstylenew = Document.TextStyles.FindName("WC-ForceMain-Txt");
-                if (textstylenew == null)
-                {
-                    Document.TextStyles.Add("WC-ForceMain-Txt");
-                }
-
-                textstylenew = Document.TextStyles.FindName("WC-Heavy-Txt");
-                if (textstylenew == null)
-                {
-                    Document.TextStyles.Add("WC-Heavy-Txt");
-                }
-
-                textstylenew = Document.TextStyles.FindName("WC-ExtraHeavy-Txt");
-                if (textstylenew == null)
-                {
-                    Document.TextStyles.Add("WC-ExtraHeavy-Txt");
-                }
-
-                oLayer = Document.Layers.FindName("WC_PN");
-                if (oLayer == null)
-                {
-                    Document.Layers.Add("WC_PN");
-                }
-
-                oLayer = Document.Layers.FindName("WC_PID_SYSNAME");
-                if (oLayer == null)
-                {
-                    Document.Layers.Add("WC_PID_SYSNAME");
-                }
-
-                oLayer = Document.Layers.FindName("WC_PID_ALIAS");
-                if (oLayer == null)
-                {
-                    Document.Layers.Add("WC_PID_ALIAS");
-                }
-
-                oLayer = Document.Layers.FindName("WC_PID_EQUIP");
-                if (oLayer == null)
-                {
-                    Document.Layers.Add("WC_PID_EQUIP");
-                }
-
-                oLayer = Document.Layers.FindName("WC_PID_Manu");
-                if (oLayer == null)
-                {
-                    Document.Layers.Add("WC_PID_Manu");
-                }
 
 
 

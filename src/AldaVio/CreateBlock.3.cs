@@ -31,7 +31,7 @@ namespace AldaVio
             vdSelection figures;
             string symboltype;
 
-            CallOnDocument(builder, VD);
+            CallOnDocument(builder, Document);
             figures = null;
 
             //all three dimensions are needed to draw the equipment
@@ -46,13 +46,13 @@ namespace AldaVio
 
             // A DisplayPropertyInfo with no symbol gets a new one here, and the change stays on pi
             // for later calls.
-            if (pi.Ce == null)
+            if (pi.SelectedSymbol == null)
             {
-                pi.Ce = new Symbol();
-                CallUeWithString(pi.Ce, ResourceLookup.StringTable.GetString(179436));
+                pi.SelectedSymbol = new Symbol();
+                CallUeWithString(pi.SelectedSymbol, ResourceLookup.StringTable.GetString(179436));
             }
 
-            symboltype = ((Symbol)pi.Ce).GetNotes();
+            symboltype = ((Symbol)pi.SelectedSymbol).GetNotes();
 
             // Empty notes are treated like the first named type. The five builders do not take the
             // dimensions in the same order, so check each call's argument order before adding or
@@ -84,6 +84,30 @@ namespace AldaVio
             return blk;
         }
 
+        /// <summary>
+        /// Builds the body of a custom-shape symbol: the shape file named by pi.ShapePath is loaded
+        /// as a block of its own (named after the file, as CreateMechBlockInDWG does) and its
+        /// figures are cloned into blk. False when the file is missing or cannot be read, so the
+        /// caller draws a stock shape instead.
+        /// </summary>
+        private bool BuildEquipmentBlock(vdBlock blk, DisplayPropertyInfo pi, Equipment equip, Systems sysInfo)
+        {
+            if (!FileExists(GetShapePath(pi)))
+                return false;
+
+            vdBlock shape = Document.Blocks.FindName((string)GetFileNameNoExtension(pi.ShapePath));
+            if (shape == null)
+                shape = Document.Blocks.AddFromFile(pi.ShapePath, false);
+            if (shape == null)
+                return false;
+
+            foreach (vdFigure figure in shape.Entities)
+            {
+                blk.Entities.AddItem((vdFigure)figure.Clone(Document));
+            }
+            return true;
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool CreateMechBlockInDWG(string BlockPath, gPoint AtPoint, bool NoReDefine, DisplayPropertyInfo pi, Systems sysInfo, Equipment equip)
         {
@@ -98,21 +122,21 @@ namespace AldaVio
             if (string.IsNullOrEmpty(BlockPath))
                 return false;
 
-            if (VD == null)
+            if (Document == null)
                 throw (new System.NullReferenceException(ResourceLookup.StringTable.GetString(179706)));
 
             //create the utilities object
             util = new Utilities(workspace);
 
-            selection = VD.Selections.FindName(ResourceLookup.StringTable.GetString(179744));
+            selection = Document.Selections.FindName(ResourceLookup.StringTable.GetString(179744));
 
             if (selection == null)
             {
-                VD.Selections.Add(ResourceLookup.StringTable.GetString(179758));
+                selection = Document.Selections.Add(ResourceLookup.StringTable.GetString(179758));
             }
 
             //Create blocks in for the current active document  
-            doc = VD;
+            doc = Document;
 
             //Get block name for the path
             blockname = Path.GetFileNameWithoutExtension(BlockPath);
@@ -153,9 +177,9 @@ namespace AldaVio
 
                 // Outside rack building, no insert point is passed.
                 if (!IsRackBuilder)
-                    VD.CommandAction.CmdInsert(blockname, null, 1.0, 1.0, 0.0);
+                    Document.CommandAction.CmdInsert(blockname, null, 1.0, 1.0, 0.0);
                 else
-                    VD.CommandAction.CmdInsert(blockname, AtPoint, 1.0, 1.0, 0.0);
+                    Document.CommandAction.CmdInsert(blockname, AtPoint, 1.0, 1.0, 0.0);
 
                 insertselection.Select(VectorDraw.Render.RenderSelect.SelectingMode.Last, (gPoints)null);
 
@@ -182,7 +206,7 @@ namespace AldaVio
                     // empty strings in that position.
                     SetWcXData(ins, ResourceLookup.StringTable.GetString(180464), sysInfo.EquipID.ToString(), "", "", "", "", "", "", GetAppVersion(workspace));
 
-                    VD.CommandAction.RegenAll();
+                    Document.CommandAction.RegenAll();
                     result = true;
                 }
             }
@@ -234,7 +258,7 @@ namespace AldaVio
         {
             gPoint cenpt = null;
 
-            if (VD == null)
+            if (Document == null)
                 throw (new System.NullReferenceException(ResourceLookup.StringTable.GetString(180496)));
 
             // Each point gets a solid red filled circle added to the given block.
@@ -243,7 +267,7 @@ namespace AldaVio
                 vdCircle cir1 = new vdCircle();
                 // The circle is given the document's defaults but is not registered with it, and
                 // it lives only as a member of the block's entity list.
-                cir1.SetUnRegisterDocument(VD);
+                cir1.SetUnRegisterDocument(Document);
                 cir1.setDocumentDefaults();
                 cir1.Center = pt;
                 cir1.HatchProperties = new vdHatchProperties(VdConstFill.VdFillModeSolid);

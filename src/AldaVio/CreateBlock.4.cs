@@ -288,7 +288,8 @@ namespace AldaVio
                 BlockConnectorArc.Invalidate();
             }
 
-            Document.ActiveLayer.Name = ResourceLookup.StringTable.GetString(181016);
+            // The default layer is made active again, as BuildBlockFigures does.
+            Document.ActiveLayer = Document.Layers.FindName(ResourceLookup.StringTable.GetString(181016));
         }
 
         /// <summary>

@@ -100,9 +100,8 @@ namespace AldaVio
                                                __Conn.Type };
                     lblConn = (string)JoinStringArray(fieldList);
                     attpinTyp = CreateAttribute(true, (string)JoinStrings(ResourceLookup.StringTable.GetString(181196), i.ToString()), lblConn, markerPoint, GetTextHeight(VDP), ResourceLookup.StringTable.GetString(181214));
-                    // This attribute is created but never added to VDB.Entities, so it does not
-                    // appear in the block.
                     attpinTyp.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorRight;
+                    VDB.Entities.AddItem(attpinTyp);
                 }
 
                 // Connector Name attribute

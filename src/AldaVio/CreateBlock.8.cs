@@ -301,12 +301,12 @@ namespace AldaVio
 
 		internal static object GetCeValue(object dispProps)
 		{
-			return ((DisplayPropertyInfo)dispProps).Ce;
+			return ((DisplayPropertyInfo)dispProps).SelectedSymbol;
 		}
 
 		internal static void SetCeValue(object dispProps, object symbol)
 		{
-			((DisplayPropertyInfo)dispProps).Ce = (Symbol)symbol;
+			((DisplayPropertyInfo)dispProps).SelectedSymbol = (Symbol)symbol;
 		}
 
 		internal static void CallUeWithString(object symbol, object notes)

@@ -425,6 +425,13 @@ namespace AldaVio
 		}
 
 		/// <summary>
+		/// Registration hook of the licence runtime; nothing to register here.
+		/// </summary>
+		internal static void RegisterInstance(object instance)
+		{
+		}
+
+		/// <summary>
 		/// Static setup that is run again on every construction, not just once per type.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

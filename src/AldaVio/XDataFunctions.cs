@@ -232,10 +232,8 @@ namespace AldaVio
                 {
                     return "";
                 }
-                vdXProperty = Ent.XProperties.FindName(ResourceLookup.StringTable.GetString(133790));
             }
-            // vdXProperty is assigned only inside the guarded block. When that block is skipped,
-            // the lookup never happens and the method returns "".
+            vdXProperty = Ent.XProperties.FindName(ResourceLookup.StringTable.GetString(133790));
             if (vdXProperty == null)
             {
                 return "";
@@ -417,6 +415,13 @@ namespace AldaVio
         {
             InitializeStaticState();
             B4e(this);
+        }
+
+        /// <summary>
+        /// Registration hook of the licence runtime; nothing to register here.
+        /// </summary>
+        internal static void B4e(object instance)
+        {
         }
 
         internal static bool IsEnabled()

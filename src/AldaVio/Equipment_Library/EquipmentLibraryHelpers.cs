@@ -40,6 +40,13 @@ namespace AldaVio.Equipment_Library
         }
 
 
+        /// <summary>
+        /// Registration hook of the licence runtime; nothing to register here.
+        /// </summary>
+        internal static void RegisterInstance(object instance)
+        {
+        }
+
         #region [FullPathFromSupportPath]
         public string FullPathFromSupportPath(string pathWithSupportVar)
         {

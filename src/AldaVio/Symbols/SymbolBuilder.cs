@@ -312,7 +312,7 @@ namespace AldaVio.Symbols
                         // The markers sit 0.375 in from the side and 0.25 in from the top and
                         // bottom. With 2 poles the height is 3.5, so they land at y 3.25 and y
                         // 0.25.
-                        insert.InsertionPoint = new VectorDraw.Geometry.gPoint(width - 0.375, height - 0.25);
+                        insert.InsertionPoint = new VectorDraw.Geometry.gPoint(0.375, height - 0.25);
                         insert.Block = block;
                         // Unit scale in all three axes keeps the marker at the size the block was
                         // drawn at.
@@ -325,7 +325,7 @@ namespace AldaVio.Symbols
                         insert = new VectorDraw.Professional.vdFigures.vdInsert();
                         insert.SetUnRegisterDocument(GetDocument());
                         insert.setDocumentDefaults();
-                        insert.InsertionPoint = new VectorDraw.Geometry.gPoint(width - 0.375, 0.25);
+                        insert.InsertionPoint = new VectorDraw.Geometry.gPoint(0.375, 0.25);
                         insert.Block = block;
                         insert.Xscale = 1;
                         insert.Yscale = 1;
@@ -338,7 +338,7 @@ namespace AldaVio.Symbols
                         insert = new VectorDraw.Professional.vdFigures.vdInsert();
                         insert.SetUnRegisterDocument(GetDocument());
                         insert.setDocumentDefaults();
-                        insert.InsertionPoint = new VectorDraw.Geometry.gPoint(0.375, 0.25);
+                        insert.InsertionPoint = new VectorDraw.Geometry.gPoint(width - 0.375, 0.25);
                         insert.Block = block;
                         insert.Xscale = 1;
                         insert.Yscale = 1;
@@ -349,7 +349,7 @@ namespace AldaVio.Symbols
                         insert = new VectorDraw.Professional.vdFigures.vdInsert();
                         insert.SetUnRegisterDocument(GetDocument());
                         insert.setDocumentDefaults();
-                        insert.InsertionPoint = new VectorDraw.Geometry.gPoint(0.375, height - 0.25);
+                        insert.InsertionPoint = new VectorDraw.Geometry.gPoint(width - 0.375, height - 0.25);
                         insert.Block = block;
                         insert.Xscale = 1;
                         insert.Yscale = 1;
