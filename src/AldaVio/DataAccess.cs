@@ -25,6 +25,12 @@ namespace AldaVio
 	public class DataAccess
     {
         private Workspace _work;
+
+		public DataAccess(Workspace work)
+		{
+			_work = work;
+		}
+
 		private AldaVio.GlobalDataAccess.ManufacturersCollection _globalManufacturers;
 		
 		public AldaVio.GlobalDataAccess.ManufacturersCollection GlobalManufacturersCollection

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using AldaVio;
 
-namespace Equipment
+namespace AldaVio.Equipment_Library
 {
     internal class EquipmentSaver
     {
