@@ -63,6 +63,35 @@ namespace EntitySpaces.Core
         }
     }
 
+    /// <summary>A grid field under another name that shows one of the row's properties.</summary>
+    internal class esAliasDescriptor : PropertyDescriptor
+    {
+        private readonly PropertyDescriptor inner;
+
+        public esAliasDescriptor(string name, PropertyDescriptor inner)
+            : base(name, null)
+        {
+            this.inner = inner;
+        }
+
+        public override Type ComponentType { get { return inner.ComponentType; } }
+        public override bool IsReadOnly { get { return inner.IsReadOnly; } }
+        public override Type PropertyType { get { return inner.PropertyType; } }
+        public override bool CanResetValue(object component) { return false; }
+        public override void ResetValue(object component) { }
+        public override bool ShouldSerializeValue(object component) { return false; }
+
+        public override object GetValue(object component)
+        {
+            return inner.GetValue(component);
+        }
+
+        public override void SetValue(object component, object value)
+        {
+            inner.SetValue(component, value);
+        }
+    }
+
     public abstract class esEntityCollection : IBindingList, ITypedList, ICancelAddNew, IesQueryLoader
     {
         private readonly esCollectionData data;
@@ -508,6 +537,23 @@ namespace EntitySpaces.Core
             List<PropertyDescriptor> result = new List<PropertyDescriptor>();
             foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(type, new Attribute[] { BrowsableAttribute.Yes }))
                 result.Add(p);
+            esEntityCollection fieldsOwner = this;
+            if (type != EntityType)
+            {
+                Type listType = listAccessors[listAccessors.Length - 1].PropertyType;
+                fieldsOwner = listType.IsAbstract ? null : Activator.CreateInstance(listType) as esEntityCollection;
+            }
+            if (fieldsOwner != null)
+            {
+                PropertyDescriptorCollection own = TypeDescriptor.GetProperties(type);
+                foreach (KeyValuePair<string, string> field in fieldsOwner.GetGridFields())
+                {
+                    if (result.Exists(p => p.Name == field.Key))
+                        continue;
+                    PropertyDescriptor shown = field.Value == null ? null : own[field.Value];
+                    result.Add(shown == null ? (PropertyDescriptor)new esExtraColumnDescriptor(field.Key, type) : new esAliasDescriptor(field.Key, shown));
+                }
+            }
             if (type == EntityType)
             {
                 foreach (esEntity entity in list)
@@ -520,6 +566,15 @@ namespace EntitySpaces.Core
                 }
             }
             return new PropertyDescriptorCollection(result.ToArray());
+        }
+
+        /// <summary>
+        /// Fields that a grid names besides the table's columns: each name with the property it
+        /// shows, or with null for a value kept with the row only (not saved).
+        /// </summary>
+        protected virtual IEnumerable<KeyValuePair<string, string>> GetGridFields()
+        {
+            yield break;
         }
 
         private static Type ElementType(Type collectionType)
