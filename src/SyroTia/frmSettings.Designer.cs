@@ -106,7 +106,7 @@ namespace SyroTia
             this.btnClose.Size = new System.Drawing.Size(70, 22);
             this.btnClose.StyleController = this.layoutControl;
             this.btnClose.TabIndex = 7;
-            this.btnClose.Text = "Save";
+            this.btnClose.Text = "Cancel";
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // 
             // btnSave
@@ -116,7 +116,7 @@ namespace SyroTia
             this.btnSave.Size = new System.Drawing.Size(72, 22);
             this.btnSave.StyleController = this.layoutControl;
             this.btnSave.TabIndex = 6;
-            this.btnSave.Text = "Cancel";
+            this.btnSave.Text = "Save";
             this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
             // 
             // contentPanel

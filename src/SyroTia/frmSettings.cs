@@ -8,6 +8,12 @@ namespace SyroTia
 {
 	public partial class frmSettings : DevExpress.XtraEditors.XtraForm
 	{
+		public frmSettings(Workspace workspace)
+		{
+			this.workspace = workspace;
+			InitializeComponent();
+		}
+
 		private void frmSettings_Load(object sender, EventArgs e)
 		{
 			this.navBar.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBar_LinkClicked);

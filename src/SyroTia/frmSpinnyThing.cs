@@ -24,6 +24,7 @@ namespace SyroTia
         private const TickmarkShapeType MinorTickShape = (TickmarkShapeType)70;
 
         private IContainer components = null;
+        private DevExpress.XtraGauges.Win.GaugeControl gaugeControl;
         private LinearGauge gauge;
         private LinearScaleStateIndicatorComponent indicator1;
         private LinearScaleComponent scale;
@@ -101,6 +102,11 @@ namespace SyroTia
             ((ISupportInitialize) this.indicator9).BeginInit();
             ((ISupportInitialize) this.indicator10).BeginInit();
             base.SuspendLayout();
+            // The gauge is drawn only inside a gauge control on the form.
+            this.gaugeControl = new DevExpress.XtraGauges.Win.GaugeControl();
+            this.gaugeControl.Dock = DockStyle.Fill;
+            this.gaugeControl.Gauges.Add(this.gauge);
+            this.Controls.Add(this.gaugeControl);
             this.gauge.Bounds = new Rectangle(6, 6, 238, 388);
             this.gauge.Indicators.AddRange(new LinearScaleStateIndicatorComponent[] { this.indicator1, this.indicator2, this.indicator3, this.indicator4, this.indicator5, this.indicator6, this.indicator7, this.indicator8, this.indicator9, this.indicator10 });
             this.gauge.Name = ResourceLookup.StringTable.GetString(30132);
