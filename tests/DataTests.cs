@@ -58,6 +58,9 @@ namespace AldaVio.Tests
                 equipment.Approved = true;
                 equipment.EquipmentHeight = 2.5m;
                 equipmentGuid = equipment.EquipmentGUID.Value;
+                Connectors connector = workspace.DataAccess.GlobalConnectorsCollection.AddNew();
+                connector.Connector = "XLR";
+                connector.SetColumn(ResourceLookup.StringTable.GetString(184462), "3 pin");
                 Assert.True(workspace.DataAccess.GlobalEquipmentCollection.IsDirty);
             }
 
@@ -66,6 +69,7 @@ namespace AldaVio.Tests
                 DataAccess data = workspace.DataAccess;
                 Assert.Equal("Acme Audio", data.GlobalManufacturersCollection.Single().ManufacturerName);
                 Assert.Empty(data.GlobalEquipmentCollection);
+                Assert.Equal("3 pin", data.GlobalConnectorsCollection.Single().GetColumn(ResourceLookup.StringTable.GetString(184462)));
                 data.GlobalEquipmentCollection.LoadAll();
                 Equipment equipment = data.GlobalEquipmentCollection.FindByPrimaryKey(equipmentGuid);
                 Assert.Equal("Mixer 12", equipment.EquipmentName);

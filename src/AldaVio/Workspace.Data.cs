@@ -52,6 +52,8 @@ namespace AldaVio
             globalCommunityConnection = dataAccess.GetCommunityConnection();
             dataAccess.RunDatabaseScripts(isSQL, globalEquipmentConnection);
             dataAccess.RunDatabaseScripts(false, globalCommunityConnection);
+            AldaVio.GlobalDataAccess.NamedColumns.AddTo(isSQL, globalEquipmentConnection);
+            AldaVio.GlobalDataAccess.NamedColumns.AddTo(false, globalCommunityConnection);
             dataAccess.SetGlobalCollectionConnections(globalEquipmentConnection);
             dataAccess.GlobalDataLoadAll();
         }

@@ -231,6 +231,12 @@ namespace AldaVio.GlobalDataAccess
             columns.Add(new esColumnMetadata(ColumnNames.CreatedOn, 8, typeof(System.DateTime?), false));
             columns.Add(new esColumnMetadata(ColumnNames.ModifiedOn, 9, typeof(System.DateTime?), false));
             columns.Add(new esColumnMetadata(ColumnNames.ModifiedBy, 10, typeof(System.String), false));
+            // Named by the program's hidden strings (frmConnectorsGrid.cs); NamedColumns adds it to the database.
+            columns.Add(new esColumnMetadata(ResourceLookup.StringTable.GetString(184408), 11, typeof(System.String), false));
+            // Named by the program's hidden strings (frmConnectorsGrid.cs); NamedColumns adds it to the database.
+            columns.Add(new esColumnMetadata(ResourceLookup.StringTable.GetString(184438), 12, typeof(System.String), false));
+            // Named by the program's hidden strings (frmConnectorsGrid.cs); NamedColumns adds it to the database.
+            columns.Add(new esColumnMetadata(ResourceLookup.StringTable.GetString(184462), 13, typeof(System.String), false));
             return columns;
         }
     }

@@ -537,6 +537,14 @@ namespace EntitySpaces.Core
             List<PropertyDescriptor> result = new List<PropertyDescriptor>();
             foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(type, new Attribute[] { BrowsableAttribute.Yes }))
                 result.Add(p);
+            if (type == EntityType)
+            {
+                foreach (esColumnMetadata column in Meta.Columns)
+                {
+                    if (!result.Exists(p => p.Name == column.PropertyName))
+                        result.Add(new esExtraColumnDescriptor(column.PropertyName, type));
+                }
+            }
             esEntityCollection fieldsOwner = this;
             if (type != EntityType)
             {
