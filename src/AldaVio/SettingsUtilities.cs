@@ -58,6 +58,10 @@ namespace AldaVio
                 Directory.CreateDirectory(Path.Combine(common, SupportFolderName));
                 Directory.CreateDirectory(Path.Combine(common, BlocksFolderName));
                 Directory.CreateDirectory(Path.Combine(common, ShapesFolderName));
+                string scripts = Path.Combine(common, ResourceLookup.StringTable.GetString(170758));
+                Directory.CreateDirectory(scripts);
+                Directory.CreateDirectory(Path.Combine(common, ResourceLookup.StringTable.GetString(170704)));
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LibrarySchema.sql"), Path.Combine(scripts, ResourceLookup.StringTable.GetString(170776)), true);
                 foreach (SettingsPaths store in Enum.GetValues(typeof(SettingsPaths)))
                 {
                     string file = GetSettingsFile(store);
@@ -104,7 +108,8 @@ namespace AldaVio
 
         internal static string ReadSupportPath(string name)
         {
-            return ReadValue(GetSupportPathsFile(), name);
+            // Callers pass a support path variable with or without its surrounding percent signs.
+            return ReadValue(GetSupportPathsFile(), name.Trim('%'));
         }
 
         internal static void WriteSupportPath(string name, string path)
