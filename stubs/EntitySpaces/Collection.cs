@@ -283,7 +283,9 @@ namespace EntitySpaces.Core
             int index = list.IndexOf(entity);
             if (index >= 0)
                 list.RemoveAt(index);
-            if (!deleted.Contains(entity))
+            if (neverSaved)
+                entity.Collection = null;
+            else if (!deleted.Contains(entity))
                 deleted.Add(entity);
             if (index >= 0)
                 OnListChanged(new ListChangedEventArgs(ListChangedType.ItemDeleted, index));
