@@ -50,6 +50,7 @@ namespace AldaVio
             bool.TryParse(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, UseServerDatabaseKey, bool.FalseString), out isSQL);
             globalEquipmentConnection = dataAccess.GetGlobalConnection(isSQL);
             globalCommunityConnection = dataAccess.GetCommunityConnection();
+            esConfigSettings.ConnectionInfo.Default = globalEquipmentConnection.Name;
             dataAccess.RunDatabaseScripts(isSQL, globalEquipmentConnection);
             dataAccess.RunDatabaseScripts(false, globalCommunityConnection);
             AldaVio.GlobalDataAccess.NamedColumns.AddTo(isSQL, globalEquipmentConnection);
