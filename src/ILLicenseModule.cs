@@ -18,6 +18,16 @@ internal partial class ILLicenseModule
 		Licensing2.HostBootstrap.Run();
 	}
 
+	private static ILLicenseModule registered;
+
+	/// <summary>
+	/// Keeps the started module; a later module replaces it.
+	/// </summary>
+	internal static void Register(ILLicenseModule module)
+	{
+		registered = module;
+	}
+
 	internal static bool IsEnabled()
 	{
 		return true;

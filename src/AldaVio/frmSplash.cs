@@ -50,6 +50,12 @@ namespace AldaVio
 
         private DefaultLookAndFeel defaultLookAndFeel1;
 
+        public frmSplash(Workspace workspace)
+        {
+            InitializeComponent();
+            _appWorkspace = workspace;
+        }
+
         internal void SetProgress(string message, int value)
         {
             lblMessage.Text = message;

@@ -245,7 +245,7 @@ namespace App.Activation
 			finally
 			{
 				// This runs whether creation succeeded, failed or was reported in a message box.
-				FinishDatabaseSetup();
+				DoNothing();
 			}
 		}
 

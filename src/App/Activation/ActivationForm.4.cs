@@ -91,8 +91,8 @@ namespace App.Activation
                 difference = localTime - serverTime;
 
             // Each label shows one value placed into slot {0} of its resource format string.
-            noteLabelItem.Text = (string)FormatText(global::ResourceLookup.StringTable.GetString(106612), rc(serverTime).ToString());
-            countItem.Text = (string)FormatText(global::ResourceLookup.StringTable.GetString(106648), rc(localTime).ToString());
+            noteLabelItem.Text = (string)FormatText(global::ResourceLookup.StringTable.GetString(106612), FromUnixTimestamp(serverTime).ToString());
+            countItem.Text = (string)FormatText(global::ResourceLookup.StringTable.GetString(106648), FromUnixTimestamp(localTime).ToString());
             // The gap is read as whole seconds. 60 prints as "00:01:00", and 90061 prints as
             // "1.01:01:01" because a day count appears once the gap reaches 86400.
             elapsed = new TimeSpan(0, 0, difference);

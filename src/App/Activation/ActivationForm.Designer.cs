@@ -42,9 +42,9 @@ namespace App.Activation
 
 		internal Keys.ActivationResult activationResult;
 
-		private bool stateFlag1;
+		private bool isDirty;
 
-		private bool stateFlag2;
+		private bool isInitialized;
 
 		public bool isActivated;
 
@@ -52,125 +52,125 @@ namespace App.Activation
 
 		internal Records.SessionRecord CurrentSettings;
 
-		private System.Windows.Forms.TextBox textBox1;
+		private System.Windows.Forms.TextBox serialNumberBox;
 
-		private System.Windows.Forms.TextBox textBox2;
+		private System.Windows.Forms.TextBox UserNameBox;
 
-		private System.Windows.Forms.PictureBox pictureBox1;
+		private System.Windows.Forms.PictureBox logoPicture;
 
-		private System.Windows.Forms.PictureBox pictureBox2;
+		private System.Windows.Forms.PictureBox logoPictureBox;
 
-		private System.Windows.Forms.GroupBox groupBox1;
+		private System.Windows.Forms.GroupBox activationGroupBox;
 
-		private System.Windows.Forms.GroupBox groupBox2;
+		private System.Windows.Forms.GroupBox serialGroup;
 
-		private System.Windows.Forms.GroupBox groupBox3;
+		private System.Windows.Forms.GroupBox activationGroup;
 
-		private System.Windows.Forms.CheckBox checkBox1;
+		private System.Windows.Forms.CheckBox keepInfoCheck;
 
-		private System.Windows.Forms.TextBox textBox3;
+		private System.Windows.Forms.TextBox emailBox;
 
-		private System.Windows.Forms.TextBox textBox4;
+		private System.Windows.Forms.TextBox companyBox;
 
-		private System.Windows.Forms.TextBox textBox5;
+		private System.Windows.Forms.TextBox CodeBox;
 
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button submitButton;
 
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label nameLabel;
 
-		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Label companyLabel;
 
-		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label emailLabel;
 
-		private System.Windows.Forms.Label label4;
+		private System.Windows.Forms.Label StatusLabel;
 
-		private System.Windows.Forms.MaskedTextBox maskedTextBox1;
+		private System.Windows.Forms.MaskedTextBox codeMaskBox;
 
-		private System.Windows.Forms.ToolTip toolTip;
+		private System.Windows.Forms.ToolTip helpToolTip;
 
-		private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit1;
+		private DevExpress.XtraEditors.ComboBoxEdit SettingsPathCombo;
 
 		private DevExpress.XtraLayout.LayoutControl layoutControl;
 
-		private DevExpress.XtraLayout.LayoutControlGroup layoutRootGroup;
+		private DevExpress.XtraLayout.LayoutControlGroup rootGroup;
 
-		private DevExpress.XtraLayout.TabbedControlGroup tabbedControlGroup;
+		private DevExpress.XtraLayout.TabbedControlGroup tabbedGroup;
 
-		private DevExpress.XtraLayout.LayoutControlGroup layoutGroup1;
+		private DevExpress.XtraLayout.LayoutControlGroup detailsGroup;
 
-		private DevExpress.XtraLayout.LayoutControlGroup layoutGroup2;
+		private DevExpress.XtraLayout.LayoutControlGroup optionsGroup;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem1;
+		private DevExpress.XtraLayout.LayoutControlItem companyItem;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem2;
+		private DevExpress.XtraLayout.LayoutControlItem emailItem;
 
-		private DevExpress.XtraEditors.TextEdit textEdit1;
+		private DevExpress.XtraEditors.TextEdit ValueEdit;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem3;
+		private DevExpress.XtraLayout.LayoutControlItem addressItem;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem4;
+		private DevExpress.XtraLayout.LayoutControlItem faxItem;
 
-		private DevExpress.XtraLayout.LayoutControlGroup layoutGroup3;
+		private DevExpress.XtraLayout.LayoutControlGroup activationLayoutGroup;
 
-		private DevExpress.XtraLayout.LayoutControlGroup layoutGroup4;
+		private DevExpress.XtraLayout.LayoutControlGroup contactGroup;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem5;
+		private DevExpress.XtraLayout.LayoutControlItem phoneItem;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem6;
+		private DevExpress.XtraLayout.LayoutControlItem subscribeItem;
 
 		private DevExpress.XtraEditors.DXErrorProvider.DXValidationProvider validationProvider;
 
-		private DevExpress.XtraEditors.SimpleButton simpleButton1;
+		private DevExpress.XtraEditors.SimpleButton printButton;
 
-		private DevExpress.XtraEditors.SimpleButton simpleButton2;
+		private DevExpress.XtraEditors.SimpleButton ActionButton;
 
-		private DevExpress.XtraEditors.SimpleButton simpleButton3;
+		private DevExpress.XtraEditors.SimpleButton ResetButton;
 
-		private DevExpress.XtraEditors.SimpleButton simpleButton4;
+		private new DevExpress.XtraEditors.SimpleButton CancelButton;
 
-		private DevExpress.XtraEditors.SimpleButton simpleButton5;
+		private DevExpress.XtraEditors.SimpleButton closeButton;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem7;
+		private DevExpress.XtraLayout.LayoutControlItem serialItem;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem8;
+		private DevExpress.XtraLayout.LayoutControlItem nameItem;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem9;
+		private DevExpress.XtraLayout.LayoutControlItem printItem;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem10;
+		private DevExpress.XtraLayout.LayoutControlItem fileLayoutItem;
 
-		private DevExpress.XtraEditors.TextEdit textEdit2;
+		private DevExpress.XtraEditors.TextEdit NameEdit;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem11;
+		private DevExpress.XtraLayout.LayoutControlItem keyItem;
 
-		private DevExpress.XtraEditors.MemoEdit memoEdit1;
+		private DevExpress.XtraEditors.MemoEdit MessageMemo;
 
-		private System.Windows.Forms.Timer timer;
+		private System.Windows.Forms.Timer refreshTimer;
 
-		private DevExpress.XtraEditors.CheckEdit checkEdit1;
+		private DevExpress.XtraEditors.CheckEdit agreeCheckEdit;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem12;
+		private DevExpress.XtraLayout.LayoutControlItem dateLayoutItem;
 
-		private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem1;
+		private DevExpress.XtraLayout.EmptySpaceItem spacerItem;
 
-		private DevExpress.XtraLayout.LayoutControlGroup layoutGroup5;
+		private DevExpress.XtraLayout.LayoutControlGroup footerGroup;
 
-		private DevExpress.XtraEditors.SimpleButton simpleButton6;
+		private DevExpress.XtraEditors.SimpleButton okButton;
 
-		private DevExpress.XtraLayout.SimpleLabelItem simpleLabelItem1;
+		private DevExpress.XtraLayout.SimpleLabelItem statusLabelItem;
 
-		private DevExpress.XtraLayout.SimpleLabelItem simpleLabelItem2;
+		private DevExpress.XtraLayout.SimpleLabelItem elapsedItem;
 
-		private DevExpress.XtraLayout.SimpleLabelItem simpleLabelItem3;
+		private DevExpress.XtraLayout.SimpleLabelItem noteLabelItem;
 
-		private DevExpress.XtraLayout.LayoutControlItem layoutItem13;
+		private DevExpress.XtraLayout.LayoutControlItem webItem;
 
-		private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem2;
+		private DevExpress.XtraLayout.EmptySpaceItem spacerItemTop;
 
-		private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem3;
+		private DevExpress.XtraLayout.EmptySpaceItem spacerItemBottom;
 
-		private DevExpress.XtraLayout.SimpleLabelItem simpleLabelItem4;
+		private DevExpress.XtraLayout.SimpleLabelItem countItem;
 
-		private DevExpress.XtraLayout.LayoutControlGroup layoutGroup6;
+		private DevExpress.XtraLayout.LayoutControlGroup statusGroup;
 
 		private static readonly VistaDB.DDA.IVistaDBDDA database;
 
@@ -178,11 +178,11 @@ namespace App.Activation
 
 		private d.ActivationMode activationMode;
 
-		private static System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter;
+		private static System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter;
 
 		private static System.IO.FileStream fileStream;
 
-		private bool stateFlag3;
+		private bool isRegistered;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
