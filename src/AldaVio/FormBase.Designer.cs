@@ -48,6 +48,11 @@ namespace AldaVio
 
         internal BarButtonItem ExitItem;
 
+        public FormBase()
+        {
+            this.InitializeComponent();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {

@@ -9,6 +9,10 @@ namespace AldaVio
 {
     public class FormEditBase : XtraForm
     {
+        public FormEditBase()
+        {
+            InitializeComponent();
+        }
 
         #region Collection
 
@@ -65,7 +69,8 @@ namespace AldaVio
         {
             this._collection.RejectChanges();
             saveItem.Enabled = this._collection.IsDirty;
-            toolsMenu.Enabled = this._collection.IsDirty;
+            // The Reject item is switched with Save, as on ListChanged; the Tools menu stays usable.
+            cancelItem.Enabled = this._collection.IsDirty;
         }
 
         private void FormEditBase_FormClosing(object sender, FormClosingEventArgs e)

@@ -3,6 +3,11 @@ using System.Runtime.CompilerServices;
 namespace AldaVio
 {
     /// <summary>
+    /// Receives the progress notices of FolderZipper.ZipUtilities.
+    /// </summary>
+    public delegate void ProgressHandler(object sender, ProgressEventArgs e);
+
+    /// <summary>
     /// Progress notice carrying a maximum, a current value and a message text; no check ties Value
     /// to Maximum, so a value above the maximum or a negative one passes through unchanged.
     /// </summary>

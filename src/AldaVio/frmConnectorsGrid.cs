@@ -30,6 +30,12 @@ namespace AldaVio
 		RepositoryItemComboBox PinsColumn = new RepositoryItemComboBox();
 		Workspace ActiveDocWorkspace; 
 
+		public frmConnectorsGrid(Workspace ws)
+		{
+			ActiveDocWorkspace = ws;
+			InitializeComponent();
+		}
+
 		private void InitializeComponent()
 		{
 			((System.ComponentModel.ISupportInitialize)(this.repositoryItemProgressBar1)).BeginInit();
@@ -129,8 +135,8 @@ namespace AldaVio
 		void View_CellValueChanged(object sender, CellValueChangedEventArgs e)
 		{
 		  // Only edits to the Connector column refresh the pin list. The display text is used as
-		  // the connector name to match.
-		  if (e.Column.Name != "Connector")
+		  // the connector name to match. The column is matched by its field name, as it is read.
+		  if (e.Column.FieldName != "Connector")
 			return;
 
 		  PinsColumn_GotFocus(View.GetRowCellDisplayText(e.RowHandle, "Connector"));

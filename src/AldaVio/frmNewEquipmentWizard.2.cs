@@ -142,7 +142,7 @@ namespace AldaVio
                     frmNewManufacturer frm = new frmNewManufacturer(activeWorkspace);
                     // The manufacturer row is added to the workspace collection before the dialog
                     // opens. It stays added whatever the dialog result is.
-                    frm.Manufacturer = activeWorkspace.DB.Manufacturers.AddNew();
+                    frm.Manufacturer = activeWorkspace.DataAccess.GlobalManufacturersCollection.AddNew();
                     frm.ShowDialog();
                     break;
             }

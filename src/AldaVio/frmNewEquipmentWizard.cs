@@ -229,10 +229,10 @@ namespace AldaVio
             this.wizardControl.CancelClick += new System.ComponentModel.CancelEventHandler(OnWizardCancel);
 
             //Setup data sources
-            equipments.es.Connection.Name = activeWorkspace.GlobalConnection.Name;
+            equipments.es.Connection.Name = activeWorkspace.GlobalEquipmentConnection.Name;
             // Both collections must use the workspace's global connection before any query runs on
             // them. Otherwise uniqueness checks and saves would go to a different database.
-            searchEquipments.es.Connection.Name = activeWorkspace.GlobalConnection.Name;
+            searchEquipments.es.Connection.Name = activeWorkspace.GlobalEquipmentConnection.Name;
 
             //Bind equipment data source
             this.equipmentBindingSource.DataSource = this.currentEquipment;
@@ -291,7 +291,7 @@ namespace AldaVio
 
             //Prepare manufacturer query
             GlobalDataAccess.ManufacturersCollection manuColl = new GlobalDataAccess.ManufacturersCollection();
-            manuColl.es.Connection.Name = activeWorkspace.GlobalConnection.Name;
+            manuColl.es.Connection.Name = activeWorkspace.GlobalEquipmentConnection.Name;
 
             //Manufactuers
             manuColl.Query.Where(manuColl.Query.ManuGUID == manuId);

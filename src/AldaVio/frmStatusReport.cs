@@ -13,6 +13,18 @@ namespace AldaVio
     /// </summary>
     public class frmStatusReport : FormEditBase
     {
+        public frmStatusReport()
+        {
+            InitializeComponent();
+            // The base bars carry the items: Print previews, Export saves the text to a file and
+            // Close ends the window (the base Save item has no collection here).
+            this.printItem.ItemClick += new ItemClickEventHandler(this.ACT_Print);
+            this.exportItem.ItemClick += new ItemClickEventHandler(this.ACT_Save);
+            this.closeItem.ItemClick += new ItemClickEventHandler(this.ACT_Exit);
+            this.saveItem.Enabled = false;
+            this.cancelItem.Enabled = false;
+        }
+
         /// <summary>
         /// Reads and writes the editor's plain text, so any formatting the user adds is dropped on
         /// read.

@@ -25,9 +25,11 @@ namespace FolderZipper
 			ArrayList arrayList = GenerateFileList(inputFolderPath);
 			// With "C:\Lib\Parts" the parent "C:\Lib" is 6 characters, plus 1 for the separator
 			// gives 7, so "C:\Lib\Parts\a.txt" becomes entry "Parts\a.txt" and the top folder's
-			// name is kept.
+			// name is kept. A parent that already ends in a separator (a drive or file-system
+			// root) gets no extra 1, so the first letter of each entry is kept.
 			int trimLength = Directory.GetParent(inputFolderPath).ToString().Length;
-			trimLength++;
+			if (!Directory.GetParent(inputFolderPath).ToString().EndsWith(Path.DirectorySeparatorChar.ToString()))
+				trimLength++;
 			ZipOutputStream zipOutputStream = new ZipOutputStream(File.Create(outputPathAndFile));
 			try
 			{
@@ -247,6 +249,7 @@ namespace FolderZipper
 			fastZip.RestoreDateTimeOnExtract = true;
 			fastZip.RestoreAttributesOnExtract = true;
 			fastZip.CreateEmptyDirectories = true;
+			fastZip.Password = passWord;
 			fastZip.ExtractZip(ZipFile, Target, FastZip.Overwrite.Prompt, new FastZip.ConfirmOverwriteDelegate(MyOverWriteDelegate), "", "", true);
 		}
 
@@ -274,13 +277,13 @@ namespace FolderZipper
 			{
 				// The second question is asked only after a yes to the first; a yes here sets the
 				// flag.
-				declined = XtraMessageBox.Show(string.Format(StubHelpers.Echo(ResourceLookup.StringTable.GetString(7910)), fileName), StubHelpers.Echo(ResourceLookup.StringTable.GetString(7942)), MessageBoxButtons.YesNo) != DialogResult.Yes;
-				if (!declined)
+				if (XtraMessageBox.Show(string.Format(StubHelpers.Echo(ResourceLookup.StringTable.GetString(7910)), fileName), StubHelpers.Echo(ResourceLookup.StringTable.GetString(7942)), MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
 					overwriteAll = true;
 				}
 			}
-			return false;
+			// The first answer decides this file; the second only decides the later ones.
+			return !declined;
 		}
 	}
 }
