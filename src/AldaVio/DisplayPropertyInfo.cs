@@ -424,6 +424,8 @@ namespace AldaVio
                 return "bylayer";
             if (color.ByBlock)
                 return "byblock";
+            if (color.ColorIndex >= 0)
+                return color.ColorIndex.ToString(CultureInfo.InvariantCulture);
             return color.Red.ToString(CultureInfo.InvariantCulture) + "," + color.Green.ToString(CultureInfo.InvariantCulture) + "," + color.Blue.ToString(CultureInfo.InvariantCulture);
         }
 
