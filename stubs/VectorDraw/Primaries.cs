@@ -57,7 +57,14 @@ namespace VectorDraw.Professional.vdPrimaries
             Visible = true;
         }
 
-        public vdLayer Layer { get; set; }
+        private vdLayer layer;
+
+        /// <summary>The figure's layer; unset (or set to null) it reads as the document's layer "0".</summary>
+        public vdLayer Layer
+        {
+            get { return layer ?? (Document == null ? null : Document.Layers.FindName("0")); }
+            set { layer = value; }
+        }
 
         public vdColor PenColor { get; set; }
 
@@ -159,10 +166,10 @@ namespace VectorDraw.Professional.vdPrimaries
             copy.Label = Label;
             copy.Visible = Visible;
             copy.Deleted = Deleted;
-            copy.Layer = Layer;
-            if (document != null && Layer != null && document != Document)
+            copy.Layer = layer;
+            if (document != null && layer != null && document != Document)
             {
-                copy.Layer = document.Layers.FindName(Layer.Name) ?? document.Layers.Add(Layer.Name);
+                copy.Layer = document.Layers.FindName(layer.Name) ?? document.Layers.Add(layer.Name);
             }
             CopyXPropertiesTo(copy);
             return copy;
