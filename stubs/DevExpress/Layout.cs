@@ -219,7 +219,7 @@ namespace DevExpress.XtraLayout
         internal LayoutControl OwnerControl { get; set; }
         public LayoutGroupItemCollection Items { get; }
         public bool GroupBordersVisible { get; set; } = true;
-        public bool EnableIndentsWithoutBorders { get; set; }
+        public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
         public bool ExpandButtonVisible { get; set; }
         public TextAlignModeGroup TextAlignMode { get; set; }
         public AppearanceObject AppearanceGroup { get; } = new AppearanceObject();

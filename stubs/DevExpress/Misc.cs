@@ -273,8 +273,23 @@ namespace DevExpress.XtraTreeList.Nodes
     }
 }
 
+namespace DevExpress.XtraTreeList.Columns
+{
+    public class TreeListColumn
+    {
+        public string Caption { get; set; }
+        public string FieldName { get; set; }
+        public string Name { get; set; }
+        public bool Visible { get; set; } = true;
+        public int VisibleIndex { get; set; }
+        public int Width { get; set; }
+        public int MinWidth { get; set; }
+    }
+}
+
 namespace DevExpress.XtraTreeList
 {
+    using DevExpress.XtraTreeList.Columns;
     using DevExpress.XtraTreeList.Nodes;
 
     public enum HitInfoType { None, Cell, Button, StateImage, SelectImage, Empty, Column, Row }
@@ -309,17 +324,6 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsBehavior
     {
         public bool Editable { get; set; } = true;
-    }
-
-    public class TreeListColumn
-    {
-        public string Caption { get; set; }
-        public string FieldName { get; set; }
-        public string Name { get; set; }
-        public bool Visible { get; set; } = true;
-        public int VisibleIndex { get; set; }
-        public int Width { get; set; }
-        public int MinWidth { get; set; }
     }
 
     public class TreeListColumnCollection : List<TreeListColumn>

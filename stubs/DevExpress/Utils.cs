@@ -251,6 +251,7 @@ namespace DevExpress.LookAndFeel
         public string SkinName { get; set; } = "DevExpress Style";
         public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
         public bool UseDefaultLookAndFeel { get; set; } = true;
+        public UserLookAndFeel ParentLookAndFeel { get; set; }
         public bool UseWindowsXPTheme { get; set; }
         public event EventHandler StyleChanged;
         public void SetSkinStyle(string skinName) { SkinName = skinName; StyleChanged?.Invoke(this, EventArgs.Empty); }

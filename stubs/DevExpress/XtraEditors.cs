@@ -351,46 +351,122 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>Button edit whose text part is a drop-down list.</summary>
+    /// <summary>Button edit with a drop-down part; the drop-down button opens it.</summary>
     public class PopupBaseEdit : ButtonEdit
+    {
+        public event CancelEventHandler QueryPopUp;
+        public event CancelEventHandler QueryCloseUp;
+        public event EventHandler Popup;
+        public event EventHandler Closed;
+
+        protected override void OnButtonClick(ButtonPressedEventArgs e)
+        {
+            base.OnButtonClick(e);
+            if (e.Button.Kind == ButtonPredefines.Combo || e.Button.Kind == ButtonPredefines.DropDown)
+            {
+                ShowPopup();
+            }
+        }
+
+        public virtual void ShowPopup()
+        {
+            CancelEventArgs e = new CancelEventArgs();
+            QueryPopUp?.Invoke(this, e);
+            if (!e.Cancel && OpenPopup())
+            {
+                Popup?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Asks QueryCloseUp; closes the drop-down unless a handler cancels.</summary>
+        public virtual void ClosePopup()
+        {
+            if (!IsPopupOpen)
+            {
+                return;
+            }
+            CancelEventArgs e = new CancelEventArgs();
+            QueryCloseUp?.Invoke(this, e);
+            if (!e.Cancel)
+            {
+                ClosePopupCore();
+                Closed?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        protected virtual bool OpenPopup() { return false; }
+        protected virtual void ClosePopupCore() { }
+        public virtual bool IsPopupOpen { get { return false; } }
+    }
+
+    /// <summary>Shows Properties.PopupControl in a drop-down under the editor.</summary>
+    public class PopupContainerEdit : PopupBaseEdit
+    {
+        ToolStripDropDown dropDown;
+
+        protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemPopupContainerEdit(); }
+        public new RepositoryItemPopupContainerEdit Properties { get { return (RepositoryItemPopupContainerEdit)base.Properties; } }
+
+        protected override bool OpenPopup()
+        {
+            Control content = Properties.PopupControl;
+            if (content == null)
+            {
+                return false;
+            }
+            if (dropDown == null)
+            {
+                dropDown = new ToolStripDropDown();
+                dropDown.AutoClose = true;
+                dropDown.Closing += (s, e) =>
+                {
+                    if (e.CloseReason != ToolStripDropDownCloseReason.CloseCalled)
+                    {
+                        e.Cancel = true;
+                        ClosePopup();
+                    }
+                };
+            }
+            dropDown.Items.Clear();
+            ToolStripControlHost host = new ToolStripControlHost(content);
+            host.AutoSize = false;
+            host.Size = content.Size;
+            dropDown.Items.Add(host);
+            dropDown.Show(this, new Point(0, Height));
+            return true;
+        }
+
+        protected override void ClosePopupCore() { dropDown?.Close(ToolStripDropDownCloseReason.CloseCalled); }
+        public override bool IsPopupOpen { get { return dropDown != null && dropDown.Visible; } }
+    }
+
+    public class PopupContainerControl : PanelControl
+    {
+    }
+
+    /// <summary>Popup editor whose text part is a WinForms drop-down list.</summary>
+    public class ListHostEdit : PopupBaseEdit
     {
         protected readonly ComboBox combo = new ComboBox();
 
-        public PopupBaseEdit()
+        public ListHostEdit()
         {
-            Controls.Remove(textBox);
+            Controls.Clear();
             combo.Dock = DockStyle.Fill;
             combo.SelectedIndexChanged += (s, e) => OnComboSelected();
             combo.TextChanged += (s, e) => { if (combo.DropDownStyle != ComboBoxStyle.DropDownList && combo.SelectedIndex < 0) { SetValueFromDisplay(combo.Text); } };
             Forward(combo);
             Controls.Add(combo);
-            combo.BringToFront();
         }
 
         protected virtual void OnComboSelected() { }
-
-        public event EventHandler QueryPopUp;
-        public event EventHandler Popup;
-        public event EventHandler Closed;
-
-        public virtual void ShowPopup()
-        {
-            QueryPopUp?.Invoke(this, EventArgs.Empty);
-            combo.DroppedDown = true;
-            Popup?.Invoke(this, EventArgs.Empty);
-        }
-
-        public virtual void ClosePopup()
-        {
-            combo.DroppedDown = false;
-            Closed?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool IsPopupOpen { get { return combo.DroppedDown; } }
+        protected override bool OpenPopup() { combo.DroppedDown = true; return true; }
+        protected override void ClosePopupCore() { combo.DroppedDown = false; }
+        public override bool IsPopupOpen { get { return combo.DroppedDown; } }
         public override void SelectAll() { combo.SelectAll(); }
     }
 
-    public class ComboBoxEdit : PopupBaseEdit
+    public class ComboBoxEdit : ListHostEdit
     {
         int lastIndex = -1;
 
@@ -490,7 +566,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Drop-down list over Properties.DataSource; EditValue is the ValueMember of the chosen row.</summary>
-    public class LookUpEdit : PopupBaseEdit
+    public class LookUpEdit : ListHostEdit
     {
         CurrencyManager manager;
         object boundSource;
@@ -1165,8 +1241,13 @@ namespace DevExpress.XtraEditors.Repository
         public Size PopupFormSize { get; set; }
         public Size PopupFormMinSize { get; set; }
         public bool ShowPopupShadow { get; set; }
-        public DefaultBoolean ShowPopupCloseButton { get; set; }
         public bool CloseOnOuterMouseClick { get; set; } = true;
+    }
+
+    public class RepositoryItemPopupContainerEdit : RepositoryItemPopupBase
+    {
+        public PopupContainerControl PopupControl { get; set; }
+        public bool ShowPopupCloseButton { get; set; } = true;
     }
 
     public class RepositoryItemComboBox : RepositoryItemPopupBase

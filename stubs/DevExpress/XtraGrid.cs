@@ -734,6 +734,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public event CellValueChangedEventHandler CellValueChanging;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event EventHandler ColumnFilterChanged;
+        public event EventHandler StartSorting;
+        public event EventHandler EndSorting;
         public event EventHandler DataSourceChanged;
         public event EventHandler RowCountChanged;
         public event EventHandler Click;
@@ -816,6 +818,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Builds the row order (filter and sort) and redraws.</summary>
         void Rebuild(bool resetFocus)
         {
+            bool sorted = false;
             object focusedRow = GetRow(focused);
             rows.Clear();
             if (list != null)
@@ -827,7 +830,7 @@ namespace DevExpress.XtraGrid.Views.Base
                         rows.Add(i);
                     }
                 }
-                ApplySort();
+                sorted = ApplySort();
             }
             CleanSelection();
             int newFocus = rows.Count == 0 ? GridControl.InvalidRowHandle : 0;
@@ -842,6 +845,10 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshDisplay();
             SetFocusedRow(newFocus, true);
             RowCountChanged?.Invoke(this, EventArgs.Empty);
+            if (sorted)
+            {
+                EndSorting?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         void CleanSelection()
@@ -873,12 +880,13 @@ namespace DevExpress.XtraGrid.Views.Base
             return GridControl.InvalidRowHandle;
         }
 
-        void ApplySort()
+        bool ApplySort()
         {
             if (SortInfo.Count == 0 || sortLock > 0)
             {
-                return;
+                return false;
             }
+            StartSorting?.Invoke(this, EventArgs.Empty);
             List<GridColumnSortInfo> infos = new List<GridColumnSortInfo>();
             foreach (GridColumnSortInfo info in SortInfo)
             {
@@ -909,6 +917,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 rows.Add(p.Value);
             }
+            return true;
         }
 
         internal void SortChanged()
