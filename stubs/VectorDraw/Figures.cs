@@ -431,6 +431,22 @@ namespace VectorDraw.Professional.vdFigures
             Rotation += m.RotationZ;
         }
 
+        internal override void BindTo(vdDocument document)
+        {
+            if (Style != null)
+            {
+                vdTextstyle style = document.TextStyles.FindName(Style.Name);
+                if (style == null)
+                {
+                    style = document.TextStyles.Add(Style.Name);
+                    style.FontFile = Style.FontFile;
+                    style.Height = Style.Height;
+                    style.WidthFactor = Style.WidthFactor;
+                }
+                Style = style;
+            }
+        }
+
         internal void CopyTextTo(vdText copy)
         {
             copy.TextString = TextString;
@@ -712,6 +728,31 @@ namespace VectorDraw.Professional.vdFigures
             foreach (vdAttrib attribute in Attributes)
             {
                 attribute.Transformby(m);
+            }
+        }
+
+        /// <summary>Uses the other document's block of the same name, copying the definition there when it has none.</summary>
+        internal override void BindTo(vdDocument document)
+        {
+            if (Block != null)
+            {
+                vdBlock block = document.Blocks.FindName(Block.Name);
+                if (block == null)
+                {
+                    block = document.Blocks.Add(Block.Name);
+                    block.Origin = new gPoint(Block.Origin);
+                    foreach (vdFigure figure in Block.Entities)
+                    {
+                        block.Entities.AddItem((vdFigure)figure.Clone(document));
+                    }
+                }
+                Block = block;
+            }
+            List<vdAttrib> attributes = new List<vdAttrib>(Attributes);
+            Attributes.RemoveAll();
+            foreach (vdAttrib attribute in attributes)
+            {
+                Attributes.AddItem((vdAttrib)attribute.Clone(document));
             }
         }
 

@@ -172,7 +172,16 @@ namespace VectorDraw.Professional.vdPrimaries
                 copy.Layer = document.Layers.FindName(layer.Name) ?? document.Layers.Add(layer.Name);
             }
             CopyXPropertiesTo(copy);
+            if (document != null && Document != null && document != Document)
+            {
+                copy.BindTo(document);
+            }
             return copy;
+        }
+
+        /// <summary>Points the copy's block and style references at the same names in another document.</summary>
+        internal virtual void BindTo(vdDocument document)
+        {
         }
 
         /// <summary>A new figure of the same kind with this figure's own geometry and values.</summary>
