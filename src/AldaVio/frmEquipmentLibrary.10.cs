@@ -23,14 +23,14 @@ namespace AldaVio
 				// The colour is tied to this document's palette before it is parsed from the
 				// stored setting.
 				vdColor.Palette = drawingControl.ActiveDocument.Palette;
-				vdColor.FromString((string)(this.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52004), ResourceLookup.StringTable.GetString(52040))));
+				vdColor.FromString((string)(GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52004), ResourceLookup.StringTable.GetString(52040))));
 				drawingControl.ActiveDocument.Palette.Background = vdColor.SystemColor;
 				// This regenerates the drawing so the new background is visible.
 				drawingControl.ActiveDocument.CommandAction.RegenAll();
 
 				vdColor = new VectorDraw.Professional.vdObjects.vdColor();
 				vdColor.Palette = drawingControl2.ActiveDocument.Palette;
-				vdColor.FromString((string)(this.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52066), ResourceLookup.StringTable.GetString(52102))));
+				vdColor.FromString((string)(GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52066), ResourceLookup.StringTable.GetString(52102))));
 				drawingControl2.ActiveDocument.Palette.Background = vdColor.SystemColor;
 				drawingControl2.ActiveDocument.CommandAction.RegenAll();
 			}

@@ -91,7 +91,7 @@ namespace AldaVio
             String target = null;
             // When the setting is absent, the default path is the product name under the user's
             // Personal folder.
-            helpFilePath = (String)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53262), System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), GetProductName()));
+            helpFilePath = (String)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53262), System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), (String)GetProductName()));
             if (!lo(helpFilePath))
                 target = helpFilePath;
             else

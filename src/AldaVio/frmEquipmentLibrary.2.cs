@@ -42,7 +42,7 @@ namespace AldaVio
         {
             // Stores the filter check box state as the text "True" or "False" under an
             // application-level setting key.
-            this.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(38270), this.filterCheckEdit.Checked.ToString());
+            SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(38270), this.filterCheckEdit.Checked.ToString());
             this.RefreshEquipmentDetails();
         }
 
@@ -178,11 +178,11 @@ namespace AldaVio
             {
                 // Each grid with a selection is asked for confirmation separately. The save below
                 // runs even if both prompts are declined or nothing was selected.
-                this.ConfirmDeleteRows(equipmentGridView2, (string)this.FormatText(this.LookupString(ResourceLookup.StringTable.GetString(38570)), equipmentGridView2.GetSelectedRows().Length.ToString()));
+                this.ConfirmDeleteRows(equipmentGridView2, (string)FormatText(LookupString(ResourceLookup.StringTable.GetString(38570)), equipmentGridView2.GetSelectedRows().Length.ToString()));
             }
             if (manufacturerGridView.SelectedRowsCount > 0)
             {
-                this.ConfirmDeleteRows(manufacturerGridView, (string)this.FormatText(this.LookupString(ResourceLookup.StringTable.GetString(38662)), manufacturerGridView.GetSelectedRows().Length.ToString()));
+                this.ConfirmDeleteRows(manufacturerGridView, (string)FormatText(LookupString(ResourceLookup.StringTable.GetString(38662)), manufacturerGridView.GetSelectedRows().Length.ToString()));
             }
 
             this.OnSaveClick(null, null);
@@ -194,7 +194,7 @@ namespace AldaVio
         /// </summary>
         private void ConfirmDeleteRows(GridView gridView, string ats)
         {
-            if (DialogResult.Yes != XtraMessageBox.Show((string)this.FormatText(ats, gridView.GetSelectedRows().Length.ToString()), (string)this.LookupString(ResourceLookup.StringTable.GetString(38756)), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+            if (DialogResult.Yes != XtraMessageBox.Show((string)FormatText(ats, gridView.GetSelectedRows().Length.ToString()), (string)LookupString(ResourceLookup.StringTable.GetString(38756)), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
                 return;
             }
@@ -206,7 +206,7 @@ namespace AldaVio
             }
             catch (Exception deleteEx)
             {
-                XtraMessageBox.Show((string)this.LookupString(string.Concat(ResourceLookup.StringTable.GetString(38784), this.GetExceptionMessage(deleteEx))));
+                XtraMessageBox.Show((string)LookupString(string.Concat(ResourceLookup.StringTable.GetString(38784), GetExceptionMessage(deleteEx))));
             }
             finally
             {

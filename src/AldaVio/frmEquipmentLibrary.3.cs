@@ -14,7 +14,7 @@ namespace AldaVio
         private void RunBackgroundQuery(object sender, DoWorkEventArgs e)
         {
             this.allEquipmentCollection.QueryReset();
-            string status = (string)this.LookupString(ResourceLookup.StringTable.GetString(38826));
+            string status = (string)LookupString(ResourceLookup.StringTable.GetString(38826));
             // This method runs on the worker thread, so every control update has to go through
             // Invoke.
             this.Invoke(new ReloadHandler(this.SetStatusText), new object[] { status });
@@ -67,7 +67,7 @@ namespace AldaVio
                 this.lockCheckBox.Enabled = true;
                 this.cancelButton2.Enabled = false;
                 this.saveButton.Enabled = false;
-                status = (string)this.LookupString(ResourceLookup.StringTable.GetString(38988));
+                status = (string)LookupString(ResourceLookup.StringTable.GetString(38988));
                 this.Invoke(new ReloadHandler(this.SetStatusText), new object[] { status });
                 return;
             }
@@ -76,7 +76,7 @@ namespace AldaVio
             this.lockCheckBox.Properties.ReadOnly = false;
             this.lockCheckBox.Enabled = true;
             this.messagePanel.ContentVisible = true;
-            status = (string)this.FormatText(this.LookupString(ResourceLookup.StringTable.GetString(38912)), count.ToString());
+            status = (string)FormatText(LookupString(ResourceLookup.StringTable.GetString(38912)), count.ToString());
             this.Invoke(new ReloadHandler(this.SetStatusText), new object[] { status });
             // If neither box is checked, the button states are left as they were.
             if (this.lockCheckBox.Checked)
@@ -204,7 +204,7 @@ namespace AldaVio
             if (ecLoaded.Query.Load())
             {
                 if (!requery)
-                    XtraMessageBox.Show(this, (string)this.LookupString(ResourceLookup.StringTable.GetString(39046)));
+                    XtraMessageBox.Show(this, (string)LookupString(ResourceLookup.StringTable.GetString(39046)));
                 return 0;
             }
 
@@ -215,7 +215,7 @@ namespace AldaVio
             if (ecLoaded.Query.Load())
             {
                 if (!requery)
-                    XtraMessageBox.Show(this, (string)this.LookupString(ResourceLookup.StringTable.GetString(39140)));
+                    XtraMessageBox.Show(this, (string)LookupString(ResourceLookup.StringTable.GetString(39140)));
                 return 0;
             }
 
@@ -273,7 +273,7 @@ namespace AldaVio
 
             item.Collection.Save();
             if (!requery)
-                this.ShowStatusMessage((string)this.FormatText(this.LookupString(ResourceLookup.StringTable.GetString(39278)), equip.EquipmentName), 3000);
+                this.ShowStatusMessage((string)FormatText(LookupString(ResourceLookup.StringTable.GetString(39278)), equip.EquipmentName), 3000);
             return 1;
         }
 

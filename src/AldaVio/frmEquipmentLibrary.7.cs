@@ -25,11 +25,11 @@ namespace AldaVio
             bool parsedValue = false;
             // The fallback is "True", so a missing setting turns the option on. A stored value
             // that bool.TryParse cannot read leaves parsedValue false and turns it off.
-            string settingValue = (string) this.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(41948), true.ToString());
+            string settingValue = (string) GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(41948), true.ToString());
             bool.TryParse(settingValue, out parsedValue);
             bool showSaveDialog = parsedValue;
 
-            settingValue = (string) this.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(41982), true.ToString());
+            settingValue = (string) GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(41982), true.ToString());
             // Reset before each parse because TryParse overwrites the out value even when it
             // fails.
             parsedValue = false;
@@ -46,10 +46,10 @@ namespace AldaVio
             bool.TryParse(settingValue, out parsedValue);
             bool appendTimestamp = parsedValue;
 
-            string exportFolder = (string) this.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42072), this.CPe(this.Cge(Environment.SpecialFolder.Personal), this.GetProductName()));
+            string exportFolder = (string) GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42072), this.CPe(this.Cge(Environment.SpecialFolder.Personal), GetProductName()));
             string fileExtension = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42096), global::ResourceLookup.StringTable.GetString(42128));
 
-            Equipment currentEquipment = (Equipment) this.GetCurrentItem(this.equipmentBindingSource2);
+            Equipment currentEquipment = (Equipment) GetCurrentItem(this.equipmentBindingSource2);
             if (currentEquipment == null)
             {
                 XtraMessageBox.Show(global::ResourceLookup.StringTable.GetString(42138));
@@ -59,7 +59,7 @@ namespace AldaVio
             // The manufacturer name is both a required field and, when useManufacturerFolder is
             // set, the name of the export subfolder.
             string manufacturerName = currentEquipment.UpToManufacturersByFKManufacturer.ManufacturerName;
-            if (this.IsNullOrEmptyText(manufacturerName))
+            if (IsNullOrEmptyText(manufacturerName))
             {
                 XtraMessageBox.Show(global::ResourceLookup.StringTable.GetString(42244));
                 return;
@@ -126,7 +126,7 @@ namespace AldaVio
                     this.Cbe(saveDialog, true);
                     if (appendTimestamp)
                     {
-                        this.Cze(saveDialog, this.ConcatThree(currentEquipment.EquipmentName, global::ResourceLookup.StringTable.GetString(42332), this.CTe().ToShortDateString()));
+                        this.Cze(saveDialog, ConcatThree(currentEquipment.EquipmentName, global::ResourceLookup.StringTable.GetString(42332), this.CTe().ToShortDateString()));
                     }
                     else
                     {
@@ -136,7 +136,7 @@ namespace AldaVio
                     saveDialog.RestoreDirectory = true;
                     this.kb(saveDialog, false);
                     this.kc(saveDialog, global::ResourceLookup.StringTable.GetString(42366));
-                    ((FileDialogCustomPlacesCollection) this.kd(saveDialog)).Add((string) this.CPe(this.Cge(Environment.SpecialFolder.Personal), this.GetProductName()));
+                    ((FileDialogCustomPlacesCollection) this.kd(saveDialog)).Add((string) this.CPe(this.Cge(Environment.SpecialFolder.Personal), GetProductName()));
                     if (this.kf(saveDialog) == DialogResult.Cancel)
                     {
                         return;
@@ -172,9 +172,9 @@ namespace AldaVio
             bool written = this.drawingControl.ActiveDocument.CommandAction.CmdWriteBlock(this.FinishedEditedInsert.Block.Name, new gPoint(0d, 0d), filePath);
             if (written)
             {
-                this.ShowStatusMessage((string) this.ConcatTwo(global::ResourceLookup.StringTable.GetString(42828), filePath), 4000);
+                this.ShowStatusMessage((string) ConcatTwo(global::ResourceLookup.StringTable.GetString(42828), filePath), 4000);
             }
-            else if (this.IsNullOrEmptyText(this.lastErrorMessage))
+            else if (IsNullOrEmptyText(this.lastErrorMessage))
             {
                 XtraMessageBox.Show(global::ResourceLookup.StringTable.GetString(42800));
             }
@@ -210,7 +210,7 @@ namespace AldaVio
         {
             // Only the colour row is custom drawn. Every other row keeps the grid's default
             // painting.
-            if (this.TextNotEquals(e.Row.Name, global::ResourceLookup.StringTable.GetString(42904)))
+            if (TextNotEquals(e.Row.Name, global::ResourceLookup.StringTable.GetString(42904)))
             {
                 return;
             }

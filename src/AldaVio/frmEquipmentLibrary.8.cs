@@ -223,10 +223,10 @@ namespace AldaVio
             // With nothing selected, the click does nothing and no dialog opens.
             if (Equipment != null)
             {
-                var frmsaveAs = new frmSaveEquipmentAs(workspace, Equipment);
+                var frmsaveAs = new AldaVio.Equipment_Library.EquipmentSaver(workspace);
                 // The dialog is modal, so this handler does not return until it closes; its result
                 // is not used here.
-                frmsaveAs.ShowDialog();
+                frmsaveAs.Save(Equipment);
             }
         }
         /// <summary>

@@ -95,7 +95,7 @@ namespace AldaVio
 					// unchecked, both views are reset.
 					if (this.filterCheckEdit.Checked)
 					{
-						ConfigureGridView(this.manufacturerGridView);
+						ApplySecondarySort(this.manufacturerGridView);
 						ApplyPrimarySort(this.equipmentGridView2);
 					}
 					else
