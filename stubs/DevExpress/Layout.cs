@@ -26,9 +26,6 @@ namespace DevExpress.XtraLayout.Utils
     public enum LayoutMode { Regular, Flow, Table }
 }
 
-namespace DevExpress.XtraLayout.Customization
-{
-}
 
 namespace DevExpress.XtraLayout
 {

@@ -1034,15 +1034,11 @@ namespace DevExpress.XtraGauges.Core.Model
     {
         string Name { get; set; }
         StateIndicatorShapeType ShapeType { get; set; }
-    }
-
-    public interface IScaleIndicatorState : IIndicatorState
-    {
         float StartValue { get; set; }
         float IntervalLength { get; set; }
     }
 
-    public class ScaleIndicatorState : IScaleIndicatorState
+    public class ScaleIndicatorState : IIndicatorState
     {
         public string Name { get; set; }
         public StateIndicatorShapeType ShapeType { get; set; }
@@ -1118,21 +1114,20 @@ namespace DevExpress.XtraGauges.Win.Gauges.Linear
         public List<IIndicatorState> States { get; } = new List<IIndicatorState>();
         public int ZOrder { get; set; }
 
-        /// <summary>The first state whose interval holds the scale's value, or -1.</summary>
-        public int StateIndex
+        /// <summary>The first state whose [StartValue, StartValue + IntervalLength] holds the scale's value, or null.</summary>
+        public IIndicatorState State
         {
             get
             {
                 float v = IndicatorScale == null ? 0f : IndicatorScale.Value;
-                for (int i = 0; i < States.Count; i++)
+                foreach (IIndicatorState s in States)
                 {
-                    IScaleIndicatorState s = States[i] as IScaleIndicatorState;
-                    if (s != null && v >= s.StartValue && v <= s.StartValue + s.IntervalLength)
+                    if (v >= s.StartValue && v <= s.StartValue + s.IntervalLength)
                     {
-                        return i;
+                        return s;
                     }
                 }
-                return -1;
+                return null;
             }
         }
 
@@ -1166,7 +1161,7 @@ namespace DevExpress.XtraGauges.Win.Gauges.Linear
                 float w = ind.Size.Width * sx;
                 float h = ind.Size.Height * sy;
                 RectangleF r = new RectangleF(Bounds.X + ind.Center.X * sx - w / 2, Bounds.Y + ind.Center.Y * sy - h / 2, w, h);
-                using (Brush b = new SolidBrush(ind.StateIndex == 0 ? Color.SteelBlue : Color.Gainsboro))
+                using (Brush b = new SolidBrush(ind.State != null && ind.States.IndexOf(ind.State) == 0 ? Color.SteelBlue : Color.Gainsboro))
                 {
                     g.FillEllipse(b, r);
                 }

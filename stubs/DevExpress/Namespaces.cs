@@ -1,38 +1,6 @@
 // Replaces DevExpress's namespaces that the code only imports (a small stand-in on WinForms).
-namespace DevExpress.Data { }
-namespace DevExpress.Data.Filtering { }
-namespace DevExpress.LookAndFeel { }
-namespace DevExpress.Skins { }
-namespace DevExpress.UserSkins { }
-namespace DevExpress.Utils { }
-namespace DevExpress.Utils.Drawing { }
-namespace DevExpress.XtraBars { }
-namespace DevExpress.XtraBars.Alerter { }
-namespace DevExpress.XtraEditors { }
-namespace DevExpress.XtraEditors.Controls { }
-namespace DevExpress.XtraEditors.DXErrorProvider { }
-namespace DevExpress.XtraEditors.Repository { }
-namespace DevExpress.XtraEditors.ViewInfo { }
-namespace DevExpress.XtraGauges.Core.Base { }
-namespace DevExpress.XtraGauges.Core.Drawing { }
-namespace DevExpress.XtraGauges.Core.Model { }
-namespace DevExpress.XtraGauges.Win.Gauges.Linear { }
-namespace DevExpress.XtraGrid { }
-namespace DevExpress.XtraGrid.Columns { }
-namespace DevExpress.XtraGrid.Repository { }
-namespace DevExpress.XtraGrid.Views.Base { }
-namespace DevExpress.XtraGrid.Views.Grid { }
-namespace DevExpress.XtraGrid.Views.Grid.ViewInfo { }
-namespace DevExpress.XtraGrid.Views.Layout { }
-namespace DevExpress.XtraLayout { }
-namespace DevExpress.XtraLayout.Customization { }
-namespace DevExpress.XtraLayout.Utils { }
-namespace DevExpress.XtraNavBar { }
-namespace DevExpress.XtraRichEdit { }
-namespace DevExpress.XtraTab { }
-namespace DevExpress.XtraTreeList { }
-namespace DevExpress.XtraTreeList.Nodes { }
-namespace DevExpress.XtraVerticalGrid { }
-namespace DevExpress.XtraVerticalGrid.Events { }
-namespace DevExpress.XtraVerticalGrid.Rows { }
-namespace DevExpress.XtraWizard { }
+// A namespace exists in an assembly only if it holds a public type, hence one marker each.
+namespace DevExpress.Data.Filtering { public static class NamespaceMarker { } }
+namespace DevExpress.XtraEditors.ViewInfo { public static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Repository { public static class NamespaceMarker { } }
+namespace DevExpress.XtraLayout.Customization { public static class NamespaceMarker { } }

@@ -334,6 +334,3 @@ namespace DevExpress.Data
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
 }
 
-namespace DevExpress.Data.Filtering
-{
-}

@@ -28,8 +28,21 @@ namespace DevExpress.XtraVerticalGrid.Rows
 
         public BaseRow Row { get { return row; } }
         public string FieldName { get; set; } = string.Empty;
-        public RepositoryItem RowEdit { get; set; }
-        public bool ReadOnly { get; set; }
+        RepositoryItem rowEdit;
+        bool readOnly;
+
+        public RepositoryItem RowEdit
+        {
+            get { return rowEdit; }
+            set { rowEdit = value; row.Changed(); }
+        }
+
+        public bool ReadOnly
+        {
+            get { return readOnly; }
+            set { readOnly = value; row.Changed(); }
+        }
+
         public int ImageIndex { get; set; } = -1;
         public string ToolTip { get; set; }
         public Type RowType { get { PropertyDescriptor pd = row.Grid == null ? null : row.Grid.FindField(FieldName); return pd == null ? typeof(object) : pd.PropertyType; } }
@@ -128,7 +141,7 @@ namespace DevExpress.XtraVerticalGrid.Rows
     public class CategoryRow : BaseRow
     {
         public CategoryRow() { }
-        public CategoryRow(string caption) { Properties.Caption = caption; Name = "category" + caption; }
+        public CategoryRow(string caption) { Properties.Caption = caption; Name = caption; }
     }
 
     public class MultiEditorRow : BaseRow
@@ -535,6 +548,7 @@ namespace DevExpress.XtraVerticalGrid
                         continue;
                     }
                     EditorRow row = new EditorRow(pd.Name);
+                    row.Name = pd.DisplayName;
                     row.Properties.Caption = pd.DisplayName;
                     row.Properties.ReadOnly = pd.IsReadOnly;
                     string category = pd.Category;

@@ -1588,6 +1588,3 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     public delegate void ValidationFailedEventHandler(object sender, ValidationFailedEventArgs e);
 }
 
-namespace DevExpress.XtraEditors.ViewInfo
-{
-}

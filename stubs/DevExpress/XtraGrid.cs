@@ -277,9 +277,6 @@ namespace DevExpress.XtraGrid
     }
 }
 
-namespace DevExpress.XtraGrid.Repository
-{
-}
 
 namespace DevExpress.XtraGrid.Columns
 {
