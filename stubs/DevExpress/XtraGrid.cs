@@ -695,6 +695,7 @@ namespace DevExpress.XtraGrid.Views.Base
         readonly HashSet<KeyValuePair<object, GridColumn>> selectedCells = new HashSet<KeyValuePair<object, GridColumn>>();
         readonly Dictionary<object, Dictionary<string, object>> unbound = new Dictionary<object, Dictionary<string, object>>();
         int focused = GridControl.InvalidRowHandle;
+        object focusedObject;
         int updateCount;
         int sortLock;
         bool syncing;
@@ -816,7 +817,7 @@ namespace DevExpress.XtraGrid.Views.Base
         void Rebuild(bool resetFocus)
         {
             bool sorted = false;
-            object focusedRow = GetRow(focused);
+            object focusedRow = focusedObject;
             rows.Clear();
             if (list != null)
             {
@@ -1284,6 +1285,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             int prev = focused;
             focused = handle;
+            focusedObject = GetRow(handle);
             if (manager != null && handle >= 0 && manager.Position != rows[handle])
             {
                 manager.Position = rows[handle];
@@ -1455,7 +1457,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetVisibleIndex(int rowHandle) { return rowHandle; }
         public int GetVisibleRowHandle(int visibleIndex) { return visibleIndex; }
 
-        public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? list[rows[rowHandle]] : null; }
+        public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) && rows[rowHandle] < list.Count ? list[rows[rowHandle]] : null; }
 
         public System.Data.DataRow GetDataRow(int rowHandle)
         {
