@@ -662,7 +662,7 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public BaseView() { }
 
-        public GridControl GridControl { get; internal set; }
+        public GridControl GridControl { get; set; }
         public string Name { get; set; } = string.Empty;
         public string ViewCaption { get; set; } = string.Empty;
         public string LevelName { get; set; }
