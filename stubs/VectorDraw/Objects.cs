@@ -155,22 +155,23 @@ namespace VectorDraw.Professional.vdObjects
         }
     }
 
-    /// <summary>Holds the running action; none running is "VdNullActionCommand".</summary>
-    public class vdActionControl
+    /// <summary>Holds the running action (a control, as callers read it as one); its Name is the action's class name, none running is "VdNullActionCommand".</summary>
+    public class vdActionControl : System.Windows.Forms.Control
     {
         public const string NullActionName = "VdNullActionCommand";
 
         private readonly Stack<string> running = new Stack<string>();
 
-        public string Name
+        public vdActionControl()
         {
-            get { return running.Count == 0 ? NullActionName : running.Peek(); }
+            Name = NullActionName;
         }
 
         /// <summary>Starts an action named by its class name.</summary>
         public void Begin(string actionClassName)
         {
             running.Push(actionClassName);
+            Name = actionClassName;
         }
 
         public void End()
@@ -179,6 +180,7 @@ namespace VectorDraw.Professional.vdObjects
             {
                 running.Pop();
             }
+            Name = running.Count == 0 ? NullActionName : running.Peek();
         }
     }
 
