@@ -31,7 +31,6 @@ namespace VectorDraw.Professional.vdObjects
             LayOuts = new vdLayouts(this);
             Palette = new vdPalette();
             UndoHistory = new vdUndoHistory();
-            ActionControl = new vdActionControl();
             CommandAction = new vdCommandAction(this);
             activeLayer = Layers.Add("0");
             ActiveTextStyle = TextStyles.Add("Standard");
@@ -77,7 +76,20 @@ namespace VectorDraw.Professional.vdObjects
 
         public vdUndoHistory UndoHistory { get; private set; }
 
-        public vdActionControl ActionControl { get; private set; }
+        private vdActionControl actionControl;
+
+        /// <summary>Made on first use (a control needs a display under Mono).</summary>
+        public vdActionControl ActionControl
+        {
+            get
+            {
+                if (actionControl == null)
+                {
+                    actionControl = new vdActionControl();
+                }
+                return actionControl;
+            }
+        }
 
         public vdCommandAction CommandAction { get; private set; }
 
