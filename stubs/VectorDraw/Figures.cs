@@ -703,7 +703,15 @@ namespace VectorDraw.Professional.vdFigures
             Box box = new Box();
             if (Block != null)
             {
-                Box blockBox = Block.BoundingBox();
+                // The block's attribute definitions show through the insert's own attributes.
+                Box blockBox = new Box();
+                foreach (vdFigure figure in Block.Entities)
+                {
+                    if (!figure.Deleted && !(figure is vdAttribDef))
+                    {
+                        blockBox.AddBox(figure.BoundingBox);
+                    }
+                }
                 blockBox.TransformBy(GetBlockMatrix());
                 box.AddBox(blockBox);
             }
