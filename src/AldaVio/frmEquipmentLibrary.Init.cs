@@ -206,6 +206,7 @@ namespace AldaVio
             this.equipmentTabs.SuspendLayout();
             this.mainTabControl.SuspendLayout();
             this.SuspendLayout();
+            this.equipmentBindingSource2.DataSource = this.equipmentCollection;
             // 
             // barManager
             // 
@@ -453,7 +454,6 @@ namespace AldaVio
             this.equipmentGrid.Name = "equipmentGrid";
             this.equipmentGrid.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.pictureEditor });
             this.equipmentGrid.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnEquipmentMouseNoOp);
-            this.equipmentGridView.GridControl = this.equipmentGrid;
             this.equipmentGridView.Name = "equipmentGridView";
             this.equipmentGridView.OptionsBehavior.Editable = false;
             this.equipmentGridView.OptionsSelection.MultiSelect = true;
@@ -546,6 +546,7 @@ namespace AldaVio
             this.detailsGrid.Name = "detailsGrid";
             this.detailsGrid.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.browseButtonEdit });
             this.detailsGrid.Rows.AddRange(new DevExpress.XtraVerticalGrid.Rows.BaseRow[] { this.shapesRow, this.supportFileRow, this.libraryFileRow, this.documentFileRow });
+            this.AddDetailRows();
             this.detailsGrid.CellValueChanged += new DevExpress.XtraVerticalGrid.Events.CellValueChangedEventHandler(this.UpdateEditButtons);
             this.browseButtonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.BrowseBlockFile);
             this.shapesRow.Name = ResourceLookup.StringTable.GetString(51248);
@@ -566,7 +567,6 @@ namespace AldaVio
             this.inputsGrid.Name = "inputsGrid";
             this.inputsGrid.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.primaryLookUp, this.secondaryLookUp });
             this.inputsGrid.Size = new System.Drawing.Size(500, 400);
-            this.equipmentGridView2.GridControl = this.inputsGrid;
             this.equipmentGridView2.Name = "equipmentGridView2";
             this.equipmentGridView2.OptionsSelection.MultiSelect = true;
             this.equipmentGridView2.Columns.AddVisible(ResourceLookup.StringTable.GetString(38198));
@@ -593,7 +593,6 @@ namespace AldaVio
             this.outputsGrid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.outputsGrid.MainView = this.manufacturerGridView;
             this.outputsGrid.Name = "outputsGrid";
-            this.manufacturerGridView.GridControl = this.outputsGrid;
             this.manufacturerGridView.Name = "manufacturerGridView";
             this.manufacturerGridView.OptionsSelection.MultiSelect = true;
             this.manufacturerGridView.Columns.AddVisible(ResourceLookup.StringTable.GetString(38210));
@@ -718,7 +717,6 @@ namespace AldaVio
             this.shapesGrid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.shapesGrid.MainView = this.shapesGridView;
             this.shapesGrid.Name = "shapesGrid";
-            this.shapesGridView.GridControl = this.shapesGrid;
             this.shapesBindingSource.CurrentChanged += new System.EventHandler(this.ApplyDisplayProperties);
             this.shapeTree.Dock = System.Windows.Forms.DockStyle.Left;
             this.shapeTree.Name = "shapeTree";
@@ -726,12 +724,10 @@ namespace AldaVio
             this.shapeGridA.Dock = System.Windows.Forms.DockStyle.Fill;
             this.shapeGridA.MainView = this.shapeGridAView;
             this.shapeGridA.Name = "shapeGridA";
-            this.shapeGridAView.GridControl = this.shapeGridA;
             this.inputShapeSource.CurrentChanged += new System.EventHandler(this.OnPropertyGridValueChanged);
             this.shapeGridB.Dock = System.Windows.Forms.DockStyle.Fill;
             this.shapeGridB.MainView = this.shapeGridBView;
             this.shapeGridB.Name = "shapeGridB";
-            this.shapeGridBView.GridControl = this.shapeGridB;
             this.outputShapeSource.CurrentChanged += new System.EventHandler(this.OnPropertyGridRowChanged);
             this.navigationTree.Dock = System.Windows.Forms.DockStyle.Left;
             this.navigationTree.Name = "navigationTree";
@@ -740,7 +736,6 @@ namespace AldaVio
             this.symbolGrid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.symbolGrid.MainView = this.equipmentView;
             this.symbolGrid.Name = "symbolGrid";
-            this.equipmentView.GridControl = this.symbolGrid;
             // 
             // preview page: the drawing, the view choice and the pop-up copy of the drawing
             // 
@@ -775,7 +770,6 @@ namespace AldaVio
             // 
             // binding sources
             // 
-            this.equipmentBindingSource2.DataSource = this.equipmentCollection;
             this.equipmentBindingSource2.CurrentChanged += new System.EventHandler(this.UpdateStatusBarText);
             // 
             // timers
@@ -830,6 +824,18 @@ namespace AldaVio
             this.equipmentTabs.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
+        }
+
+        /// <summary>
+        /// One row in the details grid for each column of the equipment table.
+        /// </summary>
+        private void AddDetailRows()
+        {
+            foreach (EntitySpaces.Interfaces.esColumnMetadata column in new Equipment().es.Meta.Columns)
+            {
+                if (column.PropertyName != this.supportFileRow.Properties.FieldName)
+                    this.detailsGrid.Rows.Add(new DevExpress.XtraVerticalGrid.Rows.EditorRow(column.PropertyName));
+            }
         }
 
         /// <summary>
