@@ -66,6 +66,8 @@ namespace AldaVio
         {
             frmSplash splash = new frmSplash(this);
             splash.Show();
+            // Lets the window map and paint before the loading blocks the message loop.
+            Application.DoEvents();
             splash.ShowMessage(null);
             splash.SetProgress(ResourceLookup.StringTable.GetString(29282), 0);
             OpenLibraryData();
