@@ -127,7 +127,8 @@ namespace AldaVio.Equipment_Library
                 // equipment.
                 this.m_current.DataAccess.GlobalEquipmentCollection.Save();
 
-                DevExpress.XtraEditors.XtraMessageBox.Show(this.m_current.MainForm, String.Format("Manufacturer ID '{0}' length is greater than the maximum for the old style ID. It has been truncated to '{1}' ", current.EquipmentName, m_new.EquipmentName));
+                if (((String)m_new.UpToManufacturersByFKManufacturer.ManufacturerName).Length > 8)
+                    DevExpress.XtraEditors.XtraMessageBox.Show(this.m_current.MainForm, String.Format("Manufacturer ID '{0}' length is greater than the maximum for the old style ID. It has been truncated to '{1}' ", m_new.UpToManufacturersByFKManufacturer.ManufacturerName, m_new.ManufacturerID));
             }
         }
 

@@ -163,6 +163,11 @@ namespace VistaDB.DDA
         }
 
         public VistaDBType Type { get; private set; }
+
+        public override string ToString()
+        {
+            return IsNull ? string.Empty : Convert.ToString(Value, CultureInfo.InvariantCulture);
+        }
     }
 
     internal sealed class DDASchema : IVistaDBTableSchema
