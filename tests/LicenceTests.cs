@@ -131,6 +131,23 @@ namespace AldaVio.Tests
             }
         }
 
+        [Fact]
+        public void J17_SplashShowsModeAndProgressThenClosesFull()
+        {
+            using (Workspace workspace = new Workspace(new string[0]))
+            {
+                frmSplash splash = new frmSplash(workspace);
+                splash.Show();
+                splash.ShowMessage(null);
+                Assert.Equal("29336", splash.messageLabelItem.Text);
+                splash.SetProgress("29282", 40);
+                Assert.Equal(40, Convert.ToInt32(splash.progressBar.EditValue));
+                splash.ResetProgress();
+                Assert.Equal(splash.progressBar.Properties.Maximum, Convert.ToInt32(splash.progressBar.EditValue));
+                Assert.True(splash.IsDisposed);
+            }
+        }
+
         private static ActivationForm Check(Workspace workspace, int rank, string expiry, string machineCode)
         {
             PrepareStores(new object[] { "100400", "KEY", "100538", rank, "100684", machineCode, "100984", expiry });
