@@ -51,7 +51,13 @@ namespace SyroTia
         {
             this.components = null;
             this.InitializeLayout();
+            // The folder must exist; the editor is marked when it is left.
+            this.validationProvider = new DevExpress.XtraEditors.DXErrorProvider.DXValidationProvider();
+            this.validationProvider.ValidationMode = DevExpress.XtraEditors.DXErrorProvider.ValidationMode.Auto;
+            this.validationProvider.SetValidationRule(this.txExportFolder, new AldaVio.CustomDXValidationRules.NotEmptyNoIllegalPathCharsMustExist() { ErrorText = "Enter an existing folder" });
         }
+
+        private DevExpress.XtraEditors.DXErrorProvider.DXValidationProvider validationProvider;
 
         #endregion
 

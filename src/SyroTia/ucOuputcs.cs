@@ -62,7 +62,13 @@ namespace SyroTia
             // created.
             this.components = null;
             this.InitializeLayout();
+            // The CSV folder must exist; the editor is marked when it is left.
+            this.validationProvider = new DevExpress.XtraEditors.DXErrorProvider.DXValidationProvider();
+            this.validationProvider.ValidationMode = DevExpress.XtraEditors.DXErrorProvider.ValidationMode.Auto;
+            this.validationProvider.SetValidationRule(this.txCustomLocation, new AldaVio.CustomDXValidationRules.NotEmptyNoIllegalPathCharsMustExist() { ErrorText = "Enter an existing folder" });
         }
+
+        private DevExpress.XtraEditors.DXErrorProvider.DXValidationProvider validationProvider;
 
         #endregion
 

@@ -17,7 +17,16 @@ namespace SyroTia
         public ucSupportPaths()
         {
             InitializeComponent();
+            // Each path must name an existing folder; the editor is marked when it is left.
+            validationProvider = new DevExpress.XtraEditors.DXErrorProvider.DXValidationProvider();
+            validationProvider.ValidationMode = DevExpress.XtraEditors.DXErrorProvider.ValidationMode.Auto;
+            validationProvider.SetValidationRule(pathConductorEdit, new AldaVio.CustomDXValidationRules.NotEmptyNoIllegalPathCharsMustExist() { ErrorText = "Enter an existing folder" });
+            validationProvider.SetValidationRule(pathDuctEdit, new AldaVio.CustomDXValidationRules.NotEmptyNoIllegalPathCharsMustExist() { ErrorText = "Enter an existing folder" });
+            validationProvider.SetValidationRule(pathPipeEdit, new AldaVio.CustomDXValidationRules.NotEmptyNoIllegalPathCharsMustExist() { ErrorText = "Enter an existing folder" });
+            validationProvider.SetValidationRule(pathGeneralWireEdit, new AldaVio.CustomDXValidationRules.NotEmptyNoIllegalPathCharsMustExist() { ErrorText = "Enter an existing folder" });
         } // end - ctor ucSupportPaths
+
+        private DevExpress.XtraEditors.DXErrorProvider.DXValidationProvider validationProvider;
 
         /// <summary>
         /// Unloading user control
