@@ -58,6 +58,7 @@ namespace AldaVio
                 Directory.CreateDirectory(Path.Combine(common, SupportFolderName));
                 Directory.CreateDirectory(Path.Combine(common, BlocksFolderName));
                 Directory.CreateDirectory(Path.Combine(common, ShapesFolderName));
+                Directory.CreateDirectory(string.Concat(Path.Combine(common, ShapesFolderName), ResourceLookup.StringTable.GetString(41688)));
                 string scripts = Path.Combine(common, ResourceLookup.StringTable.GetString(170758));
                 Directory.CreateDirectory(scripts);
                 Directory.CreateDirectory(Path.Combine(common, ResourceLookup.StringTable.GetString(170704)));

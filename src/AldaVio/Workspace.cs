@@ -16,7 +16,7 @@ namespace AldaVio
         public Workspace(string[] args)
         {
             commandLineArgs = args ?? new string[0];
-            OpenLibraryData();
+            LoadBehindSplash();
         }
 
         public AppModes AppMode
