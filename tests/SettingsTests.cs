@@ -1,0 +1,198 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using AldaVio;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGauges.Core.Model;
+using DevExpress.XtraGauges.Win.Gauges.Linear;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using SyroTia;
+using Xunit;
+
+namespace AldaVio.Tests
+{
+    public class SettingsTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static string Setting(int id)
+        {
+            return SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(id), null);
+        }
+
+        [Fact]
+        public void J12_DwgPageSavesExportOptionsAndRestoresTheExportFallbacks()
+        {
+            ucOuputToDWG page = new ucOuputToDWG();
+            page.GetSettings();
+            Field<CheckEdit>(page, "ckOverwrite").Checked = false;
+            Field<ButtonEdit>(page, "txExportFolder").Text = "/tmp/exported-blocks";
+            page.SaveSettings();
+            Assert.Equal("False", Setting(42016));
+            Assert.Equal("/tmp/exported-blocks", Setting(42072));
+
+            page.RestoreDefaults();
+            Assert.Equal("True", Setting(42016));
+            Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Setting(42072));
+            Assert.True(Field<CheckEdit>(page, "ckOverwrite").Checked);
+            Assert.Equal(Setting(42072), Field<ButtonEdit>(page, "txExportFolder").Text);
+        }
+
+        [Fact]
+        public void J12_DatabasePageRestoreDefaultsChoosesTheEmbeddedDatabase()
+        {
+            ucDatabase page = new ucDatabase();
+            page.GetSettings();
+            Field<CheckEdit>(page, "ckUseServer").Checked = true;
+            Field<CheckEdit>(page, "ckTrusted").Checked = false;
+            Field<TextEdit>(page, "txUser").Text = "librarian";
+            Assert.True(Field<TextEdit>(page, "txUser").Enabled);
+            page.SaveSettings();
+            Assert.Equal("True", SettingsUtilities.GetProjectSetting(SettingsPaths.Application, Workspace.UseServerDatabaseKey, null));
+            Assert.Equal("librarian", Setting(170178));
+
+            page.RestoreDefaults();
+            Assert.Equal("False", SettingsUtilities.GetProjectSetting(SettingsPaths.Application, Workspace.UseServerDatabaseKey, null));
+            Assert.Equal(string.Empty, Setting(170178));
+            Assert.Equal(ResourceLookup.StringTable.GetString(170156), Field<TextEdit>(page, "txHost").Text);
+            Assert.False(Field<TextEdit>(page, "txHost").Enabled);
+            Assert.True(Field<ButtonEdit>(page, "txDatabaseFolder").Enabled);
+        }
+
+        [Fact]
+        public void J17_BusyWindowLightsTheLampsUpToTheScaleValue()
+        {
+            using (frmSpinnyThing form = new frmSpinnyThing())
+            {
+                Assert.Single(form.Controls.OfType<DevExpress.XtraGauges.Win.GaugeControl>());
+                for (int i = 1; i <= 10; i++)
+                {
+                    LinearScaleStateIndicatorComponent lamp = Field<LinearScaleStateIndicatorComponent>(form, "indicator" + i);
+                    // The scale stands at 65: lamps whose active state starts at 0.01, 10, ... 60 are lit.
+                    Assert.Equal(i <= 7 ? (StateIndicatorShapeType)117 : (StateIndicatorShapeType)113, lamp.State.ShapeType);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Serves one HTTP answer with the body on 127.0.0.1 and gives its address.
+        /// </summary>
+        private static string ServeFeedOnce(string body)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Thread server = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (NetworkStream stream = client.GetStream())
+                {
+                    StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                    while (!string.IsNullOrEmpty(reader.ReadLine()))
+                    {
+                    }
+                    byte[] content = Encoding.UTF8.GetBytes(body);
+                    byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/plain\r\nContent-Length: " + content.Length + "\r\nConnection: close\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(content, 0, content.Length);
+                }
+                listener.Stop();
+            });
+            server.IsBackground = true;
+            server.Start();
+            return "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/feed.txt";
+        }
+
+        private static void SaveFeedAddressThroughAppPage(string address)
+        {
+            ucAppSettings page = new ucAppSettings();
+            page.GetSettings();
+            Field<TextEdit>(page, "txUpdateFeed").Text = address;
+            page.SaveSettings();
+        }
+
+        [Fact]
+        public void J18_UpdateCheckComparesTheFeedVersionWithTheProgram()
+        {
+            frmCheckForUpdates form = new frmCheckForUpdates(null);
+            try
+            {
+                SaveFeedAddressThroughAppPage(ServeFeedOnce("99.0\nhttp://127.0.0.1/setup.exe\nNew symbols."));
+                Assert.True(form.CheckForUpdates(false));
+                form.ue();
+                Assert.True(Field<SimpleButton>(form, "btnDownload").Enabled);
+                Assert.Contains("New symbols.", Field<System.Windows.Forms.TextBox>(form, "txReleaseNotes").Text);
+
+                SaveFeedAddressThroughAppPage(ServeFeedOnce("1.0.0.0\n"));
+                Assert.False(form.CheckForUpdates(false));
+                form.ue();
+                Assert.False(Field<SimpleButton>(form, "btnDownload").Enabled);
+            }
+            finally
+            {
+                SettingsUtilities.SetProjectSetting(SettingsPaths.Application, frmCheckForUpdates.UpdateFeedKey, string.Empty);
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void J18_UpdateCheckWithoutFeedOrWithUnreadableFeedFindsNothing()
+        {
+            frmCheckForUpdates form = new frmCheckForUpdates(null);
+            try
+            {
+                SaveFeedAddressThroughAppPage(string.Empty);
+                Assert.False(form.CheckForUpdates(false));
+
+                TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+                closed.Start();
+                int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+                closed.Stop();
+                SaveFeedAddressThroughAppPage("http://127.0.0.1:" + port + "/feed.txt");
+                Assert.False(form.CheckForUpdates(false));
+
+                SaveFeedAddressThroughAppPage(ServeFeedOnce("not a version"));
+                Assert.False(form.CheckForUpdates(false));
+            }
+            finally
+            {
+                SettingsUtilities.SetProjectSetting(SettingsPaths.Application, frmCheckForUpdates.UpdateFeedKey, string.Empty);
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void J19_FillDownCopiesTheFirstSelectedRowIntoTheOtherSelectedCellsOnly()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Name");
+            table.Columns.Add("Type");
+            table.Rows.Add("HDMI in", "Video");
+            table.Rows.Add("SDI in", "Video");
+            table.Rows.Add("XLR in", "Audio");
+            GridControl grid = new GridControl();
+            GridView view = new GridView(grid);
+            grid.MainView = view;
+            grid.DataSource = table;
+            view.OptionsSelection.MultiSelect = true;
+            view.OptionsSelection.MultiSelectMode = GridMultiSelectMode.CellSelect;
+            view.SelectCell(0, view.Columns["Name"]);
+            view.SelectCell(2, view.Columns["Name"]);
+
+            App.Grid.GridPainting.SelectCellsAndRefresh(view);
+
+            Assert.Equal(new object[] { "HDMI in", "SDI in", "HDMI in" }, table.Rows.Cast<DataRow>().Select(r => r["Name"]).ToArray());
+            Assert.Equal("Audio", table.Rows[2]["Type"]);
+        }
+    }
+}
