@@ -14,6 +14,8 @@ using DevExpress.XtraGauges.Core.Model;
 using DevExpress.XtraGauges.Win.Gauges.Linear;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraNavBar;
+using VectorDraw.Professional.Control;
 using SyroTia;
 using Xunit;
 
@@ -29,6 +31,63 @@ namespace AldaVio.Tests
         private static string Setting(int id)
         {
             return SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(id), null);
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        private static T Page<T>(frmSettings settings)
+        {
+            return Field<NavBarControl>(settings, "navBar").Items.Select(item => item.Tag).OfType<T>().Single();
+        }
+
+        [Fact]
+        public void J12_BackgroundColourSavedInTheDialogReachesTheDrawingsAndRestoreDefaultsResetsIt()
+        {
+            Assert.True(SettingsUtilities.CreatePathsAndFilesIfNotFound());
+            SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53116), false.ToString());
+            using (Workspace workspace = new Workspace(new string[0]))
+            using (frmEquipmentLibrary library = new frmEquipmentLibrary(workspace))
+            {
+                library.Show();
+                WaitFor(() => library.IsLocked && !Field<System.ComponentModel.BackgroundWorker>(library, "libraryWorker").IsBusy);
+                // The dialog reports to the workspace's main window; the test's window stands in for
+                // the one the licence check would choose.
+                typeof(Workspace).GetField("mainForm", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(workspace, library);
+
+                using (frmSettings settings = new frmSettings(workspace))
+                {
+                    settings.Show();
+                    NavBarControl navBar = Field<NavBarControl>(settings, "navBar");
+                    Assert.Equal(6, navBar.Items.Count);
+                    Assert.True(Page<ucAppSettings>(settings).Visible);
+                    NavBarItemLink userLink = navBar.Groups.Cast<NavBarGroup>().SelectMany(g => g.ItemLinks).Single(l => l.Item.Tag is ucUserSettings);
+                    navBar.PerformLinkClick(userLink);
+                    Assert.True(Page<ucUserSettings>(settings).Visible);
+                    Assert.False(Page<ucAppSettings>(settings).Visible);
+
+                    Field<ButtonEdit>(Page<ucUserSettings>(settings), "txDrawingBackground").Text = "10,20,30";
+                    Field<SimpleButton>(settings, "btnSave").PerformClick();
+                }
+                Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), Field<VectorDrawBaseControl>(library, "drawingControl").ActiveDocument.Palette.Background.ToArgb());
+
+                using (frmSettings settings = new frmSettings(workspace))
+                {
+                    settings.Show();
+                    Assert.Equal("10,20,30", Field<ButtonEdit>(Page<ucUserSettings>(settings), "txDrawingBackground").Text);
+                    Field<SimpleButton>(settings, "btnRestoreDefaults").PerformClick();
+                    Assert.Equal(ResourceLookup.StringTable.GetString(52040), Field<ButtonEdit>(Page<ucUserSettings>(settings), "txDrawingBackground").Text);
+                    Assert.Equal(ResourceLookup.StringTable.GetString(52040), Setting(52004));
+                }
+            }
         }
 
         [Fact]
