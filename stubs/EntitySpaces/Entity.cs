@@ -89,6 +89,89 @@ namespace EntitySpaces.Core
         }
     }
 
+    /// <summary>
+    /// Describes rows to data binding: a bound control that is emptied hands the row DBNull,
+    /// which is stored as null.
+    /// </summary>
+    internal sealed class esEntityTypeDescriptionProvider : TypeDescriptionProvider
+    {
+        public esEntityTypeDescriptionProvider()
+            : base(TypeDescriptor.GetProvider(typeof(object)))
+        {
+        }
+
+        public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
+        {
+            return new esEntityTypeDescriptor(base.GetTypeDescriptor(objectType, instance));
+        }
+
+        private sealed class esEntityTypeDescriptor : CustomTypeDescriptor
+        {
+            public esEntityTypeDescriptor(ICustomTypeDescriptor parent)
+                : base(parent)
+            {
+            }
+
+            public override PropertyDescriptorCollection GetProperties()
+            {
+                return Wrap(base.GetProperties());
+            }
+
+            public override PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+            {
+                return Wrap(base.GetProperties(attributes));
+            }
+
+            private static PropertyDescriptorCollection Wrap(PropertyDescriptorCollection properties)
+            {
+                PropertyDescriptor[] wrapped = new PropertyDescriptor[properties.Count];
+                for (int i = 0; i < properties.Count; i++)
+                    wrapped[i] = new esNullValueDescriptor(properties[i]);
+                return new PropertyDescriptorCollection(wrapped, true);
+            }
+        }
+
+        private sealed class esNullValueDescriptor : PropertyDescriptor
+        {
+            private readonly PropertyDescriptor inner;
+
+            public esNullValueDescriptor(PropertyDescriptor inner)
+                : base(inner)
+            {
+                this.inner = inner;
+            }
+
+            public override Type ComponentType { get { return inner.ComponentType; } }
+            public override bool IsReadOnly { get { return inner.IsReadOnly; } }
+            public override Type PropertyType { get { return inner.PropertyType; } }
+            public override bool CanResetValue(object component) { return inner.CanResetValue(component); }
+            public override void ResetValue(object component) { inner.ResetValue(component); }
+            public override bool ShouldSerializeValue(object component) { return inner.ShouldSerializeValue(component); }
+            public override bool SupportsChangeEvents { get { return inner.SupportsChangeEvents; } }
+
+            public override object GetValue(object component)
+            {
+                return inner.GetValue(component);
+            }
+
+            public override void SetValue(object component, object value)
+            {
+                inner.SetValue(component, value is DBNull ? null : value);
+            }
+
+            public override void AddValueChanged(object component, EventHandler handler)
+            {
+                inner.AddValueChanged(component, handler);
+            }
+
+            public override void RemoveValueChanged(object component, EventHandler handler)
+            {
+                inner.RemoveValueChanged(component, handler);
+            }
+        }
+    }
+
+    [TypeDescriptionProvider(typeof(esEntityTypeDescriptionProvider))]
     public abstract class esEntity : INotifyPropertyChanged, IEditableObject
     {
         private readonly esEntityData data;
