@@ -87,6 +87,8 @@ namespace AldaVio.Tests
             frmEquipmentLibrary form = new frmEquipmentLibrary(workspace);
             form.Show();
             WaitFor(() => form.IsLocked && !Get<BackgroundWorker>(form, "libraryWorker").IsBusy);
+            // The refresh timer then counts the community library once.
+            WaitFor(() => !Get<Timer>(form, "refreshTimer").Enabled && !Get<BackgroundWorker>(form, "backgroundWorker").IsBusy);
             return form;
         }
 
@@ -183,6 +185,108 @@ namespace AldaVio.Tests
                 Assert.Equal("Stereo power amplifier", reloaded.FindByPrimaryKey(amplifier).EquipmentDescription);
                 Assert.Null(reloaded.FindByPrimaryKey(projector));
                 Assert.Equal(2, reloaded.Count);
+            }
+        }
+        [Fact]
+        public void CommunityLibraryLocksEditingAndProjectLibraryUnlocksIt()
+        {
+            using (Workspace workspace = FreshLibrary())
+            {
+                // The community library holds one equipment under the name its empty search lists.
+                ManufacturersCollection communityMakers = new ManufacturersCollection();
+                communityMakers.es.Connection.Name = workspace.GlobalCommunityConnection.Name;
+                Manufacturers maker = communityMakers.AddNew();
+                maker.ManufacturerName = "Orbit";
+                communityMakers.Save();
+                EquipmentCollection community = new EquipmentCollection();
+                community.es.Connection.Name = workspace.GlobalCommunityConnection.Name;
+                Equipment shared = community.AddNew();
+                shared.EquipmentName = ResourceLookup.StringTable.GetString(38342);
+                shared.FKManufacturer = maker.ManuGUID;
+                community.Save();
+
+                using (frmEquipmentLibrary form = OpenWindow(workspace))
+                {
+                    CheckEdit lockBox = Get<CheckEdit>(form, "lockCheckBox");
+                    CheckEdit defaultBox = Get<CheckEdit>(form, "defaultCheckBox");
+                    // A non-empty community library frees the lock box.
+                    Assert.False(lockBox.Properties.ReadOnly);
+                    Assert.False(defaultBox.Checked);
+
+                    lockBox.Checked = true;
+                    Assert.Equal(new[] { shared.EquipmentName }, ShownNames(Get<GridView>(form, "equipmentGridView")));
+                    Assert.False(Get<SimpleButton>(form, "saveButton").Enabled);
+                    Assert.True(Get<SimpleButton>(form, "cancelButton2").Enabled);
+                    Assert.False(Get<SimpleButton>(form, "deleteButton").Enabled);
+                    Assert.False(Get<SimpleButton>(form, "addButton2").Enabled);
+
+                    lockBox.Checked = false;
+                    defaultBox.Checked = true;
+                    Assert.Equal(new[] { "Amplifier", MixerName, "Projector" }, ShownNames(Get<GridView>(form, "equipmentGridView")).OrderBy(n => n).ToArray());
+                    Assert.True(Get<SimpleButton>(form, "saveButton").Enabled);
+                    Assert.False(Get<SimpleButton>(form, "cancelButton2").Enabled);
+                    Assert.True(Get<SimpleButton>(form, "deleteButton").Enabled);
+                }
+            }
+        }
+
+        [Fact]
+        public void EmptyCommunityLibraryKeepsTheProjectLibrary()
+        {
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            {
+                Assert.True(Get<CheckEdit>(form, "defaultCheckBox").Checked);
+                Assert.True(Get<CheckEdit>(form, "lockCheckBox").Properties.ReadOnly);
+                Assert.False(Get<SimpleButton>(form, "saveButton").Enabled);
+                Assert.False(Get<SimpleButton>(form, "cancelButton2").Enabled);
+                Assert.Equal(ResourceLookup.StringTable.GetString(38988), Get<LabelControl>(form, "statusLabel").Text);
+                Assert.Equal(3, Get<GridView>(form, "equipmentGridView").RowCount);
+            }
+        }
+
+        [Fact]
+        public void SortingPinsRenumbersThem()
+        {
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            {
+                Select(form, MixerName);
+                GridView inputs = Get<GridView>(form, "equipmentGridView2");
+                GridView outputs = Get<GridView>(form, "manufacturerGridView");
+
+                // Sorting the pin grids writes each row's position into its number column.
+                Get<CheckEdit>(form, "filterCheckEdit").Checked = true;
+                Assert.Equal(true.ToString(), SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(38270), null));
+                Assert.Equal(new object[] { 0, 1, 2 }, Enumerable.Range(0, 3).Select(i => inputs.GetRowCellValue(i, ResourceLookup.StringTable.GetString(41828))).ToArray());
+                Assert.Equal(new object[] { 0, 1, 2 }, Enumerable.Range(0, 3).Select(i => outputs.GetRowCellValue(i, ResourceLookup.StringTable.GetString(41814))).ToArray());
+            }
+        }
+
+        [Fact]
+        public void LabelButtonSelectsThePinsCarryingItsLabel()
+        {
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            {
+                Select(form, MixerName);
+                Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex = 2;
+                GridView inputs = Get<GridView>(form, "equipmentGridView2");
+                GridView outputs = Get<GridView>(form, "manufacturerGridView");
+                string[] labels = { "Video", "Audio", "Video" };
+                for (int i = 0; i < 3; i++)
+                {
+                    inputs.SetRowCellValue(i, ResourceLookup.StringTable.GetString(38198), labels[i]);
+                    outputs.SetRowCellValue(i, ResourceLookup.StringTable.GetString(38210), labels[2 - i]);
+                }
+                inputs.ClearSelection();
+                outputs.ClearSelection();
+                SimpleButton button = Get<SimpleButton>(form, "helpButton");
+                button.Text = "Audio";
+                button.PerformClick();
+
+                Assert.Equal(new[] { 1 }, inputs.GetSelectedRows());
+                Assert.Equal(new[] { 1 }, outputs.GetSelectedRows());
             }
         }
     }

@@ -372,6 +372,7 @@ namespace AldaVio
             this.defaultCheckBox.Properties.Caption = "Project Library";
             this.defaultCheckBox.Size = new System.Drawing.Size(110, 19);
             this.defaultCheckBox.CheckedChanged += new System.EventHandler(this.ApplyEquipmentFilter);
+            this.defaultCheckBox.CheckedChanged += new System.EventHandler(this.RefreshBindings);
             this.lockCheckBox.Location = new System.Drawing.Point(675, 8);
             this.lockCheckBox.Name = "lockCheckBox";
             this.lockCheckBox.Properties.Caption = "Community Library";
@@ -569,6 +570,10 @@ namespace AldaVio
             this.inputsGrid.Size = new System.Drawing.Size(500, 400);
             this.equipmentGridView2.Name = "equipmentGridView2";
             this.equipmentGridView2.OptionsSelection.MultiSelect = true;
+            this.equipmentGridView2.Columns.AddVisible("Name");
+            this.equipmentGridView2.Columns.AddVisible("Type");
+            this.equipmentGridView2.Columns.AddVisible("PinType");
+            this.equipmentGridView2.Columns.AddVisible("Conn");
             this.equipmentGridView2.Columns.AddVisible(ResourceLookup.StringTable.GetString(38198));
             this.equipmentGridView2.Columns.AddField(ResourceLookup.StringTable.GetString(38222));
             this.equipmentGridView2.Columns.AddField(ResourceLookup.StringTable.GetString(39936));
@@ -595,6 +600,10 @@ namespace AldaVio
             this.outputsGrid.Name = "outputsGrid";
             this.manufacturerGridView.Name = "manufacturerGridView";
             this.manufacturerGridView.OptionsSelection.MultiSelect = true;
+            this.manufacturerGridView.Columns.AddVisible("Name");
+            this.manufacturerGridView.Columns.AddVisible("Type");
+            this.manufacturerGridView.Columns.AddVisible("PinType");
+            this.manufacturerGridView.Columns.AddVisible("Conn");
             this.manufacturerGridView.Columns.AddVisible(ResourceLookup.StringTable.GetString(38210));
             this.manufacturerGridView.Columns.AddField(ResourceLookup.StringTable.GetString(38246));
             this.manufacturerGridView.Columns.AddField(ResourceLookup.StringTable.GetString(39908));
