@@ -19,8 +19,8 @@ namespace AldaVio.Tests
             string common = Paths.GetCommonAldaVioFolderPath();
             string workDir = Path.Combine(Path.GetTempPath(), "aldavio-start-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(workDir);
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(Workspace).Assembly.Location), "AldaVio.exe");
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\"") { WorkingDirectory = workDir, UseShellExecute = false };
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AldaVio.exe");
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\"") { WorkingDirectory = workDir, UseShellExecute = false, RedirectStandardError = true };
             using (Process process = Process.Start(info))
             {
                 string logFolder = Path.Combine(common, ResourceLookup.StringTable.GetString(185784));
@@ -32,7 +32,7 @@ namespace AldaVio.Tests
                 bool running = !process.HasExited;
                 if (running)
                     process.Kill();
-                Assert.True(running, "the program ended during start-up");
+                Assert.True(running, "the program ended during start-up: " + (running ? "" : process.StandardError.ReadToEnd()));
                 Assert.True(File.Exists(writabilityFile));
                 Assert.NotEmpty(Directory.GetFiles(logFolder));
                 Assert.True(File.Exists(Path.Combine(common, "Application.settings.xml")));
