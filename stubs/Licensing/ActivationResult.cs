@@ -6,6 +6,9 @@ namespace Keys
 {
     public class ActivationResult
     {
+        /// <summary>The value of a key field that could not be decoded.</summary>
+        private const int Undecoded = -1;
+
         /// <summary>The key slot the checks read (Mackenzie selects 690).</summary>
         private int slot;
 
@@ -39,9 +42,6 @@ namespace Keys
         {
             return Undecoded;
         }
-
-        /// <summary>The value of a key field that could not be decoded.</summary>
-        private const int Undecoded = -1;
     }
 }
 
