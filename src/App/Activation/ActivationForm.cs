@@ -213,7 +213,7 @@ namespace App.Activation
                 else if (IsTextDifferent(response, ResourceLookup.StringTable.GetString(91410)))
                 {
                     HandleServerResponse(response, 0);
-                    return isActivated ? 0 : 1;
+                    return 0;
                 }
                 else if (IsTextEqual(response, ResourceLookup.StringTable.GetString(91446)))
                 {
