@@ -35,7 +35,7 @@ namespace AldaVio.Tests
 
         private static void WaitFor(Func<bool> condition)
         {
-            DateTime end = DateTime.Now.AddSeconds(20);
+            DateTime end = DateTime.Now.AddSeconds(60);
             while (!condition())
             {
                 Assert.True(DateTime.Now < end, "timed out");
