@@ -40,14 +40,12 @@ namespace DevExpress.XtraBars
         public string Name { get; set; }
         public int ImageIndex { get; set; } = -1;
         public Image Glyph { get; set; }
-        public Image LargeGlyph { get; set; }
         public string Hint { get; set; }
         public SuperToolTip SuperTip { get; set; }
         public object Tag { get; set; }
         public BarItemPaintStyle PaintStyle { get; set; }
         public StringAlignment TextAlignment { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public BarShortcut ItemShortcut { get; set; }
         public BarItemLinkCollection Links { get; } = new BarItemLinkCollection(null);
 
         public string Caption
@@ -135,9 +133,7 @@ namespace DevExpress.XtraBars
     {
         public BarButtonItem() { }
         public BarButtonItem(BarManager manager, string caption) { Manager = manager; Caption = caption; manager?.Items.Add(this); }
-        public BarButtonStyle ButtonStyle { get; set; }
         public bool Down { get; set; }
-        public bool AllowAllUp { get; set; }
         public int GroupIndex { get; set; }
     }
 
@@ -326,11 +322,6 @@ namespace DevExpress.XtraBars
         public bool UseWholeRow { get; set; }
         public bool AllowQuickCustomization { get; set; } = true;
         public bool DrawDragBorder { get; set; } = true;
-        public bool AllowDelete { get; set; }
-        public bool DrawSizeGrip { get; set; }
-        public bool DisableClose { get; set; }
-        public bool DisableCustomization { get; set; }
-        public bool RotateWhenVertical { get; set; } = true;
     }
 
     public class Bar : Component
@@ -352,7 +343,6 @@ namespace DevExpress.XtraBars
         public int DockRow { get; set; }
         public BarDockStyle DockStyle { get; set; } = BarDockStyle.Top;
         public BarCanDockStyle CanDockStyle { get; set; } = BarCanDockStyle.All;
-        public Point FloatLocation { get; set; }
         public bool Visible { get; set; } = true;
         public OptionsBar OptionsBar { get; } = new OptionsBar();
         public BarItemLinkCollection ItemLinks { get; }
@@ -361,7 +351,6 @@ namespace DevExpress.XtraBars
 
         public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
         public void AddItems(BarItem[] items) { foreach (BarItem item in items) { ItemLinks.Add(item); } }
-        public void ApplyDockRowCol() { }
     }
 
     public class Bars : CollectionBase
@@ -383,7 +372,6 @@ namespace DevExpress.XtraBars
         public BarItem this[string name] { get { foreach (BarItem item in List) { if (item.Name == name) { return item; } } return null; } }
         public int Add(BarItem item) { return List.Contains(item) ? List.IndexOf(item) : List.Add(item); }
         public void AddRange(BarItem[] items) { foreach (BarItem item in items) { Add(item); } }
-        public BarItem FindById(int id) { foreach (BarItem item in List) { if (item.Id == id) { return item; } } return null; }
         protected override void OnInsertComplete(int index, object value) { ((BarItem)value).Manager = manager; }
     }
 
@@ -414,14 +402,9 @@ namespace DevExpress.XtraBars
         public Bar MainMenu { get; set; }
         public Bar StatusBar { get; set; }
         public object Images { get; set; }
-        public object LargeImages { get; set; }
         public int MaxItemId { get; set; }
-        public bool AllowCustomization { get; set; } = true;
         public bool AllowQuickCustomization { get; set; } = true;
-        public bool AllowShowToolbarsPopup { get; set; } = true;
-        public bool ShowFullMenus { get; set; }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public object Controller { get; set; }
 
         public Control Form
         {

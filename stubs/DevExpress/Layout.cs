@@ -38,7 +38,6 @@ namespace DevExpress.XtraLayout
     public class OptionsToolTip
     {
         public string ToolTip { get; set; }
-        public string ToolTipTitle { get; set; }
         public SuperToolTip SuperTip { get; set; }
     }
 
@@ -62,7 +61,6 @@ namespace DevExpress.XtraLayout
         public Padding Padding { get; set; }
         public Padding Spacing { get; set; }
         public bool AllowHide { get; set; } = true;
-        public bool AllowHotTrack { get; set; }
         public object Tag { get; set; }
         public OptionsToolTip OptionsToolTip { get; } = new OptionsToolTip();
         public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
@@ -149,8 +147,6 @@ namespace DevExpress.XtraLayout
         public virtual void BeginInit() { }
         public virtual void EndInit() { }
         public void Update() { Changed(); Owner?.Update(); }
-        public void HideToCustomization() { Visibility = LayoutVisibility.Never; }
-        public void RestoreFromCustomization() { Visibility = LayoutVisibility.Always; }
     }
 
     public class LayoutControlItem : BaseLayoutItem
@@ -217,13 +213,8 @@ namespace DevExpress.XtraLayout
         public LayoutGroupItemCollection Items { get; }
         public bool GroupBordersVisible { get; set; } = true;
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
-        public bool ExpandButtonVisible { get; set; }
         public TextAlignModeGroup TextAlignMode { get; set; }
-        public AppearanceObject AppearanceGroup { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceTabPage { get; } = new AppearanceObject();
         public LayoutMode LayoutMode { get; set; }
-        public string CaptionImage { get; set; }
-        public DefaultBoolean AllowDrawBackground { get; set; }
 
         public bool Enabled
         {
@@ -338,9 +329,6 @@ namespace DevExpress.XtraLayout
 
     public class OptionsView
     {
-        public bool UseDefaultDragAndDropRendering { get; set; }
-        public bool AllowItemSkinning { get; set; }
-        public bool HighlightFocusedItem { get; set; }
     }
 
     public class OptionsItemText
@@ -382,7 +370,6 @@ namespace DevExpress.XtraLayout
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public OptionsView OptionsView { get; } = new OptionsView();
         public OptionsItemText OptionsItemText { get; } = new OptionsItemText();
-        public bool AllowCustomizationMenu { get; set; } = true;
         public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
 
         public LayoutControlItem AddItem(string text, Control control) { Controls.Add(control); return Root.AddItem(text, control); }
@@ -417,11 +404,6 @@ namespace DevExpress.XtraLayout
         public void BeginUpdate() { initCount++; }
         public void EndUpdate() { EndInit(); }
         public void BestFit() { }
-        public void RestoreDefaultLayout() { }
-        public void SaveLayoutToXml(string path) { }
-        public void RestoreLayoutFromXml(string path) { }
-        public void SaveLayoutToStream(System.IO.Stream stream) { }
-        public void RestoreLayoutFromStream(System.IO.Stream stream) { }
 
         /// <summary>Shows, hides and enables the item controls, places label items and tab strips.</summary>
         internal void UpdateItems()

@@ -40,7 +40,6 @@ namespace DevExpress.XtraTab
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public Image Image { get; set; }
         public SuperToolTip SuperTip { get; set; }
-        public string Tooltip { get; set; }
 
         public bool PageEnabled
         {
@@ -85,9 +84,6 @@ namespace DevExpress.XtraTab
         public new XtraTabPageCollection TabPages { get; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
-        public DefaultBoolean ShowTabHeader { get; set; }
-        public bool ShowHeaderFocus { get; set; }
-        public object HeaderLocation { get; set; }
 
         public event TabPageChangingEventHandler SelectedPageChanging;
         public event TabPageChangedEventHandler SelectedPageChanged;
@@ -222,7 +218,6 @@ namespace DevExpress.XtraTreeList.Nodes
         public bool Selected { get { return View.TreeView != null && View.TreeView.SelectedNode == View; } }
 
         public object GetValue(int columnIndex) { return columnIndex >= 0 && columnIndex < Values.Length ? Values[columnIndex] : null; }
-        public string GetDisplayText(int columnIndex) { return Convert.ToString(GetValue(columnIndex)); }
 
         public void SetValue(int columnIndex, object value)
         {
@@ -247,8 +242,6 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public int Count { get { return nodes.Count; } }
         public TreeListNode this[int index] { get { return nodes[index]; } }
-        public TreeListNode FirstNode { get { return nodes.Count > 0 ? nodes[0] : null; } }
-        public TreeListNode LastNode { get { return nodes.Count > 0 ? nodes[nodes.Count - 1] : null; } }
         public IEnumerator GetEnumerator() { return nodes.GetEnumerator(); }
         public TreeListNode Add(object[] values) { return owner.AppendNode(values, parent); }
 
@@ -312,13 +305,10 @@ namespace DevExpress.XtraTreeList
 
     public class TreeListOptionsView
     {
-        public bool ShowColumns { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
         public bool ShowHorzLines { get; set; } = true;
         public bool ShowVertLines { get; set; } = true;
         public bool ShowButtons { get; set; } = true;
-        public bool ShowRoot { get; set; } = true;
-        public bool ShowCheckBoxes { get; set; }
     }
 
     public class TreeListOptionsBehavior
@@ -366,10 +356,6 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsView OptionsView { get; } = new TreeListOptionsView();
         public TreeListOptionsBehavior OptionsBehavior { get; } = new TreeListOptionsBehavior();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public object StateImageList { get; set; }
-        public object SelectImageList { get { return View.ImageList; } set { View.ImageList = value as ImageList ?? (value is ImageCollection ? null : View.ImageList); } }
-        public string KeyFieldName { get; set; }
-        public string ParentFieldName { get; set; }
 
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;
 
@@ -410,7 +396,6 @@ namespace DevExpress.XtraTreeList
             return node;
         }
 
-        public TreeListNode FindNodeByID(int id) { TreeListNode node; return byId.TryGetValue(id, out node) ? node : null; }
 
         public void DeleteNode(TreeListNode node)
         {
@@ -440,8 +425,6 @@ namespace DevExpress.XtraTreeList
         public void CollapseAll() { View.CollapseAll(); }
         public void BeginUpdate() { View.BeginUpdate(); }
         public void EndUpdate() { View.EndUpdate(); }
-        public void BeginUnboundLoad() { View.BeginUpdate(); }
-        public void EndUnboundLoad() { View.EndUpdate(); }
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -457,7 +440,6 @@ namespace DevExpress.XtraNavBar
         public string Name { get; set; } = string.Empty;
         public object Tag { get; set; }
         public Image SmallImage { get; set; }
-        public Image LargeImage { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
         public string Hint { get; set; }
@@ -575,8 +557,6 @@ namespace DevExpress.XtraNavBar
     public class OptionsNavPane
     {
         public int ExpandedWidth { get; set; }
-        public bool ShowOverflowPanel { get; set; } = true;
-        public bool ShowExpandButton { get; set; } = true;
     }
 
     /// <summary>Groups of links shown as a tree; clicking a link raises LinkClicked.</summary>
@@ -700,12 +680,10 @@ namespace DevExpress.XtraWizard
 
     public class WizardPage : BaseWizardPage
     {
-        public string DescriptionText { get; set; }
     }
 
     public class WelcomeWizardPage : BaseWizardPage
     {
-        public string IntroductionText { get; set; }
         public string ProceedText { get; set; }
     }
 
@@ -774,12 +752,8 @@ namespace DevExpress.XtraWizard
         public string Title { get; set; }
         public Image Image { get; set; }
         public bool UseCancelButton { get; set; } = true;
-        public DefaultBoolean ShowHeaderImage { get; set; }
-        public string CancelText { get { return cancelButton.Text; } set { cancelButton.Text = value; } }
         public string NextText { get; set; } = "Next >";
-        public string PreviousText { get { return backButton.Text; } set { backButton.Text = value; } }
         public string FinishText { get; set; } = "Finish";
-        public bool HelpVisible { get { return helpButton.Visible; } set { helpButton.Visible = value; } }
         public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
 
         public event WizardPageChangingEventHandler SelectedPageChanging;

@@ -4,3 +4,4 @@ namespace DevExpress.Data.Filtering { public static class NamespaceMarker { } }
 namespace DevExpress.XtraEditors.ViewInfo { public static class NamespaceMarker { } }
 namespace DevExpress.XtraGrid.Repository { public static class NamespaceMarker { } }
 namespace DevExpress.XtraLayout.Customization { public static class NamespaceMarker { } }
+namespace DevExpress.XtraGrid.Views.Grid.ViewInfo { public static class NamespaceMarker { } }

@@ -29,11 +29,7 @@ namespace DevExpress.Utils
     public class AppearanceOptions
     {
         public bool UseFont { get; set; }
-        public bool UseForeColor { get; set; }
-        public bool UseBackColor { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
-        public bool UseBorderColor { get; set; }
     }
 
     public class AppearanceObject
@@ -41,16 +37,12 @@ namespace DevExpress.Utils
         public Font Font { get; set; } = Control.DefaultFont;
         public Color ForeColor { get; set; } = Color.Empty;
         public Color BackColor { get; set; } = Color.Empty;
-        public Color BackColor2 { get; set; } = Color.Empty;
-        public Color BorderColor { get; set; } = Color.Empty;
         public Image Image { get; set; }
         public TextOptions TextOptions { get; } = new TextOptions();
         public AppearanceOptions Options { get; } = new AppearanceOptions();
 
         public Brush GetForeBrush(Drawing.GraphicsCache cache) { return cache.GetSolidBrush(ForeColor.IsEmpty ? SystemColors.ControlText : ForeColor); }
         public Pen GetForePen(Drawing.GraphicsCache cache) { return cache.GetPen(ForeColor.IsEmpty ? SystemColors.ControlText : ForeColor); }
-        public Brush GetBackBrush(Drawing.GraphicsCache cache) { return cache.GetSolidBrush(BackColor.IsEmpty ? SystemColors.Window : BackColor); }
-        public Font GetFont() { return Font; }
 
         public StringFormat GetStringFormat()
         {
@@ -127,8 +119,6 @@ namespace DevExpress.Utils
     public class SuperToolTip
     {
         public ToolTipItemCollection Items { get; } = new ToolTipItemCollection();
-        public bool AllowHtmlText { get; set; }
-        public int MaxWidth { get; set; }
     }
 
     /// <summary>Opaque image data as the designer stores it.</summary>
@@ -250,11 +240,7 @@ namespace DevExpress.LookAndFeel
         public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
         public string SkinName { get; set; } = "DevExpress Style";
         public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
-        public bool UseDefaultLookAndFeel { get; set; } = true;
         public UserLookAndFeel ParentLookAndFeel { get; set; }
-        public bool UseWindowsXPTheme { get; set; }
-        public event EventHandler StyleChanged;
-        public void SetSkinStyle(string skinName) { SkinName = skinName; StyleChanged?.Invoke(this, EventArgs.Empty); }
     }
 
     public class DefaultLookAndFeel : Component
@@ -283,7 +269,6 @@ namespace DevExpress.Skins
         public static SkinManager Default { get; } = new SkinManager();
         public static bool FormSkinsEnabled { get; private set; }
         public static void EnableFormSkins() { FormSkinsEnabled = true; }
-        public static void EnableMdiFormSkins() { }
 
         public SkinContainerCollection Skins { get; } = new SkinContainerCollection();
 

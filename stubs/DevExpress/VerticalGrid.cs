@@ -46,7 +46,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public int ImageIndex { get; set; } = -1;
         public string ToolTip { get; set; }
         public Type RowType { get { PropertyDescriptor pd = row.Grid == null ? null : row.Grid.FindField(FieldName); return pd == null ? typeof(object) : pd.PropertyType; } }
-        public FormatInfo Format { get; } = new FormatInfo();
 
         public string Caption
         {
@@ -99,7 +98,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public VGridRows ChildRows { get; }
         public BaseRow ParentRow { get; internal set; }
         public bool HasChildren { get { return ChildRows.Count > 0; } }
-        public VGridOptionsRow OptionsRow { get; } = new VGridOptionsRow();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public int Index { get { return ParentRow != null ? ParentRow.ChildRows.IndexOf(this) : Grid == null ? -1 : Grid.Rows.IndexOf(this); } }
         internal VGridControlBase OwnerGrid { get; set; }
@@ -271,9 +269,7 @@ namespace DevExpress.XtraVerticalGrid.Events
         public Rectangle Bounds { get; }
         public BaseRow Row { get; }
         public int RecordIndex { get; }
-        public int CellIndex { get { return 0; } }
         public object CellValue { get; }
-        public string CellText { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool Handled { get; set; }
     }
@@ -288,20 +284,14 @@ namespace DevExpress.XtraVerticalGrid
 
     public class VGridOptionsView
     {
-        public bool ShowRootCategories { get; set; } = true;
         public bool ShowButtons { get; set; } = true;
         public bool ShowHorzLines { get; set; } = true;
         public bool ShowVertLines { get; set; } = true;
-        public bool AutoScaleBands { get; set; }
-        public int FixRowHeaderPanelWidth { get; set; }
     }
 
     public class VGridOptionsBehavior
     {
         public bool Editable { get; set; } = true;
-        public bool ResizeRowHeaders { get; set; } = true;
-        public bool ResizeHeaderPanel { get; set; } = true;
-        public bool UseEnterAsTab { get; set; }
         public bool AutoSelectAllInEditor { get; set; } = true;
     }
 
@@ -352,13 +342,9 @@ namespace DevExpress.XtraVerticalGrid
         public VGridOptionsView OptionsView { get; } = new VGridOptionsView();
         public VGridOptionsBehavior OptionsBehavior { get; } = new VGridOptionsBehavior();
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
-        public LayoutViewStyle LayoutStyle { get; set; }
         public ScrollVisibility ScrollVisibility { get; set; }
-        public int RecordWidth { get; set; } = 100;
-        public int RowHeaderWidth { get; set; } = 100;
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
-        public BaseEdit ActiveEditor { get { return activeEditor; } }
         public virtual int FocusedRecord { get; set; }
         public virtual int RecordCount { get { return Record(0) == null ? 0 : 1; } }
 
@@ -518,13 +504,10 @@ namespace DevExpress.XtraVerticalGrid
         public void CloseEditor() { Display.EndEdit(); }
         public void HideEditor() { Display.CancelEdit(); }
         public bool PostEditor() { return Display.EndEdit(); }
-        public void UpdateFocusedRecord() { Display.EndEdit(); }
         public void BeginUpdate() { updateCount++; }
         public void EndUpdate() { if (updateCount > 0) { updateCount--; } RowsChanged(); }
         public void BeginInit() { updateCount++; }
         public void EndInit() { EndUpdate(); }
-        public void ExpandAllRows() { }
-        public void CollapseAllRows() { }
         public void BestFit() { }
         public new void Refresh() { RowsChanged(); base.Refresh(); }
 
@@ -895,6 +878,5 @@ namespace DevExpress.XtraVerticalGrid
 
         protected override object Record(int recordIndex) { return selectedObject; }
 
-        public void UpdateRows() { RefreshValues(); }
     }
 }
