@@ -63,20 +63,40 @@ namespace AldaVio.Tests
                 // the one the licence check would choose.
                 typeof(Workspace).GetField("mainForm", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(workspace, library);
 
-                using (frmSettings settings = new frmSettings(workspace))
+                // The Settings menu item opens the dialog modally; a timer works it from inside.
+                frmSettings opened = null;
+                int pageCount = 0;
+                bool appPageFirst = false, userPageShown = false;
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 100;
+                timer.Tick += (sender, e) =>
                 {
-                    settings.Show();
-                    NavBarControl navBar = Field<NavBarControl>(settings, "navBar");
-                    Assert.Equal(6, navBar.Items.Count);
-                    Assert.True(Page<ucAppSettings>(settings).Visible);
-                    NavBarItemLink userLink = navBar.Groups.Cast<NavBarGroup>().SelectMany(g => g.ItemLinks).Single(l => l.Item.Tag is ucUserSettings);
-                    navBar.PerformLinkClick(userLink);
-                    Assert.True(Page<ucUserSettings>(settings).Visible);
-                    Assert.False(Page<ucAppSettings>(settings).Visible);
-
-                    Field<ButtonEdit>(Page<ucUserSettings>(settings), "txDrawingBackground").Text = "10,20,30";
-                    Field<SimpleButton>(settings, "btnSave").PerformClick();
-                }
+                    opened = System.Windows.Forms.Application.OpenForms.OfType<frmSettings>().FirstOrDefault();
+                    if (opened == null)
+                        return;
+                    timer.Stop();
+                    try
+                    {
+                        NavBarControl navBar = Field<NavBarControl>(opened, "navBar");
+                        pageCount = navBar.Items.Count;
+                        appPageFirst = Page<ucAppSettings>(opened).Visible;
+                        navBar.PerformLinkClick(navBar.Groups.Cast<NavBarGroup>().SelectMany(g => g.ItemLinks).Single(l => l.Item.Tag is ucUserSettings));
+                        userPageShown = Page<ucUserSettings>(opened).Visible && !Page<ucAppSettings>(opened).Visible;
+                        Field<ButtonEdit>(Page<ucUserSettings>(opened), "txDrawingBackground").Text = "10,20,30";
+                        Field<SimpleButton>(opened, "btnSave").PerformClick();
+                    }
+                    finally
+                    {
+                        opened.Close();
+                    }
+                };
+                timer.Start();
+                Field<DevExpress.XtraBars.BarButtonItem>(library, "settingsItem").PerformClick();
+                timer.Dispose();
+                Assert.NotNull(opened);
+                Assert.Equal(6, pageCount);
+                Assert.True(appPageFirst);
+                Assert.True(userPageShown);
                 Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), Field<VectorDrawBaseControl>(library, "drawingControl").ActiveDocument.Palette.Background.ToArgb());
 
                 using (frmSettings settings = new frmSettings(workspace))
