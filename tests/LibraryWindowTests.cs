@@ -289,5 +289,46 @@ namespace AldaVio.Tests
                 Assert.Equal(new[] { 1 }, outputs.GetSelectedRows());
             }
         }
+        [Fact]
+        public void PinsCopiedToTheOtherSideAndDeletedPinsAreSaved()
+        {
+            using (Workspace workspace = FreshLibrary())
+            {
+                using (frmEquipmentLibrary form = OpenWindow(workspace))
+                {
+                    Select(form, "Amplifier");
+                    Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex = 2;
+                    GridView inputs = Get<GridView>(form, "equipmentGridView2");
+                    GridView outputs = Get<GridView>(form, "manufacturerGridView");
+
+                    // The right-hand button copies the selected inputs to the outputs.
+                    inputs.ClearSelection();
+                    inputs.SelectRow(0);
+                    ButtonEdit copy = Get<ButtonEdit>(form, "portsCopyEdit");
+                    copy.PerformClick(copy.Properties.Buttons[1]);
+                    Assert.Equal(3, outputs.RowCount);
+
+                    // Delete on the signals tab removes the selected pins after asking.
+                    inputs.ClearSelection();
+                    outputs.ClearSelection();
+                    inputs.SelectRow(1);
+                    using (AnswerMessageBoxes(DialogResult.Yes))
+                    {
+                        Get<BarItem>(form, "deleteItem").PerformClick();
+                    }
+                    Assert.Equal(1, inputs.RowCount);
+                }
+            }
+
+            using (Workspace workspace = new Workspace(new string[0]))
+            {
+                EquipmentCollection reloaded = new EquipmentCollection();
+                reloaded.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
+                reloaded.LoadAll();
+                Equipment amplifier = reloaded.Single(e => e.EquipmentName == "Amplifier");
+                Assert.Equal(new[] { "Amplifier in 0" }, amplifier.InputsCollectionByFKEquip.Select(i => i.Name).ToArray());
+                Assert.Equal(new[] { "Amplifier in 0", "Amplifier out 0", "Amplifier out 1" }, amplifier.OutputsCollectionByFkEquipment.Select(o => o.Name).OrderBy(n => n).ToArray());
+            }
+        }
     }
 }

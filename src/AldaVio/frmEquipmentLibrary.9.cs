@@ -335,11 +335,11 @@ namespace AldaVio
 			// button copies outputs to inputs.
 			if (e.Button.Kind == ButtonPredefines.Right)
 			{
-				equipment = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource);
+				equipment = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource2);
 				this.CopyInputsToOutputs(this.equipmentGridView2, equipment.OutputsCollectionByFkEquipment);
 				return;
 			}
-			equipment = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource);
+			equipment = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource2);
 			this.CopyOutputsToInputs(this.manufacturerGridView, equipment.InputsCollectionByFKEquip);
 		}
 

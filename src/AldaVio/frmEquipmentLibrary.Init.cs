@@ -652,7 +652,6 @@ namespace AldaVio
             this.portsCopyEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
                 new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Left),
                 new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Right) });
-            this.portsCopyEdit.Properties.ReadOnly = true;
             this.portsCopyEdit.Size = new System.Drawing.Size(200, 20);
             this.portsCopyEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.HandleEquipmentButtonPress);
             this.labelButtonsPanel.Controls.Add(this.helpButton);
