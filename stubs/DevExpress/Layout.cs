@@ -1,6 +1,7 @@
-// Replaces DevExpress's DevExpress.XtraLayout (with .Utils and .Customization): a small stand-in on WinForms.
-// A LayoutControl is a panel: controls keep the bounds the designer gives them; items hide/show their
-// control (ContentVisible, Visibility) and label items show their text; tabbed groups switch pages.
+// Replaces DevExpress's DevExpress.XtraLayout (with .Utils): a small stand-in on WinForms.
+// A LayoutControl is a panel: controls keep the bounds the designer gives them (an item's control
+// without bounds is placed at the item's position); items show their text left of their control,
+// hide or show it (ContentVisible, the selected page of a tabbed group) and label items show their text.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,39 +14,31 @@ namespace DevExpress.XtraLayout.Utils
 {
     public struct Padding
     {
-        public Padding(int all) : this(all, all, all, all) { }
         public Padding(int left, int right, int top, int bottom) { Left = left; Right = right; Top = top; Bottom = bottom; }
         public int Left { get; set; }
         public int Right { get; set; }
         public int Top { get; set; }
         public int Bottom { get; set; }
-        public int All { get { return Left; } set { Left = Right = Top = Bottom = value; } }
     }
-
-    public enum LayoutVisibility { Always, Never, OnlyInCustomization, OnlyInRuntime }
-    public enum LayoutMode { Regular, Flow, Table }
 }
-
 
 namespace DevExpress.XtraLayout
 {
     using DevExpress.XtraLayout.Utils;
 
     public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize, UseParentOptionsWithCustomSize }
-    public enum TextAlignModeGroup { AlignLocal, AlignWithChildren, UseParentOptions }
     public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
 
     public class OptionsToolTip
     {
         public string ToolTip { get; set; }
-        public SuperToolTip SuperTip { get; set; }
     }
 
     public class BaseLayoutItem : Component, ISupportInitialize
     {
         string text = string.Empty;
-        LayoutVisibility visibility;
         bool textVisible = true;
+        internal Label label;
 
         public string Name { get; set; }
         public string CustomizationFormText { get; set; }
@@ -64,10 +57,9 @@ namespace DevExpress.XtraLayout
         public object Tag { get; set; }
         public OptionsToolTip OptionsToolTip { get; } = new OptionsToolTip();
         public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
-        public LayoutControlGroup Parent { get; internal set; }
-        public Rectangle Bounds { get { return new Rectangle(Location, Size); } }
+        internal LayoutControlGroup Parent { get; set; }
 
-        public virtual string Text
+        public string Text
         {
             get { return text; }
             set { text = value ?? string.Empty; Changed(); }
@@ -79,14 +71,6 @@ namespace DevExpress.XtraLayout
             set { textVisible = value; Changed(); }
         }
 
-        public LayoutVisibility Visibility
-        {
-            get { return visibility; }
-            set { visibility = value; Changed(); }
-        }
-
-        public bool Visible { get { return visibility == LayoutVisibility.Always || visibility == LayoutVisibility.OnlyInRuntime; } }
-
         internal LayoutControl Owner
         {
             get
@@ -96,12 +80,11 @@ namespace DevExpress.XtraLayout
                 {
                     item = item.Parent;
                 }
-                LayoutControlGroup root = item as LayoutControlGroup;
-                return root == null ? null : root.OwnerControl;
+                return item is LayoutControlGroup ? ((LayoutControlGroup)item).OwnerControl : null;
             }
         }
 
-        /// <summary>Position of the item inside the LayoutControl (groups add their borders).</summary>
+        /// <summary>Position of the item inside the LayoutControl (bordered groups add their frame).</summary>
         internal Point AbsoluteLocation
         {
             get
@@ -110,25 +93,26 @@ namespace DevExpress.XtraLayout
                 for (LayoutControlGroup g = Parent; g != null; g = g.Parent)
                 {
                     p.Offset(g.Location);
-                    if (g.GroupBordersVisible && g.Parent != null)
+                    if (g.GroupBordersVisible && g.Parent != null && !(g.Parent is TabbedControlGroup))
                     {
                         p.Offset(g.Padding.Left + 2, g.Padding.Top + (g.TextVisible ? 20 : 2));
+                    }
+                    else if (g.Parent is TabbedControlGroup)
+                    {
+                        p.Offset(2, 24);
                     }
                 }
                 return p;
             }
         }
 
-        internal bool ShownInParents
+        /// <summary>False when the item sits on a page of a tabbed group that is not selected.</summary>
+        internal bool Shown
         {
             get
             {
-                for (BaseLayoutItem item = this; item != null; item = item.Parent)
+                for (BaseLayoutItem item = this; item.Parent != null; item = item.Parent)
                 {
-                    if (!item.Visible)
-                    {
-                        return false;
-                    }
                     TabbedControlGroup tabs = item.Parent as TabbedControlGroup;
                     if (tabs != null && tabs.SelectedTabPage != item)
                     {
@@ -139,23 +123,23 @@ namespace DevExpress.XtraLayout
             }
         }
 
-        protected void Changed()
-        {
-            Owner?.UpdateItems();
-        }
+        protected void Changed() { Owner?.UpdateItems(); }
 
-        public virtual void BeginInit() { }
-        public virtual void EndInit() { }
-        public void Update() { Changed(); Owner?.Update(); }
+        public void BeginInit() { }
+        public void EndInit() { }
+
+        /// <summary>Shows the item's current state at once (the loading windows call it without a message loop).</summary>
+        public void Update()
+        {
+            Changed();
+            label?.Refresh();
+        }
     }
 
     public class LayoutControlItem : BaseLayoutItem
     {
         Control control;
         bool contentVisible = true;
-
-        public LayoutControlItem() { }
-        public LayoutControlItem(LayoutControl layoutControl, Control control) { Control = control; layoutControl?.Root.Items.Add(this); }
 
         public Control Control
         {
@@ -170,22 +154,15 @@ namespace DevExpress.XtraLayout
         }
 
         public ContentAlignment ControlAlignment { get; set; }
-        public int ImageIndex { get; set; } = -1;
-        public Image Image { get; set; }
     }
 
     public class EmptySpaceItem : BaseLayoutItem
     {
     }
 
-    public class SplitterItem : BaseLayoutItem
-    {
-    }
-
     /// <summary>An item that shows only its text.</summary>
     public class SimpleLabelItem : BaseLayoutItem
     {
-        internal Label label;
     }
 
     public class LayoutGroupItemCollection : CollectionBase
@@ -195,17 +172,13 @@ namespace DevExpress.XtraLayout
         public BaseLayoutItem this[int index] { get { return (BaseLayoutItem)List[index]; } }
         public int Add(BaseLayoutItem item) { return List.Add(item); }
         public void AddRange(BaseLayoutItem[] items) { foreach (BaseLayoutItem item in items) { Add(item); } }
-        public bool Contains(BaseLayoutItem item) { return List.Contains(item); }
         public int IndexOf(BaseLayoutItem item) { return List.IndexOf(item); }
-        public void Remove(BaseLayoutItem item) { List.Remove(item); }
         protected override void OnInsertComplete(int index, object value) { ((BaseLayoutItem)value).Parent = owner; owner.Owner?.UpdateItems(); }
-        protected override void OnRemoveComplete(int index, object value) { ((BaseLayoutItem)value).Parent = null; owner.Owner?.UpdateItems(); }
     }
 
     public class LayoutControlGroup : BaseLayoutItem
     {
         bool enabled = true;
-        bool expanded = true;
 
         public LayoutControlGroup() { Items = new LayoutGroupItemCollection(this); }
 
@@ -213,8 +186,6 @@ namespace DevExpress.XtraLayout
         public LayoutGroupItemCollection Items { get; }
         public bool GroupBordersVisible { get; set; } = true;
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
-        public TextAlignModeGroup TextAlignMode { get; set; }
-        public LayoutMode LayoutMode { get; set; }
 
         public bool Enabled
         {
@@ -222,26 +193,7 @@ namespace DevExpress.XtraLayout
             set { enabled = value; Changed(); }
         }
 
-        public bool Expanded
-        {
-            get { return expanded; }
-            set { expanded = value; Changed(); }
-        }
-
-        internal bool EnabledInParents
-        {
-            get
-            {
-                for (LayoutControlGroup g = this; g != null; g = g.Parent)
-                {
-                    if (!g.Enabled)
-                    {
-                        return false;
-                    }
-                }
-                return true;
-            }
-        }
+        internal bool EnabledInParents { get { return enabled && (Parent == null || Parent.EnabledInParents); } }
 
         public LayoutControlItem AddItem(string text, Control control)
         {
@@ -252,25 +204,20 @@ namespace DevExpress.XtraLayout
             return item;
         }
 
-        public BaseLayoutItem AddItem(BaseLayoutItem item) { Items.Add(item); return item; }
-
-        public LayoutControlGroup AddGroup(string text)
-        {
-            LayoutControlGroup group = new LayoutControlGroup();
-            group.Text = text;
-            Items.Add(group);
-            return group;
-        }
-
+        /// <summary>This group's items and pages, and all below them.</summary>
         internal IEnumerable<BaseLayoutItem> AllItems()
         {
-            foreach (BaseLayoutItem item in Items)
+            ArrayList children = new ArrayList(Items);
+            if (this is TabbedControlGroup)
+            {
+                children.AddRange(((TabbedControlGroup)this).TabPages);
+            }
+            foreach (BaseLayoutItem item in children)
             {
                 yield return item;
-                LayoutControlGroup group = item as LayoutControlGroup;
-                if (group != null)
+                if (item is LayoutControlGroup)
                 {
-                    foreach (BaseLayoutItem child in group.AllItems())
+                    foreach (BaseLayoutItem child in ((LayoutControlGroup)item).AllItems())
                     {
                         yield return child;
                     }
@@ -279,6 +226,7 @@ namespace DevExpress.XtraLayout
         }
     }
 
+    /// <summary>A group whose child groups are pages; only the selected page's items are shown.</summary>
     public class TabbedControlGroup : LayoutControlGroup
     {
         LayoutControlGroup selected;
@@ -286,172 +234,99 @@ namespace DevExpress.XtraLayout
         public TabbedControlGroup() { TabPages = new LayoutGroupItemCollection(this); }
 
         public LayoutGroupItemCollection TabPages { get; }
-        public event LayoutTabPageChangedEventHandler SelectedPageChanged;
 
         public LayoutControlGroup SelectedTabPage
         {
             get { return selected ?? (TabPages.Count > 0 ? (LayoutControlGroup)TabPages[0] : null); }
-            set
-            {
-                LayoutControlGroup old = SelectedTabPage;
-                selected = value;
-                Changed();
-                if (old != value)
-                {
-                    SelectedPageChanged?.Invoke(this, new LayoutTabPageChangedEventArgs(old, value));
-                }
-            }
+            set { selected = value; Changed(); }
         }
 
         public int SelectedTabPageIndex
         {
-            get { return SelectedTabPage == null ? -1 : TabPages.IndexOf(SelectedTabPage); }
+            get { return TabPages.IndexOf(SelectedTabPage); }
             set { SelectedTabPage = value >= 0 && value < TabPages.Count ? (LayoutControlGroup)TabPages[value] : null; }
         }
-
-        public LayoutControlGroup AddTabPage(string text)
-        {
-            LayoutControlGroup page = new LayoutControlGroup();
-            page.Text = text;
-            TabPages.Add(page);
-            return page;
-        }
     }
 
-    public class LayoutTabPageChangedEventArgs : EventArgs
-    {
-        public LayoutTabPageChangedEventArgs(LayoutControlGroup prevPage, LayoutControlGroup page) { PrevPage = prevPage; Page = page; }
-        public LayoutControlGroup PrevPage { get; }
-        public LayoutControlGroup Page { get; }
-    }
-
-    public delegate void LayoutTabPageChangedEventHandler(object sender, LayoutTabPageChangedEventArgs e);
-
-    public class OptionsView
-    {
-    }
-
-    public class OptionsItemText
-    {
-        public int TextToControlDistance { get; set; }
-        public TextAlignModeGroup TextAlignMode { get; set; }
-    }
-
-    /// <summary>Panel that holds the controls of its items; tab pages of tabbed groups get a tab strip.</summary>
+    /// <summary>Panel that holds the controls of its items; tabbed groups get a tab strip.</summary>
     public class LayoutControl : Panel, ISupportInitialize
     {
         LayoutControlGroup root;
         int initCount;
         readonly Dictionary<TabbedControlGroup, TabControl> tabStrips = new Dictionary<TabbedControlGroup, TabControl>();
 
-        public LayoutControl()
-        {
-            Root = new LayoutControlGroup();
-        }
+        public LayoutControl() { Root = new LayoutControlGroup(); }
 
         public LayoutControlGroup Root
         {
             get { return root; }
             set
             {
-                if (root != null)
-                {
-                    root.OwnerControl = null;
-                }
                 root = value;
-                if (root != null)
-                {
-                    root.OwnerControl = this;
-                }
+                root.OwnerControl = this;
                 UpdateItems();
             }
-        }
-
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public OptionsView OptionsView { get; } = new OptionsView();
-        public OptionsItemText OptionsItemText { get; } = new OptionsItemText();
-        public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
-
-        public LayoutControlItem AddItem(string text, Control control) { Controls.Add(control); return Root.AddItem(text, control); }
-        public LayoutControlGroup AddGroup(string text) { return Root.AddGroup(text); }
-
-        public IEnumerable<BaseLayoutItem> Items { get { return root == null ? new BaseLayoutItem[0] : root.AllItems(); } }
-
-        public LayoutControlItem GetItemByControl(Control control)
-        {
-            foreach (BaseLayoutItem item in Items)
-            {
-                LayoutControlItem ci = item as LayoutControlItem;
-                if (ci != null && ci.Control == control)
-                {
-                    return ci;
-                }
-            }
-            return null;
         }
 
         public void BeginInit() { initCount++; }
 
         public void EndInit()
         {
-            if (initCount > 0)
-            {
-                initCount--;
-            }
+            initCount = Math.Max(0, initCount - 1);
             UpdateItems();
         }
 
-        public void BeginUpdate() { initCount++; }
-        public void EndUpdate() { EndInit(); }
-        public void BestFit() { }
-
-        /// <summary>Shows, hides and enables the item controls, places label items and tab strips.</summary>
+        /// <summary>Shows, hides and enables the item controls; places text labels and tab strips.</summary>
         internal void UpdateItems()
         {
-            if (initCount > 0 || root == null)
+            if (initCount > 0)
             {
                 return;
             }
-            foreach (BaseLayoutItem item in Items)
+            foreach (BaseLayoutItem item in root.AllItems())
             {
-                bool shown = item.ShownInParents;
+                bool shown = item.Shown;
                 LayoutControlItem ci = item as LayoutControlItem;
-                if (ci != null && ci.Control != null)
+                Control control = ci == null ? null : ci.Control;
+                Rectangle textBounds = Rectangle.Empty;
+                if (control != null)
                 {
-                    if (ci.Control.Parent == null)
+                    if (control.Parent == null)
                     {
-                        Controls.Add(ci.Control);
+                        Controls.Add(control);
                     }
-                    if (ci.Control.Bounds.IsEmpty && !ci.Size.IsEmpty)
+                    int textWidth = !ci.TextVisible || ci.Text.Length == 0 ? 0 : ci.TextSize.Width > 0 ? ci.TextSize.Width : TextRenderer.MeasureText(ci.Text, Font).Width;
+                    if (control.Bounds.IsEmpty && !ci.Size.IsEmpty)
                     {
                         Point p = ci.AbsoluteLocation;
-                        int textWidth = ci.TextVisible ? ci.TextSize.Width + ci.TextToControlDistance : 0;
-                        ci.Control.Bounds = new Rectangle(p.X + textWidth, p.Y, Math.Max(10, ci.Size.Width - textWidth), ci.Size.Height);
+                        control.Bounds = new Rectangle(p.X + textWidth + ci.TextToControlDistance, p.Y, Math.Max(10, ci.Size.Width - textWidth - ci.TextToControlDistance), ci.Size.Height);
                     }
-                    ci.Control.Visible = shown && ci.ContentVisible;
-                    if (ci.Parent != null)
+                    control.Visible = shown && ci.ContentVisible;
+                    control.Enabled = ci.Parent == null || ci.Parent.EnabledInParents;
+                    if (textWidth > 0)
                     {
-                        ci.Control.Enabled = ci.Parent.EnabledInParents;
+                        textBounds = new Rectangle(control.Left - textWidth - Math.Max(2, ci.TextToControlDistance), control.Top, textWidth, Math.Min(control.Height, 24));
                     }
                 }
-                SimpleLabelItem si = item as SimpleLabelItem;
-                if (si != null)
+                else if (item is SimpleLabelItem)
                 {
-                    if (si.label == null)
-                    {
-                        si.label = new Label();
-                        si.label.AutoEllipsis = true;
-                        Controls.Add(si.label);
-                    }
-                    si.label.Bounds = new Rectangle(si.AbsoluteLocation, si.Size.IsEmpty ? new Size(200, 17) : si.Size);
-                    si.label.Text = si.Text;
-                    si.label.Font = si.AppearanceItemCaption.Font;
-                    si.label.Visible = shown;
+                    textBounds = new Rectangle(item.AbsoluteLocation, item.Size.IsEmpty ? new Size(200, 17) : item.Size);
                 }
-                TabbedControlGroup tabs = item as TabbedControlGroup;
-                if (tabs != null)
+                if (!textBounds.IsEmpty && item.label == null)
                 {
-                    UpdateTabStrip(tabs, shown);
+                    item.label = new Label { AutoEllipsis = true, TextAlign = ContentAlignment.MiddleLeft };
+                    Controls.Add(item.label);
+                }
+                if (item.label != null)
+                {
+                    item.label.Bounds = textBounds;
+                    item.label.Text = item.Text;
+                    item.label.Font = item.AppearanceItemCaption.Font;
+                    item.label.Visible = shown && !textBounds.IsEmpty && (ci == null || ci.ContentVisible);
+                }
+                if (item is TabbedControlGroup)
+                {
+                    UpdateTabStrip((TabbedControlGroup)item, shown);
                 }
             }
         }
@@ -462,35 +337,24 @@ namespace DevExpress.XtraLayout
             if (!tabStrips.TryGetValue(tabs, out strip))
             {
                 strip = new TabControl();
-                strip.Height = 22;
                 strip.SelectedIndexChanged += (s, e) => { if (strip.SelectedIndex >= 0 && strip.SelectedIndex != tabs.SelectedTabPageIndex) { tabs.SelectedTabPageIndex = strip.SelectedIndex; } };
                 tabStrips[tabs] = strip;
                 Controls.Add(strip);
             }
-            Point p = tabs.AbsoluteLocation;
-            strip.Bounds = new Rectangle(p.X, p.Y, Math.Max(50, tabs.Size.Width), 22);
-            if (strip.TabPages.Count != tabs.TabPages.Count)
+            strip.Bounds = new Rectangle(tabs.AbsoluteLocation, new Size(Math.Max(50, tabs.Size.Width), 22));
+            while (strip.TabPages.Count < tabs.TabPages.Count)
             {
-                strip.TabPages.Clear();
-                foreach (BaseLayoutItem page in tabs.TabPages)
-                {
-                    strip.TabPages.Add(page.Text);
-                }
+                strip.TabPages.Add(string.Empty);
             }
             for (int i = 0; i < tabs.TabPages.Count; i++)
             {
                 strip.TabPages[i].Text = tabs.TabPages[i].Text;
             }
-            if (tabs.SelectedTabPageIndex >= 0 && strip.SelectedIndex != tabs.SelectedTabPageIndex)
+            if (strip.SelectedIndex != tabs.SelectedTabPageIndex && tabs.SelectedTabPageIndex >= 0)
             {
                 strip.SelectedIndex = tabs.SelectedTabPageIndex;
             }
             strip.Visible = shown;
-        }
-
-        protected override void OnControlAdded(ControlEventArgs e)
-        {
-            base.OnControlAdded(e);
         }
     }
 }

@@ -179,10 +179,18 @@ namespace DevExpress.XtraNavBar
 {
     public class NavBarItem : Component
     {
-        public string Caption { get; set; } = string.Empty;
+        string caption = string.Empty;
+
         public string Name { get; set; } = string.Empty;
         public object Tag { get; set; }
         public Image SmallImage { get; set; }
+        internal NavBarControl NavBar { get; set; }
+
+        public string Caption
+        {
+            get { return caption; }
+            set { caption = value; NavBar?.Rebuild(); }
+        }
     }
 
     public class NavBarItemLink
@@ -219,7 +227,7 @@ namespace DevExpress.XtraNavBar
         /// <summary>Adds a new item (also to the control's Items) and its link in this group.</summary>
         public NavBarItemLink AddItem()
         {
-            NavBarItemLink link = new NavBarItemLink(new NavBarItem());
+            NavBarItemLink link = new NavBarItemLink(new NavBarItem { NavBar = NavBar });
             ItemLinks.Add(link);
             NavBar?.Items.Add(link.Item);
             NavBar?.Rebuild();

@@ -657,6 +657,19 @@ namespace DevExpress.XtraEditors
             set { EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value)); }
         }
 
+        /// <summary>Paints the bar at once (the loading windows call it without a message loop).</summary>
+        public new void Update()
+        {
+            UpdateDisplay();
+            bar.Update();
+        }
+
+        public override void Refresh()
+        {
+            UpdateDisplay();
+            base.Refresh();
+        }
+
         protected internal override void UpdateDisplay()
         {
             bar.Minimum = Properties.Minimum;
@@ -689,11 +702,27 @@ namespace DevExpress.XtraEditors
         protected override void OnButtonClick(ButtonPressedEventArgs e)
         {
             base.OnButtonClick(e);
-            SpinEventArgs spin = new SpinEventArgs(e.Button.Kind == ButtonPredefines.SpinUp);
+            PerformSpin(e.Button.Kind == ButtonPredefines.SpinUp);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.KeyCode == System.Windows.Forms.Keys.Up || e.KeyCode == System.Windows.Forms.Keys.Down)
+            {
+                PerformSpin(e.KeyCode == System.Windows.Forms.Keys.Up);
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>Raises Properties.Spin, then steps the value by one unless a handler set Handled.</summary>
+        public void PerformSpin(bool isSpinUp)
+        {
+            SpinEventArgs spin = new SpinEventArgs(isSpinUp);
             Properties.RaiseSpin(this, spin);
             if (!spin.Handled)
             {
-                Value += spin.IsSpinUp ? 1m : -1m;
+                Value += isSpinUp ? 1m : -1m;
             }
         }
     }
@@ -747,9 +776,22 @@ namespace DevExpress.XtraEditors.Controls
     public class EditorButtonCollection : CollectionBase
     {
         internal event EventHandler CollectionChanged;
+        internal EditorButton DefaultButton { get; set; }
         public EditorButton this[int index] { get { return (EditorButton)List[index]; } }
         public int Add(EditorButton button) { return List.Add(button); }
-        public void AddRange(EditorButton[] buttons) { foreach (EditorButton b in buttons) { Add(b); } }
+
+        /// <summary>Adds the buttons; the editor's own default button gives way to them (designer code lists every button).</summary>
+        public void AddRange(EditorButton[] buttons)
+        {
+            if (Count == 1 && List[0] == DefaultButton)
+            {
+                Clear();
+            }
+            foreach (EditorButton b in buttons)
+            {
+                Add(b);
+            }
+        }
         public int IndexOf(EditorButton button) { return List.IndexOf(button); }
         protected override void OnInsertComplete(int index, object value) { ((EditorButton)value).Collection = this; CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void OnClearComplete() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
@@ -860,7 +902,8 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RepositoryItemButtonEdit()
         {
-            Buttons.Add(new EditorButton(ButtonPredefines.Ellipsis));
+            Buttons.DefaultButton = new EditorButton(ButtonPredefines.Ellipsis);
+            Buttons.Add(Buttons.DefaultButton);
         }
 
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
@@ -885,7 +928,8 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemPopupBase()
         {
             Buttons.Clear();
-            Buttons.Add(new EditorButton(ButtonPredefines.Combo));
+            Buttons.DefaultButton = new EditorButton(ButtonPredefines.Combo);
+            Buttons.Add(Buttons.DefaultButton);
         }
     }
 
@@ -929,8 +973,16 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemProgressBar : RepositoryItem
     {
+        int maximum = 100;
+
         public int Minimum { get; set; }
-        public int Maximum { get; set; } = 100;
+
+        public int Maximum
+        {
+            get { return maximum; }
+            set { maximum = value; OwnerEdit?.UpdateDisplay(); }
+        }
+
         public ProgressViewStyle ProgressViewStyle { get; set; }
     }
 
