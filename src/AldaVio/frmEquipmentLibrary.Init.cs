@@ -240,6 +240,7 @@ namespace AldaVio
             // 
             this.toolBar.BarName = "toolBar";
             this.toolBar.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+            this.toolBar.DockRow = 1;
             this.toolBar.AddItems(new DevExpress.XtraBars.BarItem[] { this.newEquipmentItem, this.newManufacturerItem, this.editItem, this.deleteItem, this.exportItem, this.skinEditItem, this.closeItem });
             // 
             // statusBar
@@ -547,7 +548,6 @@ namespace AldaVio
             this.detailsGrid.Name = "detailsGrid";
             this.detailsGrid.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.browseButtonEdit });
             this.detailsGrid.Rows.AddRange(new DevExpress.XtraVerticalGrid.Rows.BaseRow[] { this.shapesRow, this.supportFileRow, this.libraryFileRow, this.documentFileRow });
-            this.AddDetailRows();
             this.detailsGrid.CellValueChanged += new DevExpress.XtraVerticalGrid.Events.CellValueChangedEventHandler(this.UpdateEditButtons);
             this.browseButtonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.BrowseBlockFile);
             this.shapesRow.Name = ResourceLookup.StringTable.GetString(51248);
@@ -559,6 +559,7 @@ namespace AldaVio
             this.libraryFileRow.Properties.RowEdit = this.browseButtonEdit;
             this.documentFileRow.Name = ResourceLookup.StringTable.GetString(51402);
             this.documentFileRow.Properties.RowEdit = this.browseButtonEdit;
+            this.AddDetailRows();
             // 
             // inputsGrid (Inputs rows) and outputsGrid (Outputs rows)
             // 
