@@ -296,9 +296,9 @@ namespace DevExpress.XtraLayout
                         Controls.Add(control);
                     }
                     int textWidth = !ci.TextVisible || ci.Text.Length == 0 ? 0 : ci.TextSize.Width > 0 ? ci.TextSize.Width : TextRenderer.MeasureText(ci.Text, Font).Width;
-                    if (control.Bounds.IsEmpty && !ci.Size.IsEmpty)
+                    Point p = ci.AbsoluteLocation;
+                    if (!ci.Size.IsEmpty && (control.Bounds.IsEmpty || (control.Location.IsEmpty && !p.IsEmpty)))
                     {
-                        Point p = ci.AbsoluteLocation;
                         control.Bounds = new Rectangle(p.X + textWidth + ci.TextToControlDistance, p.Y, Math.Max(10, ci.Size.Width - textWidth - ci.TextToControlDistance), ci.Size.Height);
                     }
                     control.Visible = shown && ci.ContentVisible;

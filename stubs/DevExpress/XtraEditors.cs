@@ -358,6 +358,7 @@ namespace DevExpress.XtraEditors
             updatingDisplay = true;
             try
             {
+                editable |= index < 0 && Text.Length > 0;
                 combo.DropDownStyle = editable ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
                 combo.Enabled = !Properties.ReadOnly;
                 combo.Items.Clear();
