@@ -1,7 +1,8 @@
 // Replaces DevExpress's DevExpress.XtraVerticalGrid (with .Rows and .Events): a small stand-in on WinForms.
 // A vertical grid shows one record (the current item of its DataSource, or the SelectedObject of a
 // property grid) as rows of caption and value, in a DataGridView. Rows and child rows are found by Name;
-// a row's Properties.Value reads and writes the record's field named by FieldName.
+// a row's Properties.Value reads and writes the record's field named by FieldName (or, with no field,
+// the row's own value).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +12,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraVerticalGrid.Events;
 using DevExpress.XtraVerticalGrid.Rows;
@@ -22,14 +22,19 @@ namespace DevExpress.XtraVerticalGrid.Rows
     {
         readonly BaseRow row;
         string caption;
+        RepositoryItem rowEdit;
+        bool readOnly;
         internal object unboundValue;
 
         internal RowProperties(BaseRow row) { this.row = row; }
 
-        public BaseRow Row { get { return row; } }
         public string FieldName { get; set; } = string.Empty;
-        RepositoryItem rowEdit;
-        bool readOnly;
+
+        public string Caption
+        {
+            get { return caption ?? FieldName; }
+            set { caption = value; row.Changed(); }
+        }
 
         public RepositoryItem RowEdit
         {
@@ -43,20 +48,10 @@ namespace DevExpress.XtraVerticalGrid.Rows
             set { readOnly = value; row.Changed(); }
         }
 
-        public int ImageIndex { get; set; } = -1;
-        public string ToolTip { get; set; }
-        public Type RowType { get { PropertyDescriptor pd = row.Grid == null ? null : row.Grid.FindField(FieldName); return pd == null ? typeof(object) : pd.PropertyType; } }
-
-        public string Caption
-        {
-            get { return caption ?? FieldName; }
-            set { caption = value; row.Changed(); }
-        }
-
         /// <summary>The value of this row in the focused record.</summary>
         public object Value
         {
-            get { return row.Grid == null ? unboundValue : row.Grid.GetCellValue(row, row.Grid.FocusedRecord); }
+            get { return row.Grid == null ? unboundValue : row.Grid.GetCellValue(row); }
             set
             {
                 if (row.Grid == null)
@@ -71,17 +66,9 @@ namespace DevExpress.XtraVerticalGrid.Rows
         }
     }
 
-    public class VGridOptionsRow
-    {
-        public bool AllowFocus { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
-        public bool ShowInCustomizationForm { get; set; } = true;
-    }
-
     public class BaseRow : Component
     {
         bool visible = true;
-        bool expanded = true;
 
         public BaseRow()
         {
@@ -89,42 +76,18 @@ namespace DevExpress.XtraVerticalGrid.Rows
             ChildRows = new VGridRows(this);
         }
 
-        public BaseRow(string fieldName) : this() { Properties.FieldName = fieldName; Name = "row" + fieldName; }
-
         public string Name { get; set; } = string.Empty;
-        public object Tag { get; set; }
-        public int Height { get; set; } = -1;
         public RowProperties Properties { get; }
         public VGridRows ChildRows { get; }
-        public BaseRow ParentRow { get; internal set; }
-        public bool HasChildren { get { return ChildRows.Count > 0; } }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public int Index { get { return ParentRow != null ? ParentRow.ChildRows.IndexOf(this) : Grid == null ? -1 : Grid.Rows.IndexOf(this); } }
+        internal BaseRow ParentRow { get; set; }
         internal VGridControlBase OwnerGrid { get; set; }
 
-        public VGridControlBase Grid
-        {
-            get
-            {
-                BaseRow r = this;
-                while (r.ParentRow != null)
-                {
-                    r = r.ParentRow;
-                }
-                return r.OwnerGrid;
-            }
-        }
+        public VGridControlBase Grid { get { return ParentRow != null ? ParentRow.Grid : OwnerGrid; } }
 
         public bool Visible
         {
             get { return visible; }
             set { visible = value; Changed(); }
-        }
-
-        public bool Expanded
-        {
-            get { return expanded; }
-            set { expanded = value; Changed(); }
         }
 
         internal void Changed() { Grid?.RowsChanged(); }
@@ -133,17 +96,12 @@ namespace DevExpress.XtraVerticalGrid.Rows
     public class EditorRow : BaseRow
     {
         public EditorRow() { }
-        public EditorRow(string fieldName) : base(fieldName) { }
+        public EditorRow(string fieldName) { Properties.FieldName = fieldName; Name = "row" + fieldName; }
     }
 
     public class CategoryRow : BaseRow
     {
-        public CategoryRow() { }
         public CategoryRow(string caption) { Properties.Caption = caption; Name = caption; }
-    }
-
-    public class MultiEditorRow : BaseRow
-    {
     }
 
     public class VGridRows : CollectionBase
@@ -181,25 +139,15 @@ namespace DevExpress.XtraVerticalGrid.Rows
 
         public int Add(BaseRow row) { return List.Add(row); }
         public void AddRange(BaseRow[] rows) { foreach (BaseRow r in rows) { Add(r); } }
-        public int IndexOf(BaseRow row) { return List.IndexOf(row); }
-        public void Remove(BaseRow row) { List.Remove(row); }
-        public BaseRow GetRowByFieldName(string fieldName) { return GetRowByFieldName(fieldName, false); }
 
-        public BaseRow GetRowByFieldName(string fieldName, bool recursive)
+        internal BaseRow ByFieldName(string fieldName)
         {
             foreach (BaseRow r in List)
             {
-                if (r.Properties.FieldName == fieldName)
+                BaseRow found = r.Properties.FieldName == fieldName ? r : r.ChildRows.ByFieldName(fieldName);
+                if (found != null)
                 {
-                    return r;
-                }
-                if (recursive)
-                {
-                    BaseRow found = r.ChildRows.GetRowByFieldName(fieldName, true);
-                    if (found != null)
-                    {
-                        return found;
-                    }
+                    return found;
                 }
             }
             return null;
@@ -215,51 +163,28 @@ namespace DevExpress.XtraVerticalGrid.Rows
             Grid?.RowsChanged();
         }
 
-        protected override void OnRemoveComplete(int index, object value)
-        {
-            BaseRow row = (BaseRow)value;
-            row.ParentRow = null;
-            row.OwnerGrid = null;
-            Grid?.RowsChanged();
-        }
-
         protected override void OnClearComplete() { Grid?.RowsChanged(); }
     }
 }
 
 namespace DevExpress.XtraVerticalGrid.Events
 {
-    public class RowEventArgs : EventArgs
+    public class CellValueChangedEventArgs : EventArgs
     {
-        public RowEventArgs(BaseRow row) { Row = row; }
+        public CellValueChangedEventArgs(BaseRow row, object value) { Row = row; Value = value; }
         public BaseRow Row { get; }
-    }
-
-    public class CellValueChangedEventArgs : RowEventArgs
-    {
-        public CellValueChangedEventArgs(BaseRow row, int recordIndex, object value) : base(row) { RecordIndex = recordIndex; Value = value; }
-        public int RecordIndex { get; }
         public object Value { get; }
     }
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 
-    public class FocusedRowChangedEventArgs : RowEventArgs
-    {
-        public FocusedRowChangedEventArgs(BaseRow row, BaseRow oldRow) : base(row) { OldRow = oldRow; }
-        public BaseRow OldRow { get; }
-    }
-
-    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
-
     public class CustomDrawRowValueCellEventArgs : EventArgs
     {
-        public CustomDrawRowValueCellEventArgs(GraphicsCache cache, Rectangle bounds, BaseRow row, int recordIndex, object cellValue, Font font)
+        public CustomDrawRowValueCellEventArgs(GraphicsCache cache, Rectangle bounds, BaseRow row, object cellValue, Font font)
         {
             Cache = cache;
             Bounds = bounds;
             Row = row;
-            RecordIndex = recordIndex;
             CellValue = cellValue;
             Appearance.Font = font ?? Control.DefaultFont;
         }
@@ -268,7 +193,6 @@ namespace DevExpress.XtraVerticalGrid.Events
         public Graphics Graphics { get { return Cache.Graphics; } }
         public Rectangle Bounds { get; }
         public BaseRow Row { get; }
-        public int RecordIndex { get; }
         public object CellValue { get; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool Handled { get; set; }
@@ -279,26 +203,10 @@ namespace DevExpress.XtraVerticalGrid.Events
 
 namespace DevExpress.XtraVerticalGrid
 {
-    public enum LayoutViewStyle { BandsView, SingleRecordView, MultiRecordView }
-    public enum ScrollVisibility { Never, Always, Auto, Vertical, Horizontal }
-
-    public class VGridOptionsView
-    {
-        public bool ShowButtons { get; set; } = true;
-        public bool ShowHorzLines { get; set; } = true;
-        public bool ShowVertLines { get; set; } = true;
-    }
-
-    public class VGridOptionsBehavior
-    {
-        public bool Editable { get; set; } = true;
-        public bool AutoSelectAllInEditor { get; set; } = true;
-    }
-
     /// <summary>Rows of caption and value over one record.</summary>
     public class VGridControlBase : UserControl, ISupportInitialize
     {
-        internal readonly DataGridView Display = new DataGridView();
+        readonly DataGridView display = new DataGridView();
         readonly List<BaseRow> shownRows = new List<BaseRow>();
         BaseRow focusedRow;
         int updateCount;
@@ -307,108 +215,59 @@ namespace DevExpress.XtraVerticalGrid
 
         public VGridControlBase()
         {
-            Rows = new VGridRows(null);
-            Rows.OwnerGrid = this;
-            Display.Dock = DockStyle.Fill;
-            Display.AllowUserToAddRows = false;
-            Display.AllowUserToDeleteRows = false;
-            Display.AllowUserToResizeRows = false;
-            Display.RowHeadersVisible = false;
-            Display.ColumnHeadersVisible = false;
-            Display.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            Display.MultiSelect = false;
-            Display.BackgroundColor = SystemColors.Window;
-            Display.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
-            Display.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            DataGridViewTextBoxColumn caption = new DataGridViewTextBoxColumn();
-            caption.ReadOnly = true;
-            caption.FillWeight = 40;
-            caption.DefaultCellStyle.BackColor = SystemColors.Control;
-            DataGridViewTextBoxColumn value = new DataGridViewTextBoxColumn();
-            value.FillWeight = 60;
-            Display.Columns.Add(caption);
-            Display.Columns.Add(value);
-            Display.CurrentCellChanged += OnCurrentCellChanged;
-            Display.CellEndEdit += OnCellEndEdit;
-            Display.CellClick += OnCellClick;
-            Display.CellPainting += OnCellPainting;
-            Display.CellBeginEdit += OnCellBeginEdit;
-            Display.CurrentCellDirtyStateChanged += (s, e) => { if (Display.CurrentCell is DataGridViewCheckBoxCell || Display.CurrentCell is DataGridViewComboBoxCell) { Display.CommitEdit(DataGridViewDataErrorContexts.Commit); OnCellEndEdit(s, new DataGridViewCellEventArgs(Display.CurrentCell.ColumnIndex, Display.CurrentCell.RowIndex)); } };
-            Display.DataError += (s, e) => e.ThrowException = false;
-            Controls.Add(Display);
+            Rows = new VGridRows(null) { OwnerGrid = this };
+            display.Dock = DockStyle.Fill;
+            display.AllowUserToAddRows = false;
+            display.AllowUserToDeleteRows = false;
+            display.RowHeadersVisible = false;
+            display.ColumnHeadersVisible = false;
+            display.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            display.MultiSelect = false;
+            display.BackgroundColor = SystemColors.Window;
+            display.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            display.Columns.Add(new DataGridViewTextBoxColumn { ReadOnly = true, FillWeight = 40 });
+            display.Columns.Add(new DataGridViewTextBoxColumn { FillWeight = 60 });
+            display.Columns[0].DefaultCellStyle.BackColor = SystemColors.Control;
+            display.CurrentCellChanged += (s, e) => { if (!syncing && display.CurrentCell != null && display.CurrentCell.RowIndex < shownRows.Count) { FocusedRow = shownRows[display.CurrentCell.RowIndex]; } };
+            display.CellEndEdit += OnCellEndEdit;
+            display.CellClick += OnCellClick;
+            display.CellPainting += OnCellPainting;
+            display.CurrentCellDirtyStateChanged += (s, e) =>
+            {
+                if (display.CurrentCell is DataGridViewCheckBoxCell || display.CurrentCell is DataGridViewComboBoxCell)
+                {
+                    display.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                    OnCellEndEdit(s, new DataGridViewCellEventArgs(1, display.CurrentCell.RowIndex));
+                }
+            };
+            display.DataError += (s, e) => e.ThrowException = false;
+            Controls.Add(display);
         }
 
         public VGridRows Rows { get; }
-        public VGridOptionsView OptionsView { get; } = new VGridOptionsView();
-        public VGridOptionsBehavior OptionsBehavior { get; } = new VGridOptionsBehavior();
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
-        public ScrollVisibility ScrollVisibility { get; set; }
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();
         public virtual int FocusedRecord { get; set; }
-        public virtual int RecordCount { get { return Record(0) == null ? 0 : 1; } }
 
         public event CellValueChangedEventHandler CellValueChanged;
-        public event CellValueChangedEventHandler CellValueChanging;
-        public event Events.FocusedRowChangedEventHandler FocusedRowChanged;
         public event CustomDrawRowValueCellEventHandler CustomDrawRowValueCell;
-        public event CancelEventHandler ShowingEditor;
 
         /// <summary>The object that the rows read and write for a record.</summary>
         protected virtual object Record(int recordIndex) { return null; }
 
         protected virtual PropertyDescriptorCollection Fields(object record) { return record == null ? null : TypeDescriptor.GetProperties(record); }
 
-        internal PropertyDescriptor FindField(string fieldName)
+        PropertyDescriptor Field(object record, string fieldName)
+        {
+            PropertyDescriptorCollection props = Fields(record);
+            return props == null || string.IsNullOrEmpty(fieldName) ? null : props.Find(fieldName, false) ?? props.Find(fieldName, true);
+        }
+
+        internal object GetCellValue(BaseRow row)
         {
             object record = Record(FocusedRecord);
-            object owner;
-            return Resolve(record, fieldName, out owner);
+            PropertyDescriptor pd = Field(record, row.Properties.FieldName);
+            return pd != null && record != null ? pd.GetValue(record) : row.Properties.unboundValue;
         }
-
-        /// <summary>Follows a dotted field name ("Parent.Child") to its property and owner.</summary>
-        PropertyDescriptor Resolve(object record, string fieldName, out object owner)
-        {
-            owner = record;
-            if (record == null || string.IsNullOrEmpty(fieldName))
-            {
-                return null;
-            }
-            string[] parts = fieldName.Split('.');
-            PropertyDescriptorCollection props = Fields(record);
-            PropertyDescriptor pd = null;
-            for (int i = 0; i < parts.Length; i++)
-            {
-                if (props == null)
-                {
-                    return null;
-                }
-                pd = props.Find(parts[i], false) ?? props.Find(parts[i], true);
-                if (pd == null)
-                {
-                    return null;
-                }
-                if (i < parts.Length - 1)
-                {
-                    owner = pd.GetValue(owner);
-                    props = owner == null ? null : TypeDescriptor.GetProperties(owner);
-                }
-            }
-            return pd;
-        }
-
-        public object GetCellValue(BaseRow row, int recordIndex)
-        {
-            if (row == null)
-            {
-                return null;
-            }
-            object owner;
-            PropertyDescriptor pd = Resolve(Record(recordIndex), row.Properties.FieldName, out owner);
-            return pd != null && owner != null ? pd.GetValue(owner) : row.Properties.unboundValue;
-        }
-
-        public object GetCellValue(string fieldName, int recordIndex) { return GetCellValue(Rows.GetRowByFieldName(fieldName, true), recordIndex); }
 
         /// <summary>Writes the value to the record's field (converted to its type) and raises CellValueChanged.</summary>
         public void SetCellValue(BaseRow row, int recordIndex, object value)
@@ -417,37 +276,26 @@ namespace DevExpress.XtraVerticalGrid
             {
                 return;
             }
-            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(row, recordIndex, value));
-            object owner;
-            PropertyDescriptor pd = Resolve(Record(recordIndex), row.Properties.FieldName, out owner);
-            if (pd != null && owner != null)
+            object record = Record(recordIndex);
+            PropertyDescriptor pd = Field(record, row.Properties.FieldName);
+            if (pd != null && record != null)
             {
                 if (pd.IsReadOnly)
                 {
                     return;
                 }
-                pd.SetValue(owner, ConvertTo(pd, value));
+                if (value != null && !pd.PropertyType.IsInstanceOfType(value))
+                {
+                    value = pd.Converter.CanConvertFrom(value.GetType()) ? pd.Converter.ConvertFrom(value) : Convert.ChangeType(value, Nullable.GetUnderlyingType(pd.PropertyType) ?? pd.PropertyType);
+                }
+                pd.SetValue(record, value);
             }
             else
             {
                 row.Properties.unboundValue = value;
             }
             RefreshValues();
-            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(row, recordIndex, value));
-        }
-
-        static object ConvertTo(PropertyDescriptor pd, object value)
-        {
-            if (value == null || pd.PropertyType.IsInstanceOfType(value))
-            {
-                return value;
-            }
-            TypeConverter converter = pd.Converter;
-            if (converter != null && converter.CanConvertFrom(value.GetType()))
-            {
-                return converter.ConvertFrom(null, System.Globalization.CultureInfo.CurrentCulture, value);
-            }
-            return Convert.ChangeType(value, Nullable.GetUnderlyingType(pd.PropertyType) ?? pd.PropertyType);
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(row, value));
         }
 
         public BaseRow FocusedRow
@@ -455,64 +303,59 @@ namespace DevExpress.XtraVerticalGrid
             get { return focusedRow; }
             set
             {
-                if (focusedRow == value)
-                {
-                    return;
-                }
-                BaseRow old = focusedRow;
                 focusedRow = value;
                 int index = shownRows.IndexOf(value);
-                if (index >= 0 && index < Display.Rows.Count)
+                if (index >= 0 && (display.CurrentCell == null || display.CurrentCell.RowIndex != index))
                 {
                     syncing = true;
-                    Display.CurrentCell = Display.Rows[index].Cells[1];
+                    display.CurrentCell = display.Rows[index].Cells[1];
                     syncing = false;
                 }
-                FocusedRowChanged?.Invoke(this, new Events.FocusedRowChangedEventArgs(value, old));
             }
         }
 
         /// <summary>The value in the open editor, or the focused row's value.</summary>
         public object EditingValue
         {
-            get { return activeEditor != null ? activeEditor.EditValue : focusedRow == null ? null : GetCellValue(focusedRow, FocusedRecord); }
+            get { return activeEditor != null ? activeEditor.EditValue : focusedRow == null ? null : GetCellValue(focusedRow); }
             set
             {
                 if (activeEditor != null)
                 {
                     activeEditor.EditValue = value;
                 }
-                else if (focusedRow != null)
+                else
                 {
                     SetCellValue(focusedRow, FocusedRecord, value);
                 }
             }
         }
 
-        public BaseRow GetRowByFieldName(string fieldName) { return Rows.GetRowByFieldName(fieldName, true); }
+        public BaseRow GetRowByFieldName(string fieldName) { return Rows.ByFieldName(fieldName); }
 
         public void ShowEditor()
         {
             int index = shownRows.IndexOf(focusedRow);
             if (index >= 0 && activeEditor == null)
             {
-                Display.CurrentCell = Display.Rows[index].Cells[1];
-                Display.BeginEdit(true);
+                display.CurrentCell = display.Rows[index].Cells[1];
+                display.BeginEdit(true);
             }
         }
 
-        public void CloseEditor() { Display.EndEdit(); }
-        public void HideEditor() { Display.CancelEdit(); }
-        public bool PostEditor() { return Display.EndEdit(); }
         public void BeginUpdate() { updateCount++; }
-        public void EndUpdate() { if (updateCount > 0) { updateCount--; } RowsChanged(); }
-        public void BeginInit() { updateCount++; }
-        public void EndInit() { EndUpdate(); }
-        public void BestFit() { }
-        public new void Refresh() { RowsChanged(); base.Refresh(); }
 
-        /// <summary>Makes one row per row that can be built from the record's fields.</summary>
-        public virtual void RetrieveFields()
+        public void EndUpdate()
+        {
+            updateCount = Math.Max(0, updateCount - 1);
+            RowsChanged();
+        }
+
+        public void BeginInit() { BeginUpdate(); }
+        public void EndInit() { EndUpdate(); }
+
+        /// <summary>Makes one row per field of the record (a property grid groups them by category).</summary>
+        protected void RetrieveFields()
         {
             PropertyDescriptorCollection props = Fields(Record(FocusedRecord));
             if (props == null)
@@ -520,42 +363,33 @@ namespace DevExpress.XtraVerticalGrid
                 return;
             }
             BeginUpdate();
-            try
+            Dictionary<string, CategoryRow> categories = new Dictionary<string, CategoryRow>();
+            foreach (PropertyDescriptor pd in props)
             {
-                Rows.Clear();
-                Dictionary<string, CategoryRow> categories = new Dictionary<string, CategoryRow>();
-                foreach (PropertyDescriptor pd in props)
+                if (!pd.IsBrowsable)
                 {
-                    if (!pd.IsBrowsable)
+                    continue;
+                }
+                EditorRow row = new EditorRow(pd.Name) { Name = pd.DisplayName };
+                row.Properties.Caption = pd.DisplayName;
+                row.Properties.ReadOnly = pd.IsReadOnly;
+                if (this is PropertyGridControl)
+                {
+                    CategoryRow category;
+                    if (!categories.TryGetValue(pd.Category, out category))
                     {
-                        continue;
+                        category = new CategoryRow(pd.Category);
+                        categories[pd.Category] = category;
+                        Rows.Add(category);
                     }
-                    EditorRow row = new EditorRow(pd.Name);
-                    row.Name = pd.DisplayName;
-                    row.Properties.Caption = pd.DisplayName;
-                    row.Properties.ReadOnly = pd.IsReadOnly;
-                    string category = pd.Category;
-                    if (this is PropertyGridControl && !string.IsNullOrEmpty(category))
-                    {
-                        CategoryRow cat;
-                        if (!categories.TryGetValue(category, out cat))
-                        {
-                            cat = new CategoryRow(category);
-                            categories[category] = cat;
-                            Rows.Add(cat);
-                        }
-                        cat.ChildRows.Add(row);
-                    }
-                    else
-                    {
-                        Rows.Add(row);
-                    }
+                    category.ChildRows.Add(row);
+                }
+                else
+                {
+                    Rows.Add(row);
                 }
             }
-            finally
-            {
-                EndUpdate();
-            }
+            EndUpdate();
         }
 
         internal void RowsChanged()
@@ -565,51 +399,40 @@ namespace DevExpress.XtraVerticalGrid
                 return;
             }
             syncing = true;
-            try
+            display.EndEdit();
+            shownRows.Clear();
+            Collect(Rows);
+            display.Rows.Clear();
+            foreach (BaseRow row in shownRows)
             {
-                Display.EndEdit();
-                shownRows.Clear();
-                Collect(Rows);
-                Display.Rows.Clear();
-                foreach (BaseRow row in shownRows)
+                DataGridViewRow r = display.Rows[display.Rows.Add()];
+                r.Cells[0].Value = row.Properties.Caption;
+                if (row is CategoryRow)
                 {
-                    int i = Display.Rows.Add();
-                    DataGridViewRow r = Display.Rows[i];
-                    r.Cells[0].Value = row.Properties.Caption;
-                    if (row is CategoryRow)
-                    {
-                        r.DefaultCellStyle.Font = new Font(Display.Font, FontStyle.Bold);
-                        r.DefaultCellStyle.BackColor = SystemColors.ControlLight;
-                        r.ReadOnly = true;
-                        continue;
-                    }
-                    r.Cells[1] = CreateValueCell(row);
-                    r.Cells[1].ReadOnly = row.Properties.ReadOnly || !OptionsBehavior.Editable;
+                    r.DefaultCellStyle.Font = new Font(display.Font, FontStyle.Bold);
+                    r.DefaultCellStyle.BackColor = SystemColors.ControlLight;
+                    r.ReadOnly = true;
+                    continue;
                 }
-                RefreshValuesCore();
-                int focusIndex = shownRows.IndexOf(focusedRow);
-                if (focusIndex >= 0)
-                {
-                    Display.CurrentCell = Display.Rows[focusIndex].Cells[1];
-                }
+                r.Cells[1] = CreateValueCell(row);
+                r.Cells[1].ReadOnly = row.Properties.ReadOnly;
             }
-            finally
+            RefreshValues();
+            int focusIndex = shownRows.IndexOf(focusedRow);
+            if (focusIndex >= 0)
             {
-                syncing = false;
+                display.CurrentCell = display.Rows[focusIndex].Cells[1];
             }
+            syncing = false;
         }
 
         void Collect(VGridRows rows)
         {
             foreach (BaseRow row in rows)
             {
-                if (!row.Visible)
+                if (row.Visible)
                 {
-                    continue;
-                }
-                shownRows.Add(row);
-                if (row.Expanded)
-                {
+                    shownRows.Add(row);
                     Collect(row.ChildRows);
                 }
             }
@@ -617,27 +440,18 @@ namespace DevExpress.XtraVerticalGrid
 
         DataGridViewCell CreateValueCell(BaseRow row)
         {
-            RepositoryItem edit = row.Properties.RowEdit;
-            Type type = row.Properties.RowType;
-            if (edit is RepositoryItemCheckEdit || (edit == null && (type == typeof(bool) || type == typeof(bool?))))
+            object value = GetCellValue(row);
+            RepositoryItemComboBox combo = row.Properties.RowEdit as RepositoryItemComboBox;
+            if (row.Properties.RowEdit is RepositoryItemCheckEdit || (row.Properties.RowEdit == null && value is bool))
             {
                 return new DataGridViewCheckBoxCell();
             }
-            RepositoryItemComboBox combo = edit as RepositoryItemComboBox;
-            if (combo != null || (edit == null && type.IsEnum))
+            if (combo != null || (row.Properties.RowEdit == null && value is Enum))
             {
-                DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell();
-                cell.FlatStyle = FlatStyle.Flat;
-                if (combo != null)
+                DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell { FlatStyle = FlatStyle.Flat };
+                foreach (object item in combo != null ? (IEnumerable)combo.Items : Enum.GetNames(value.GetType()))
                 {
-                    foreach (object item in combo.Items)
-                    {
-                        cell.Items.Add(Convert.ToString(item));
-                    }
-                }
-                else
-                {
-                    cell.Items.AddRange(Enum.GetNames(type));
+                    cell.Items.Add(Convert.ToString(item));
                 }
                 return cell;
             }
@@ -649,60 +463,22 @@ namespace DevExpress.XtraVerticalGrid
         {
             bool old = syncing;
             syncing = true;
-            try
+            for (int i = 0; i < shownRows.Count && i < display.Rows.Count; i++)
             {
-                RefreshValuesCore();
-            }
-            finally
-            {
-                syncing = old;
-            }
-        }
-
-        void RefreshValuesCore()
-        {
-            for (int i = 0; i < shownRows.Count && i < Display.Rows.Count; i++)
-            {
-                if (shownRows[i] is CategoryRow || (Display.IsCurrentCellInEditMode && Display.CurrentCell.RowIndex == i))
+                if (shownRows[i] is CategoryRow || (display.IsCurrentCellInEditMode && display.CurrentCell.RowIndex == i))
                 {
                     continue;
                 }
-                object value = GetCellValue(shownRows[i], FocusedRecord);
-                DataGridViewCell cell = Display.Rows[i].Cells[1];
-                if (cell is DataGridViewCheckBoxCell)
+                object value = GetCellValue(shownRows[i]);
+                DataGridViewCell cell = display.Rows[i].Cells[1];
+                string text = Convert.ToString(value);
+                if (cell is DataGridViewComboBoxCell && !((DataGridViewComboBoxCell)cell).Items.Contains(text))
                 {
-                    cell.Value = value is bool && (bool)value;
+                    ((DataGridViewComboBoxCell)cell).Items.Add(text);
                 }
-                else
-                {
-                    string text = value == null ? string.Empty : Convert.ToString(value);
-                    if (cell is DataGridViewComboBoxCell && !((DataGridViewComboBoxCell)cell).Items.Contains(text))
-                    {
-                        ((DataGridViewComboBoxCell)cell).Items.Add(text);
-                    }
-                    cell.Value = text;
-                }
+                cell.Value = cell is DataGridViewCheckBoxCell ? (object)(value is bool && (bool)value) : text;
             }
-        }
-
-        void OnCurrentCellChanged(object sender, EventArgs e)
-        {
-            if (syncing || Display.CurrentCell == null)
-            {
-                return;
-            }
-            int index = Display.CurrentCell.RowIndex;
-            if (index >= 0 && index < shownRows.Count)
-            {
-                FocusedRow = shownRows[index];
-            }
-        }
-
-        void OnCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
-        {
-            CancelEventArgs args = new CancelEventArgs();
-            ShowingEditor?.Invoke(this, args);
-            e.Cancel = args.Cancel;
+            syncing = old;
         }
 
         void OnCellEndEdit(object sender, DataGridViewCellEventArgs e)
@@ -712,8 +488,8 @@ namespace DevExpress.XtraVerticalGrid
                 return;
             }
             BaseRow row = shownRows[e.RowIndex];
-            object value = Display.Rows[e.RowIndex].Cells[1].Value;
-            if (!Equals(Convert.ToString(value), Convert.ToString(GetCellValue(row, FocusedRecord))))
+            object value = display.Rows[e.RowIndex].Cells[1].Value;
+            if (Convert.ToString(value) != Convert.ToString(GetCellValue(row)))
             {
                 SetCellValue(row, FocusedRecord, value);
             }
@@ -723,30 +499,20 @@ namespace DevExpress.XtraVerticalGrid
         /// in-place editor as sender; what the handler puts in the editor goes back into the row.</summary>
         void OnCellClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex != 1 || e.RowIndex < 0 || e.RowIndex >= shownRows.Count)
-            {
-                return;
-            }
-            BaseRow row = shownRows[e.RowIndex];
-            RepositoryItemButtonEdit buttons = row.Properties.RowEdit as RepositoryItemButtonEdit;
+            BaseRow row = e.ColumnIndex == 1 && e.RowIndex >= 0 && e.RowIndex < shownRows.Count ? shownRows[e.RowIndex] : null;
+            RepositoryItemButtonEdit buttons = row == null ? null : row.Properties.RowEdit as RepositoryItemButtonEdit;
             if (buttons == null || buttons is RepositoryItemPopupBase || buttons.Buttons.Count == 0 || row.Properties.ReadOnly)
             {
                 return;
             }
             FocusedRow = row;
-            PerformButtonClick(row, buttons, buttons.Buttons[0]);
-        }
-
-        internal void PerformButtonClick(BaseRow row, RepositoryItemButtonEdit item, EditorButton button)
-        {
             ButtonEdit editor = new ButtonEdit();
-            editor.Properties.Buttons.Clear();
-            object original = GetCellValue(row, FocusedRecord);
+            object original = GetCellValue(row);
             editor.EditValue = original;
             activeEditor = editor;
             try
             {
-                item.PerformButtonClick(editor, button);
+                buttons.PerformButtonClick(editor, buttons.Buttons[0]);
             }
             finally
             {
@@ -768,7 +534,7 @@ namespace DevExpress.XtraVerticalGrid
             e.PaintBackground(e.CellBounds, (e.State & DataGridViewElementStates.Selected) != 0);
             using (GraphicsCache cache = new GraphicsCache(e.Graphics))
             {
-                CustomDrawRowValueCellEventArgs args = new CustomDrawRowValueCellEventArgs(cache, e.CellBounds, shownRows[e.RowIndex], FocusedRecord, GetCellValue(shownRows[e.RowIndex], FocusedRecord), e.CellStyle.Font);
+                CustomDrawRowValueCellEventArgs args = new CustomDrawRowValueCellEventArgs(cache, e.CellBounds, shownRows[e.RowIndex], GetCellValue(shownRows[e.RowIndex]), e.CellStyle.Font);
                 CustomDrawRowValueCell(this, args);
                 if (!args.Handled)
                 {
@@ -783,48 +549,36 @@ namespace DevExpress.XtraVerticalGrid
     public class VGridControl : VGridControlBase
     {
         object dataSource;
-        string dataMember = string.Empty;
         CurrencyManager manager;
 
         public object DataSource
         {
             get { return dataSource; }
-            set { dataSource = value; Bind(); }
-        }
-
-        public string DataMember
-        {
-            get { return dataMember; }
-            set { dataMember = value ?? string.Empty; Bind(); }
-        }
-
-        void Bind()
-        {
-            if (manager != null)
+            set
             {
-                manager.CurrentChanged -= OnCurrentChanged;
-                manager.ListChanged -= OnListChanged;
-            }
-            manager = null;
-            if (dataSource != null)
-            {
-                if (BindingContext == null)
+                if (manager != null)
                 {
-                    BindingContext = new BindingContext();
+                    manager.CurrentChanged -= OnCurrentChanged;
+                    manager.ListChanged -= OnCurrentChanged;
                 }
-                manager = (CurrencyManager)BindingContext[dataSource, dataMember];
-                manager.CurrentChanged += OnCurrentChanged;
-                manager.ListChanged += OnListChanged;
-                if (Rows.Count == 0)
+                dataSource = value;
+                manager = null;
+                if (value != null)
                 {
-                    RetrieveFields();
+                    BindingContext = BindingContext ?? new BindingContext();
+                    manager = (CurrencyManager)BindingContext[value];
+                    manager.CurrentChanged += OnCurrentChanged;
+                    manager.ListChanged += OnCurrentChanged;
+                    if (Rows.Count == 0)
+                    {
+                        RetrieveFields();
+                    }
                 }
+                RowsChanged();
             }
-            RowsChanged();
         }
 
         void OnCurrentChanged(object sender, EventArgs e) { RefreshValues(); }
-        void OnListChanged(object sender, ListChangedEventArgs e) { RefreshValues(); }
 
         public override int FocusedRecord
         {
@@ -832,27 +586,14 @@ namespace DevExpress.XtraVerticalGrid
             set { if (manager != null && value >= 0 && value < manager.Count) { manager.Position = value; } }
         }
 
-        public override int RecordCount { get { return manager == null ? 0 : manager.Count; } }
-
-        protected override object Record(int recordIndex)
-        {
-            return manager == null || recordIndex < 0 || recordIndex >= manager.Count ? null : manager.List[recordIndex];
-        }
-
-        protected override PropertyDescriptorCollection Fields(object record)
-        {
-            return manager != null ? manager.GetItemProperties() : base.Fields(record);
-        }
-
-        public void RefreshDataSource() { RefreshValues(); }
+        protected override object Record(int recordIndex) { return manager == null || recordIndex < 0 || recordIndex >= manager.Count ? null : manager.List[recordIndex]; }
+        protected override PropertyDescriptorCollection Fields(object record) { return manager != null ? manager.GetItemProperties() : base.Fields(record); }
     }
 
-    /// <summary>Shows the properties of SelectedObject.</summary>
+    /// <summary>Shows the properties of SelectedObject, one category row per property category.</summary>
     public class PropertyGridControl : VGridControlBase
     {
         object selectedObject;
-
-        public bool AutoGenerateRows { get; set; } = true;
 
         public object SelectedObject
         {
@@ -860,7 +601,7 @@ namespace DevExpress.XtraVerticalGrid
             set
             {
                 selectedObject = value;
-                if (AutoGenerateRows && Rows.Count == 0 && value != null)
+                if (Rows.Count == 0 && value != null)
                 {
                     RetrieveFields();
                 }
@@ -868,15 +609,7 @@ namespace DevExpress.XtraVerticalGrid
             }
         }
 
-        public object[] SelectedObjects
-        {
-            get { return selectedObject == null ? new object[0] : new[] { selectedObject }; }
-            set { SelectedObject = value == null || value.Length == 0 ? null : value[0]; }
-        }
-
         public override int FocusedRecord { get { return 0; } set { } }
-
         protected override object Record(int recordIndex) { return selectedObject; }
-
     }
 }
