@@ -234,31 +234,74 @@ namespace AldaVio
             // 
             this.mainMenu.BarName = "mainMenu";
             this.mainMenu.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
-            this.mainMenu.AddItems(new DevExpress.XtraBars.BarItem[] { this.fileMenu, this.editMenu, this.toolsMenu, this.helpMenu });
+            this.mainMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+                new DevExpress.XtraBars.LinkPersistInfo(this.fileMenu),
+                new DevExpress.XtraBars.LinkPersistInfo(this.editMenu),
+                new DevExpress.XtraBars.LinkPersistInfo(this.toolsMenu),
+                new DevExpress.XtraBars.LinkPersistInfo(this.helpMenu) });
             // 
             // toolBar
             // 
             this.toolBar.BarName = "toolBar";
             this.toolBar.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.toolBar.DockRow = 1;
-            this.toolBar.AddItems(new DevExpress.XtraBars.BarItem[] { this.newEquipmentItem, this.newManufacturerItem, this.editItem, this.deleteItem, this.exportItem, this.skinEditItem, this.closeItem });
+            this.toolBar.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+                new DevExpress.XtraBars.LinkPersistInfo(this.newEquipmentItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.newManufacturerItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.editItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.deleteItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.exportItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.skinEditItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.closeItem) });
             // 
             // statusBar
             // 
             this.statusBar.BarName = "statusBar";
             this.statusBar.DockStyle = DevExpress.XtraBars.BarDockStyle.Bottom;
-            this.statusBar.AddItems(new DevExpress.XtraBars.BarItem[] { this.statusBarItem, this.progressItem });
+            this.statusBar.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+                new DevExpress.XtraBars.LinkPersistInfo(this.statusBarItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.progressItem) });
             // 
             // menus
             // 
             this.fileMenu.Caption = "&File";
-            this.fileMenu.AddItems(new DevExpress.XtraBars.BarItem[] { this.newEquipmentItem, this.newManufacturerItem, this.editItem, this.saveAsItem, this.discardItem, this.deleteItem, this.exportItem, this.openFolderItem, this.exitItem });
+            this.fileMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+                new DevExpress.XtraBars.LinkPersistInfo(this.newEquipmentItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.newManufacturerItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.editItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.saveAsItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.discardItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.deleteItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.exportItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.openFolderItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.exitItem) });
             this.editMenu.Caption = "&Edit";
-            this.editMenu.AddItems(new DevExpress.XtraBars.BarItem[] { this.clearCellsItem, this.selectAllItem, this.selectInputsItem, this.selectOutputsItem, this.clearSelectionItem, this.renumberItem, this.addPortsItem, this.importItem, this.exportCommunityItem, this.refreshItem });
+            this.editMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+                new DevExpress.XtraBars.LinkPersistInfo(this.clearCellsItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.selectAllItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.selectInputsItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.selectOutputsItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.clearSelectionItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.renumberItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.addPortsItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.importItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.exportCommunityItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.refreshItem) });
             this.toolsMenu.Caption = "&Tools";
-            this.toolsMenu.AddItems(new DevExpress.XtraBars.BarItem[] { this.manufacturersItem, this.connectorsItem, this.signalTypesItem, this.libraryItem, this.syncItem, this.settingsItem });
+            this.toolsMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+                new DevExpress.XtraBars.LinkPersistInfo(this.manufacturersItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.connectorsItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.signalTypesItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.libraryItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.syncItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.settingsItem) });
             this.helpMenu.Caption = "&Help";
-            this.helpMenu.AddItems(new DevExpress.XtraBars.BarItem[] { this.helpItem, this.tipItem, this.checkUpdatesItem, this.infoItem, this.aboutItem });
+            this.helpMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+                new DevExpress.XtraBars.LinkPersistInfo(this.helpItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.tipItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.checkUpdatesItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.infoItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.aboutItem) });
             // 
             // bar items
             // 
@@ -433,8 +476,8 @@ namespace AldaVio
             this.detailsTabPage.Controls.Add(this.detailsGrid);
             this.detailsTabPage.Name = "detailsTabPage";
             this.detailsTabPage.Text = "Details";
-            this.signalsTabPage.Controls.Add(this.inputsGrid);
             this.signalsTabPage.Controls.Add(this.outputsGrid);
+            this.signalsTabPage.Controls.Add(this.inputsGrid);
             this.signalsTabPage.Controls.Add(this.signalsPanel);
             this.signalsTabPage.Name = ResourceLookup.StringTable.GetString(52154);
             this.signalsTabPage.Text = "Signals";
