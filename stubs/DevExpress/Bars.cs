@@ -14,7 +14,6 @@ namespace DevExpress.XtraBars
 {
     public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
     public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
-    public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
 
     [Flags]
     public enum BarCanDockStyle { None = 0, Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
@@ -35,18 +34,15 @@ namespace DevExpress.XtraBars
         BarItemVisibility visibility;
         internal readonly List<ToolStripItem> shown = new List<ToolStripItem>();
 
-        public BarManager Manager { get; set; }
+        internal BarManager Manager { get; set; }
         public int Id { get; set; }
         public string Name { get; set; }
         public int ImageIndex { get; set; } = -1;
         public Image Glyph { get; set; }
-        public string Hint { get; set; }
         public SuperToolTip SuperTip { get; set; }
         public object Tag { get; set; }
-        public BarItemPaintStyle PaintStyle { get; set; }
         public StringAlignment TextAlignment { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
-        public BarItemLinkCollection Links { get; } = new BarItemLinkCollection(null);
 
         public string Caption
         {
@@ -111,7 +107,6 @@ namespace DevExpress.XtraBars
             item.Text = Caption;
             item.Enabled = enabled;
             item.Visible = IsShown;
-            item.ToolTipText = Hint;
             if (Glyph != null)
             {
                 item.Image = Glyph;
@@ -123,39 +118,15 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarShortcut
-    {
-        public BarShortcut(System.Windows.Forms.Keys key) { Key = key; }
-        public System.Windows.Forms.Keys Key { get; }
-    }
-
     public class BarButtonItem : BarItem
     {
         public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption) { Manager = manager; Caption = caption; manager?.Items.Add(this); }
-        public bool Down { get; set; }
-        public int GroupIndex { get; set; }
-    }
-
-    public enum BarButtonStyle { Default, Check, DropDown, CheckDropDown }
-
-    public class BarCheckItem : BarItem
-    {
-        public bool Checked { get; set; }
-        public event ItemClickEventHandler CheckedChanged;
-        protected override void OnClick(BarItemLink link)
-        {
-            Checked = !Checked;
-            CheckedChanged?.Invoke(this, new ItemClickEventArgs(this, link));
-            base.OnClick(link);
-        }
     }
 
     public class BarStaticItem : BarItem
     {
         public bool AutoSize { get; set; } = true;
         public int Width { get; set; }
-        public BarStaticItemSize AutoSizeMode { get; set; }
         public BorderStyles Border { get; set; }
 
         internal override ToolStripItem CreateStripItem(bool inMenu)
@@ -166,7 +137,6 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public enum BarStaticItemSize { None, Content, Spring }
     public enum BorderStyles { Default, NoBorder, Simple, Flat }
 
     public class BarEditItem : BarItem
@@ -226,26 +196,22 @@ namespace DevExpress.XtraBars
         {
             item.Enabled = Enabled;
             item.Visible = IsShown;
-            item.ToolTipText = string.IsNullOrEmpty(Hint) ? Caption : Hint;
+            item.ToolTipText = Caption;
         }
     }
 
     public class BarSubItem : BarItem
     {
         public BarSubItem() { ItemLinks = new BarItemLinkCollection(this); }
-        public BarSubItem(BarManager manager, string caption) : this() { Manager = manager; Caption = caption; manager?.Items.Add(this); }
 
         public BarItemLinkCollection ItemLinks { get; }
         public LinksInfo LinksPersistInfo { get { return ItemLinks.PersistInfo; } }
-        public event EventHandler Popup;
 
         public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
-        public void AddItems(BarItem[] items) { foreach (BarItem item in items) { ItemLinks.Add(item); } }
 
         internal override ToolStripItem CreateStripItem(bool inMenu)
         {
             ToolStripDropDownItem item = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
-            item.DropDownOpening += (s, e) => Popup?.Invoke(this, EventArgs.Empty);
             BarManager.FillItems(item.DropDownItems, ItemLinks, true);
             return item;
         }
@@ -269,13 +235,9 @@ namespace DevExpress.XtraBars
     {
         public LinkPersistInfo(BarItem item) : this(item, false) { }
         public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
-        public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string caption, bool beginGroup, bool visible, bool enabled, int width, Image glyph, BarItemPaintStyle paintStyle) : this(item, beginGroup) { }
         public BarItem Item { get; }
         public bool BeginGroup { get; }
     }
-
-    [Flags]
-    public enum BarLinkUserDefines { None = 0, Caption = 1, PaintStyle = 2, Glyph = 4, Width = 8 }
 
     /// <summary>The designer's list of links; adding to it adds the links.</summary>
     public class LinksInfo : List<LinkPersistInfo>
@@ -301,12 +263,10 @@ namespace DevExpress.XtraBars
         {
             BarItemLink link = new BarItemLink(item, beginGroup);
             InnerList.Add(link);
-            item.Links.InnerList.Add(link);
             Changed();
             return link;
         }
 
-        public void Remove(BarItemLink link) { InnerList.Remove(link); link.Item.Links.InnerList.Remove(link); Changed(); }
         public void Clear() { InnerList.Clear(); Changed(); }
 
         void Changed()
@@ -329,7 +289,6 @@ namespace DevExpress.XtraBars
         BarManager manager;
 
         public Bar() { ItemLinks = new BarItemLinkCollection(this); }
-        public Bar(BarManager manager, string name) : this() { BarName = name; manager?.Bars.Add(this); }
 
         public BarManager Manager
         {
@@ -350,7 +309,6 @@ namespace DevExpress.XtraBars
         internal ToolStrip Strip { get; set; }
 
         public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
-        public void AddItems(BarItem[] items) { foreach (BarItem item in items) { ItemLinks.Add(item); } }
     }
 
     public class Bars : CollectionBase
@@ -381,10 +339,6 @@ namespace DevExpress.XtraBars
         public new DockStyle Dock { get { return base.Dock; } set { base.Dock = value; } }
     }
 
-    public class BarDockControls : List<BarDockControl>
-    {
-    }
-
     /// <summary>Owns the bars and items of a form and shows them as strips on the form.</summary>
     public class BarManager : Component, ISupportInitialize
     {
@@ -398,7 +352,7 @@ namespace DevExpress.XtraBars
 
         public Bars Bars { get; }
         public BarItems Items { get; }
-        public BarDockControls DockControls { get; } = new BarDockControls();
+        public List<BarDockControl> DockControls { get; } = new List<BarDockControl>();
         public Bar MainMenu { get; set; }
         public Bar StatusBar { get; set; }
         public object Images { get; set; }
@@ -533,10 +487,8 @@ namespace DevExpress.XtraBars.Alerter
     {
         public AlertInfo(string caption, string text) { Caption = caption; Text = text; }
         public AlertInfo(string caption, string text, Image image) : this(caption, text) { Image = image; }
-        public AlertInfo(string caption, string text, string hotTrackedText, Image image, object tag) : this(caption, text, image) { HotTrackedText = hotTrackedText; Tag = tag; }
         public string Caption { get; set; }
         public string Text { get; set; }
-        public string HotTrackedText { get; set; }
         public Image Image { get; set; }
         public object Tag { get; set; }
     }
@@ -558,7 +510,6 @@ namespace DevExpress.XtraBars.Alerter
 
         public bool ShowToolTips { get; set; } = true;
         public AlertFormLocation FormLocation { get; set; } = AlertFormLocation.BottomRight;
-        public int AutoFormDelay { get; set; } = 7000;
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public event AlertClickEventHandler AlertClick;
 
@@ -584,7 +535,7 @@ namespace DevExpress.XtraBars.Alerter
             int y = FormLocation == AlertFormLocation.TopLeft || FormLocation == AlertFormLocation.TopRight ? area.Top : area.Bottom - alert.Height;
             alert.Location = new Point(x, y);
             Timer timer = new Timer();
-            timer.Interval = Math.Max(1, AutoFormDelay);
+            timer.Interval = 7000;
             timer.Tick += (s, e) => { timer.Dispose(); if (!alert.IsDisposed) { alert.Close(); } };
             timer.Start();
             if (owner != null)
@@ -597,7 +548,5 @@ namespace DevExpress.XtraBars.Alerter
             }
         }
 
-        public void Show(Form owner, string caption, string text) { Show(owner, new AlertInfo(caption, text)); }
-        public void Show(Form owner, string caption, string text, Image image) { Show(owner, new AlertInfo(caption, text, image)); }
     }
 }

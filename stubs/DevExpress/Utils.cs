@@ -15,7 +15,6 @@ namespace DevExpress.Utils
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum VertAlignment { Default, Top, Center, Bottom }
     public enum Locations { Default, Left, Top, Right, Bottom }
-    public enum FormatType { None, Numeric, DateTime, Custom }
     public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
 
     public class TextOptions
@@ -136,10 +135,7 @@ namespace DevExpress.Utils
 
         public ImageList.ImageCollection Images { get { return list.Images; } }
         public ImageCollectionStreamer ImageStream { get; set; }
-        public Size ImageSize { get { return list.ImageSize; } set { list.ImageSize = value; } }
         public Color TransparentColor { get { return list.TransparentColor; } set { list.TransparentColor = value; } }
-        public void AddImage(Image image) { list.Images.Add(image); }
-        public void AddImage(Image image, string name) { list.Images.Add(name, image); }
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -233,13 +229,10 @@ namespace DevExpress.Utils.Drawing
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
-
     public class UserLookAndFeel
     {
         public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
         public string SkinName { get; set; } = "DevExpress Style";
-        public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
         public UserLookAndFeel ParentLookAndFeel { get; set; }
     }
 
@@ -259,24 +252,18 @@ namespace DevExpress.Skins
         public string SkinName { get; }
     }
 
-    public class SkinContainerCollection : List<SkinContainer>
-    {
-        public SkinContainer this[string name] { get { return Find(s => s.SkinName == name); } }
-    }
-
     public class SkinManager
     {
         public static SkinManager Default { get; } = new SkinManager();
-        public static bool FormSkinsEnabled { get; private set; }
-        public static void EnableFormSkins() { FormSkinsEnabled = true; }
+        public static void EnableFormSkins() { }
 
-        public SkinContainerCollection Skins { get; } = new SkinContainerCollection();
+        public List<SkinContainer> Skins { get; } = new List<SkinContainer>();
 
         internal void Register(params string[] names)
         {
             foreach (string name in names)
             {
-                if (Skins[name] == null)
+                if (!Skins.Exists(s => s.SkinName == name))
                 {
                     Skins.Add(new SkinContainer(name));
                 }
@@ -306,7 +293,6 @@ namespace DevExpress.UserSkins
 namespace DevExpress.Data
 {
     public enum ColumnSortOrder { None, Ascending, Descending }
-    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
 
     public class SelectionChangedEventArgs : EventArgs
     {

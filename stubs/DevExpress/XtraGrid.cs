@@ -935,7 +935,6 @@ namespace DevExpress.XtraGrid.Views.Base
         bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < rows.Count && rows[rowHandle] < list.Count; }
 
         public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? list[rows[rowHandle]] : null; }
-        public object GetFocusedRow() { return GetRow(focused); }
 
         public int FocusedRowHandle
         {
