@@ -170,7 +170,8 @@ namespace AldaVio.Tests
 
                 Select(form, "Projector");
                 projector = ((Equipment)Get<BindingSource>(form, "equipmentBindingSource2").Current).EquipmentGUID.Value;
-                Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex = 0;
+                // On the equipment tab, delete removes the current equipment after asking.
+                Assert.Equal(0, Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex);
                 using (AnswerMessageBoxes(DialogResult.Yes))
                 {
                     Get<BarItem>(form, "deleteItem").PerformClick();
