@@ -167,6 +167,7 @@ namespace AldaVio
             this.symbolGrid = new DevExpress.XtraGrid.GridControl();
             this.equipmentView = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.optionsPanel = new DevExpress.XtraEditors.PanelControl();
+            this.previewToolsPanel = new DevExpress.XtraEditors.PanelControl();
             this.viewSelector = new DevExpress.XtraEditors.RadioGroup();
             this.previewPopupEdit = new DevExpress.XtraEditors.PopupContainerEdit();
             this.editorPopup = new DevExpress.XtraEditors.PopupContainerControl();
@@ -487,6 +488,7 @@ namespace AldaVio
             this.graphicsTabPage.Name = "graphicsTabPage";
             this.graphicsTabPage.Text = "Graphics";
             this.previewTabPage.Controls.Add(this.drawingControl);
+            this.previewTabPage.Controls.Add(this.previewToolsPanel);
             this.previewTabPage.Controls.Add(this.optionsPanel);
             this.previewTabPage.Name = "previewTabPage";
             this.previewTabPage.Text = "Preview";
@@ -794,11 +796,14 @@ namespace AldaVio
             this.drawingControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.drawingControl.Name = "drawingControl";
             this.drawingControl.Click += new System.EventHandler(this.OnPreviewEventNoOp);
-            this.optionsPanel.Controls.Add(this.viewSelector);
-            this.optionsPanel.Controls.Add(this.previewPopupEdit);
             this.optionsPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.optionsPanel.Name = "optionsPanel";
             this.optionsPanel.Size = new System.Drawing.Size(1000, 34);
+            this.previewToolsPanel.Controls.Add(this.viewSelector);
+            this.previewToolsPanel.Controls.Add(this.previewPopupEdit);
+            this.previewToolsPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.previewToolsPanel.Name = "previewToolsPanel";
+            this.previewToolsPanel.Size = new System.Drawing.Size(1000, 34);
             this.viewSelector.Location = new System.Drawing.Point(8, 4);
             this.viewSelector.Name = "viewSelector";
             this.viewSelector.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
@@ -864,6 +869,7 @@ namespace AldaVio
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Load += new System.EventHandler(this.OnLibraryLoad);
             this.Load += new System.EventHandler(this.OnFormLoad);
+            this.Shown += new System.EventHandler(this.OnFormShown);
             this.Activated += new System.EventHandler(this.OnFormActivated);
             this.Closing += new System.ComponentModel.CancelEventHandler(this.OnClosingSaveSettings);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.HandleFormClosing);
@@ -1034,6 +1040,7 @@ namespace AldaVio
         private DevExpress.XtraGrid.GridControl symbolGrid;
         private DevExpress.XtraGrid.Views.Grid.GridView equipmentView;
         private DevExpress.XtraEditors.PanelControl optionsPanel;
+        private DevExpress.XtraEditors.PanelControl previewToolsPanel;
         private DevExpress.XtraEditors.RadioGroup viewSelector;
         private DevExpress.XtraEditors.PopupContainerEdit previewPopupEdit;
         private DevExpress.XtraEditors.PopupContainerControl editorPopup;
