@@ -72,8 +72,8 @@ namespace DevExpress.XtraTab
                 {
                     return false;
                 }
-                current = page;
             }
+            current = page;
             updating = true;
             SelectedTab = current;
             updating = false;
@@ -215,7 +215,7 @@ namespace DevExpress.XtraNavBar
 
         public string Caption { get; set; }
         public string Name { get; set; } = string.Empty;
-        internal List<NavBarItemLink> ItemLinks { get; } = new List<NavBarItemLink>();
+        public List<NavBarItemLink> ItemLinks { get; } = new List<NavBarItemLink>();
         internal NavBarControl NavBar { get; set; }
 
         public bool Expanded
