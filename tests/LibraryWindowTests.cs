@@ -152,6 +152,10 @@ namespace AldaVio.Tests
                 Assert.Equal(ResourceLookup.StringTable.GetString(36234), Get<BarStaticItem>(form, "statusBarItem").Caption);
                 Assert.Equal(3, Get<GridView>(form, "equipmentGridView2").RowCount);
                 Assert.Equal(3, Get<GridView>(form, "manufacturerGridView").RowCount);
+
+                // The wizard finds the equipment it saved by its GUID.
+                form.FindItem(workspace.DataAccess.GlobalEquipmentCollection.Single(e => e.EquipmentName == "Projector").EquipmentGUID);
+                Assert.Equal(new[] { "Projector" }, ShownNames(view));
             }
         }
 
