@@ -166,9 +166,15 @@ namespace AldaVio.Tests
             using (Workspace workspace = FreshLibrary())
             using (frmEquipmentLibrary form = OpenWindow(workspace))
             {
+                // An edit that is discarded goes back to the stored text.
+                Select(form, MixerName);
+                VGridControl details = Get<VGridControl>(form, "detailsGrid");
+                details.SetCellValue(details.GetRowByFieldName("EquipmentDescription"), details.FocusedRecord, "Discarded text");
+                Get<BarItem>(form, "discardItem").PerformClick();
+                Assert.Equal(MixerName + " description", ((Equipment)Get<BindingSource>(form, "equipmentBindingSource2").Current).EquipmentDescription);
+
                 Select(form, "Amplifier");
                 amplifier = ((Equipment)Get<BindingSource>(form, "equipmentBindingSource2").Current).EquipmentGUID.Value;
-                VGridControl details = Get<VGridControl>(form, "detailsGrid");
                 details.SetCellValue(details.GetRowByFieldName("EquipmentDescription"), details.FocusedRecord, "Stereo power amplifier");
                 Get<BarItem>(form, "editItem").PerformClick();
 
@@ -189,6 +195,7 @@ namespace AldaVio.Tests
                 reloaded.LoadAll();
                 Assert.Equal("Stereo power amplifier", reloaded.FindByPrimaryKey(amplifier).EquipmentDescription);
                 Assert.Null(reloaded.FindByPrimaryKey(projector));
+                Assert.Equal(MixerName + " description", reloaded.Single(e => e.EquipmentName == MixerName).EquipmentDescription);
                 Assert.Equal(2, reloaded.Count);
             }
         }
