@@ -158,38 +158,61 @@ namespace DevExpress.XtraBars
                 editValue = value;
                 foreach (ToolStripItem item in shown)
                 {
-                    if (item is ToolStripComboBox && !Equals(((ToolStripComboBox)item).SelectedItem, value))
-                    {
-                        ((ToolStripComboBox)item).SelectedItem = value;
-                    }
-                    else if (item is ToolStripTextBox)
-                    {
-                        item.Text = Convert.ToString(value);
-                    }
+                    Show(item);
                 }
                 EditValueChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
+        /// <summary>A drop-down list for a combo box edit (its items read when it opens), a bar for a
+        /// progress bar, a text box otherwise.</summary>
         internal override ToolStripItem CreateStripItem(bool inMenu)
         {
             RepositoryItemComboBox combo = Edit as RepositoryItemComboBox;
+            ToolStripItem item;
             if (combo != null)
             {
-                ToolStripComboBox box = new ToolStripComboBox();
-                box.DropDownStyle = ComboBoxStyle.DropDownList;
-                foreach (object item in combo.Items)
+                ToolStripComboBox box = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+                box.DropDown += (s, e) => Show(box);
+                box.SelectedIndexChanged += (s, e) => { if (box.SelectedItem != null) { EditValue = box.SelectedItem; } };
+                item = box;
+            }
+            else if (Edit is RepositoryItemProgressBar)
+            {
+                item = new ToolStripProgressBar();
+            }
+            else
+            {
+                ToolStripTextBox text = new ToolStripTextBox();
+                text.TextChanged += (s, e) => EditValue = text.Text;
+                item = text;
+            }
+            Show(item);
+            return item;
+        }
+
+        void Show(ToolStripItem item)
+        {
+            ToolStripComboBox box = item as ToolStripComboBox;
+            ToolStripProgressBar bar = item as ToolStripProgressBar;
+            if (box != null)
+            {
+                box.Items.Clear();
+                foreach (object entry in ((RepositoryItemComboBox)Edit).Items)
                 {
-                    box.Items.Add(item);
+                    box.Items.Add(entry);
                 }
                 box.SelectedItem = editValue;
-                box.SelectedIndexChanged += (s, e) => EditValue = box.SelectedItem;
-                return box;
             }
-            ToolStripTextBox text = new ToolStripTextBox();
-            text.Text = Convert.ToString(editValue);
-            text.TextChanged += (s, e) => EditValue = text.Text;
-            return text;
+            else if (bar != null)
+            {
+                bar.Maximum = ((RepositoryItemProgressBar)Edit).Maximum;
+                bar.Value = Math.Max(0, Math.Min(bar.Maximum, Convert.ToInt32(editValue ?? 0)));
+            }
+            else if (item.Text != Convert.ToString(editValue))
+            {
+                item.Text = Convert.ToString(editValue);
+            }
         }
 
         internal override void Apply(ToolStripItem item)

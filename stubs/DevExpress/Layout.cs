@@ -128,11 +128,19 @@ namespace DevExpress.XtraLayout
         public void BeginInit() { }
         public void EndInit() { }
 
-        /// <summary>Shows the item's current state at once (the loading windows call it without a message loop).</summary>
+        /// <summary>Repaints the whole layout at once, as one window would (the loading windows call it
+        /// without a message loop).</summary>
         public void Update()
         {
             Changed();
-            label?.Refresh();
+            LayoutControl owner = Owner;
+            if (owner != null)
+            {
+                foreach (BaseLayoutItem item in owner.Root.AllItems())
+                {
+                    item.label?.Refresh();
+                }
+            }
         }
     }
 
@@ -255,7 +263,11 @@ namespace DevExpress.XtraLayout
         int initCount;
         readonly Dictionary<TabbedControlGroup, TabControl> tabStrips = new Dictionary<TabbedControlGroup, TabControl>();
 
-        public LayoutControl() { Root = new LayoutControlGroup(); }
+        public LayoutControl()
+        {
+            AutoScroll = true;
+            Root = new LayoutControlGroup();
+        }
 
         public LayoutControlGroup Root
         {

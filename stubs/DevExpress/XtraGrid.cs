@@ -405,6 +405,7 @@ namespace DevExpress.XtraGrid.Views.Base
         int updateCount;
         int sortLock;
         bool syncing;
+        bool adding;
         string filterString = string.Empty;
 
         public ColumnView()
@@ -436,7 +437,7 @@ namespace DevExpress.XtraGrid.Views.Base
             base.Attach(grid);
             DataGridView d = grid.Display;
             d.CellValueNeeded += (s, e) => { if (Shown) { e.Value = DisplayValue(e.RowIndex, e.ColumnIndex); } };
-            d.CellValuePushed += (s, e) => { if (Shown) { SetRowCellValue(e.RowIndex, DisplayColumn(e.ColumnIndex), e.Value); } };
+            d.CellValuePushed += OnCellValuePushed;
             d.CellFormatting += OnCellFormatting;
             d.CellPainting += OnCellPainting;
             d.CurrentCellChanged += (s, e) => { if (!syncing && Shown && d.CurrentCell != null) { SetFocusedRow(d.CurrentCell.RowIndex, false); } };
@@ -482,6 +483,14 @@ namespace DevExpress.XtraGrid.Views.Base
 
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
+            if (adding)
+            {
+                if (e.ListChangedType == ListChangedType.ItemAdded && !rows.Contains(e.NewIndex))
+                {
+                    rows.Add(e.NewIndex);
+                }
+                return;
+            }
             if (e.ListChangedType == ListChangedType.ItemChanged)
             {
                 GridControl.Display.Invalidate();
@@ -612,6 +621,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     same = d.Columns[i].Tag == visible[i] && d.Columns[i].HeaderText == visible[i].Caption;
                 }
+                d.AllowUserToAddRows = false;
                 if (!same)
                 {
                     d.RowCount = 0;
@@ -625,9 +635,16 @@ namespace DevExpress.XtraGrid.Views.Base
                 d.MultiSelect = OptionsSelection.MultiSelect;
                 d.SelectionMode = CellMode ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
                 d.ReadOnly = !OptionsBehavior.Editable;
+                IBindingList bindingList = list as IBindingList;
+                d.AllowUserToAddRows = OptionsBehavior.Editable && OptionsView.NewItemRowPosition != NewItemRowPosition.None && bindingList != null && bindingList.AllowNew && d.Columns.Count > 0;
                 if (d.Columns.Count > 0)
                 {
-                    d.RowCount = rows.Count;
+                    d.RowCount = rows.Count + (d.AllowUserToAddRows ? 1 : 0);
+                }
+                if (this is GridView && ((GridView)this).ColumnPanelRowHeight > 0)
+                {
+                    d.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+                    d.ColumnHeadersHeight = ((GridView)this).ColumnPanelRowHeight;
                 }
                 ShowSelection();
                 d.Invalidate();
@@ -693,6 +710,36 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
             }
             return value;
+        }
+
+        /// <summary>A value typed into the new-item row first adds a row to the data source.</summary>
+        void OnCellValuePushed(object sender, DataGridViewCellValueEventArgs e)
+        {
+            if (!Shown)
+            {
+                return;
+            }
+            if (e.RowIndex >= rows.Count && manager != null && GridControl.Display.AllowUserToAddRows)
+            {
+                AddNewRow();
+            }
+            SetRowCellValue(e.RowIndex, DisplayColumn(e.ColumnIndex), e.Value);
+        }
+
+        void AddNewRow()
+        {
+            adding = true;
+            try
+            {
+                manager.AddNew();
+                manager.EndCurrentEdit();
+            }
+            finally
+            {
+                adding = false;
+            }
+            focused = rows.Count - 1;
+            focusedObject = GetRow(focused);
         }
 
         /// <summary>Shows the focused row and the selection in the display.</summary>
@@ -1217,6 +1264,9 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public GridView() { }
         public GridView(GridControl grid) : base(grid) { }
+
+        /// <summary>Height of the column header row; -1 leaves it automatic.</summary>
+        public int ColumnPanelRowHeight { get; set; } = -1;
 
         public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
 
