@@ -131,26 +131,6 @@ namespace VectorDraw.Professional.vdCollections
         }
     }
 
-    public class vdLayouts : vdNamedCollection<vdLayout>
-    {
-        public vdLayouts(vdDocument document)
-            : base(document)
-        {
-        }
-
-        protected override string NameOf(vdLayout item)
-        {
-            return item.Name;
-        }
-
-        protected override vdLayout Create(string name)
-        {
-            vdLayout layout = new vdLayout();
-            layout.Name = name;
-            return layout;
-        }
-    }
-
     public class vdBlocks : vdNamedCollection<vdBlock>
     {
         public vdBlocks(vdDocument document)

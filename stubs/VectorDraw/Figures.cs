@@ -28,11 +28,6 @@ namespace VectorDraw.Professional.vdFigures
 
         public gPoint EndPoint { get; set; }
 
-        public double Length
-        {
-            get { return StartPoint.Distance3D(EndPoint); }
-        }
-
         internal override string Kind
         {
             get { return "line"; }

@@ -28,7 +28,6 @@ namespace VectorDraw.Professional.vdObjects
             TextStyles = new vdTextstyles(this);
             Blocks = new vdBlocks(this);
             Selections = new vdSelections(this);
-            LayOuts = new vdLayouts(this);
             Palette = new vdPalette();
             UndoHistory = new vdUndoHistory();
             CommandAction = new vdCommandAction(this);
@@ -50,8 +49,6 @@ namespace VectorDraw.Professional.vdObjects
         public vdTextstyles TextStyles { get; private set; }
 
         public vdSelections Selections { get; private set; }
-
-        public vdLayouts LayOuts { get; private set; }
 
         public vdLayout Model { get; private set; }
 
@@ -127,10 +124,6 @@ namespace VectorDraw.Professional.vdObjects
         public void ClearEraseItems()
         {
             Model.Entities.RemoveDeleted();
-            foreach (vdLayout layout in LayOuts)
-            {
-                layout.Entities.RemoveDeleted();
-            }
             if (ActiveLayOut != null)
             {
                 ActiveLayOut.Entities.RemoveDeleted();
@@ -362,22 +355,12 @@ namespace VectorDraw.Professional.vdObjects
             get { return items[index]; }
         }
 
-        public vdXProperty this[string name]
-        {
-            get { return FindName(name); }
-        }
-
         public vdXProperty Add(string name)
         {
             vdXProperty property = new vdXProperty();
             property.Name = name;
             items.Add(property);
             return property;
-        }
-
-        public void AddItem(vdXProperty property)
-        {
-            items.Add(property);
         }
 
         public vdXProperty FindName(string name)
@@ -390,11 +373,6 @@ namespace VectorDraw.Professional.vdObjects
                 }
             }
             return null;
-        }
-
-        public bool RemoveItem(vdXProperty property)
-        {
-            return items.Remove(property);
         }
 
         public IEnumerator<vdXProperty> GetEnumerator()
@@ -508,33 +486,10 @@ namespace VectorDraw.Professional.vdObjects
 
         public Color Background { get; set; }
 
-        public int Count
-        {
-            get { return colors.Length; }
-        }
-
         public Color this[int index]
         {
             get { return colors[index]; }
             set { colors[index] = value; }
-        }
-
-        /// <summary>The index whose colour is nearest the given one (1-255).</summary>
-        public short MatchColor(Color color)
-        {
-            short best = 7;
-            int bestDistance = int.MaxValue;
-            for (short i = 1; i < 256; i++)
-            {
-                int dr = colors[i].R - color.R, dg = colors[i].G - color.G, db = colors[i].B - color.B;
-                int distance = dr * dr + dg * dg + db * db;
-                if (distance < bestDistance)
-                {
-                    bestDistance = distance;
-                    best = i;
-                }
-            }
-            return best;
         }
 
         private static Color FromHsv(double hue, double saturation, double value)

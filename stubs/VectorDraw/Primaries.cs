@@ -248,9 +248,6 @@ namespace VectorDraw.Professional.vdPrimaries
 
         public vdColor PenColor { get; set; }
 
-        public bool Frozen { get; set; }
-
-        public bool Lock { get; set; }
     }
 
     public class vdTextstyle : vdPrimary
