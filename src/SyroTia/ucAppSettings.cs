@@ -162,12 +162,12 @@ namespace SyroTia
             // 
             // editors
             // 
-            this.cbxPreviewMode.Location = new Point(172, 35);
+            this.cbxPreviewMode.Location = new Point(222, 35);
             this.cbxPreviewMode.Name = "cbxPreviewMode";
             this.cbxPreviewMode.Properties.Buttons.AddRange(new EditorButton[] {
             new EditorButton(ButtonPredefines.Combo)});
             this.cbxPreviewMode.Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
-            this.cbxPreviewMode.Size = new Size(225, 20);
+            this.cbxPreviewMode.Size = new Size(175, 20);
             this.cbxPreviewMode.StyleController = this.layoutControl;
             this.cbxPreviewMode.TabIndex = 1;
             this.ckPreviewsAtLoad.Location = new Point(12, 59);
@@ -194,9 +194,9 @@ namespace SyroTia
             this.ckEquipGuid.Size = new Size(385, 19);
             this.ckEquipGuid.StyleController = this.layoutControl;
             this.ckEquipGuid.TabIndex = 5;
-            this.txUpdateFeed.Location = new Point(172, 151);
+            this.txUpdateFeed.Location = new Point(222, 151);
             this.txUpdateFeed.Name = "txUpdateFeed";
-            this.txUpdateFeed.Size = new Size(225, 20);
+            this.txUpdateFeed.Size = new Size(175, 20);
             this.txUpdateFeed.StyleController = this.layoutControl;
             this.txUpdateFeed.TabIndex = 6;
             // 
@@ -237,7 +237,7 @@ namespace SyroTia
             this.itemPreviewMode.Size = new Size(389, 24);
             this.itemPreviewMode.Text = "Previews (0 none, 1 all, 2 approved):";
             this.itemPreviewMode.TextAlignMode = TextAlignModeItem.CustomSize;
-            this.itemPreviewMode.TextSize = new Size(155, 20);
+            this.itemPreviewMode.TextSize = new Size(205, 20);
             this.itemPreviewMode.TextToControlDistance = 5;
             this.itemPreviewsAtLoad.Control = this.ckPreviewsAtLoad;
             this.itemPreviewsAtLoad.Location = new Point(0, 47);
@@ -265,7 +265,7 @@ namespace SyroTia
             this.itemUpdateFeed.Size = new Size(389, 24);
             this.itemUpdateFeed.Text = "Update feed address:";
             this.itemUpdateFeed.TextAlignMode = TextAlignModeItem.CustomSize;
-            this.itemUpdateFeed.TextSize = new Size(155, 20);
+            this.itemUpdateFeed.TextSize = new Size(205, 20);
             this.itemUpdateFeed.TextToControlDistance = 5;
             this.emptySpaceItem1.Location = new Point(0, 163);
             this.emptySpaceItem1.Name = "emptySpaceItem1";
