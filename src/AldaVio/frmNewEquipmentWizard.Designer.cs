@@ -108,7 +108,8 @@ namespace AldaVio
             // 
             // equipmentNameEdit
             // 
-            this.equipmentNameEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.equipmentBindingSource, "EquipmentName", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            // An empty editor shows "" and writes null back, so a text column never gets DBNull.
+            this.equipmentNameEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.equipmentBindingSource, "EquipmentName", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged, "") { DataSourceNullValue = null });
             this.equipmentNameEdit.Location = new System.Drawing.Point(120, 38);
             this.equipmentNameEdit.Name = "equipmentNameEdit";
             this.equipmentNameEdit.Size = new System.Drawing.Size(250, 20);
@@ -118,7 +119,7 @@ namespace AldaVio
             // 
             // codeEdit
             // 
-            this.codeEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.equipmentBindingSource, "Category", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.codeEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.equipmentBindingSource, "Category", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged, "") { DataSourceNullValue = null });
             this.codeEdit.Location = new System.Drawing.Point(120, 64);
             this.codeEdit.Name = "codeEdit";
             this.codeEdit.Size = new System.Drawing.Size(250, 20);
@@ -127,7 +128,7 @@ namespace AldaVio
             // 
             // catalogNumberEdit
             // 
-            this.catalogNumberEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.equipmentBindingSource, "User1", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.catalogNumberEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.equipmentBindingSource, "User1", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged, "") { DataSourceNullValue = null });
             this.catalogNumberEdit.Location = new System.Drawing.Point(120, 90);
             this.catalogNumberEdit.Name = "catalogNumberEdit";
             this.catalogNumberEdit.Size = new System.Drawing.Size(250, 20);
@@ -137,7 +138,7 @@ namespace AldaVio
             // 
             // descriptionEdit2
             // 
-            this.descriptionEdit2.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.equipmentBindingSource, "EquipmentDescription", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.descriptionEdit2.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.equipmentBindingSource, "EquipmentDescription", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged, "") { DataSourceNullValue = null });
             this.descriptionEdit2.Location = new System.Drawing.Point(120, 116);
             this.descriptionEdit2.Name = "descriptionEdit2";
             this.descriptionEdit2.Size = new System.Drawing.Size(250, 20);
@@ -163,7 +164,7 @@ namespace AldaVio
             // 
             // pathEdit
             // 
-            this.pathEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.equipmentBindingSource, "BlockRef", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.pathEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.equipmentBindingSource, "BlockRef", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged, "") { DataSourceNullValue = null });
             this.pathEdit.Location = new System.Drawing.Point(120, 12);
             this.pathEdit.Name = "pathEdit";
             this.pathEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {

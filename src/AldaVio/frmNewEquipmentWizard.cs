@@ -303,8 +303,9 @@ namespace AldaVio
             if (!loaded)
             {
                 // With no matching manufacturer row the handler returns before saving, and the
-                // wizard stays open.
+                // wizard stays open (the Finish click is cancelled, so the wizard does not close).
                 XtraMessageBox.Show(this, ResourceLookup.StringTable.GetString(141370));
+                e.Cancel = true;
                 return;
             }
 

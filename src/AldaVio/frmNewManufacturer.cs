@@ -152,10 +152,10 @@ namespace AldaVio
         }
 
         private DevExpress.XtraEditors.LabelControl nameLabel;
-        private DevExpress.XtraEditors.TextEdit nameEdit;
+        internal DevExpress.XtraEditors.TextEdit nameEdit;
         private DevExpress.XtraEditors.LabelControl idLabel;
-        private DevExpress.XtraEditors.TextEdit idEdit;
-        private DevExpress.XtraEditors.SimpleButton okButton;
+        internal DevExpress.XtraEditors.TextEdit idEdit;
+        internal DevExpress.XtraEditors.SimpleButton okButton;
         private DevExpress.XtraEditors.SimpleButton cancelButton;
 
         #endregion

@@ -155,7 +155,7 @@ namespace AldaVio
         /// The new equipment name.
         /// </summary>
         internal DevExpress.XtraEditors.TextEdit textEdit1;
-        private DevExpress.XtraEditors.SimpleButton okButton;
+        internal DevExpress.XtraEditors.SimpleButton okButton;
         private DevExpress.XtraEditors.SimpleButton cancelButton;
 
         #endregion
