@@ -223,7 +223,7 @@ namespace DevExpress.XtraEditors
             {
                 EditorButton editorButton = b;
                 Button button = new Button();
-                button.Text = string.IsNullOrEmpty(editorButton.Caption) ? (editorButton.Kind == ButtonPredefines.Ellipsis ? "..." : editorButton.Kind == ButtonPredefines.Glyph ? string.Empty : "v") : editorButton.Caption;
+                button.Text = string.IsNullOrEmpty(editorButton.Caption) ? ButtonText(editorButton.Kind) : editorButton.Caption;
                 button.Enabled = editorButton.Enabled;
                 button.Visible = editorButton.Visible;
                 button.Size = new Size(Math.Max(22, TextRenderer.MeasureText(button.Text, Font).Width + 8), 20);
@@ -231,6 +231,23 @@ namespace DevExpress.XtraEditors
                 button.Image = editorButton.Image;
                 button.Click += (s, e) => PerformClick(editorButton);
                 buttonPanel.Controls.Add(button);
+            }
+        }
+
+        static string ButtonText(ButtonPredefines kind)
+        {
+            switch (kind)
+            {
+                case ButtonPredefines.Ellipsis: return "...";
+                case ButtonPredefines.Glyph: return string.Empty;
+                case ButtonPredefines.Combo:
+                case ButtonPredefines.DropDown:
+                case ButtonPredefines.Down: return "v";
+                case ButtonPredefines.Plus: return "+";
+                case ButtonPredefines.Minus: return "-";
+                case ButtonPredefines.Delete:
+                case ButtonPredefines.Close: return "x";
+                default: return kind.ToString();
             }
         }
 

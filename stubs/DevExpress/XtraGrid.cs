@@ -669,6 +669,7 @@ namespace DevExpress.XtraGrid.Views.Base
             else if (c.ColumnEdit is RepositoryItemPictureEdit || typeof(Image).IsAssignableFrom(type) || type == typeof(byte[]))
             {
                 col = new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom };
+                col.DefaultCellStyle.NullValue = null;
             }
             else
             {
