@@ -381,8 +381,8 @@ namespace AldaVio.Tests
                 Equipment equipment = AddEquipment(ws, AddManufacturer(ws, "Acme"), "Mixer 12", "XLR");
                 frmAddPorts dialog = new frmAddPorts(ws, equipment.EquipmentGUID.Value, null);
                 dialog.Show();
-                dialog.inputCountEdit.Value = 2;
-                dialog.outputCountEdit.Value = 1;
+                dialog.inputCountEdit.Text = "2";
+                dialog.outputCountEdit.Text = "1";
                 dialog.typeEdit.Text = "Video";
                 dialog.connectorEdit.Text = "BNC";
                 dialog.okButton.PerformClick();

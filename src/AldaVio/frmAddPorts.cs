@@ -109,10 +109,10 @@ namespace AldaVio
         private void InitializeComponent()
         {
             this.inputCountLabel = new DevExpress.XtraEditors.LabelControl();
-            this.inputCountEdit = new System.Windows.Forms.NumericUpDown();
+            this.inputCountEdit = new DevExpress.XtraEditors.SpinEdit();
             this.inputPrefixEdit = new DevExpress.XtraEditors.TextEdit();
             this.outputCountLabel = new DevExpress.XtraEditors.LabelControl();
-            this.outputCountEdit = new System.Windows.Forms.NumericUpDown();
+            this.outputCountEdit = new DevExpress.XtraEditors.SpinEdit();
             this.outputPrefixEdit = new DevExpress.XtraEditors.TextEdit();
             this.typeLabel = new DevExpress.XtraEditors.LabelControl();
             this.typeEdit = new DevExpress.XtraEditors.ComboBoxEdit();
@@ -120,8 +120,6 @@ namespace AldaVio
             this.connectorEdit = new DevExpress.XtraEditors.ComboBoxEdit();
             this.okButton = new DevExpress.XtraEditors.SimpleButton();
             this.cancelButton = new DevExpress.XtraEditors.SimpleButton();
-            ((System.ComponentModel.ISupportInitialize)(this.inputCountEdit)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.outputCountEdit)).BeginInit();
             this.SuspendLayout();
             // 
             // inputCountLabel
@@ -133,7 +131,6 @@ namespace AldaVio
             // inputCountEdit
             // 
             this.inputCountEdit.Location = new System.Drawing.Point(110, 12);
-            this.inputCountEdit.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
             this.inputCountEdit.Name = "inputCountEdit";
             this.inputCountEdit.Size = new System.Drawing.Size(60, 20);
             this.inputCountEdit.TabIndex = 0;
@@ -155,7 +152,6 @@ namespace AldaVio
             // outputCountEdit
             // 
             this.outputCountEdit.Location = new System.Drawing.Point(110, 38);
-            this.outputCountEdit.Maximum = new decimal(new int[] { 999, 0, 0, 0 });
             this.outputCountEdit.Name = "outputCountEdit";
             this.outputCountEdit.Size = new System.Drawing.Size(60, 20);
             this.outputCountEdit.TabIndex = 2;
@@ -239,17 +235,15 @@ namespace AldaVio
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Add Ports";
             this.Load += new System.EventHandler(this.frmAddPorts_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.inputCountEdit)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.outputCountEdit)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
 
         private DevExpress.XtraEditors.LabelControl inputCountLabel;
-        internal System.Windows.Forms.NumericUpDown inputCountEdit;
+        internal DevExpress.XtraEditors.SpinEdit inputCountEdit;
         private DevExpress.XtraEditors.TextEdit inputPrefixEdit;
         private DevExpress.XtraEditors.LabelControl outputCountLabel;
-        internal System.Windows.Forms.NumericUpDown outputCountEdit;
+        internal DevExpress.XtraEditors.SpinEdit outputCountEdit;
         private DevExpress.XtraEditors.TextEdit outputPrefixEdit;
         private DevExpress.XtraEditors.LabelControl typeLabel;
         internal DevExpress.XtraEditors.ComboBoxEdit typeEdit;
