@@ -351,23 +351,36 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 
-    public class ColumnViewOptionsBehavior
+    /// <summary>View options; a change that the display shows redraws the view.</summary>
+    public class ViewOptions
     {
-        public bool Editable { get; set; } = true;
+        internal ColumnView View { get; set; }
+
+        protected void Changed() { View?.ColumnsChanged(); }
+    }
+
+    public class ColumnViewOptionsBehavior : ViewOptions
+    {
+        bool editable = true;
+        public bool Editable { get { return editable; } set { editable = value; Changed(); } }
         public EditorShowMode EditorShowMode { get; set; }
     }
 
-    public class ColumnViewOptionsSelection
+    public class ColumnViewOptionsSelection : ViewOptions
     {
-        public bool MultiSelect { get; set; }
-        public GridMultiSelectMode MultiSelectMode { get; set; }
+        bool multiSelect;
+        GridMultiSelectMode multiSelectMode;
+        public bool MultiSelect { get { return multiSelect; } set { multiSelect = value; Changed(); } }
+        public GridMultiSelectMode MultiSelectMode { get { return multiSelectMode; } set { multiSelectMode = value; Changed(); } }
     }
 
-    public class ColumnViewOptionsView
+    public class ColumnViewOptionsView : ViewOptions
     {
+        bool columnAutoWidth = true;
+        NewItemRowPosition newItemRowPosition;
         public bool ShowGroupPanel { get; set; } = true;
-        public bool ColumnAutoWidth { get; set; } = true;
-        public NewItemRowPosition NewItemRowPosition { get; set; }
+        public bool ColumnAutoWidth { get { return columnAutoWidth; } set { columnAutoWidth = value; Changed(); } }
+        public NewItemRowPosition NewItemRowPosition { get { return newItemRowPosition; } set { newItemRowPosition = value; Changed(); } }
     }
 
     public class ColumnViewOptionsDetail
@@ -412,6 +425,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             Columns = new GridColumnCollection(this);
             SortInfo = new GridColumnSortInfoCollection(this);
+            OptionsBehavior.View = OptionsSelection.View = OptionsView.View = this;
         }
 
         public ColumnView(GridControl grid) : this() { GridControl = grid; }
