@@ -24,7 +24,7 @@ namespace AldaVio.Tests
         // to what the user types, so "Mix" finds the equipment whose name is "Mix" + that text.
         private static readonly string MixerName = "Mix" + ResourceLookup.StringTable.GetString(38306);
 
-        private static Workspace FreshLibrary()
+        private static Workspace FreshLibrary(bool withEquipment = true)
         {
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ResourceLookup.StringTable.GetString(170564)));
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ResourceLookup.StringTable.GetString(171042)));
@@ -33,6 +33,8 @@ namespace AldaVio.Tests
             SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53116), false.ToString());
             SettingsUtilities.SetProjectSetting(SettingsPaths.Application, "frmEquipmentLibrary", string.Empty);
             Workspace workspace = new Workspace(new string[0]);
+            if (!withEquipment)
+                return workspace;
             DataAccess data = workspace.DataAccess;
             Manufacturers acme = AddManufacturer(data, "Acme");
             Manufacturers zenith = AddManufacturer(data, "Zenith");
@@ -82,13 +84,15 @@ namespace AldaVio.Tests
             }
         }
 
-        private static frmEquipmentLibrary OpenWindow(Workspace workspace)
+        private static frmEquipmentLibrary OpenWindow(Workspace workspace, bool projectLibrary = true)
         {
             frmEquipmentLibrary form = new frmEquipmentLibrary(workspace);
             form.Show();
             WaitFor(() => form.IsLocked && !Get<BackgroundWorker>(form, "libraryWorker").IsBusy);
             // The refresh timer then counts the community library once.
             WaitFor(() => !Get<Timer>(form, "refreshTimer").Enabled && !Get<BackgroundWorker>(form, "backgroundWorker").IsBusy);
+            if (projectLibrary)
+                Get<CheckEdit>(form, "defaultCheckBox").Checked = true;
             return form;
         }
 
@@ -217,11 +221,11 @@ namespace AldaVio.Tests
                 shared.FKManufacturer = maker.ManuGUID;
                 community.Save();
 
-                using (frmEquipmentLibrary form = OpenWindow(workspace))
+                using (frmEquipmentLibrary form = OpenWindow(workspace, false))
                 {
                     CheckEdit lockBox = Get<CheckEdit>(form, "lockCheckBox");
                     CheckEdit defaultBox = Get<CheckEdit>(form, "defaultCheckBox");
-                    // A non-empty community library frees the lock box.
+                    // A non-empty library frees the lock box.
                     Assert.False(lockBox.Properties.ReadOnly);
                     Assert.False(defaultBox.Checked);
 
@@ -243,17 +247,37 @@ namespace AldaVio.Tests
         }
 
         [Fact]
-        public void EmptyCommunityLibraryKeepsTheProjectLibrary()
+        public void EmptyLibraryKeepsTheCommunityBoxLocked()
         {
-            using (Workspace workspace = FreshLibrary())
-            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            using (Workspace workspace = FreshLibrary(false))
+            using (frmEquipmentLibrary form = OpenWindow(workspace, false))
             {
                 Assert.True(Get<CheckEdit>(form, "defaultCheckBox").Checked);
                 Assert.True(Get<CheckEdit>(form, "lockCheckBox").Properties.ReadOnly);
                 Assert.False(Get<SimpleButton>(form, "saveButton").Enabled);
                 Assert.False(Get<SimpleButton>(form, "cancelButton2").Enabled);
                 Assert.Equal(ResourceLookup.StringTable.GetString(38988), Get<LabelControl>(form, "statusLabel").Text);
-                Assert.Equal(3, Get<GridView>(form, "equipmentGridView").RowCount);
+                Assert.Equal(0, Get<GridView>(form, "equipmentGridView").RowCount);
+            }
+        }
+
+        [Fact]
+        public void ExportToCommunityCopiesTheEquipmentWithItsPorts()
+        {
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            {
+                Select(form, "Amplifier");
+                Get<BarItem>(form, "exportCommunityItem").PerformClick();
+
+                EquipmentCollection community = new EquipmentCollection();
+                community.es.Connection.Name = workspace.GlobalCommunityConnection.Name;
+                community.LoadAll();
+                Equipment shared = community.Single();
+                Assert.Equal("Amplifier", shared.EquipmentName);
+                Assert.Equal("Acme", shared.UpToManufacturersByFKManufacturer.ManufacturerName);
+                Assert.Equal(new[] { "Amplifier in 0", "Amplifier in 1" }, shared.InputsCollectionByFKEquip.Select(i => i.Name).OrderBy(n => n).ToArray());
+                Assert.Equal(2, shared.OutputsCollectionByFkEquipment.Count);
             }
         }
 

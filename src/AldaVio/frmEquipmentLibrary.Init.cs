@@ -23,7 +23,7 @@ namespace AldaVio
             this.manufacturersCollection = (ManufacturersCollection)GetManufacturersCollection(GetDataAccess(workspace));
             this.equipmentCollection.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
             this.equipmentCollection2.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
-            this.allEquipmentCollection.es.Connection.Name = workspace.GlobalCommunityConnection.Name;
+            this.allEquipmentCollection.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
             SetFormIcon(this, GetProgramIcon(workspace));
 
             LoadStockShapes();
