@@ -286,6 +286,29 @@ namespace DevExpress.XtraLayout
         {
             initCount = Math.Max(0, initCount - 1);
             UpdateItems();
+            StretchEditors();
+        }
+
+        /// <summary>Editors with nothing to their right follow the layout's width, as the real layout
+        /// sizes its items to the control.</summary>
+        void StretchEditors()
+        {
+            foreach (Control c in Controls)
+            {
+                if (!(c is XtraEditors.BaseEdit) || c is XtraEditors.CheckEdit)
+                {
+                    continue;
+                }
+                bool last = true;
+                foreach (Control other in Controls)
+                {
+                    last &= other == c || other.Left < c.Right || other.Top >= c.Bottom || other.Bottom <= c.Top;
+                }
+                if (last && c.Right <= Width)
+                {
+                    c.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+                }
+            }
         }
 
         /// <summary>Shows, hides and enables the item controls; places text labels and tab strips.</summary>
