@@ -502,6 +502,7 @@ namespace AldaVio
             this.equipmentGrid.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.pictureEditor });
             this.equipmentGrid.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnEquipmentMouseNoOp);
             this.equipmentGridView.Name = "equipmentGridView";
+            this.equipmentGridView.ColumnPanelRowHeight = 90;
             this.equipmentGridView.OptionsBehavior.Editable = false;
             this.equipmentGridView.OptionsSelection.MultiSelect = true;
             this.equipmentGridView.Columns.AddVisible(this.equipmentCollection.Query.EquipmentName.ToString());
@@ -615,6 +616,7 @@ namespace AldaVio
             this.inputsGrid.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.primaryLookUp, this.secondaryLookUp });
             this.inputsGrid.Size = new System.Drawing.Size(500, 400);
             this.equipmentGridView2.Name = "equipmentGridView2";
+            this.equipmentGridView2.ColumnPanelRowHeight = 90;
             this.equipmentGridView2.OptionsSelection.MultiSelect = true;
             this.equipmentGridView2.Columns.AddVisible("Name");
             this.equipmentGridView2.Columns.AddVisible("Type");
@@ -645,6 +647,7 @@ namespace AldaVio
             this.outputsGrid.MainView = this.manufacturerGridView;
             this.outputsGrid.Name = "outputsGrid";
             this.manufacturerGridView.Name = "manufacturerGridView";
+            this.manufacturerGridView.ColumnPanelRowHeight = 90;
             this.manufacturerGridView.OptionsSelection.MultiSelect = true;
             this.manufacturerGridView.Columns.AddVisible("Name");
             this.manufacturerGridView.Columns.AddVisible("Type");
