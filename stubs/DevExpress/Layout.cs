@@ -262,6 +262,7 @@ namespace DevExpress.XtraLayout
         LayoutControlGroup root;
         int initCount;
         readonly Dictionary<TabbedControlGroup, TabControl> tabStrips = new Dictionary<TabbedControlGroup, TabControl>();
+        readonly Dictionary<Control, int> rightMargins = new Dictionary<Control, int>();
 
         public LayoutControl()
         {
@@ -289,13 +290,13 @@ namespace DevExpress.XtraLayout
             StretchEditors();
         }
 
-        /// <summary>Editors with nothing to their right follow the layout's width, as the real layout
-        /// sizes its items to the control.</summary>
+        /// <summary>Editors with nothing to their right follow the layout's width (keeping their right
+        /// margin), as the real layout sizes its items to the control.</summary>
         void StretchEditors()
         {
             foreach (Control c in Controls)
             {
-                if (!(c is XtraEditors.BaseEdit) || c is XtraEditors.CheckEdit)
+                if (!(c is XtraEditors.BaseEdit) || c is XtraEditors.CheckEdit || c.Right > Width)
                 {
                     continue;
                 }
@@ -304,10 +305,19 @@ namespace DevExpress.XtraLayout
                 {
                     last &= other == c || other.Left < c.Right || other.Top >= c.Bottom || other.Bottom <= c.Top;
                 }
-                if (last && c.Right <= Width)
+                if (last)
                 {
-                    c.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+                    rightMargins[c] = Width - c.Right;
                 }
+            }
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            foreach (KeyValuePair<Control, int> entry in rightMargins)
+            {
+                entry.Key.Width = Math.Max(20, Width - entry.Value - entry.Key.Left);
             }
         }
 
