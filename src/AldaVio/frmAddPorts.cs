@@ -132,14 +132,14 @@ namespace AldaVio
             // 
             this.inputCountEdit.Location = new System.Drawing.Point(110, 12);
             this.inputCountEdit.Name = "inputCountEdit";
-            this.inputCountEdit.Size = new System.Drawing.Size(60, 20);
+            this.inputCountEdit.Size = new System.Drawing.Size(100, 20);
             this.inputCountEdit.TabIndex = 0;
             // 
             // inputPrefixEdit
             // 
-            this.inputPrefixEdit.Location = new System.Drawing.Point(180, 12);
+            this.inputPrefixEdit.Location = new System.Drawing.Point(220, 12);
             this.inputPrefixEdit.Name = "inputPrefixEdit";
-            this.inputPrefixEdit.Size = new System.Drawing.Size(192, 20);
+            this.inputPrefixEdit.Size = new System.Drawing.Size(152, 20);
             this.inputPrefixEdit.TabIndex = 1;
             this.inputPrefixEdit.Text = "IN ";
             // 
@@ -153,14 +153,14 @@ namespace AldaVio
             // 
             this.outputCountEdit.Location = new System.Drawing.Point(110, 38);
             this.outputCountEdit.Name = "outputCountEdit";
-            this.outputCountEdit.Size = new System.Drawing.Size(60, 20);
+            this.outputCountEdit.Size = new System.Drawing.Size(100, 20);
             this.outputCountEdit.TabIndex = 2;
             // 
             // outputPrefixEdit
             // 
-            this.outputPrefixEdit.Location = new System.Drawing.Point(180, 38);
+            this.outputPrefixEdit.Location = new System.Drawing.Point(220, 38);
             this.outputPrefixEdit.Name = "outputPrefixEdit";
-            this.outputPrefixEdit.Size = new System.Drawing.Size(192, 20);
+            this.outputPrefixEdit.Size = new System.Drawing.Size(152, 20);
             this.outputPrefixEdit.TabIndex = 3;
             this.outputPrefixEdit.Text = "OUT ";
             // 
