@@ -296,7 +296,7 @@ namespace DevExpress.XtraLayout
         {
             foreach (Control c in Controls)
             {
-                if (!(c is XtraEditors.BaseEdit) || c is XtraEditors.CheckEdit || c.Right > Width)
+                if (!(c is XtraEditors.BaseEdit || c is Label) || c is XtraEditors.CheckEdit || c.Right > Width)
                 {
                     continue;
                 }
