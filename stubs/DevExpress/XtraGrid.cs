@@ -848,12 +848,17 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 return;
             }
+            // The header is handed over with its origin at (0, 0): libgdiplus places vertical text
+            // relative to the device origin, which would put every caption into the first column.
+            System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
+            e.Graphics.TranslateTransform(e.CellBounds.X, e.CellBounds.Y);
             using (GraphicsCache cache = new GraphicsCache(e.Graphics))
             {
-                ColumnHeaderCustomDrawEventArgs args = new ColumnHeaderCustomDrawEventArgs(cache, DisplayColumn(e.ColumnIndex), e.CellBounds, e.CellStyle.Font);
+                ColumnHeaderCustomDrawEventArgs args = new ColumnHeaderCustomDrawEventArgs(cache, DisplayColumn(e.ColumnIndex), new Rectangle(Point.Empty, e.CellBounds.Size), e.CellStyle.Font);
                 grid.RaiseCustomDrawColumnHeader(args);
                 e.Handled = args.Handled;
             }
+            e.Graphics.Restore(state);
         }
 
         void OnHeaderClick(object sender, DataGridViewCellMouseEventArgs e)
