@@ -206,7 +206,7 @@ namespace DevExpress.XtraEditors
             buttonPanel.AutoSize = true;
             buttonPanel.WrapContents = false;
             Controls.Add(buttonPanel);
-            Properties.Buttons.CollectionChanged += (s, e) => BuildButtons();
+            Properties.Buttons.CollectionChanged += (s, e) => { BuildButtons(); UpdateDisplay(); };
             BuildButtons();
         }
 
@@ -222,6 +222,10 @@ namespace DevExpress.XtraEditors
             foreach (EditorButton b in Properties.Buttons)
             {
                 EditorButton editorButton = b;
+                if (OwnArrow(b))
+                {
+                    continue;
+                }
                 Button button = new Button();
                 button.Text = string.IsNullOrEmpty(editorButton.Caption) ? ButtonText(editorButton.Kind) : editorButton.Caption;
                 button.Enabled = editorButton.Enabled;
@@ -250,6 +254,9 @@ namespace DevExpress.XtraEditors
                 default: return kind.ToString();
             }
         }
+
+        /// <summary>True for a button that the hosted control draws itself (a list's arrow).</summary>
+        protected virtual bool OwnArrow(EditorButton button) { return false; }
 
         /// <summary>Raises ButtonPressed and ButtonClick for the button, as a mouse click does.</summary>
         public void PerformClick(EditorButton button)
@@ -357,13 +364,16 @@ namespace DevExpress.XtraEditors
 
         public ListHostEdit()
         {
-            Controls.Clear();
+            Controls.Remove(textBox);
             combo.Dock = DockStyle.Fill;
             combo.SelectedIndexChanged += (s, e) => { if (!updatingDisplay && combo.SelectedIndex >= 0) { OnComboSelected(combo.SelectedIndex); } };
             combo.TextChanged += (s, e) => { if (combo.DropDownStyle != ComboBoxStyle.DropDownList && combo.SelectedIndex < 0) { SetValueFromDisplay(combo.Text); } };
             Forward(combo);
             Controls.Add(combo);
+            combo.BringToFront();
         }
+
+        protected override bool OwnArrow(EditorButton button) { return button.Kind == ButtonPredefines.Combo || button.Kind == ButtonPredefines.DropDown; }
 
         protected virtual void OnComboSelected(int index) { }
         protected override void OpenPopup() { UpdateDisplay(); combo.DroppedDown = true; }
@@ -377,7 +387,7 @@ namespace DevExpress.XtraEditors
             {
                 editable |= index < 0 && Text.Length > 0;
                 combo.DropDownStyle = editable ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-                combo.Enabled = !Properties.ReadOnly;
+                combo.Enabled = !Properties.ReadOnly && (Properties.Buttons.Count == 0 || Properties.Buttons[0].Enabled);
                 combo.Items.Clear();
                 foreach (object text in texts)
                 {
@@ -783,8 +793,21 @@ namespace DevExpress.XtraEditors.Controls
 
         public ButtonPredefines Kind { get; set; }
         public string Caption { get; set; } = string.Empty;
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
+        bool enabled = true;
+        bool visible = true;
+
+        public bool Enabled
+        {
+            get { return enabled; }
+            set { enabled = value; Collection?.Changed(); }
+        }
+
+        public bool Visible
+        {
+            get { return visible; }
+            set { visible = value; Collection?.Changed(); }
+        }
+
         public Image Image { get; set; }
         public object Tag { get; set; }
         internal EditorButtonCollection Collection { get; set; }
@@ -795,6 +818,7 @@ namespace DevExpress.XtraEditors.Controls
     {
         internal event EventHandler CollectionChanged;
         internal EditorButton DefaultButton { get; set; }
+        internal void Changed() { CollectionChanged?.Invoke(this, EventArgs.Empty); }
         public EditorButton this[int index] { get { return (EditorButton)List[index]; } }
         public int Add(EditorButton button) { return List.Add(button); }
 
