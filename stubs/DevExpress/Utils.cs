@@ -60,23 +60,6 @@ namespace DevExpress.Utils
         {
             cache.Graphics.DrawString(text, Font, GetForeBrush(cache), bounds, GetStringFormat());
         }
-
-        public void DrawString(Drawing.GraphicsCache cache, string text, Rectangle bounds, Brush foreBrush)
-        {
-            cache.Graphics.DrawString(text, Font, foreBrush, bounds, GetStringFormat());
-        }
-
-        public void DrawString(Drawing.GraphicsCache cache, string text, Rectangle bounds, StringFormat format)
-        {
-            cache.Graphics.DrawString(text, Font, GetForeBrush(cache), bounds, format);
-        }
-
-        public void Assign(AppearanceObject source)
-        {
-            Font = source.Font;
-            ForeColor = source.ForeColor;
-            BackColor = source.BackColor;
-        }
     }
 
     public class SerializableAppearanceObject : AppearanceObject
@@ -85,8 +68,6 @@ namespace DevExpress.Utils
 
     public class KeyShortcut
     {
-        public static readonly KeyShortcut Empty = new KeyShortcut(System.Windows.Forms.Keys.None);
-        public KeyShortcut() : this(System.Windows.Forms.Keys.None) { }
         public KeyShortcut(System.Windows.Forms.Keys key) { Key = key; }
         public System.Windows.Forms.Keys Key { get; }
     }
@@ -111,13 +92,9 @@ namespace DevExpress.Utils
     {
     }
 
-    public class ToolTipItemCollection : List<BaseToolTipItem>
-    {
-    }
-
     public class SuperToolTip
     {
-        public ToolTipItemCollection Items { get; } = new ToolTipItemCollection();
+        public List<BaseToolTipItem> Items { get; } = new List<BaseToolTipItem>();
     }
 
     /// <summary>Opaque image data as the designer stores it.</summary>
