@@ -174,6 +174,8 @@ namespace DevExpress.XtraBars
             {
                 ToolStripComboBox box = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
                 box.DropDown += (s, e) => Show(box);
+                box.MouseEnter += (s, e) => Show(box);
+                box.GotFocus += (s, e) => Show(box);
                 box.SelectedIndexChanged += (s, e) => { if (box.SelectedItem != null) { EditValue = box.SelectedItem; } };
                 item = box;
             }
@@ -197,12 +199,25 @@ namespace DevExpress.XtraBars
             ToolStripProgressBar bar = item as ToolStripProgressBar;
             if (box != null)
             {
-                box.Items.Clear();
-                foreach (object entry in ((RepositoryItemComboBox)Edit).Items)
+                // The list is refilled only when the combo's items changed: refilling an open list closes it.
+                RepositoryItemComboBox combo = (RepositoryItemComboBox)Edit;
+                bool same = box.Items.Count == combo.Items.Count;
+                for (int i = 0; same && i < box.Items.Count; i++)
                 {
-                    box.Items.Add(entry);
+                    same = Equals(box.Items[i], combo.Items[i]);
                 }
-                box.SelectedItem = editValue;
+                if (!same)
+                {
+                    box.Items.Clear();
+                    foreach (object entry in combo.Items)
+                    {
+                        box.Items.Add(entry);
+                    }
+                }
+                if (!Equals(box.SelectedItem, editValue))
+                {
+                    box.SelectedItem = editValue;
+                }
             }
             else if (bar != null)
             {
