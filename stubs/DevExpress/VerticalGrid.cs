@@ -489,9 +489,20 @@ namespace DevExpress.XtraVerticalGrid
             }
             BaseRow row = shownRows[e.RowIndex];
             object value = display.Rows[e.RowIndex].Cells[1].Value;
-            if (Convert.ToString(value) != Convert.ToString(GetCellValue(row)))
+            if (Convert.ToString(value) == Convert.ToString(GetCellValue(row)))
             {
-                SetCellValue(row, FocusedRecord, value);
+                return;
+            }
+            // The value is written once the grid has finished moving to the next cell: the handlers of
+            // CellValueChanged may rebuild the rows, which the grid cannot take in the middle of a move.
+            int record = FocusedRecord;
+            if (IsHandleCreated)
+            {
+                BeginInvoke((Action)(() => SetCellValue(row, record, value)));
+            }
+            else
+            {
+                SetCellValue(row, record, value);
             }
         }
 

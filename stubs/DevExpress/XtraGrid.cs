@@ -419,6 +419,7 @@ namespace DevExpress.XtraGrid.Views.Base
         int sortLock;
         bool syncing;
         bool adding;
+        bool pushing;
         string filterString = string.Empty;
 
         public ColumnView()
@@ -738,7 +739,15 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 AddNewRow();
             }
-            SetRowCellValue(e.RowIndex, DisplayColumn(e.ColumnIndex), e.Value);
+            pushing = true;
+            try
+            {
+                SetRowCellValue(e.RowIndex, DisplayColumn(e.ColumnIndex), e.Value);
+            }
+            finally
+            {
+                pushing = false;
+            }
         }
 
         void AddNewRow()
@@ -1052,7 +1061,17 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 GridControl.Display.InvalidateRow(rowHandle);
             }
-            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+            CellValueChangedEventArgs changed = new CellValueChangedEventArgs(rowHandle, column, value);
+            if (pushing && GridControl.IsHandleCreated)
+            {
+                // A value typed in the grid: its handlers run once the grid has finished the edit, as
+                // they may rebuild the rows.
+                GridControl.BeginInvoke((Action)(() => CellValueChanged?.Invoke(this, changed)));
+            }
+            else
+            {
+                CellValueChanged?.Invoke(this, changed);
+            }
         }
 
         public void SetRowCellValue(int rowHandle, string fieldName, object value) { SetRowCellValue(rowHandle, ColumnOf(fieldName), value); }
