@@ -455,7 +455,7 @@ namespace DevExpress.XtraGrid.Views.Base
             d.CellValuePushed += OnCellValuePushed;
             d.CellFormatting += OnCellFormatting;
             d.CellPainting += OnCellPainting;
-            d.CurrentCellChanged += (s, e) => { if (!syncing && Shown && d.CurrentCell != null) { SetFocusedRow(d.CurrentCell.RowIndex, false); } };
+            d.CurrentCellChanged += (s, e) => { if (!syncing && Shown && d.CurrentCell != null) { Later(() => FocusRow(GetRow(d.CurrentCell == null ? -1 : d.CurrentCell.RowIndex))); } };
             d.SelectionChanged += OnDisplaySelectionChanged;
             d.ColumnHeaderMouseClick += OnHeaderClick;
             d.CellClick += OnCellClick;
@@ -544,6 +544,29 @@ namespace DevExpress.XtraGrid.Views.Base
             if (sorted)
             {
                 EndSorting?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Runs an action for a change made in the display once the display has finished it
+        /// (handlers may rebuild the rows, which the DataGridView cannot take inside its own events).</summary>
+        void Later(Action action)
+        {
+            if (GridControl.IsHandleCreated)
+            {
+                GridControl.BeginInvoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
+
+        void FocusRow(object row)
+        {
+            int handle = row == null ? -1 : HandleOf(row);
+            if (handle >= 0)
+            {
+                SetFocusedRow(handle, false);
             }
         }
 
@@ -901,7 +924,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     selectedCells.Add(new KeyValuePair<object, GridColumn>(row, DisplayColumn(cell.ColumnIndex)));
                 }
             }
-            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
+            Later(() => SelectionChanged?.Invoke(this, new SelectionChangedEventArgs()));
         }
 
         void SetFocusedRow(int handle, bool redraw)
@@ -1062,11 +1085,9 @@ namespace DevExpress.XtraGrid.Views.Base
                 GridControl.Display.InvalidateRow(rowHandle);
             }
             CellValueChangedEventArgs changed = new CellValueChangedEventArgs(rowHandle, column, value);
-            if (pushing && GridControl.IsHandleCreated)
+            if (pushing)
             {
-                // A value typed in the grid: its handlers run once the grid has finished the edit, as
-                // they may rebuild the rows.
-                GridControl.BeginInvoke((Action)(() => CellValueChanged?.Invoke(this, changed)));
+                Later(() => CellValueChanged?.Invoke(this, changed));
             }
             else
             {
