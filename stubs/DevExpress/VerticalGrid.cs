@@ -343,6 +343,30 @@ namespace DevExpress.XtraVerticalGrid
             }
         }
 
+        /// <summary>Re-reads the shown values from the record and repaints.</summary>
+        public override void Refresh()
+        {
+            RefreshValues();
+            base.Refresh();
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            ResetScrollBars();
+        }
+
+        /// <summary>Makes the DataGridView recompute its scroll bars (under Mono they stay stale when the
+        /// rows change while it is hidden).</summary>
+        void ResetScrollBars()
+        {
+            if (Visible)
+            {
+                display.ScrollBars = ScrollBars.None;
+                display.ScrollBars = ScrollBars.Both;
+            }
+        }
+
         public void BeginUpdate() { updateCount++; }
 
         public void EndUpdate()
@@ -423,6 +447,7 @@ namespace DevExpress.XtraVerticalGrid
             {
                 display.CurrentCell = display.Rows[focusIndex].Cells[1];
             }
+            ResetScrollBars();
             syncing = false;
         }
 
@@ -549,7 +574,7 @@ namespace DevExpress.XtraVerticalGrid
                 CustomDrawRowValueCell(this, args);
                 if (!args.Handled)
                 {
-                    e.PaintContent(e.CellBounds);
+                    e.Paint(e.CellBounds, DataGridViewPaintParts.All);
                 }
             }
             e.Handled = true;

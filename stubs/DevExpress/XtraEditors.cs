@@ -443,6 +443,8 @@ namespace DevExpress.XtraEditors
     /// <summary>Drop-down list over Properties.DataSource; EditValue is the ValueMember of the chosen row.</summary>
     public class LookUpEdit : ListHostEdit
     {
+        CurrencyManager manager;
+
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemLookUpEdit(); }
         public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)base.Properties; } }
 
@@ -457,8 +459,21 @@ namespace DevExpress.XtraEditors
             {
                 BindingContext = new BindingContext();
             }
-            return ((CurrencyManager)BindingContext[source]).List;
+            CurrencyManager current = (CurrencyManager)BindingContext[source];
+            if (current != manager)
+            {
+                // The list follows rows added to or removed from the data source.
+                if (manager != null)
+                {
+                    manager.ListChanged -= OnListChanged;
+                }
+                manager = current;
+                manager.ListChanged += OnListChanged;
+            }
+            return manager.List;
         }
+
+        void OnListChanged(object sender, ListChangedEventArgs e) { UpdateDisplay(); }
 
         static object ValueOf(object row, string member)
         {
