@@ -709,6 +709,23 @@ namespace DevExpress.XtraGrid.Views.Base
                 col = new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom };
                 col.DefaultCellStyle.NullValue = null;
             }
+            else if (c.ColumnEdit is RepositoryItemComboBox)
+            {
+                // A drop-down of the editor's items; the list follows changes of the items.
+                RepositoryItemComboBox combo = (RepositoryItemComboBox)c.ColumnEdit;
+                DataGridViewComboBoxColumn list = new DataGridViewComboBoxColumn { FlatStyle = FlatStyle.Flat };
+                EventHandler fill = (s, e) =>
+                {
+                    list.Items.Clear();
+                    foreach (object item in combo.Items)
+                    {
+                        list.Items.Add(Convert.ToString(item));
+                    }
+                };
+                fill(null, null);
+                combo.Items.Changed += fill;
+                col = list;
+            }
             else
             {
                 col = new DataGridViewTextBoxColumn();
@@ -736,6 +753,11 @@ namespace DevExpress.XtraGrid.Views.Base
             if (col is DataGridViewTextBoxColumn)
             {
                 return GetRowCellDisplayText(rowHandle, c);
+            }
+            if (col is DataGridViewComboBoxColumn)
+            {
+                string text = GetRowCellDisplayText(rowHandle, c);
+                return ((DataGridViewComboBoxColumn)col).Items.Contains(text) ? text : null;
             }
             if (value is byte[] && col is DataGridViewImageColumn)
             {
