@@ -420,6 +420,7 @@ namespace DevExpress.XtraGrid.Views.Base
         bool syncing;
         bool adding;
         bool pushing;
+        bool rebuildColumns;
         string filterString = string.Empty;
 
         public ColumnView()
@@ -654,7 +655,8 @@ namespace DevExpress.XtraGrid.Views.Base
             try
             {
                 List<GridColumn> visible = VisibleColumns();
-                bool same = d.Columns.Count == visible.Count;
+                bool same = d.Columns.Count == visible.Count && !rebuildColumns;
+                rebuildColumns = false;
                 for (int i = 0; same && i < visible.Count; i++)
                 {
                     same = d.Columns[i].Tag == visible[i] && d.Columns[i].HeaderText == visible[i].Caption;
@@ -714,16 +716,12 @@ namespace DevExpress.XtraGrid.Views.Base
                 // A drop-down of the editor's items; the list follows changes of the items.
                 RepositoryItemComboBox combo = (RepositoryItemComboBox)c.ColumnEdit;
                 DataGridViewComboBoxColumn list = new DataGridViewComboBoxColumn { FlatStyle = FlatStyle.Flat };
-                EventHandler fill = (s, e) =>
+                foreach (object item in combo.Items)
                 {
-                    list.Items.Clear();
-                    foreach (object item in combo.Items)
-                    {
-                        list.Items.Add(Convert.ToString(item));
-                    }
-                };
-                fill(null, null);
-                combo.Items.Changed += fill;
+                    list.Items.Add(Convert.ToString(item));
+                }
+                // Mono's combo column cannot change its items once shown: the columns are made anew.
+                combo.Items.Changed += (s, e) => { if (list.DataGridView != null) { rebuildColumns = true; RefreshDisplay(); } };
                 col = list;
             }
             else
