@@ -84,9 +84,10 @@ namespace AldaVio.Tests
             }
         }
 
-        private static frmEquipmentLibrary OpenWindow(Workspace workspace, bool projectLibrary = true)
+        private static frmEquipmentLibrary OpenWindow(Workspace workspace, bool projectLibrary = true, EventHandler onLoad = null)
         {
             frmEquipmentLibrary form = new frmEquipmentLibrary(workspace);
+            form.Load += onLoad;
             form.Show();
             WaitFor(() => form.IsLocked && !Get<BackgroundWorker>(form, "libraryWorker").IsBusy);
             // The refresh timer then counts the community library once.
@@ -243,6 +244,23 @@ namespace AldaVio.Tests
                     Assert.False(Get<SimpleButton>(form, "cancelButton2").Enabled);
                     Assert.True(Get<SimpleButton>(form, "deleteButton").Enabled);
                 }
+            }
+        }
+
+        [Fact]
+        public void AtStartTheWorkerIsMarshalledAndTheCurrentEquipmentShowsItsPorts()
+        {
+            bool workerNeedsInvoke = false;
+            // Load starts libraryWorker, whose steps must reach the window's thread (Mono raises
+            // Load before a window made by Show records that thread).
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace, false, (s, e) => workerNeedsInvoke = System.Threading.Tasks.Task.Run(() => ((Control)s).InvokeRequired).Result))
+            {
+                Assert.True(workerNeedsInvoke);
+                // The ports of the equipment that is current when the window opens are shown.
+                Equipment current = (Equipment)Get<BindingSource>(form, "equipmentBindingSource2").Current;
+                Assert.NotEmpty(current.InputsCollectionByFKEquip);
+                Assert.Equal(current.InputsCollectionByFKEquip.Count, Get<GridView>(form, "equipmentGridView2").RowCount);
             }
         }
 

@@ -29,6 +29,10 @@ namespace AldaVio
             LoadStockShapes();
             PopulateLibrary();
             PopulateSkinList();
+            // Mono raises Load from inside CreateHandle, before the form records its creating
+            // thread; InvokeRequired then answers false there and libraryWorker's Invoke calls
+            // would run on the worker. A handle made here, on the UI thread, marshals them.
+            CreateHandle();
         }
 
         #region Windows Form Designer generated code
@@ -872,6 +876,7 @@ namespace AldaVio
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Load += new System.EventHandler(this.OnLibraryLoad);
             this.Load += new System.EventHandler(this.OnFormLoad);
+            this.Load += new System.EventHandler(this.UpdateStatusBarText);
             this.Shown += new System.EventHandler(this.OnFormShown);
             this.Activated += new System.EventHandler(this.OnFormActivated);
             this.Closing += new System.ComponentModel.CancelEventHandler(this.OnClosingSaveSettings);
