@@ -149,7 +149,14 @@ namespace AldaVio
                 if (setting == null)
                     document.Root.Add(setting = new XElement("setting", new XAttribute("name", key)));
                 setting.SetAttributeValue("value", value ?? string.Empty);
-                document.Save(file);
+                // The file is written beside and then put in place, so a reader in another
+                // process never meets a half-written file.
+                string written = file + "." + Guid.NewGuid().ToString("N");
+                document.Save(written);
+                if (File.Exists(file))
+                    File.Replace(written, file, null);
+                else
+                    File.Move(written, file);
             }
         }
     }
