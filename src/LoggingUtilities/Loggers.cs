@@ -86,10 +86,12 @@ namespace LoggingUtilities
             string host = EmailServer;
             int port = 25;
             int colon = host.LastIndexOf(':');
-            if (colon > 0 && int.TryParse(host.Substring(colon + 1), out port))
+            int givenPort;
+            if (colon > 0 && int.TryParse(host.Substring(colon + 1), out givenPort))
+            {
                 host = host.Substring(0, colon);
-            else
-                port = 25;
+                port = givenPort;
+            }
             using (SmtpClient client = new SmtpClient(host, port))
             using (MailMessage message = new MailMessage(EmailFrom, EmailTo, Application.ProductName, report))
             {
