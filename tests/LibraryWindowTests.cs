@@ -384,5 +384,88 @@ namespace AldaVio.Tests
                 Assert.Equal(new[] { "Amplifier in 0", "Amplifier out 0", "Amplifier out 1" }, amplifier.OutputsCollectionByFkEquipment.Select(o => o.Name).OrderBy(n => n).ToArray());
             }
         }
+
+        [Fact]
+        public void LivePreviewRunsOnceForTheChosenEquipmentAndThenStaysIdle()
+        {
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            {
+                Get<CheckEdit>(form, "selectAllCheck").Checked = true;
+                Select(form, "Projector");
+                Timer previewTimer = Get<Timer>(form, "previewTimer");
+                Assert.True(previewTimer.Enabled);
+
+                // Building the preview saves the display settings, which must not start another.
+                DateTime idle = DateTime.Now.AddSeconds(1.5);
+                WaitFor(() => DateTime.Now > idle);
+                Assert.False(previewTimer.Enabled);
+            }
+        }
+
+        [Fact]
+        public void FillDownCopiesTheFirstSelectedCellDownItsColumnAndSaveKeepsIt()
+        {
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            {
+                Select(form, MixerName);
+                Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex = 2;
+                GridView inputs = Get<GridView>(form, "equipmentGridView2");
+                inputs.SetRowCellValue(0, "Type", "Video");
+                inputs.ClearSelection();
+                for (int row = 0; row < inputs.RowCount; row++)
+                    inputs.SelectCell(row, inputs.Columns["Type"]);
+                Get<BarItem>(form, "fillDownItem").PerformClick();
+                Get<BarItem>(form, "editItem").PerformClick();
+            }
+
+            using (Workspace workspace = new Workspace(new string[0]))
+            {
+                EquipmentCollection reloaded = new EquipmentCollection();
+                reloaded.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
+                reloaded.LoadAll();
+                InputsCollection pins = reloaded.Single(e => e.EquipmentName == MixerName).InputsCollectionByFKEquip;
+                Assert.Equal(new[] { "Video", "Video", "Video" }, pins.Select(i => i.Type).ToArray());
+                Assert.Equal(new[] { MixerName + " in 0", MixerName + " in 1", MixerName + " in 2" }, pins.Select(i => i.Name).OrderBy(n => n).ToArray());
+            }
+        }
+
+        [Fact]
+        public void ExportThroughTheSaveDialogProposesADatedNameThatIsWritten()
+        {
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            {
+                Select(form, "Amplifier");
+                string proposed = null;
+                using (Timer timer = new Timer())
+                {
+                    timer.Interval = 100;
+                    timer.Tick += (s, e) =>
+                    {
+                        // The save dialog is answered once; anything shown after it is closed.
+                        Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                        if (dialog == null)
+                            return;
+                        if (proposed != null)
+                        {
+                            dialog.Close();
+                            return;
+                        }
+                        proposed = dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text;
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    };
+                    timer.Start();
+                    Get<BarItem>(form, "exportItem").PerformClick();
+                }
+
+                Assert.StartsWith("Amplifier", proposed);
+                Assert.DoesNotContain("/", proposed);
+                string file = Get<string>(form, "helpFilePath");
+                Assert.True(File.Exists(file), file);
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -168,6 +168,19 @@ namespace AldaVio
             }
         }
 
+        private void FillActiveTabCells(object sender, ItemClickEventArgs e)
+        {
+            if (this.equipmentTabs.SelectedTabPage == equipmentTabPage)
+            {
+                this.FillCellValues(equipmentGridView);
+            }
+            else
+            {
+                this.FillCellValues(equipmentGridView2);
+                this.FillCellValues(manufacturerGridView);
+            }
+        }
+
         private void HandleEmptyClick(object sender, ItemClickEventArgs e)
         {
         }

@@ -126,7 +126,7 @@ namespace AldaVio
                     this.Cbe(saveDialog, true);
                     if (appendTimestamp)
                     {
-                        this.Cze(saveDialog, ConcatThree(currentEquipment.EquipmentName, global::ResourceLookup.StringTable.GetString(42332), this.CTe().ToShortDateString()));
+                        this.Cze(saveDialog, ConcatThree(currentEquipment.EquipmentName, global::ResourceLookup.StringTable.GetString(42332), this.CTe().ToString("yyyy-MM-dd")));
                     }
                     else
                     {

@@ -63,6 +63,7 @@ namespace AldaVio
             this.exitItem = new DevExpress.XtraBars.BarButtonItem();
             this.closeItem = new DevExpress.XtraBars.BarButtonItem();
             this.clearCellsItem = new DevExpress.XtraBars.BarButtonItem();
+            this.fillDownItem = new DevExpress.XtraBars.BarButtonItem();
             this.selectAllItem = new DevExpress.XtraBars.BarButtonItem();
             this.selectInputsItem = new DevExpress.XtraBars.BarButtonItem();
             this.selectOutputsItem = new DevExpress.XtraBars.BarButtonItem();
@@ -225,7 +226,7 @@ namespace AldaVio
                 this.fileMenu, this.editMenu, this.toolsMenu, this.helpMenu,
                 this.newEquipmentItem, this.newManufacturerItem, this.editItem, this.saveAsItem, this.discardItem,
                 this.deleteItem, this.exportItem, this.openFolderItem, this.exitItem, this.closeItem,
-                this.clearCellsItem, this.selectAllItem, this.selectInputsItem, this.selectOutputsItem,
+                this.clearCellsItem, this.fillDownItem, this.selectAllItem, this.selectInputsItem, this.selectOutputsItem,
                 this.clearSelectionItem, this.renumberItem, this.addPortsItem, this.importItem,
                 this.exportCommunityItem, this.refreshItem, this.manufacturersItem, this.connectorsItem,
                 this.signalTypesItem, this.libraryItem, this.syncItem, this.settingsItem, this.helpItem,
@@ -283,6 +284,7 @@ namespace AldaVio
             this.editMenu.Caption = "&Edit";
             this.editMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
                 new DevExpress.XtraBars.LinkPersistInfo(this.clearCellsItem),
+                new DevExpress.XtraBars.LinkPersistInfo(this.fillDownItem),
                 new DevExpress.XtraBars.LinkPersistInfo(this.selectAllItem),
                 new DevExpress.XtraBars.LinkPersistInfo(this.selectInputsItem),
                 new DevExpress.XtraBars.LinkPersistInfo(this.selectOutputsItem),
@@ -333,6 +335,8 @@ namespace AldaVio
             this.closeItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnRefreshRequested);
             this.clearCellsItem.Caption = "Clear Selected Cells";
             this.clearCellsItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ClearActiveTabCells);
+            this.fillDownItem.Caption = "Fill Down";
+            this.fillDownItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.FillActiveTabCells);
             this.selectAllItem.Caption = "Select All Signals";
             this.selectAllItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.SelectAllRows);
             this.selectInputsItem.Caption = "Select All Inputs";
@@ -622,6 +626,7 @@ namespace AldaVio
             this.equipmentGridView2.Name = "equipmentGridView2";
             this.equipmentGridView2.ColumnPanelRowHeight = 90;
             this.equipmentGridView2.OptionsSelection.MultiSelect = true;
+            this.equipmentGridView2.OptionsSelection.MultiSelectMode = DevExpress.XtraGrid.Views.Grid.GridMultiSelectMode.CellSelect;
             this.equipmentGridView2.Columns.AddVisible("Name");
             this.equipmentGridView2.Columns.AddVisible("Type");
             this.equipmentGridView2.Columns.AddVisible("PinType");
@@ -653,6 +658,7 @@ namespace AldaVio
             this.manufacturerGridView.Name = "manufacturerGridView";
             this.manufacturerGridView.ColumnPanelRowHeight = 90;
             this.manufacturerGridView.OptionsSelection.MultiSelect = true;
+            this.manufacturerGridView.OptionsSelection.MultiSelectMode = DevExpress.XtraGrid.Views.Grid.GridMultiSelectMode.CellSelect;
             this.manufacturerGridView.Columns.AddVisible("Name");
             this.manufacturerGridView.Columns.AddVisible("Type");
             this.manufacturerGridView.Columns.AddVisible("PinType");
@@ -834,7 +840,7 @@ namespace AldaVio
             // 
             // binding sources
             // 
-            this.equipmentBindingSource2.CurrentChanged += new System.EventHandler(this.UpdateStatusBarText);
+            AddPositionChangedHandler(this.equipmentBindingSource2, new System.EventHandler(this.UpdateStatusBarText));
             // 
             // timers
             // 
@@ -939,6 +945,7 @@ namespace AldaVio
         private DevExpress.XtraBars.BarButtonItem exitItem;
         private DevExpress.XtraBars.BarButtonItem closeItem;
         private DevExpress.XtraBars.BarButtonItem clearCellsItem;
+        private DevExpress.XtraBars.BarButtonItem fillDownItem;
         private DevExpress.XtraBars.BarButtonItem selectAllItem;
         private DevExpress.XtraBars.BarButtonItem selectInputsItem;
         private DevExpress.XtraBars.BarButtonItem selectOutputsItem;

@@ -1167,6 +1167,10 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             else if (IsValidRowHandle(rowHandle) && selectedRows.Add(GetRow(rowHandle)))
             {
+                foreach (GridColumn c in VisibleColumns())
+                {
+                    selectedCells.Add(new KeyValuePair<object, GridColumn>(GetRow(rowHandle), c));
+                }
                 SelectionDone(CollectionChangeAction.Add, rowHandle);
             }
         }

@@ -231,6 +231,13 @@ namespace EntitySpaces.Core
                     }
                 }
             }
+            // Mono's CurrencyManager keeps position -1 through a Reset that fills an empty list;
+            // the first row goes in as an ItemAdded, which moves it to that row.
+            if (list.Count == 0 && loaded.Count > 0)
+            {
+                list.Add(loaded[0]);
+                OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, 0));
+            }
             list.Clear();
             deleted.Clear();
             list.AddRange(loaded);
@@ -299,6 +306,7 @@ namespace EntitySpaces.Core
 
         public void Save()
         {
+            bool rowsAddedOrRemoved = deleted.Count > 0 || list.Exists(e => e.RowState == DataRowState.Added);
             List<Action> accepted = new List<Action>();
             using (DbConnection conn = esProviderFactory.Open(ConnectionName))
             using (DbTransaction tx = conn.BeginTransaction())
@@ -308,7 +316,8 @@ namespace EntitySpaces.Core
             }
             foreach (Action a in accepted)
                 a();
-            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
+            if (rowsAddedOrRemoved)
+                OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
         public void Save(esSqlAccessType accessType)
