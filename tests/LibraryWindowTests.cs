@@ -344,6 +344,32 @@ namespace AldaVio.Tests
             }
         }
         [Fact]
+        public void PinNameStillBeingTypedIsPostedWhenSaveIsClicked()
+        {
+            using (Workspace workspace = FreshLibrary())
+            {
+                using (frmEquipmentLibrary form = OpenWindow(workspace))
+                {
+                    Select(form, "Amplifier");
+                    Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex = 2;
+                    DataGridView cells = (DataGridView)Get<DevExpress.XtraGrid.GridControl>(form, "inputsGrid").Controls[0];
+                    cells.CurrentCell = cells.Rows[1].Cells[0];
+                    Assert.True(cells.BeginEdit(true));
+                    cells.EditingControl.Text = "Left In";
+                    Get<BarItem>(form, "editItem").PerformClick();
+                }
+            }
+
+            using (Workspace workspace = new Workspace(new string[0]))
+            {
+                EquipmentCollection reloaded = new EquipmentCollection();
+                reloaded.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
+                reloaded.LoadAll();
+                Assert.Contains("Left In", reloaded.Single(e => e.EquipmentName == "Amplifier").InputsCollectionByFKEquip.Select(i => i.Name));
+            }
+        }
+
+        [Fact]
         public void PinsCopiedToTheOtherSideAndDeletedPinsAreSaved()
         {
             using (Workspace workspace = FreshLibrary())

@@ -73,6 +73,7 @@ namespace DevExpress.XtraBars
         {
             if (enabled)
             {
+                DevExpress.XtraGrid.GridControl.PostEditors(Manager?.Form);
                 OnClick(link);
             }
         }

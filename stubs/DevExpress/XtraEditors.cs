@@ -40,6 +40,13 @@ namespace DevExpress.XtraEditors
         public ImageLocation ImageLocation { get; set; }
         public SuperToolTip SuperTip { get; set; }
         public object StyleController { get; set; }
+
+        /// <summary>Posts an open grid edit of the form before the Click handlers run.</summary>
+        protected override void OnClick(EventArgs e)
+        {
+            DevExpress.XtraGrid.GridControl.PostEditors(FindForm());
+            base.OnClick(e);
+        }
     }
 
     public class PanelControl : Panel, ISupportInitialize

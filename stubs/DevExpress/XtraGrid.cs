@@ -165,6 +165,28 @@ namespace DevExpress.XtraGrid
         }
 
         public void RefreshDataSource() { mainView?.RefreshData(); }
+
+        /// <summary>Posts the cell edits open in the grids on the control to their rows, as a grid
+        /// posts its editor when focus leaves it (Mono's grid keeps the edit open).</summary>
+        internal static void PostEditors(Control parent)
+        {
+            if (parent == null)
+            {
+                return;
+            }
+            foreach (Control c in parent.Controls)
+            {
+                GridControl grid = c as GridControl;
+                if (grid == null)
+                {
+                    PostEditors(c);
+                }
+                else if (grid.Display.IsCurrentCellInEditMode)
+                {
+                    grid.Display.EndEdit();
+                }
+            }
+        }
     }
 }
 
