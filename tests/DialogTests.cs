@@ -399,6 +399,39 @@ namespace AldaVio.Tests
         }
 
         [Fact]
+        public void J11_CtrlDelInSignalTypesDeletesTheSelectedRowUntilRejectedAndSaveRemovesIt()
+        {
+            using (Workspace ws = FreshWorkspace())
+            {
+                foreach (string type in new[] { "Audio", "Data", "Video" })
+                    ws.DataAccess.GlobalSignalTypesCollection.AddNew().Type = type;
+                ws.DataAccess.GlobalSignalTypesCollection.Save();
+                frmSignalTypes grid = new frmSignalTypes(ws);
+                grid.Show();
+                GridView view = Field<GridView>(grid, "View");
+                DataGridView cells = (DataGridView)Field<DevExpress.XtraGrid.GridControl>(grid, "grid").Controls[0];
+                KeyEventArgs ctrlDel = new KeyEventArgs(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Delete);
+                MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                view.FocusedRowHandle = 1;
+                keyDown.Invoke(cells, new object[] { ctrlDel });
+                Assert.Equal(2, view.RowCount);
+                grid.cancelItem.PerformClick();
+                Assert.Equal(3, view.RowCount);
+
+                view.FocusedRowHandle = 1;
+                keyDown.Invoke(cells, new object[] { ctrlDel });
+                grid.saveItem.PerformClick();
+                grid.Close();
+
+                SignalTypesCollection saved = new SignalTypesCollection();
+                saved.es.Connection.Name = ws.GlobalEquipmentConnection.Name;
+                saved.LoadAll();
+                Assert.Equal(new[] { "Audio", "Video" }, saved.Select(t => t.Type).OrderBy(t => t).ToArray());
+            }
+        }
+
+        [Fact]
         public void J16_EditBaseWindowSavesRejectsAndAsksBeforeClosingWithChanges()
         {
             using (Workspace ws = FreshWorkspace())

@@ -482,6 +482,7 @@ namespace DevExpress.XtraGrid.Views.Base
             d.SelectionChanged += OnDisplaySelectionChanged;
             d.ColumnHeaderMouseClick += OnHeaderClick;
             d.CellClick += OnCellClick;
+            d.KeyDown += (s, e) => { if (Shown && e.KeyData == (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Delete) && OptionsBehavior.Editable) { DeleteSelectedRows(); } };
             d.DataError += (s, e) => e.ThrowException = false;
             Bind();
         }
