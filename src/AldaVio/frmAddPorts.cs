@@ -85,11 +85,11 @@ namespace AldaVio
             try
             {
                 AddPorts((int)this.inputCountEdit.Value, (int)this.outputCountEdit.Value, this.typeEdit.Text, this.connectorEdit.Text);
+                this.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
                 XtraMessageBox.Show(this, ex.Message);
-                this.DialogResult = DialogResult.None;
             }
         }
 
@@ -192,7 +192,6 @@ namespace AldaVio
             // 
             // okButton
             // 
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Location = new System.Drawing.Point(216, 124);
             this.okButton.Name = "okButton";
             this.okButton.Size = new System.Drawing.Size(75, 23);

@@ -38,7 +38,6 @@ namespace AldaVio
             // A manufacturer needs a name; without one the dialog stays open.
             if (this.nameEdit.Text.Trim().Length == 0)
             {
-                this.DialogResult = DialogResult.None;
                 return;
             }
 
@@ -47,11 +46,11 @@ namespace AldaVio
             try
             {
                 activeWorkspace.DataAccess.GlobalManufacturersCollection.Save();
+                this.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
                 XtraMessageBox.Show(this, ex.Message);
-                this.DialogResult = DialogResult.None;
             }
         }
 
@@ -109,7 +108,6 @@ namespace AldaVio
             // 
             // okButton
             // 
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Location = new System.Drawing.Point(216, 72);
             this.okButton.Name = "okButton";
             this.okButton.Size = new System.Drawing.Size(75, 23);

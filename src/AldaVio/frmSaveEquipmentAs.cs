@@ -44,8 +44,9 @@ namespace AldaVio
             // The copy needs a manufacturer and a name, so OK keeps the dialog open without them.
             if (this.lueManufacturers.EditValue == null || this.textEdit1.Text.Trim().Length == 0)
             {
-                this.DialogResult = DialogResult.None;
+                return;
             }
+            this.DialogResult = DialogResult.OK;
         }
 
         #region Designer code
@@ -102,7 +103,6 @@ namespace AldaVio
             // 
             // okButton
             // 
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Location = new System.Drawing.Point(216, 72);
             this.okButton.Name = "okButton";
             this.okButton.Size = new System.Drawing.Size(75, 23);
