@@ -141,7 +141,7 @@ namespace AldaVio
                 default:
                     frmNewManufacturer frm = new frmNewManufacturer(activeWorkspace);
                     // The manufacturer row is added to the workspace collection before the dialog
-                    // opens. It stays added whatever the dialog result is.
+                    // opens; the dialog takes it back when it closes without saving.
                     frm.Manufacturer = activeWorkspace.DataAccess.GlobalManufacturersCollection.AddNew();
                     frm.ShowDialog();
                     break;

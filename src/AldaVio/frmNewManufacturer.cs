@@ -6,7 +6,8 @@ namespace AldaVio
 {
     /// <summary>
     /// Fills in a manufacturer row that the caller has already added to the workspace's
-    /// manufacturers collection, and saves that collection on OK.
+    /// manufacturers collection, and saves that collection on OK; closed without saving, it takes
+    /// the row back out of the collection.
     /// </summary>
     public class frmNewManufacturer : XtraForm
     {
@@ -51,6 +52,15 @@ namespace AldaVio
             catch (Exception ex)
             {
                 XtraMessageBox.Show(this, ex.Message);
+            }
+        }
+
+        private void frmNewManufacturer_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            // Closed without saving: the row handed in is taken back out of the collection.
+            if (manufacturer.es.IsAdded)
+            {
+                manufacturer.MarkAsDeleted();
             }
         }
 
@@ -143,6 +153,7 @@ namespace AldaVio
             this.Name = "frmNewManufacturer";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "New Manufacturer";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmNewManufacturer_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.nameEdit.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.idEdit.Properties)).EndInit();
             this.ResumeLayout(false);
