@@ -231,6 +231,55 @@ namespace AldaVio.Tests
             }
         }
 
+        private static frmEquipmentLibrary OpenLibrary(Workspace ws)
+        {
+            SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53116), false.ToString());
+            frmEquipmentLibrary library = new frmEquipmentLibrary(ws);
+            library.Show();
+            while (!library.IsLocked || Field<System.ComponentModel.BackgroundWorker>(library, "libraryWorker").IsBusy)
+                Application.DoEvents();
+            return library;
+        }
+
+        private static string[] SavedManufacturerNames(Workspace ws)
+        {
+            ManufacturersCollection saved = new ManufacturersCollection();
+            saved.es.Connection.Name = ws.GlobalEquipmentConnection.Name;
+            saved.LoadAll();
+            return saved.Select(m => m.ManufacturerName).ToArray();
+        }
+
+        [Fact]
+        public void J8_NewManufacturerWithAnEmptyNameStaysOpenOnOK()
+        {
+            using (Workspace ws = FreshWorkspace())
+            using (frmEquipmentLibrary library = OpenLibrary(ws))
+            {
+                WithDialogs(() => Click(library, "New Manufacturer"), Step("New Manufacturer", f => Click(f, "OK")), Step("New Manufacturer", f =>
+                {
+                    ((frmNewManufacturer)f).nameEdit.Text = "Acme Audio";
+                    Click(f, "OK");
+                }));
+                Assert.Equal(new[] { "Acme Audio" }, SavedManufacturerNames(ws));
+            }
+        }
+
+        [Fact]
+        public void J8_CancelledNewManufacturerLeavesNoRowForTheNextSave()
+        {
+            using (Workspace ws = FreshWorkspace())
+            using (frmEquipmentLibrary library = OpenLibrary(ws))
+            {
+                WithDialogs(() => Click(library, "New Manufacturer"), Step("New Manufacturer", f => Click(f, "Cancel")));
+                WithDialogs(() => Click(library, "New Manufacturer"), Step("New Manufacturer", f =>
+                {
+                    ((frmNewManufacturer)f).nameEdit.Text = "Zenith";
+                    Click(f, "OK");
+                }));
+                Assert.Equal(new[] { "Zenith" }, SavedManufacturerNames(ws));
+            }
+        }
+
         [Fact]
         public void J9_SaveEquipmentAsCopiesTheEquipmentWithItsPortsUnderTheChosenManufacturer()
         {
