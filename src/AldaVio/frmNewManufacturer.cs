@@ -6,7 +6,8 @@ namespace AldaVio
 {
     /// <summary>
     /// Fills in a manufacturer row that the caller has already added to the workspace's
-    /// manufacturers collection, and saves that collection on OK.
+    /// manufacturers collection, and saves that collection on OK; closed without saving, it takes
+    /// the row back out of the collection.
     /// </summary>
     public class frmNewManufacturer : XtraForm
     {
@@ -38,7 +39,6 @@ namespace AldaVio
             // A manufacturer needs a name; without one the dialog stays open.
             if (this.nameEdit.Text.Trim().Length == 0)
             {
-                this.DialogResult = DialogResult.None;
                 return;
             }
 
@@ -47,11 +47,20 @@ namespace AldaVio
             try
             {
                 activeWorkspace.DataAccess.GlobalManufacturersCollection.Save();
+                this.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
                 XtraMessageBox.Show(this, ex.Message);
-                this.DialogResult = DialogResult.None;
+            }
+        }
+
+        private void frmNewManufacturer_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            // Closed without saving: the row handed in is taken back out of the collection.
+            if (manufacturer.es.IsAdded)
+            {
+                manufacturer.MarkAsDeleted();
             }
         }
 
@@ -109,7 +118,6 @@ namespace AldaVio
             // 
             // okButton
             // 
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.Location = new System.Drawing.Point(216, 72);
             this.okButton.Name = "okButton";
             this.okButton.Size = new System.Drawing.Size(75, 23);
@@ -145,6 +153,7 @@ namespace AldaVio
             this.Name = "frmNewManufacturer";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "New Manufacturer";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmNewManufacturer_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.nameEdit.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.idEdit.Properties)).EndInit();
             this.ResumeLayout(false);
