@@ -448,7 +448,7 @@ namespace AldaVio.Tests
         }
 
         [Fact]
-        public void J11_CtrlDelInSignalTypesDeletesTheSelectedRowUntilRejectedAndSaveRemovesIt()
+        public void J11_CtrlDelInSignalTypesDeletesTheSelectedRowNotOnTheNewItemRowUntilRejectedAndSaveRemovesIt()
         {
             using (Workspace ws = FreshWorkspace())
             {
@@ -461,6 +461,12 @@ namespace AldaVio.Tests
                 DataGridView cells = (DataGridView)Field<DevExpress.XtraGrid.GridControl>(grid, "grid").Controls[0];
                 KeyEventArgs ctrlDel = new KeyEventArgs(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Delete);
                 MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                // A click on the new-item row makes it current; Ctrl+Del there takes no data row.
+                view.FocusedRowHandle = 1;
+                cells.CurrentCell = cells.Rows[3].Cells[0];
+                keyDown.Invoke(cells, new object[] { ctrlDel });
+                Assert.Equal(3, view.RowCount);
 
                 view.FocusedRowHandle = 1;
                 keyDown.Invoke(cells, new object[] { ctrlDel });

@@ -370,6 +370,32 @@ namespace AldaVio.Tests
         }
 
         [Fact]
+        public void ReturnInAPinNameEditorEndsTheEditAndEnablesSave()
+        {
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            {
+                Select(form, "Amplifier");
+                Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex = 2;
+                BarItem save = Get<BarItem>(form, "editItem");
+                save.PerformClick();
+                Assert.False(save.Enabled);
+                DataGridView cells = (DataGridView)Get<DevExpress.XtraGrid.GridControl>(form, "inputsGrid").Controls[0];
+                cells.CurrentCell = cells.Rows[1].Cells[0];
+                Assert.True(cells.BeginEdit(true));
+                cells.EditingControl.Text = "Left In";
+
+                // The key message as the message loop hands it to the editor (no dialog-key pass under DoEvents).
+                Message key = Message.Create(cells.EditingControl.Handle, 0x100, (IntPtr)(int)System.Windows.Forms.Keys.Return, IntPtr.Zero);
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cells.EditingControl, new object[] { key });
+
+                Assert.False(cells.IsCurrentCellInEditMode);
+                Assert.Equal("Left In", Get<GridView>(form, "equipmentGridView2").GetRowCellValue(1, "Name"));
+                WaitFor(() => save.Enabled);
+            }
+        }
+
+        [Fact]
         public void PinsCopiedToTheOtherSideAndDeletedPinsAreSaved()
         {
             using (Workspace workspace = FreshLibrary())

@@ -206,7 +206,7 @@ namespace DevExpress.XtraVerticalGrid
     /// <summary>Rows of caption and value over one record.</summary>
     public class VGridControlBase : UserControl, ISupportInitialize
     {
-        readonly DataGridView display = new DataGridView();
+        readonly DataGridView display = new DevExpress.XtraGrid.CellDisplay();
         readonly List<BaseRow> shownRows = new List<BaseRow>();
         BaseRow focusedRow;
         int updateCount;

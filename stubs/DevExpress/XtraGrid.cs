@@ -103,7 +103,7 @@ namespace DevExpress.XtraGrid
         object dataSource;
         BaseView mainView;
         int initCount;
-        internal readonly DataGridView Display = new DataGridView();
+        internal readonly DataGridView Display = new CellDisplay();
 
         public GridControl()
         {
@@ -185,6 +185,27 @@ namespace DevExpress.XtraGrid
                 {
                     grid.Display.EndEdit();
                 }
+            }
+        }
+    }
+
+    /// <summary>The display of the grids. Enter and Tab pressed in a cell's editor end the edit (Tab moves
+    /// on) also where the message loop hands keys straight to the editor (Application.DoEvents), as a
+    /// grid's in-place editor does.</summary>
+    internal class CellDisplay : DataGridView
+    {
+        protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+        {
+            e.Control.KeyDown -= OnEditorKeyDown;
+            e.Control.KeyDown += OnEditorKeyDown;
+            base.OnEditingControlShowing(e);
+        }
+
+        void OnEditorKeyDown(object sender, KeyEventArgs e)
+        {
+            if ((e.KeyCode == System.Windows.Forms.Keys.Enter || e.KeyCode == System.Windows.Forms.Keys.Tab) && IsCurrentCellInEditMode)
+            {
+                e.Handled = ProcessDataGridViewKey(e);
             }
         }
     }
@@ -482,7 +503,7 @@ namespace DevExpress.XtraGrid.Views.Base
             d.SelectionChanged += OnDisplaySelectionChanged;
             d.ColumnHeaderMouseClick += OnHeaderClick;
             d.CellClick += OnCellClick;
-            d.KeyDown += (s, e) => { if (Shown && e.KeyData == (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Delete) && OptionsBehavior.Editable) { DeleteSelectedRows(); } };
+            d.KeyDown += (s, e) => { if (Shown && e.KeyData == (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Delete) && OptionsBehavior.Editable && (d.CurrentRow == null || !d.CurrentRow.IsNewRow)) { DeleteSelectedRows(); } };
             d.DataError += (s, e) => e.ThrowException = false;
             Bind();
         }
