@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using AldaVio.GlobalDataAccess;
 using ShapeLibrary;
 using VectorDraw.Geometry;
@@ -182,6 +183,25 @@ namespace AldaVio.Tests
         }
 
         [Fact]
+        public void MechanicalCoilPutsItsMarkersOnTheRight()
+        {
+            BlockJob job = new BlockJob(UniqueType(), UniqueType());
+            job.Display.CreationMode = CreationModes.MechanicalFrontElevation;
+            job.Display.MechanicalViewRule = MechanicalViewRules.CreateFromDimensions;
+            Symbol coil = new Symbol();
+            coil.SetNotes(ResourceLookup.StringTable.GetString(179610));
+            job.Display.SelectedSymbol = coil;
+            job.Equipment.EquipmentHeight = 2;
+            job.Equipment.EquipmentWidth = 19;
+            job.Equipment.EquipmentDepth = 10;
+
+            List<vdInsert> markers = job.Run().Block.Entities.OfType<vdInsert>().ToList();
+
+            Assert.Equal(2, markers.Count);
+            Assert.All(markers, m => Assert.Equal(18.625, m.InsertionPoint.x));
+        }
+
+        [Fact]
         public void J6_MechanicalDrawingFileIsInsertedAndTheUndoGroupClosed()
         {
             string folder = Path.Combine(Path.GetTempPath(), "blk-support-" + Guid.NewGuid().ToString("N"));
@@ -267,6 +287,75 @@ namespace AldaVio.Tests
                 job.Document.Blocks.Add("Acme Sys_Switcher_" + n);
 
             Assert.Equal("Acme Sys_Switcher_11", job.Run().Block.Name);
+        }
+
+        [Fact]
+        public void NextBlockVersionNumberTakesShortNamesAndSkipsVersionZero()
+        {
+            BlockJob job = new BlockJob(UniqueType(), UniqueType());
+            job.Equipment.ManufacturerID = "ACME";
+            job.Equipment.EquipmentName = "Amp";
+            job.Document.Blocks.Add("ACME.Amp_010");
+            job.Document.Blocks.Add("ACME_Amp_0");
+
+            Assert.Equal("ACME_Amp_1", job.Creator.GetNextBlockVersionNumber(job.Equipment));
+        }
+
+        [Fact]
+        public void ScaledHeightUsesTheFractionalBlockHeight()
+        {
+            BlockJob job = new BlockJob(UniqueType(), UniqueType());
+            job.Equipment.InputsCollectionByFKEquip.AddNew().IsSelected = true;
+            job.Display.PinSpacing = 0.5;
+            job.Display.VerticalPadding = 0.5;
+            vdPolyline outline = new vdPolyline();
+            outline.VertexList.Add(new gPoint(0, 0));
+            outline.VertexList.Add(new gPoint(0, 2));
+            MethodInfo scaled = typeof(CreateBlock).GetMethod("GetScaledHeight", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            Assert.Equal(0.75, (double)scaled.Invoke(job.Creator, new object[] { outline, job.Equipment, job.Display }), 6);
+        }
+
+        private static BlockJob MappableJob(TerminalMergeModes merge, int inputs)
+        {
+            BlockJob job = new BlockJob(UniqueType(), UniqueType());
+            string shape = "term-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            vdBlock block = job.Document.Blocks.Add(shape);
+            foreach (int id in new[] { 181886, 181900, 182152, 182252, 182762 })
+                block.Entities.AddItem(new vdAttribDef { TagString = ResourceLookup.StringTable.GetString(id), ValueString = "" });
+            job.Display.ShapeMode = ShapeModes.MappableTerminal;
+            job.Display.ShapePath = Path.Combine(Path.GetTempPath(), shape + ".vdml");
+            job.Display.TerminalMergeMode = merge;
+            for (int n = 1; n <= inputs; n++)
+            {
+                Inputs input = job.Equipment.InputsCollectionByFKEquip.AddNew();
+                input.Name = "In" + n;
+                input.IsSelected = true;
+            }
+            for (int n = 1; n <= 2; n++)
+            {
+                Outputs output = job.Equipment.OutputsCollectionByFkEquipment.AddNew();
+                output.Name = "Out" + n;
+                output.IsSelected = true;
+            }
+            job.Run();
+            return job;
+        }
+
+        private static List<string> Placed(BlockJob job, int tag)
+        {
+            return job.Document.ActiveLayOut.Entities.OfType<vdInsert>().Select(i => i.Attributes.FindTagName(ResourceLookup.StringTable.GetString(tag)).ValueString).ToList();
+        }
+
+        [Fact]
+        public void MappableTerminalsPairByRowAndPlaceOutputsWithoutInputs()
+        {
+            BlockJob byRow = MappableJob(TerminalMergeModes.ByRow, 2);
+            Assert.Equal(new[] { "In1", "In2" }, Placed(byRow, 182152).Take(2));
+            Assert.Equal(new[] { "Out1", "Out2" }, Placed(byRow, 182252).Take(2));
+
+            BlockJob outputsOnly = MappableJob(TerminalMergeModes.None, 0);
+            Assert.Equal(new[] { "Out1", "Out2" }, Placed(outputsOnly, 182762));
         }
 
         [Fact]

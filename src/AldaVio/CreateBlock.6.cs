@@ -103,7 +103,7 @@ namespace AldaVio
 
                 if (!IsNullOrEmptyString(GetShapePath(blkinfo)))
                 {
-                    outputIndex = 1;
+                    outputIndex = 0;
 
                     //insert one block for each selected input
                     if (collInput != null)
@@ -170,6 +170,7 @@ namespace AldaVio
                                 SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182176), input.Conn);
                                 SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182200), input.Type);
                                 vS.AddItem(vdInserted, false, vdSelection.AddItemCheck.Nochecking);
+                                returner = true;
                             }
                             else
                             {
@@ -190,10 +191,9 @@ namespace AldaVio
                                     //Apply matching if we are doing it by row
                                     if (GetTerminalMergeMode(blkinfo) == TerminalMergeModes.ByRow)
                                     {
-                                        // outputIndex starts at 1, so in ByRow mode the first
-                                        // selected input pairs with collOutput[1], the second with
-                                        // collOutput[2], and so on; collOutput[0] is never paired
-                                        // here and is left for the output pass below.
+                                        // outputIndex starts at 0, so in ByRow mode the first
+                                        // selected input pairs with collOutput[0], the second with
+                                        // collOutput[1], and so on.
                                         if (outputIndex <= collOutput.Count - 1)
                                         {
                                             inName = new string[5];
@@ -255,10 +255,9 @@ namespace AldaVio
 
                     //insert one block for each selected output that was not matched yet
                     outputRow = 1;
-                    // The output pass depends on vdaIO from the last input insert; if no selected
-                    // input was inserted, vdaIO is still null and no output blocks are placed at
-                    // all.
-                    if (vdaIO != null)
+                    // The output pass depends on vdaIO from the last input insert; when no selected
+                    // input was inserted (inputRow still 1) the outputs are placed all the same.
+                    if (vdaIO != null || inputRow == 1)
                     {
                         Debug.WriteLine(ResourceLookup.StringTable.GetString(182460));
 
@@ -289,10 +288,11 @@ namespace AldaVio
                                 // Output rows restart at zero, so output blocks stack from y = 0
                                 // in the same column x as the inputs.
                                 outputRow--;
-                                // The result of CmdInsert is not checked here, unlike in the input
-                                // pass, so a failed insert falls through to the last-selected
-                                // entity.
-                                Document.CommandAction.CmdInsert(blockName, new gPoint(x, blkinfo.PinSpacing * outputRow), 1d, 1d, 0d);
+                                // A failed insert ends the method, as in the input pass.
+                                if (!Document.CommandAction.CmdInsert(blockName, new gPoint(x, blkinfo.PinSpacing * outputRow), 1d, 1d, 0d))
+                                {
+                                    return false;
+                                }
                                 vsymSel.RemoveAll();
                                 vsymSel.Select(RenderSelect.SelectingMode.Last, (gPoints)null);
                                 if (vsymSel[0] is vdInsert)
@@ -303,8 +303,11 @@ namespace AldaVio
                                 {
                                     break;
                                 }
+                                vda = vdInserted.Attributes.FindTagName(ResourceLookup.StringTable.GetString(181886));
+                                vdaIO = vdInserted.Attributes.FindTagName(ResourceLookup.StringTable.GetString(181900));
 
                                 vS.AddItem(vdInserted, false, vdSelection.AddItemCheck.Nochecking);
+                                returner = true;
                                 SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182524), GetSysname(sys));
                                 _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182542), myEquip.UpToManufacturersByFKManufacturer.ManufacturerName);
                                 SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182578), myEquip.EquipmentName);
@@ -339,8 +342,7 @@ namespace AldaVio
             {
                 PreviewMessage = ResourceLookup.StringTable.GetString(183058);
             }
-            // returner is never set to true, so the method returns false both on success and when
-            // an input insert fails.
+            // returner is true once a block was inserted; a failed insert returns false.
             return returner;
         }
 

@@ -43,7 +43,7 @@ namespace AldaVio
 		/// Counts only selected inputs and outputs; empty collections count as zero, so the height
 		/// falls back to the padding alone (plus one slot at spacing 1).
 		/// </summary>
-		private int GetPinCount(Equipment device, DisplayPropertyInfo dispProps)
+		private float GetPinCount(Equipment device, DisplayPropertyInfo dispProps)
 		{
 			double pinSpacing = GetPinSpacing(dispProps);
 			int inputCount = 0;
@@ -97,9 +97,9 @@ namespace AldaVio
 				blockHeight = ConvertDoubleToFloat(outputPins * GetPinSpacing(dispProps) + GetVerticalPadding(dispProps) * 2d);
 			}
 
-			// Returns the height truncated to an int, and also stores it in blockHeight as a side
-			// effect, so callers relying on blockHeight must run this first.
-			return ConvertFloatToInt(blockHeight);
+			// Returns the height, and also stores it in blockHeight as a side effect, so callers
+			// relying on blockHeight must run this first.
+			return blockHeight;
 		}
 
 		private double ScaleFigureVertices(vdFigure figure, DisplayPropertyInfo displayProperties)

@@ -80,10 +80,9 @@ namespace AldaVio {
 			string sBlockName = "";
 			string sMan = "";
 			string sSearchResult = "";
-			// Both Substring(0, 8) calls throw ArgumentOutOfRangeException when ManufacturerID or
-			// EquipmentName is shorter than eight characters, so both must hold at least eight.
-			sBlockName = equip.ManufacturerID.Substring(0, 8);
-			sMan = equip.EquipmentName.Substring(0, 8);
+			// Both names are cut to at most eight characters; shorter ones are taken whole.
+			sBlockName = equip.ManufacturerID.Substring(0, Math.Min(8, equip.ManufacturerID.Length));
+			sMan = equip.EquipmentName.Substring(0, Math.Min(8, equip.EquipmentName.Length));
 			// The first candidate uses "." as separator and appends "_01" then the version, e.g.
 			// "ABCDEFGH.IJKLMNOP_010"; later candidates use "_" separators instead.
 			sSearchResult = string.Concat(new object[] { sBlockName, ".", sMan, "_01", iBlockVersion });
@@ -92,17 +91,17 @@ namespace AldaVio {
 			// name is what gets returned.
 			while (vd.Blocks.FindName(sSearchResult) != null) {
 				Debug.WriteLine(sSearchResult.Substring(sSearchResult.Length - 2));
-				if (Regex.IsMatch(sSearchResult.Substring(sSearchResult.Length - 2), "_1")) {
+				// A one-, two- or three-digit version after the last "_" is taken and counted up by
+				// one: "_0" gives 1, "_9" gives 10, "_99" gives 100.
+				if (Regex.IsMatch(sSearchResult.Substring(sSearchResult.Length - 2), "^_[0-9]$")) {
 					sVersion = sSearchResult.Substring(sSearchResult.Length - 1);
-					// sVersion + 1 is string concatenation, not addition: a trailing "3" becomes
-					// "31", which is then parsed as a number.
-					iBlockVersion = short.Parse(sVersion + 1);
-				} else if (Regex.IsMatch(sSearchResult.Substring(sSearchResult.Length - 3), "_0")) {
+					iBlockVersion = short.Parse(sVersion) + 1;
+				} else if (Regex.IsMatch(sSearchResult.Substring(sSearchResult.Length - 3), "^_[1-9][0-9]$")) {
 					sVersion = sSearchResult.Substring(sSearchResult.Length - 2);
-					iBlockVersion = short.Parse(sVersion + 1);
-				} else if (sSearchResult.Substring(sSearchResult.Length - 4) == "0_") {
+					iBlockVersion = short.Parse(sVersion) + 1;
+				} else if (Regex.IsMatch(sSearchResult.Substring(sSearchResult.Length - 4), "^_[1-9][0-9][0-9]$")) {
 					sVersion = sSearchResult.Substring(sSearchResult.Length - 3);
-					iBlockVersion = short.Parse(sVersion + 1);
+					iBlockVersion = short.Parse(sVersion) + 1;
 				}
 				sSearchResult = string.Concat(new object[] { sBlockName, "_", sMan, "_", iBlockVersion });
 				// The version is reset after each candidate is built, so each pass derives its

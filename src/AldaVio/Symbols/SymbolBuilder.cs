@@ -620,7 +620,7 @@ namespace AldaVio.Symbols
             outline.Invalidate();
             selection.AddItem(outline, false, VectorDraw.Professional.vdCollections.vdSelection.AddItemCheck.Nochecking);
 
-            parts = this.BuildTerminals(width, poles, 1.75, height, AldaVio.Sides.Left);
+            parts = this.BuildTerminals(width, poles, 1.75, height, AldaVio.Sides.Right);
             foreach (VectorDraw.Professional.vdPrimaries.vdFigure figure in parts)
             {
                 selection.AddItem(figure, false, VectorDraw.Professional.vdCollections.vdSelection.AddItemCheck.Nochecking);
