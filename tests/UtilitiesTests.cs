@@ -56,7 +56,7 @@ namespace AldaVio.Tests
         public void J14_CloseSetIsReadWithItsFlagOnOrOff()
         {
             vdLine wire = new vdLine(new gPoint(0, 0), new gPoint(1, 0));
-            wire.XProperties.Add(Id(133790)).PropValue = "marker";
+            wire.XProperties.Add(Id(133790)).PropValue = "yes";
             wire.XProperties.Add("CloseSet").PropValue = "yes";
 
             Assert.Equal("YES", XDataFunctions.GetWCCloseSet(wire));
@@ -69,6 +69,16 @@ namespace AldaVio.Tests
             {
                 ResourceLookup.StringTable.SetFlag(712, false);
             }
+        }
+
+        [Fact]
+        public void J14_DbRef4StoredAsNullReadsBackEmpty()
+        {
+            vdLine wire = new vdLine(new gPoint(0, 0), new gPoint(1, 0));
+            wire.XProperties.Add(Id(133642)).PropValue = "marker";
+            wire.XProperties.Add(Id(133674)).PropValue = null;
+
+            Assert.Equal("", XDataFunctions.GetWCDB_REF_4(wire));
         }
 
         [Fact]

@@ -31,11 +31,8 @@ namespace AldaVio
                     return;
                 }
             }
-            // Nine properties are added in a fixed order, and several readers and writers depend
-            // on that order. The getters and setters for DB_Ref_2, DB_Ref_3, Assoc, SRC and DST
-            // index XProperties directly at positions 2, 3, 5, 6 and 7. Adding, removing or
-            // reordering an Add call here shifts those slots, so the indexed accessors would then
-            // read or write a different value.
+            // Nine properties are added in a fixed order; the getters and setters find each one
+            // by the name it is added under here.
             VectorDraw.Professional.vdObjects.vdXProperty vdXProperty = Ent.XProperties.Add(ResourceLookup.StringTable.GetString(133296));
             // Each null argument is stored as an empty string, so a property written here never
             // has a null PropValue. For example, passing null for DST stores "" and not null.
@@ -124,9 +121,13 @@ namespace AldaVio
                 return "";
             }
             // The name lookup only confirms that the data block is present; the value itself is
-            // taken from position 2. If the figure carries other properties ahead of the wire
-            // data, this reads the wrong slot. If it carries fewer than three, the index throws.
-            return Ent.XProperties[2].PropValue.ToString();
+            // read by the name SetWireXData gave it, so other properties do not shift it.
+            VectorDraw.Professional.vdObjects.vdXProperty vdXProperty = Ent.XProperties.FindName(ResourceLookup.StringTable.GetString(133342));
+            if (vdXProperty == null || vdXProperty.PropValue == null)
+            {
+                return null;
+            }
+            return vdXProperty.PropValue.ToString();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -143,7 +144,12 @@ namespace AldaVio
             {
                 return "";
             }
-            return Ent.XProperties[3].PropValue.ToString();
+            VectorDraw.Professional.vdObjects.vdXProperty vdXProperty = Ent.XProperties.FindName(ResourceLookup.StringTable.GetString(133362));
+            if (vdXProperty == null || vdXProperty.PropValue == null)
+            {
+                return null;
+            }
+            return vdXProperty.PropValue.ToString();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -161,11 +167,9 @@ namespace AldaVio
                 }
             }
             VectorDraw.Professional.vdObjects.vdXProperty vdXProperty = Ent.XProperties.FindName(ResourceLookup.StringTable.GetString(133674));
-            if (vdXProperty == null)
+            if (vdXProperty == null || vdXProperty.PropValue == null)
             {
-                // Unlike the entity type and DB_Ref_1 readers, this one does not test PropValue
-                // for null before calling ToString. A property present with a null value therefore
-                // throws rather than returning null.
+                // A missing property or one stored with a null value reads as an empty string.
                 return string.Empty;
             }
             return vdXProperty.PropValue.ToString();
@@ -185,7 +189,12 @@ namespace AldaVio
             {
                 return "";
             }
-            return Ent.XProperties[5].PropValue.ToString();
+            VectorDraw.Professional.vdObjects.vdXProperty vdXProperty = Ent.XProperties.FindName(ResourceLookup.StringTable.GetString(133402));
+            if (vdXProperty == null || vdXProperty.PropValue == null)
+            {
+                return null;
+            }
+            return vdXProperty.PropValue.ToString();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -202,7 +211,12 @@ namespace AldaVio
             {
                 return "";
             }
-            return Ent.XProperties[6].PropValue.ToString();
+            VectorDraw.Professional.vdObjects.vdXProperty vdXProperty = Ent.XProperties.FindName(ResourceLookup.StringTable.GetString(133416));
+            if (vdXProperty == null || vdXProperty.PropValue == null)
+            {
+                return null;
+            }
+            return vdXProperty.PropValue.ToString();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -219,7 +233,12 @@ namespace AldaVio
             {
                 return "";
             }
-            return Ent.XProperties[7].PropValue.ToString();
+            VectorDraw.Professional.vdObjects.vdXProperty vdXProperty = Ent.XProperties.FindName(ResourceLookup.StringTable.GetString(133426));
+            if (vdXProperty == null || vdXProperty.PropValue == null)
+            {
+                return null;
+            }
+            return vdXProperty.PropValue.ToString();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -242,11 +261,9 @@ namespace AldaVio
             {
                 return null;
             }
-            // The value comes from the last property in the collection, not from the one found by
-            // name, and it is upper-cased. For example, a stored "yes" returns "YES". Any property
-            // appended after SetWireXData, such as one added by SetWCDB_REF_4 or SetWCASSOC,
-            // becomes the last entry and is returned here instead.
-            return Ent.XProperties[Ent.XProperties.Count - 1].PropValue.ToString().ToUpper();
+            // The value of the property found by name is upper-cased. For example, a stored "yes"
+            // returns "YES".
+            return vdXProperty.PropValue.ToString().ToUpper();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -291,9 +308,13 @@ namespace AldaVio
             {
                 return false;
             }
-            // The value is written by position, not by name. It overwrites slot 2 whatever that
-            // slot holds, under the same layout assumption as GetWCDB_REF_2.
-            Ent.XProperties[2].PropValue = Value;
+            // The value is written by the name SetWireXData gave it, as GetWCDB_REF_2 reads it.
+            VectorDraw.Professional.vdObjects.vdXProperty vdXProperty = Ent.XProperties.FindName(ResourceLookup.StringTable.GetString(133342));
+            if (vdXProperty == null)
+            {
+                return false;
+            }
+            vdXProperty.PropValue = Value;
             return true;
         }
 
@@ -311,7 +332,12 @@ namespace AldaVio
             {
                 return false;
             }
-            Ent.XProperties[3].PropValue = Value;
+            VectorDraw.Professional.vdObjects.vdXProperty vdXProperty = Ent.XProperties.FindName(ResourceLookup.StringTable.GetString(133362));
+            if (vdXProperty == null)
+            {
+                return false;
+            }
+            vdXProperty.PropValue = Value;
             return true;
         }
 
