@@ -20,7 +20,7 @@ namespace SyroTia
 			// Registering calls GetSettings on each ISettingsPage, so all pages hold loaded values
 			// before any is shown; this item is kept to show first.
 			DevExpress.XtraNavBar.NavBarItem appSettingsItem = RegisterSettingsPanel(new ucAppSettings(), global::SyroTia.Properties.Resources.gear, "Unit Settings", "AldaVio");
-			RegisterSettingsPanel(new ucUserSettings(), global::SyroTia.Properties.Resources.palette, "Program Settings", "User Settings");
+			RegisterSettingsPanel(new ucUserSettings(), global::SyroTia.Properties.Resources.palette, "User Settings", "Program Settings");
 			RegisterSettingsPanel(new ucOuputcs(), global::SyroTia.Properties.Resources.gear, "Speech", "Program Settings");
 			RegisterSettingsPanel(new ucOuputToDWG(), global::SyroTia.Properties.Resources.gear, "DWG Settings", "Program Settings");
 			RegisterSettingsPanel(new ucDatabase(), global::SyroTia.Properties.Resources.database, "Database", "Database Settings");

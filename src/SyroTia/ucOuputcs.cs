@@ -244,24 +244,26 @@ namespace SyroTia
         /// <param name="e">Not used.</param>
         private void Action_SaveLocation(object sender, ButtonPressedEventArgs e)
         {
-            FolderBrowserDialog folderDlg = new FolderBrowserDialog();
-
-            folderDlg.Description = "Please select or create a folder where you want to generate IICS CSV files.";
-            // Rooting the dialog at the Desktop lets the user browse every drive and library below
-            // it.
-            folderDlg.RootFolder = Environment.SpecialFolder.Desktop;
-
-            // Force a new folder button to be shown.
-            folderDlg.ShowNewFolderButton = true;
-
-            // Only Cancel aborts. Any other result takes SelectedPath as the new folder.
-            if (folderDlg.ShowDialog() == DialogResult.Cancel)
+            using (FolderBrowserDialog folderDlg = new FolderBrowserDialog())
             {
-                return;
-            }
 
-            // Only the text box is updated here. Nothing is stored until SaveSettings runs.
-            this.txCustomLocation.Text = folderDlg.SelectedPath;
+                folderDlg.Description = "Please select or create a folder where you want to generate IICS CSV files.";
+                // Rooting the dialog at the Desktop lets the user browse every drive and library below
+                // it.
+                folderDlg.RootFolder = Environment.SpecialFolder.Desktop;
+
+                // Force a new folder button to be shown.
+                folderDlg.ShowNewFolderButton = true;
+
+                // Only Cancel aborts. Any other result takes SelectedPath as the new folder.
+                if (folderDlg.ShowDialog() == DialogResult.Cancel)
+                {
+                    return;
+                }
+
+                // Only the text box is updated here. Nothing is stored until SaveSettings runs.
+                this.txCustomLocation.Text = folderDlg.SelectedPath;
+            }
         }
 
         #endregion

@@ -86,19 +86,21 @@ namespace SyroTia
         /// </summary>
         private void OnButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
-            FolderBrowserDialog openDlg = new FolderBrowserDialog();
-            openDlg.RootFolder = Environment.SpecialFolder.Desktop;
-            // Only an existing folder can be picked here; none can be created from the dialog.
-            openDlg.ShowNewFolderButton = false;
-            openDlg.Description = "Select the wire library folder";
-            // On cancel the field keeps its current text.
-            if (openDlg.ShowDialog() == DialogResult.Cancel)
-                return;
-            DevExpress.XtraEditors.ButtonEdit BE;
-            // One handler serves all four path fields, so the sender tells which field gets the
-            // chosen folder.
-            BE = (DevExpress.XtraEditors.ButtonEdit)sender;
-            BE.Text = openDlg.SelectedPath;
+            using (FolderBrowserDialog openDlg = new FolderBrowserDialog())
+            {
+                openDlg.RootFolder = Environment.SpecialFolder.Desktop;
+                // Only an existing folder can be picked here; none can be created from the dialog.
+                openDlg.ShowNewFolderButton = false;
+                openDlg.Description = "Select the folder for this support path";
+                // On cancel the field keeps its current text.
+                if (openDlg.ShowDialog() == DialogResult.Cancel)
+                    return;
+                DevExpress.XtraEditors.ButtonEdit BE;
+                // One handler serves all four path fields, so the sender tells which field gets the
+                // chosen folder.
+                BE = (DevExpress.XtraEditors.ButtonEdit)sender;
+                BE.Text = openDlg.SelectedPath;
+            }
         } // end - OnButtonClick
     }
 }
