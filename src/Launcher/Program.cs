@@ -70,10 +70,9 @@ namespace Launcher
 
             string fileNamePattern = ResourceLookup.StringTable.GetString(185796);
             DateTime now = GetNow();
-            // The year and month come from two separate clock reads. Across a year boundary they
-            // can mix, for example December with the new year.
+            // The year and month come from one clock read, so they never mix across a year
+            // boundary.
             object year = now.Year;
-            now = GetNow();
             // The file name is filled in from year, month and user name, so each user gets one log
             // file per month.
             string logFileName = (string)FormatLogFileName(fileNamePattern, year, now.Month, Environment.UserName);
@@ -236,6 +235,7 @@ namespace Launcher
                 EventLog eventLog = new EventLog();
                 SetEventSource(eventLog, GetProductName());
                 WriteEventEntry(eventLog, message);
+                DisposeResource(eventLog);
                 // The two parts are joined by plain concatenation, not Path.Combine, so the second
                 // string must carry its own separator.
                 string path = (string)JoinText(GetAppDataFolder(), ResourceLookup.StringTable.GetString(188446));
