@@ -48,8 +48,8 @@ namespace FolderZipper
 						// reports read 0, 1, 2 of 2.
 						ZipProgressGross(null, new ProgressEventArgs(arrayList.Count - 1, index++, string.Format(StubHelpers.Echo(ResourceLookup.StringTable.GetString(7652)), fileName)));
 					}
-					// The entry is put before the suffix check and before the read, so skipped or
-					// unreadable files still appear as entries with no data.
+					// The entry is put before the suffix check and before the read, so skipped files
+					// still appear as entries with no data; a file that cannot be read stops the zip.
 					ZipEntry entry = new ZipEntry(fileName.Remove(0, trimLength));
 					zipOutputStream.PutNextEntry(entry);
 					if (fileName.EndsWith(ResourceLookup.StringTable.GetString(7678)))
@@ -67,6 +67,7 @@ namespace FolderZipper
 					}
 					catch (IOException)
 					{
+						throw;
 					}
 				}
 				zipOutputStream.Finish();
