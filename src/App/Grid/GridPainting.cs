@@ -31,6 +31,7 @@ namespace App.Grid
             // longer than the header height.
             format.FormatFlags |= StringFormatFlags.DirectionVertical;
             graphics.DrawString(e.Column.Caption, e.Appearance.Font, e.Appearance.GetForeBrush(e.Cache), rectangle4, format);
+            format.Dispose();
             // The state saved above is restored so later painting on the same Graphics is
             // unaffected.
             graphics.Restore(state);
