@@ -45,8 +45,8 @@ namespace SyroTia
 
         protected override void Dispose(bool disposing)
         {
-            // Only the container is disposed here; gauge components created in InitializeComponent
-            // are not added to it.
+            // Only the container is disposed here; the gauge goes with its gauge control, a child
+            // control that base.Dispose disposes.
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();

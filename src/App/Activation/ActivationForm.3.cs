@@ -341,10 +341,10 @@ namespace App.Activation
 			string url = ResourceLookup.StringTable.GetString(102286);
 			string response = DownloadFromUrl(url);
 
-			// FindTextIndex gives -1 when the marker is missing, so 1 + index <= 1 holds for both
-			// "not found" and "found at position 0". For example, -1 gives 0 and 0 gives 1, so
-			// both show this status, while 5 gives 6 and shows the other one.
-			if (1 + FindTextIndex(response, ResourceLookup.StringTable.GetString(102332), 0) <= 1)
+			// FindTextIndex gives -1 when the marker is missing, so 1 + index < 1 holds only for
+			// "not found". For example, -1 gives 0 and shows this status, while 0 gives 1 and 5
+			// gives 6, and both show the other one.
+			if (1 + FindTextIndex(response, ResourceLookup.StringTable.GetString(102332), 0) < 1)
 			{
 				ShowStatus(ResourceLookup.StringTable.GetString(102360));
 				return;
