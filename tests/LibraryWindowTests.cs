@@ -300,6 +300,48 @@ namespace AldaVio.Tests
         }
 
         [Fact]
+        public void ExportCountsTheLibraryRightWhileTheRefreshWorkerCountsIt()
+        {
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            {
+                BackgroundWorker worker = Get<BackgroundWorker>(form, "backgroundWorker");
+                Exception error = null;
+                worker.RunWorkerCompleted += (s, e) => error = error ?? e.Error;
+                // The count an export starts with, on the window's thread, while Refresh counts on the worker.
+                MethodInfo exists = typeof(frmEquipmentLibrary).GetMethod("EquipmentExists", BindingFlags.Instance | BindingFlags.NonPublic);
+                for (int i = 0; i < 40; i++)
+                {
+                    Get<BarItem>(form, "refreshItem").PerformClick();
+                    while (worker.IsBusy)
+                    {
+                        Assert.True((bool)exists.Invoke(form, null));
+                        Application.DoEvents();
+                    }
+                    Assert.Null(error);
+                    Assert.Equal(ResourceLookup.StringTable.GetString(38912), Get<LabelControl>(form, "statusLabel").Text);
+                }
+            }
+        }
+
+        [Fact]
+        public void CopyingPinsWhenTheSearchListsNoEquipmentDoesNothing()
+        {
+            using (Workspace workspace = FreshLibrary())
+            using (frmEquipmentLibrary form = OpenWindow(workspace))
+            {
+                Select(form, "Amplifier");
+                Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex = 2;
+                Get<TextEdit>(form, "searchTextBox").Text = "Turntable";
+                Get<SimpleButton>(form, "actionButton").PerformClick();
+                Assert.Null(Get<BindingSource>(form, "equipmentBindingSource2").Current);
+                ButtonEdit copy = Get<ButtonEdit>(form, "portsCopyEdit");
+                copy.PerformClick(copy.Properties.Buttons[0]);
+                copy.PerformClick(copy.Properties.Buttons[1]);
+            }
+        }
+
+        [Fact]
         public void SortingPinsRenumbersThem()
         {
             using (Workspace workspace = FreshLibrary())

@@ -13,7 +13,11 @@ namespace AldaVio
         #region Background worker thread methods
         private void RunBackgroundQuery(object sender, DoWorkEventArgs e)
         {
-            this.allEquipmentCollection.QueryReset();
+            // The count runs on a collection of its own, so the window's thread can query
+            // allEquipmentCollection meanwhile.
+            EquipmentCollection countCollection = new EquipmentCollection();
+            countCollection.es.Connection.Name = this.allEquipmentCollection.es.Connection.Name;
+            countCollection.QueryReset();
             string status = (string)LookupString(ResourceLookup.StringTable.GetString(38826));
             // This method runs on the worker thread, so every control update has to go through
             // Invoke.
@@ -21,8 +25,8 @@ namespace AldaVio
 
             try
             {
-                this.allEquipmentCollection.Query.es.CountAll = true;
-                object count = this.allEquipmentCollection.Query.ExecuteScalar();
+                countCollection.Query.es.CountAll = true;
+                object count = countCollection.Query.ExecuteScalar();
                 int iCount = 0;
                 // A null count would throw here, before TryParse runs. A count that does not parse
                 // leaves iCount at 0, which is then treated as empty.
@@ -30,10 +34,10 @@ namespace AldaVio
                 {
                     iCount = int.Parse(count.ToString());
                 }
-                this.allEquipmentCollection.QueryReset();
+                countCollection.QueryReset();
                 // After counting, the query is reset to a filter on GUID 0, so a later Load
                 // without new criteria returns no rows.
-                this.allEquipmentCollection.Query.Where(this.allEquipmentCollection.Query.EquipmentGUID == 0);
+                countCollection.Query.Where(countCollection.Query.EquipmentGUID == 0);
                 if (iCount <= 0)
                 {
                     this.Invoke(new RefreshStateHandler(this.UpdateEditState), new object[] { false, 0 });

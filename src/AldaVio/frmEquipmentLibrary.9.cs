@@ -336,11 +336,17 @@ namespace AldaVio
 			if (e.Button.Kind == ButtonPredefines.Right)
 			{
 				equipment = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource2);
-				this.CopyInputsToOutputs(this.equipmentGridView2, equipment.OutputsCollectionByFkEquipment);
+				if (equipment != null)
+				{
+					this.CopyInputsToOutputs(this.equipmentGridView2, equipment.OutputsCollectionByFkEquipment);
+				}
 				return;
 			}
 			equipment = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource2);
-			this.CopyOutputsToInputs(this.manufacturerGridView, equipment.InputsCollectionByFKEquip);
+			if (equipment != null)
+			{
+				this.CopyOutputsToInputs(this.manufacturerGridView, equipment.InputsCollectionByFKEquip);
+			}
 		}
 
 		/// <summary>
