@@ -263,6 +263,7 @@ namespace AldaVio
 		{
 			SyroTia.frmSettings settingsForm = new SyroTia.frmSettings(workspace);
 			settingsForm.ShowDialog();
+			settingsForm.Dispose();
 		}
 
 		private void OnSignalTypesClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

@@ -47,11 +47,10 @@ namespace AldaVio
                     this.Invoke(new RefreshStateHandler(this.UpdateEditState), new object[] { true, iCount });
                 }
             }
-            catch (System.Data.SqlClient.SqlException)
+            catch (System.Data.SqlClient.SqlException ex)
             {
-                // A SQL failure is treated the same as an empty store, which unlocks editing
-                // instead of reporting the error.
-                this.Invoke(new RefreshStateHandler(this.UpdateEditState), new object[] { false, 0 });
+                // A SQL failure is reported in the status bar and leaves the edit state as it was.
+                this.Invoke(new ReloadHandler(this.SetStatusText), new object[] { ex.Message });
             }
         }
         /// <summary>

@@ -186,7 +186,8 @@ namespace AldaVio {
             int i = 0;
 
             // Unchecking select-all first stops the property handlers from redrawing the preview
-            // while rows are added.
+            // while rows are added; its state is put back at the end.
+            bool bCheck = selectAllCheck.Checked;
             selectAllCheck.Checked = false;
             for (i = 0; i <= gridView.RowCount - 1; i++) {
                 if (gridView.IsRowSelected(i) == true) {
@@ -205,6 +206,7 @@ namespace AldaVio {
                 }
             }
             RefreshEquipmentDetails();
+            selectAllCheck.Checked = bCheck;
         }
 
         /// <summary>选中的输入复制为输出</summary>
@@ -214,6 +216,7 @@ namespace AldaVio {
             Inputs InputsSource;
             int i = 0;
 
+            bool bCheck = selectAllCheck.Checked;
             selectAllCheck.Checked = false;
             for (i = 0; i <= gridView.RowCount - 1; i++) {
                 if (gridView.IsRowSelected(i)) {
@@ -230,6 +233,7 @@ namespace AldaVio {
                 }
             }
             RefreshEquipmentDetails();
+            selectAllCheck.Checked = bCheck;
         }
 
         /// <summary>移动选项</summary>
@@ -328,8 +332,8 @@ namespace AldaVio {
         private void SetInputRowNumbers(object sender, EventArgs e) {
             int i = 0;
 
-            // This input-grid handler checks the output grid's busy flag, not the input one.
-            if (isOutputGridBusy)
+            // Row numbers are rewritten only when the input grid is idle.
+            if (isInputGridBusy)
                 return;
             i = 0;
             while (true) {

@@ -139,11 +139,14 @@ namespace AldaVio
                     ((FileDialogCustomPlacesCollection) this.kd(saveDialog)).Add((string) this.CPe(this.Cge(Environment.SpecialFolder.Personal), GetProductName()));
                     if (this.kf(saveDialog) == DialogResult.Cancel)
                     {
+                        saveDialog.Dispose();
+                        this.drawingControl.ActiveDocument.GenericError -= new vdDocument.GenericErrorEventHandler(this.OnDocumentGenericError);
                         return;
                     }
                     // A path chosen in the dialog replaces the computed one, including its folder
                     // and timestamp.
                     filePath = saveDialog.FileName;
+                    saveDialog.Dispose();
                 }
 
                 if (!this.kg(filePath))
@@ -233,6 +236,7 @@ namespace AldaVio
 
             SolidBrush brush = new SolidBrush(color.SystemColor);
             this.kl(e.Graphics, brush, colorBox);
+            brush.Dispose();
             this.km(e.Graphics, e.Appearance.GetForePen(e.Cache), colorBox);
 
             // The text width is measured within the cell width minus the swatch and its margins

@@ -77,6 +77,7 @@ namespace AldaVio
                 propertyGrid.Refresh();
                 SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36780), di.ToString());
             }
+            oFrmColor.Dispose();
         }
 
         /// <summary>
@@ -99,6 +100,7 @@ namespace AldaVio
                 DisplayPropertyInfo di = (DisplayPropertyInfo)propertyGrid.SelectedObject;
                 SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36984), di.ToString());
             }
+            oChild.Dispose();
         }
         #endregion
 
@@ -172,6 +174,7 @@ namespace AldaVio
             frmNewManufacturer oNewEq = new frmNewManufacturer(workspace);
             oNewEq.Manufacturer = ((AldaVio.GlobalDataAccess.ManufacturersCollection)GetManufacturersCollection(GetDataAccess(workspace))).AddNew();
             oNewEq.ShowDialog();
+            oNewEq.Dispose();
         }
 
         /// <summary>
@@ -306,6 +309,7 @@ namespace AldaVio
             {
                 frmAddPorts oChild = new frmAddPorts(workspace, curEquipment.EquipmentGUID.Value, this);
                 oChild.ShowDialog(this);
+                oChild.Dispose();
                 RefreshEquipmentDetails();
                 BindSignalAndConnectorLists();
             }

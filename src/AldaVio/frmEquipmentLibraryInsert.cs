@@ -204,9 +204,9 @@ namespace AldaVio
                 case CreationModes.MechanicalSideElevation:
                     break;
                 case CreationModes.MechanicalPlanView:
-                    // Here basicTab stays selected even though it is disabled just after, unlike
-                    // the front-elevation case.
-                    mainTabControl.SelectedTabPage = basicTab;
+                    // As in the front-elevation case, the preview tab is selected before basicTab
+                    // is disabled.
+                    mainTabControl.SelectedTabPage = previewTab;
                     basicTab.PageEnabled = false;
                     detailsTab.PageEnabled = false;
                     graphicsTab.PageEnabled = false;
