@@ -14,8 +14,8 @@ namespace AldaVio
 
         /// <summary>
         /// Adds five fixed templates to equipmentList on every call, so calling it twice duplicates
-        /// them. The fourth template sets its title through SetTitle instead of SetTargetName, so
-        /// its name is left unset.
+        /// them. The fourth template sets its title through SetTitle, the call that SetTargetName
+        /// makes, so its name is set like the others'.
         /// </summary>
         private void PopulateLibrary()
         {
