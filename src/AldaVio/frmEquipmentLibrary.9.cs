@@ -426,7 +426,7 @@ namespace AldaVio
 							views[index].Columns.AddField(global::ResourceLookup.StringTable.GetString(51800)).VisibleIndex = 0;
 							views[index].Columns.AddField(global::ResourceLookup.StringTable.GetString(51812)).VisibleIndex = 1;
 							views[index].Columns.AddField(global::ResourceLookup.StringTable.GetString(51824)).VisibleIndex = 2;
-							views[index].Columns.AddField(global::ResourceLookup.StringTable.GetString(51836)).VisibleIndex = 2;
+							views[index].Columns.AddField(global::ResourceLookup.StringTable.GetString(51836)).VisibleIndex = 3;
 							views[index].ViewCaption = global::ResourceLookup.StringTable.GetString(51854);
 						}
 						else
