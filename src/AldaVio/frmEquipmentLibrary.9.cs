@@ -336,11 +336,17 @@ namespace AldaVio
 			if (e.Button.Kind == ButtonPredefines.Right)
 			{
 				equipment = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource2);
-				this.CopyInputsToOutputs(this.equipmentGridView2, equipment.OutputsCollectionByFkEquipment);
+				if (equipment != null)
+				{
+					this.CopyInputsToOutputs(this.equipmentGridView2, equipment.OutputsCollectionByFkEquipment);
+				}
 				return;
 			}
 			equipment = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource2);
-			this.CopyOutputsToInputs(this.manufacturerGridView, equipment.InputsCollectionByFKEquip);
+			if (equipment != null)
+			{
+				this.CopyOutputsToInputs(this.manufacturerGridView, equipment.InputsCollectionByFKEquip);
+			}
 		}
 
 		/// <summary>
@@ -420,7 +426,7 @@ namespace AldaVio
 							views[index].Columns.AddField(global::ResourceLookup.StringTable.GetString(51800)).VisibleIndex = 0;
 							views[index].Columns.AddField(global::ResourceLookup.StringTable.GetString(51812)).VisibleIndex = 1;
 							views[index].Columns.AddField(global::ResourceLookup.StringTable.GetString(51824)).VisibleIndex = 2;
-							views[index].Columns.AddField(global::ResourceLookup.StringTable.GetString(51836)).VisibleIndex = 2;
+							views[index].Columns.AddField(global::ResourceLookup.StringTable.GetString(51836)).VisibleIndex = 3;
 							views[index].ViewCaption = global::ResourceLookup.StringTable.GetString(51854);
 						}
 						else

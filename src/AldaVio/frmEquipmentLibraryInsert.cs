@@ -14,8 +14,8 @@ namespace AldaVio
 
         /// <summary>
         /// Adds five fixed templates to equipmentList on every call, so calling it twice duplicates
-        /// them. The fourth template sets its title through SetTitle instead of SetTargetName, so
-        /// its name is left unset.
+        /// them. The fourth template sets its title through SetTitle, the call that SetTargetName
+        /// makes, so its name is set like the others'.
         /// </summary>
         private void PopulateLibrary()
         {
@@ -204,9 +204,9 @@ namespace AldaVio
                 case CreationModes.MechanicalSideElevation:
                     break;
                 case CreationModes.MechanicalPlanView:
-                    // Here basicTab stays selected even though it is disabled just after, unlike
-                    // the front-elevation case.
-                    mainTabControl.SelectedTabPage = basicTab;
+                    // As in the front-elevation case, the preview tab is selected before basicTab
+                    // is disabled.
+                    mainTabControl.SelectedTabPage = previewTab;
                     basicTab.PageEnabled = false;
                     detailsTab.PageEnabled = false;
                     graphicsTab.PageEnabled = false;
