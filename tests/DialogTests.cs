@@ -137,6 +137,17 @@ namespace AldaVio.Tests
             return new KeyValuePair<string, Action<Form>>(caption, act);
         }
 
+        /// <summary>Renames a library table, so that saves to it fail as on a database error.</summary>
+        private static void RenameTable(Workspace ws, string from, string to)
+        {
+            using (VistaDB.Provider.VistaDBConnection conn = new VistaDB.Provider.VistaDBConnection(ws.GlobalEquipmentConnection.ConnectionString))
+            using (VistaDB.Provider.VistaDBCommand command = new VistaDB.Provider.VistaDBCommand("ALTER TABLE [" + from + "] RENAME TO [" + to + "]", conn))
+            {
+                conn.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
         [Fact]
         public void J8_WizardSavesTheNewEquipmentUnderItsManufacturer()
         {
@@ -519,6 +530,33 @@ namespace AldaVio.Tests
                 Assert.True(grid.Visible);
                 WithDialogs(() => grid.Close(), Step(grid.Text, f => Click(f, "No")));
                 Assert.False(grid.Visible);
+            }
+        }
+
+        [Fact]
+        public void J16_EditBaseWindowStaysOpenWhenSaveAtCloseFailsAndAsksAfterAllRowsAreDeleted()
+        {
+            using (Workspace ws = FreshWorkspace())
+            {
+                AddManufacturer(ws, "Acme");
+                frmManuGrid grid = new frmManuGrid(ws);
+                grid.Show();
+                GridView view = Field<GridView>(grid, "View");
+
+                // Yes at close with a save that fails keeps the window and its changes.
+                view.SetRowCellValue(0, "ManufacturerName", "Acme Pro");
+                RenameTable(ws, "Manufacturers", "ManufacturersAway");
+                WithDialogs(() => grid.Close(), Step(grid.Text, f => Click(f, "Yes")), Step("", f => Click(f, "OK")));
+                Assert.True(grid.Visible);
+                RenameTable(ws, "ManufacturersAway", "Manufacturers");
+
+                // With every row deleted the close still asks, and Yes saves the deletion.
+                view.FocusedRowHandle = 0;
+                view.DeleteSelectedRows();
+                Assert.Equal(0, view.RowCount);
+                WithDialogs(() => grid.Close(), Step(grid.Text, f => Click(f, "Yes")));
+                Assert.False(grid.Visible);
+                Assert.Empty(SavedManufacturerNames(ws));
             }
         }
 

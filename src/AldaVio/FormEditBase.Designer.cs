@@ -95,7 +95,7 @@ namespace AldaVio
                 return;
             }
 
-            if(this._collection.HasData == false)
+            if(this._collection.HasData == false && this._collection.IsDirty == false)
             {
                 return;
             }
@@ -114,6 +114,8 @@ namespace AldaVio
             {
                 case DialogResult.Yes:
                     Save();
+                    if (this._collection.IsDirty)
+                        CancelClose(e);
                     return;
 
                 case DialogResult.No:
