@@ -144,6 +144,7 @@ namespace AldaVio
                     // opens; the dialog takes it back when it closes without saving.
                     frm.Manufacturer = activeWorkspace.DataAccess.GlobalManufacturersCollection.AddNew();
                     frm.ShowDialog();
+                    frm.Dispose();
                     break;
             }
         

@@ -332,10 +332,10 @@ namespace AldaVio
             }
             catch (Exception ex)
             {
-                // On a save failure the error is shown and the wizard closes, and the library
-                // window is not refreshed.
+                // On a save failure the error is shown and the wizard stays open with its
+                // entries (the Finish click is cancelled); the library window is not refreshed.
                 XtraMessageBox.Show(this, ex.Message);
-                this.Close();
+                e.Cancel = true;
                 return;
             }
 
@@ -434,8 +434,12 @@ namespace AldaVio
             }
 
             // With no manufacturer chosen the uniqueness query cannot be built, so validation
-            // fails here without setting an error text on the name field.
-            if (manufacturerPopupEdit.EditValue == null) return false;
+            // fails here and the error is shown on the manufacturer field.
+            if (manufacturerPopupEdit.EditValue == null)
+            {
+                errorProvider.SetError(manufacturerPopupEdit, ResourceLookup.StringTable.GetString(141476), ErrorType.Critical);
+                return false;
+            }
 
             //Validate Name for uniqueness per manufacturer
             GlobalDataAccess.EquipmentQuery eqQuery = searchEquipments.Query;
