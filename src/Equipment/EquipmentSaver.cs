@@ -96,7 +96,7 @@ namespace AldaVio.Equipment_Library
                         }
                         // This check runs after the column copy, so a matching column is
                         // overwritten with the new equipment's GUID.
-                        if (es.Name == "UnderlyingEquipID ")
+                        if (es.Name == "UnderlyingEquipID")
                         {
                             newInput.SetColumn(es.PropertyName, m_new.EquipmentGUID);
                         }
@@ -162,6 +162,7 @@ namespace AldaVio.Equipment_Library
                 newMan = null;
             }
 
+            frm.Dispose();
            
         }
     }
