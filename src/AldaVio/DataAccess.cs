@@ -204,11 +204,12 @@ namespace AldaVio
 					string directory = Path.GetDirectoryName(scriptFile);
 					try
 					{
-						// A failed rename is ignored. The script then keeps its old name on disk.
+						// A failed rename is shown. The script then keeps its old name on disk.
 						File.Move(scriptFile, Path.Combine(directory, doneName));
 					}
-					catch(Exception)
+					catch(Exception ex)
 					{
+						XtraMessageBox.Show(ex.Message);
 					}
 				}
 			}
@@ -302,6 +303,11 @@ namespace AldaVio
 			{
 				XtraMessageBox.Show(sqlEx.Message);
 				success = false;
+			}
+			finally
+			{
+				sqlCommand.Dispose();
+				sc.Close();
 			}
 			return success;
 		}

@@ -259,6 +259,7 @@ namespace AldaVio
 				}
 				objOutput.Save();
 			}
+			objFrmIncomingSignalTypes.Dispose();
 		  }
 	}
 
