@@ -57,7 +57,7 @@ namespace AldaVio.Tests
         {
             vdLine wire = new vdLine(new gPoint(0, 0), new gPoint(1, 0));
             wire.XProperties.Add(Id(133790)).PropValue = "yes";
-            wire.XProperties.Add("CloseSet").PropValue = "yes";
+            wire.XProperties.Add("CloseSet").PropValue = "marker";
 
             Assert.Equal("YES", XDataFunctions.GetWCCloseSet(wire));
             ResourceLookup.StringTable.SetFlag(712, true);
