@@ -162,35 +162,17 @@ namespace AldaVio.Tests
             Assert.Equal("Switcher", insert.Attributes.FindTagName("WC_Equip").ValueString);
         }
 
-        [Fact]
-        public void MechanicalBoxPutsItsTwoPoleMarkersOnTheLeft()
+        [Theory]
+        [InlineData(179550, 0.375)]
+        [InlineData(179610, 18.625)]
+        public void MechanicalBoxAndCoilPutTheirTwoPoleMarkersOnTheirSide(int symbolNote, double markerX)
         {
             BlockJob job = new BlockJob(UniqueType(), UniqueType());
             job.Display.CreationMode = CreationModes.MechanicalFrontElevation;
             job.Display.MechanicalViewRule = MechanicalViewRules.CreateFromDimensions;
-            Symbol box = new Symbol();
-            box.SetNotes(ResourceLookup.StringTable.GetString(179550));
-            job.Display.SelectedSymbol = box;
-            job.Equipment.EquipmentHeight = 2;
-            job.Equipment.EquipmentWidth = 19;
-            job.Equipment.EquipmentDepth = 10;
-
-            vdInsert insert = job.Run();
-
-            List<vdInsert> markers = insert.Block.Entities.OfType<vdInsert>().ToList();
-            Assert.Equal(2, markers.Count);
-            Assert.All(markers, m => Assert.Equal(0.375, m.InsertionPoint.x));
-        }
-
-        [Fact]
-        public void MechanicalCoilPutsItsMarkersOnTheRight()
-        {
-            BlockJob job = new BlockJob(UniqueType(), UniqueType());
-            job.Display.CreationMode = CreationModes.MechanicalFrontElevation;
-            job.Display.MechanicalViewRule = MechanicalViewRules.CreateFromDimensions;
-            Symbol coil = new Symbol();
-            coil.SetNotes(ResourceLookup.StringTable.GetString(179610));
-            job.Display.SelectedSymbol = coil;
+            Symbol symbol = new Symbol();
+            symbol.SetNotes(ResourceLookup.StringTable.GetString(symbolNote));
+            job.Display.SelectedSymbol = symbol;
             job.Equipment.EquipmentHeight = 2;
             job.Equipment.EquipmentWidth = 19;
             job.Equipment.EquipmentDepth = 10;
@@ -198,7 +180,7 @@ namespace AldaVio.Tests
             List<vdInsert> markers = job.Run().Block.Entities.OfType<vdInsert>().ToList();
 
             Assert.Equal(2, markers.Count);
-            Assert.All(markers, m => Assert.Equal(18.625, m.InsertionPoint.x));
+            Assert.All(markers, m => Assert.Equal(markerX, m.InsertionPoint.x));
         }
 
         [Fact]
