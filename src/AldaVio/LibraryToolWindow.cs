@@ -23,8 +23,8 @@ namespace AldaVio
         private void LibraryToolWindow_Load(object sender, EventArgs e)
         {
             this.folderTree.Nodes.Clear();
-            AddFolder(this.folderTree.Nodes, activeWorkspace.GetItem());
-            AddFolder(this.folderTree.Nodes, activeWorkspace.GetHandle());
+            AddFolder(this.folderTree.Nodes, activeWorkspace.GetCommonBlocksFolder());
+            AddFolder(this.folderTree.Nodes, activeWorkspace.GetShapesFolder());
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace AldaVio
         /// <summary>
         /// The common blocks folder, ending with a path separator.
         /// </summary>
-        public string GetItem()
+        public string GetCommonBlocksFolder()
         {
             return Path.Combine(Paths.GetCommonAldaVioFolderPath(), SettingsUtilities.BlocksFolderName) + Path.DirectorySeparatorChar;
         }
@@ -50,7 +50,7 @@ namespace AldaVio
         /// <summary>
         /// The root folder of the shape files.
         /// </summary>
-        public string GetHandle()
+        public string GetShapesFolder()
         {
             return Path.Combine(Paths.GetCommonAldaVioFolderPath(), SettingsUtilities.ShapesFolderName);
         }

@@ -58,7 +58,7 @@ namespace AldaVio
 
         internal static object GetWorkspaceItem(object workspace)
         {
-            return ((Workspace)workspace).GetItem();
+            return ((Workspace)workspace).GetCommonBlocksFolder();
         }
 
         internal static AppModes GetAppMode(object workspace)
@@ -68,7 +68,7 @@ namespace AldaVio
 
         internal static object GetWorkspaceHandle(object workspace)
         {
-            return ((Workspace)workspace).GetHandle();
+            return ((Workspace)workspace).GetShapesFolder();
         }
 
         #endregion

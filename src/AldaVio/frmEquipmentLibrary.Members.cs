@@ -268,7 +268,7 @@ namespace AldaVio
 
         internal static object GetLibraryFolder(object workspace)
         {
-            return ((Workspace)workspace).GetItem();
+            return ((Workspace)workspace).GetCommonBlocksFolder();
         }
 
         internal static object GetDocumentFolder(object workspace)
