@@ -208,13 +208,13 @@ namespace AldaVio.Tests
             {
                 SaveFeedAddressThroughAppPage(ServeFeedOnce("99.0\nhttp://127.0.0.1/setup.exe\nNew symbols."));
                 Assert.True(form.CheckForUpdates(false));
-                form.ue();
+                form.ShowCheckResult();
                 Assert.True(Field<SimpleButton>(form, "btnDownload").Enabled);
                 Assert.Contains("New symbols.", Field<System.Windows.Forms.TextBox>(form, "txReleaseNotes").Text);
 
                 SaveFeedAddressThroughAppPage(ServeFeedOnce("1.0.0.0\n"));
                 Assert.False(form.CheckForUpdates(false));
-                form.ue();
+                form.ShowCheckResult();
                 Assert.False(Field<SimpleButton>(form, "btnDownload").Enabled);
             }
             finally

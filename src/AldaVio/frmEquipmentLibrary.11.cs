@@ -48,11 +48,11 @@ namespace AldaVio
             if (!lk(checkForUpdatesForm))
                 return;
             // Depending on this check, the form is either handled directly or given an
-            // UpdateCheckAction built from its ue member.
+            // UpdateCheckAction built from its ShowCheckResult member.
             if (!ll(checkForUpdatesForm))
                 ln(checkForUpdatesForm);
             else
-                lm(checkForUpdatesForm, new UpdateCheckAction(checkForUpdatesForm.ue));
+                lm(checkForUpdatesForm, new UpdateCheckAction(checkForUpdatesForm.ShowCheckResult));
         }
         #endregion
         private void OnTipItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

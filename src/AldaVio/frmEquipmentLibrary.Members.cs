@@ -330,7 +330,7 @@ namespace AldaVio
 
         private void ln(object form)
         {
-            ((SyroTia.frmCheckForUpdates)form).ue();
+            ((SyroTia.frmCheckForUpdates)form).ShowCheckResult();
         }
 
         /// <summary>True when the path names a file (its folder is then opened).</summary>

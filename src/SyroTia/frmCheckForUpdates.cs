@@ -1,7 +1,7 @@
 namespace AldaVio
 {
     /// <summary>
-    /// Shows the result of the last update check on the update window (frmCheckForUpdates.ue).
+    /// Shows the result of the last update check on the update window (frmCheckForUpdates.ShowCheckResult).
     /// </summary>
     public delegate void UpdateCheckAction();
 }
@@ -106,7 +106,7 @@ namespace SyroTia
         /// <summary>
         /// Shows the result of the last check on the window (UI thread).
         /// </summary>
-        public void ue()
+        public void ShowCheckResult()
         {
             this.lblCurrentVersion.Text = "Installed version: " + CurrentVersion;
             if (this.newestVersion == null)
@@ -137,7 +137,7 @@ namespace SyroTia
             this.Cursor = Cursors.WaitCursor;
             CheckForUpdates(true);
             this.Cursor = Cursors.Default;
-            ue();
+            ShowCheckResult();
         }
 
         private void btnDownload_Click(object sender, EventArgs e)
