@@ -22,11 +22,6 @@ namespace SyroTia
     /// </summary>
     public class ucDatabase : UserControl, ISettingsPage
     {
-        /// <summary>
-        /// Setting that chooses the server database ("True") or the embedded one.
-        /// </summary>
-        public const string UseServerDatabaseKey = "UseServerDatabase";
-
         #region Designer fields
 
         private IContainer components;
@@ -69,7 +64,7 @@ namespace SyroTia
 
         public void SaveSettings()
         {
-            SettingsUtilities.SetProjectSetting(SettingsPaths.Application, UseServerDatabaseKey, this.ckUseServer.Checked.ToString());
+            SettingsUtilities.SetProjectSetting(SettingsPaths.Application, Workspace.UseServerDatabaseKey, this.ckUseServer.Checked.ToString());
             SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(170112), this.txHost.Text);
             SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(170178), this.txUser.Text);
             SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(170230), this.txPassword.Text);
@@ -80,7 +75,7 @@ namespace SyroTia
         public void GetSettings()
         {
             bool value;
-            bool.TryParse(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, UseServerDatabaseKey, false.ToString()), out value);
+            bool.TryParse(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, Workspace.UseServerDatabaseKey, false.ToString()), out value);
             this.ckUseServer.Checked = value;
             this.txHost.Text = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(170112), ResourceLookup.StringTable.GetString(170156));
             this.txUser.Text = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(170178), string.Empty);
@@ -98,7 +93,7 @@ namespace SyroTia
         /// </summary>
         public void RestoreDefaults()
         {
-            SettingsUtilities.SetProjectSetting(SettingsPaths.Application, UseServerDatabaseKey, false.ToString());
+            SettingsUtilities.SetProjectSetting(SettingsPaths.Application, Workspace.UseServerDatabaseKey, false.ToString());
             SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(170112), ResourceLookup.StringTable.GetString(170156));
             SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(170178), string.Empty);
             SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(170230), string.Empty);
