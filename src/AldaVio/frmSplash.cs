@@ -113,9 +113,8 @@ namespace AldaVio
             get
             {
                 object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
-                bool hasCustomAttributes = customAttributes.Length != 0;
                 string copyright;
-                if (hasCustomAttributes)
+                if (customAttributes.Length != 0)
                 {
                     copyright = ((AssemblyCopyrightAttribute)customAttributes[0]).Copyright;
                 }

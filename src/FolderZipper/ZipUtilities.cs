@@ -211,7 +211,7 @@ namespace FolderZipper
 				{
 					if (zipInputStream != null)
 					{
-						((IDisposable)zipInputStream).Dispose();
+						zipInputStream.Dispose();
 					}
 				}
 				// Any failure jumps to the catch before this point, so the archive is deleted only
@@ -225,7 +225,7 @@ namespace FolderZipper
 			{
 				// Errors are shown to the user and not rethrown; callers cannot tell whether
 				// extraction succeeded.
-				XtraMessageBox.Show((IWin32Window)ws.MainForm, ex.Message, StubHelpers.Echo(ResourceLookup.StringTable.GetString(7772)));
+				XtraMessageBox.Show(ws.MainForm, ex.Message, StubHelpers.Echo(ResourceLookup.StringTable.GetString(7772)));
 			}
 		}
 

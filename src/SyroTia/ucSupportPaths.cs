@@ -50,19 +50,19 @@ namespace SyroTia
 
             // Each field is filled from the support path stored under the key that SaveSettings
             // writes for it.
-            sString = (String)Paths.GetSupportPath("PathGeneralPipe");
+            sString = Paths.GetSupportPath("PathGeneralPipe");
             pathPipeEdit.Text = sString;
             m_sNamedPath += sString;
 
-            sString = (String)Paths.GetSupportPath("PathGeneralDuct");
+            sString = Paths.GetSupportPath("PathGeneralDuct");
             pathDuctEdit.Text = sString;
             m_sNamedPath += sString;
 
-            sString = (String)Paths.GetSupportPath("PathGeneralWire");
+            sString = Paths.GetSupportPath("PathGeneralWire");
             pathGeneralWireEdit.Text = sString;
             m_sNamedPath += sString;
 
-            sString = (String)Paths.GetSupportPath("PathGeneralConductor");
+            sString = Paths.GetSupportPath("PathGeneralConductor");
             pathConductorEdit.Text = sString;
             m_sNamedPath += sString;
         } // end - GetSettings
