@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 namespace AldaVio
 {
     /// <summary>
@@ -21,37 +20,29 @@ namespace AldaVio
 
         public int Maximum
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get => maximumValue;
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set => maximumValue = value;
         }
 
         public int Value
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get => currentValue;
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set => currentValue = value;
         }
 
         public string message
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get => messageText;
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set => messageText = value;
         }
 
         /// <summary>
         /// Leaves Maximum and Value at zero and message null until set.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ProgressEventArgs()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ProgressEventArgs(int max, int val, string mess)
         {
             this.Maximum = max;

@@ -4,7 +4,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Collections;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using AldaVio;
 
@@ -19,7 +18,6 @@ namespace FolderZipper
 		/// </summary>
 		public static event ProgressHandler ZipProgressGross;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ZipFiles(string inputFolderPath, string outputPathAndFile, string password)
 		{
 			ArrayList arrayList = GenerateFileList(inputFolderPath);
@@ -82,7 +80,6 @@ namespace FolderZipper
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void ZipFile(string inputFileNameAndPath, string outputPathAndFile)
 		{
 			ZipOutputStream zipOutputStream = new ZipOutputStream(File.Create(outputPathAndFile));
@@ -115,7 +112,6 @@ namespace FolderZipper
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static ArrayList GenerateFileList(string directory)
 		{
 			ArrayList arrayList = new ArrayList();
@@ -143,7 +139,6 @@ namespace FolderZipper
 			return arrayList;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void UnZipFiles(string zipPathAndFile, string outputFolder, string password, bool deleteZipFile, Workspace ws)
 		{
 			byte[] array = null;
@@ -241,7 +236,6 @@ namespace FolderZipper
 			return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void FastUnzip(string ZipFile, string Target, string passWord)
 		{
 			FastZipEvents fastZipEvents = new FastZipEvents();
@@ -254,7 +248,6 @@ namespace FolderZipper
 			fastZip.ExtractZip(ZipFile, Target, FastZip.Overwrite.Prompt, new FastZip.ConfirmOverwriteDelegate(MyOverWriteDelegate), "", "", true);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void FastZipProgress(object sender, ICSharpCode.SharpZipLib.Core.ProgressEventArgs progressEventArgs)
 		{
 			if (ZipProgressGross == null)
@@ -265,7 +258,6 @@ namespace FolderZipper
 			ZipProgressGross(null, new ProgressEventArgs(100, Convert.ToInt32(progressEventArgs.PercentComplete), string.Format(StubHelpers.Echo(ResourceLookup.StringTable.GetString(7800)), progressEventArgs.Name)));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static bool MyOverWriteDelegate(string fileName)
 		{
 			// This flag is static, so once set it holds for every later extraction in the process.
