@@ -100,7 +100,7 @@ namespace AldaVio
 
         #endregion
 
-        #region Block export (.7)
+        #region Block export
 
         private object CPe(object path1, object path2)
         {
@@ -226,7 +226,7 @@ namespace AldaVio
 
         #endregion
 
-        #region Details and files (.9)
+        #region Details and files
 
         internal static void ResetGridView(DevExpress.XtraGrid.Views.Grid.GridView view)
         {
@@ -306,7 +306,7 @@ namespace AldaVio
 
         #endregion
 
-        #region Update alert and folders (.11)
+        #region Update alert and folders
 
         private object lj()
         {
