@@ -35,7 +35,7 @@ namespace AldaVio
                 return;
             // Builds the update pop-up and shows it; if the flag is false the method returns
             // before touching the alert control, so no pop-up appears.
-            AlertInfo info = new AlertInfo(ResourceLookup.StringTable.GetString(53136), (String)LookupString(ResourceLookup.StringTable.GetString(53190)), (System.Drawing.Image)lj());
+            AlertInfo info = new AlertInfo(ResourceLookup.StringTable.GetString(53136), (String)LookupString(ResourceLookup.StringTable.GetString(53190)), SyroTia.Properties.Resources.download_icon_64);
             alertControl.ShowToolTips = false;
             alertControl.FormLocation = AlertFormLocation.BottomRight;
             // The handler is added on every call, so each call that gets here adds another
@@ -43,16 +43,16 @@ namespace AldaVio
             alertControl.AlertClick += OnUpdateAlertClick;
             alertControl.LookAndFeel.ParentLookAndFeel = defaultLookAndFeel.LookAndFeel;
             alertControl.Show(this, info);
-            // The update form is only acted on after the pop-up has been shown, and only when this
-            // check on it passes.
-            if (!lk(checkForUpdatesForm))
+            // The update form is only acted on after the pop-up has been shown, and only when it
+            // is not disposed.
+            if (checkForUpdatesForm.IsDisposed)
                 return;
-            // Depending on this check, the form is either handled directly or given an
-            // UpdateCheckAction built from its ue member.
-            if (!ll(checkForUpdatesForm))
-                ln(checkForUpdatesForm);
+            // On the form's own thread its ue member runs directly; otherwise it is handed to
+            // Invoke as an UpdateCheckAction.
+            if (!checkForUpdatesForm.InvokeRequired)
+                checkForUpdatesForm.ue();
             else
-                lm(checkForUpdatesForm, new UpdateCheckAction(checkForUpdatesForm.ue));
+                checkForUpdatesForm.Invoke(new UpdateCheckAction(checkForUpdatesForm.ue));
         }
         #endregion
         private void OnTipItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -91,11 +91,11 @@ namespace AldaVio
             String target = null;
             // When the setting is absent, the default path is the product name under the user's
             // Personal folder.
-            helpFilePath = (String)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53262), System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), (String)GetProductName()));
-            if (!lo(helpFilePath))
+            helpFilePath = (String)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53262), System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Application.ProductName));
+            if (!File.Exists(helpFilePath))
                 target = helpFilePath;
             else
-                target = (String)lp(helpFilePath);
+                target = Path.GetDirectoryName(helpFilePath);
             // Hands the path to the shell, which opens it with whatever program is associated with
             // the file.
             System.Diagnostics.Process.Start(target);

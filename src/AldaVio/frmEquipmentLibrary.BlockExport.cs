@@ -4,6 +4,8 @@ namespace AldaVio
     using DevExpress.XtraVerticalGrid.Events;
     using System;
     using System.Drawing;
+    using System.Globalization;
+    using System.IO;
     using System.Windows.Forms;
     using VectorDraw.Geometry;
     using VectorDraw.Professional.vdObjects;
@@ -46,7 +48,7 @@ namespace AldaVio
             bool.TryParse(settingValue, out parsedValue);
             bool appendTimestamp = parsedValue;
 
-            string exportFolder = (string) GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42072), this.CPe(this.Cge(Environment.SpecialFolder.Personal), GetProductName()));
+            string exportFolder = (string) GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42072), Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Application.ProductName));
             string fileExtension = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42096), global::ResourceLookup.StringTable.GetString(42128));
 
             Equipment currentEquipment = (Equipment) GetCurrentItem(this.equipmentBindingSource2);
@@ -69,27 +71,27 @@ namespace AldaVio
             // existence check and the write target a real directory.
             if (useManufacturerFolder)
             {
-                if (!this.Cae(this.CPe(exportFolder, manufacturerName)))
+                if (!Directory.Exists(Path.Combine(exportFolder, manufacturerName)))
                 {
-                    this.C9e(this.CPe(exportFolder, manufacturerName));
+                    Directory.CreateDirectory(Path.Combine(exportFolder, manufacturerName));
                 }
-                exportFolder = (string) this.CPe(exportFolder, manufacturerName);
+                exportFolder = Path.Combine(exportFolder, manufacturerName);
             }
 
-            string filePath = (string) this.CPe(exportFolder, currentEquipment.EquipmentName);
+            string filePath = Path.Combine(exportFolder, currentEquipment.EquipmentName);
 
-            DateTime now = this.Cle();
+            DateTime now = DateTime.Now;
             string year = now.Year.ToString();
-            now = this.Cle();
-            string month = (string) this.Cke(now.Month.ToString(), 2, '0');
             now = DateTime.Now;
-            string day = (string) this.Cke(now.Day.ToString(), 2, '0');
+            string month = now.Month.ToString().PadLeft(2, '0');
             now = DateTime.Now;
-            string hour = (string) this.Cke(now.Hour.ToString(), 2, '0');
-            now = this.Cle();
-            string minute = (string) this.Cke(now.Minute.ToString(), 2, '0');
-            now = this.Cle();
-            string second = (string) this.Cke(now.Second.ToString(), 2, '0');
+            string day = now.Day.ToString().PadLeft(2, '0');
+            now = DateTime.Now;
+            string hour = now.Hour.ToString().PadLeft(2, '0');
+            now = DateTime.Now;
+            string minute = now.Minute.ToString().PadLeft(2, '0');
+            now = DateTime.Now;
+            string second = now.Second.ToString().PadLeft(2, '0');
 
             string[] timeParts = new string[6];
             timeParts[0] = year;
@@ -98,7 +100,7 @@ namespace AldaVio
             timeParts[3] = hour;
             timeParts[4] = minute;
             timeParts[5] = second;
-            string timeStamp = (string) this.Cre(timeParts);
+            string timeStamp = string.Concat(timeParts);
 
             if (appendTimestamp)
             {
@@ -106,7 +108,7 @@ namespace AldaVio
                 // between the equipment name and the extension.
                 filePath = string.Concat(filePath, global::ResourceLookup.StringTable.GetString(42326), timeStamp);
             }
-            filePath = (string) this.Cxe(filePath, fileExtension);
+            filePath = Path.ChangeExtension(filePath, fileExtension);
 
             // The handler must be attached before CmdWriteBlock so that a write failure can report
             // the document's own error text instead of the generic message.
@@ -122,22 +124,22 @@ namespace AldaVio
                 if (showSaveDialog)
                 {
                     SaveFileDialog saveDialog = new SaveFileDialog();
-                    this.Cte(saveDialog, this.Cge(Environment.SpecialFolder.Desktop));
-                    this.Cbe(saveDialog, true);
+                    saveDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                    saveDialog.AddExtension = true;
                     if (appendTimestamp)
                     {
-                        this.Cze(saveDialog, ConcatThree(currentEquipment.EquipmentName, global::ResourceLookup.StringTable.GetString(42332), this.CTe().ToString("yyyy-MM-dd")));
+                        saveDialog.FileName = string.Concat(currentEquipment.EquipmentName, global::ResourceLookup.StringTable.GetString(42332), DateTime.Now.ToString("yyyy-MM-dd"));
                     }
                     else
                     {
                         saveDialog.FileName = currentEquipment.EquipmentName;
                     }
-                    this.ka(saveDialog, global::ResourceLookup.StringTable.GetString(42338));
+                    saveDialog.Title = global::ResourceLookup.StringTable.GetString(42338);
                     saveDialog.RestoreDirectory = true;
-                    this.kb(saveDialog, false);
-                    this.kc(saveDialog, global::ResourceLookup.StringTable.GetString(42366));
-                    ((FileDialogCustomPlacesCollection) this.kd(saveDialog)).Add((string) this.CPe(this.Cge(Environment.SpecialFolder.Personal), GetProductName()));
-                    if (this.kf(saveDialog) == DialogResult.Cancel)
+                    saveDialog.OverwritePrompt = false;
+                    saveDialog.DefaultExt = global::ResourceLookup.StringTable.GetString(42366);
+                    saveDialog.CustomPlaces.Add(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Application.ProductName));
+                    if (saveDialog.ShowDialog(this) == DialogResult.Cancel)
                     {
                         saveDialog.Dispose();
                         this.drawingControl.ActiveDocument.GenericError -= new vdDocument.GenericErrorEventHandler(this.OnDocumentGenericError);
@@ -149,7 +151,7 @@ namespace AldaVio
                     saveDialog.Dispose();
                 }
 
-                if (!this.kg(filePath))
+                if (!File.Exists(filePath))
                 {
                     break;
                 }
@@ -158,13 +160,13 @@ namespace AldaVio
                 // with no prompt.
                 if (overwriteWithoutPrompt)
                 {
-                    this.kh(filePath);
+                    File.Delete(filePath);
                     break;
                 }
 
                 if (DialogResult.Yes == XtraMessageBox.Show(global::ResourceLookup.StringTable.GetString(42602), global::ResourceLookup.StringTable.GetString(42774), MessageBoxButtons.YesNo))
                 {
-                    this.kh(filePath);
+                    File.Delete(filePath);
                     break;
                 }
 
@@ -193,7 +195,7 @@ namespace AldaVio
 
         private void OnDocumentGenericError(object sender, string memberName, string errorMessage)
         {
-            this.lastErrorMessage = (string) this.ki(global::ResourceLookup.StringTable.GetString(42872), memberName, errorMessage);
+            this.lastErrorMessage = string.Format(global::ResourceLookup.StringTable.GetString(42872), memberName, errorMessage);
         }
 
         private void HandleFormClosing(object sender, FormClosingEventArgs e)
@@ -223,21 +225,21 @@ namespace AldaVio
             Rectangle colorBox = new Rectangle(e.Bounds.Left + 10, e.Bounds.Top + 3, e.Bounds.Height - 6, e.Bounds.Height - 6);
             vdColor color = new vdColor();
             color.Palette = new vdPalette();
-            // When the cell value fails the kj check, colour index 6 is painted instead of a value
+            // When the cell value is not a colour index, colour index 6 is painted instead of a value
             // derived from the text.
-            if (!this.kj(e.CellValue.ToString()))
+            if (!short.TryParse(e.CellValue.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out _))
             {
                 color.ColorIndex = (short) 6;
             }
             else
             {
-                color.ColorIndex = this.kk(e.CellValue.ToString());
+                color.ColorIndex = short.Parse(e.CellValue.ToString(), CultureInfo.InvariantCulture);
             }
 
             SolidBrush brush = new SolidBrush(color.SystemColor);
-            this.kl(e.Graphics, brush, colorBox);
+            e.Graphics.FillRectangle(brush, colorBox);
             brush.Dispose();
-            this.km(e.Graphics, e.Appearance.GetForePen(e.Cache), colorBox);
+            e.Graphics.DrawRectangle(e.Appearance.GetForePen(e.Cache), colorBox);
 
             // The text width is measured within the cell width minus the swatch and its margins
             // (box width + 17).
