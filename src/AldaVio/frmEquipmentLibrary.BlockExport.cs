@@ -51,7 +51,7 @@ namespace AldaVio
             string exportFolder = (string) GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42072), Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Application.ProductName));
             string fileExtension = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42096), global::ResourceLookup.StringTable.GetString(42128));
 
-            Equipment currentEquipment = (Equipment) GetCurrentItem(this.equipmentBindingSource2);
+            Equipment currentEquipment = (Equipment) this.equipmentBindingSource2.Current;
             if (currentEquipment == null)
             {
                 XtraMessageBox.Show(global::ResourceLookup.StringTable.GetString(42138));

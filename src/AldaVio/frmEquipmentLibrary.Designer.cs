@@ -33,7 +33,7 @@ namespace AldaVio
             if (e.PropertyName.ToLower() != ResourceLookup.StringTable.GetString(36752))
                 return;
 
-            switch (GetCreationMode(di))
+            switch (di.CreationMode)
             {
                 case CreationModes.FunctionalBlock:
                     creationModeGroup.SelectedIndex = 0;

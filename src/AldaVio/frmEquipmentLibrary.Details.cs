@@ -40,7 +40,7 @@ namespace AldaVio
 			// then attached again below.
 			this.inputsGrid.DataSource = null;
 			this.outputsGrid.DataSource = null;
-			equipment = GetCurrentItem(this.equipmentBindingSource2) as AldaVio.GlobalDataAccess.Equipment;
+			equipment = this.equipmentBindingSource2.Current as AldaVio.GlobalDataAccess.Equipment;
 			if (equipment == null)
 			{
 				return;
@@ -57,7 +57,7 @@ namespace AldaVio
 				displayInfo = new DisplayPropertyInfo(defaultParams);
 			}
 			this.propertyGrid.SelectedObject = displayInfo;
-			RefreshControl(this.propertyGrid);
+			this.propertyGrid.Refresh();
 			// Handlers are removed before they are added, so refreshing the same equipment again
 			// leaves exactly one subscription per collection and UpdateControlsEnabled does not
 			// fire several times for one change.
@@ -335,14 +335,14 @@ namespace AldaVio
 			// button copies outputs to inputs.
 			if (e.Button.Kind == ButtonPredefines.Right)
 			{
-				equipment = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource2);
+				equipment = (AldaVio.GlobalDataAccess.Equipment)equipmentBindingSource2.Current;
 				if (equipment != null)
 				{
 					this.CopyInputsToOutputs(this.equipmentGridView2, equipment.OutputsCollectionByFkEquipment);
 				}
 				return;
 			}
-			equipment = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource2);
+			equipment = (AldaVio.GlobalDataAccess.Equipment)equipmentBindingSource2.Current;
 			if (equipment != null)
 			{
 				this.CopyOutputsToInputs(this.manufacturerGridView, equipment.InputsCollectionByFKEquip);

@@ -61,11 +61,6 @@ namespace AldaVio
             return ((Workspace)workspace).GetItem();
         }
 
-        internal static AppModes GetAppMode(object workspace)
-        {
-            return ((Workspace)workspace).AppMode;
-        }
-
         internal static object GetWorkspaceHandle(object workspace)
         {
             return ((Workspace)workspace).GetHandle();
@@ -127,16 +122,6 @@ namespace AldaVio
         internal static void AddActivatedHandler(object form, object handler)
         {
             ((Form)form).Activated += (EventHandler)handler;
-        }
-
-        internal static void AddPropertyChangedHandler(object displayProperty, object handler)
-        {
-            ((DisplayPropertyInfo)displayProperty).PropertyChanged += (PropertyChangedEventHandler)handler;
-        }
-
-        internal static void AddCurrentItemChangedHandler(object bindingSource, object handler)
-        {
-            ((BindingSource)bindingSource).CurrentItemChanged += (EventHandler)handler;
         }
 
         #endregion
@@ -347,23 +332,9 @@ namespace AldaVio
             return ((Control)control).Focus();
         }
 
-        internal static void RefreshControl(object control)
-        {
-            ((Control)control).Refresh();
-        }
-
         internal static void ShowControl(object control)
         {
             ((Control)control).Show();
-        }
-
-        /// <summary>
-        /// ResumeLayout pairs with an earlier SuspendLayout. Extra calls have no effect beyond a
-        /// layout pass.
-        /// </summary>
-        internal static void ResumeControlLayout(object control)
-        {
-            ((Control)control).ResumeLayout();
         }
 
         /// <summary>
@@ -470,14 +441,6 @@ namespace AldaVio
             ((BindingSource)bindingSource).DataSource = dataSource;
         }
 
-        /// <summary>
-        /// Current is null when the list is empty.
-        /// </summary>
-        internal static object GetCurrentItem(object bindingSource)
-        {
-            return ((BindingSource)bindingSource).Current;
-        }
-
         internal static bool GetIsBusy(object worker)
         {
             return ((BackgroundWorker)worker).IsBusy;
@@ -552,16 +515,6 @@ namespace AldaVio
 
         #region "Display properties"
 
-        internal static void SetCreationMode(object displayProperty, CreationModes value)
-        {
-            ((DisplayPropertyInfo)displayProperty).CreationMode = value;
-        }
-
-        internal static CreationModes GetCreationMode(object displayProperty)
-        {
-            return ((DisplayPropertyInfo)displayProperty).CreationMode;
-        }
-
         internal static object GetBodyColor(object displayProperty)
         {
             return ((DisplayPropertyInfo)displayProperty).BodyColor;
@@ -575,75 +528,6 @@ namespace AldaVio
         internal static ShapeModes GetShapeMode(object displayProperty)
         {
             return ((DisplayPropertyInfo)displayProperty).ShapeMode;
-        }
-
-        internal static void SetStockShapeNumber(object displayProperty, int value)
-        {
-            ((DisplayPropertyInfo)displayProperty).StockShapeNumber = value;
-        }
-
-        internal static void SetBottomBulgeFactor(object displayProperty, double value)
-        {
-            ((DisplayPropertyInfo)displayProperty).BottomBulgeFactor = value;
-        }
-
-        internal static void SetLeftBulgeFactor(object displayProperty, double value)
-        {
-            ((DisplayPropertyInfo)displayProperty).LeftBulgeFactor = value;
-        }
-
-        internal static void SetTopBulgeFactor(object displayProperty, double value)
-        {
-            ((DisplayPropertyInfo)displayProperty).TopBulgeFactor = value;
-        }
-
-        internal static void SetRightBulgeFactor(object displayProperty, double value)
-        {
-            ((DisplayPropertyInfo)displayProperty).RightBulgeFactor = value;
-        }
-
-        internal static void SetTearBottomSide(object displayProperty, bool value)
-        {
-            ((DisplayPropertyInfo)displayProperty).TearBottom = value;
-        }
-
-        internal static void SetTearLeftSide(object displayProperty, bool value)
-        {
-            ((DisplayPropertyInfo)displayProperty).TearLeftSide = value;
-        }
-
-        internal static void SetTearRightSide(object displayProperty, bool value)
-        {
-            ((DisplayPropertyInfo)displayProperty).TearRightSide = value;
-        }
-
-        internal static void SetTearTopSide(object displayProperty, bool value)
-        {
-            ((DisplayPropertyInfo)displayProperty).TearTop = value;
-        }
-
-        internal static void SetVerticallyCenterPins(object displayProperty, bool value)
-        {
-            ((DisplayPropertyInfo)displayProperty).VerticallyCenterPins = value;
-        }
-
-        internal static void SetTextOutSide(object displayProperty, bool value)
-        {
-            ((DisplayPropertyInfo)displayProperty).TextOutSide = value;
-        }
-
-        internal static void SetMechanicalViewRule(object displayProperty, MechanicalViewRules value)
-        {
-            ((DisplayPropertyInfo)displayProperty).MechanicalViewRule = value;
-        }
-
-        /// <summary>
-        /// Pass true before a batch of the setters below and false afterwards, so the batch is
-        /// bracketed by one freeze and one release.
-        /// </summary>
-        internal static void FreezePropertyEvents(object displayProperty, bool freeze)
-        {
-            ((DisplayPropertyInfo)displayProperty).FreezePropertyChangedEvent(freeze);
         }
 
         #endregion
@@ -665,19 +549,9 @@ namespace AldaVio
             ((StockShapesInfo)shape).ShapeNumber = value;
         }
 
-        internal static int GetShapeNumber(object shape)
-        {
-            return ((StockShapesInfo)shape).ShapeNumber;
-        }
-
         internal static void SetForceCenter(object shape, bool value)
         {
             ((StockShapesInfo)shape).ForceCenter = value;
-        }
-
-        internal static bool GetForceCenter(object shape)
-        {
-            return ((StockShapesInfo)shape).ForceCenter;
         }
 
         internal static void SetTearBottom(object shape, bool value)
@@ -685,19 +559,9 @@ namespace AldaVio
             ((StockShapesInfo)shape).TearBottom = value;
         }
 
-        internal static bool GetTearBottom(object shape)
-        {
-            return ((StockShapesInfo)shape).TearBottom;
-        }
-
         internal static void SetTearLeft(object shape, bool value)
         {
             ((StockShapesInfo)shape).TearLeft = value;
-        }
-
-        internal static bool GetTearLeft(object shape)
-        {
-            return ((StockShapesInfo)shape).TearLeft;
         }
 
         internal static void SetTearRight(object shape, bool value)
@@ -705,19 +569,9 @@ namespace AldaVio
             ((StockShapesInfo)shape).TearRight = value;
         }
 
-        internal static bool GetTearRight(object shape)
-        {
-            return ((StockShapesInfo)shape).TearRight;
-        }
-
         internal static void SetTearTop(object shape, bool value)
         {
             ((StockShapesInfo)shape).TearTop = value;
-        }
-
-        internal static bool GetTearTop(object shape)
-        {
-            return ((StockShapesInfo)shape).TearTop;
         }
 
         internal static void SetBulgeRight(object shape, double value)
@@ -730,52 +584,9 @@ namespace AldaVio
             ((StockShapesInfo)shape).BulgeLeft = value;
         }
 
-        internal static double GetBulgeLeft(object shape)
-        {
-            return ((StockShapesInfo)shape).BulgeLeft;
-        }
-
-        internal static bool GetTextOutside(object shape)
-        {
-            return ((StockShapesInfo)shape).TextOutside;
-        }
-
         internal static void SetShapeFileImage(object shapeFile, object image)
         {
             ((ShapeFileInfo)shapeFile).ShapeImage = (Image)image;
-        }
-
-        #endregion
-
-        #region "Symbols"
-
-        /// <summary>
-        /// This sets the symbol's title.
-        /// </summary>
-        internal static void SetTargetName(object symbol, object value)
-        {
-            ((Symbol)symbol).SetTitle((string)value);
-        }
-
-        /// <summary>
-        /// This sets the symbol's category.
-        /// </summary>
-        internal static void SetTargetTitle(object symbol, object value)
-        {
-            ((Symbol)symbol).SetCategory((string)value);
-        }
-
-        /// <summary>
-        /// This sets the symbol's notes.
-        /// </summary>
-        internal static void SetTargetPath(object symbol, object value)
-        {
-            ((Symbol)symbol).SetNotes((string)value);
-        }
-
-        internal static void SetTargetBitmap(object symbol, object bitmap)
-        {
-            ((Symbol)symbol).SetThumbnail((Bitmap)bitmap);
         }
 
         #endregion
@@ -877,21 +688,6 @@ namespace AldaVio
         internal static object GetLibraryImage15()
         {
             return SyroTia.Properties.Resources.frmLib_3_il128x12815;
-        }
-
-        internal static object Get3dRackEnclosureImage()
-        {
-            return SyroTia.Properties.Resources._3dRack_Enclosure128;
-        }
-
-        internal static object Get3dRackTrayImage()
-        {
-            return SyroTia.Properties.Resources._3d_rackTray128;
-        }
-
-        internal static object Get3dHalfRightImage()
-        {
-            return SyroTia.Properties.Resources._3d_half_right128;
         }
 
         /// <summary>

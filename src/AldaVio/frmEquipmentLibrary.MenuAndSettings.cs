@@ -135,7 +135,7 @@ namespace AldaVio
 				return;
 			}
 
-			AldaVio.GlobalDataAccess.Equipment eqItemTmp = GetCurrentItem(equipmentBindingSource2) as AldaVio.GlobalDataAccess.Equipment;
+			AldaVio.GlobalDataAccess.Equipment eqItemTmp = equipmentBindingSource2.Current as AldaVio.GlobalDataAccess.Equipment;
 			// The save is skipped when there is no current equipment, or it has no name or no
 			// manufacturer.
 			if (eqItemTmp == null || eqItemTmp.EquipmentName == null || eqItemTmp.UpToManufacturersByFKManufacturer == null)
@@ -165,7 +165,7 @@ namespace AldaVio
 				return;
 			}
 
-			AldaVio.GlobalDataAccess.Equipment tmp = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource2);
+			AldaVio.GlobalDataAccess.Equipment tmp = (AldaVio.GlobalDataAccess.Equipment)equipmentBindingSource2.Current;
 			// The change is cancelled when there is no current equipment or it has no
 			// manufacturer.
 			if (tmp == null || tmp.UpToManufacturersByFKManufacturer == null)

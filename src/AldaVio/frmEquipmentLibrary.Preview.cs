@@ -58,7 +58,7 @@ namespace AldaVio
                 return null;
             }
 
-            _Equipment = GetCurrentItem(equipmentBindingSource2) as Equipment;
+            _Equipment = equipmentBindingSource2.Current as Equipment;
             if (_Equipment == null)
             {
                 return null;
@@ -176,7 +176,7 @@ namespace AldaVio
                 return null;
             }
 
-            Equipment _Equipment = GetCurrentItem(equipmentBindingSource2) as Equipment;
+            Equipment _Equipment = equipmentBindingSource2.Current as Equipment;
             if (_Equipment == null)
             {
                 return null;
@@ -280,7 +280,7 @@ namespace AldaVio
                 }
             }
 
-            RefreshControl(propertyGrid);
+            propertyGrid.Refresh();
             UpdateRowVisibility(GetShapeMode(_DisplayPropertyInfo));
         }
 

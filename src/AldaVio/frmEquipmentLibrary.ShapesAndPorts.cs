@@ -146,7 +146,7 @@ namespace AldaVio {
             // input row. The row-changed handler does the same with the output source.
             fi = (ShapeFileInfo)inputShapeSource.Current;//切换图元
             ApplyShapeProperty(prop, GetShapeProperty(fi));//显示图元的属性
-            RefreshControl(propertyGrid);
+            propertyGrid.Refresh();
 
             // The preview is rebuilt only when the select-all box is checked and the input grid is
             // not busy, so batch updates skip repeated redraws.
@@ -162,7 +162,7 @@ namespace AldaVio {
             prop = (DisplayPropertyInfo)propertyGrid.SelectedObject;
             fi = (ShapeFileInfo)outputShapeSource.Current;
             ApplyShapeProperty(prop, GetShapeProperty(fi));
-            RefreshControl(propertyGrid);
+            propertyGrid.Refresh();
 
             if (!isInputGridBusy && selectAllCheck.Checked)
                 UpdatePreview(drawingControl.ActiveDocument);

@@ -167,7 +167,7 @@ namespace AldaVio
 
                 selObj = new DisplayPropertyInfo(PresetModes.UserValues);
                 propertyGrid.SelectedObject = selObj;
-                AddPropertyChangedHandler(selObj, new PropertyChangedEventHandler(SyncCreationModeSelection));
+                selObj.PropertyChanged += new PropertyChangedEventHandler(SyncCreationModeSelection);
                 // The property grid's rows must already exist for these name lookups, so
                 // BindPropertyGrids and the SelectedObject assignment have to come first.
                 propertyGrid.Rows[ResourceLookup.StringTable.GetString(36306)].ChildRows[ResourceLookup.StringTable.GetString(36336)].Properties.RowEdit = locationsButtonEdit;
@@ -179,7 +179,7 @@ namespace AldaVio
 
             BindSignalAndConnectorLists();
             DoEvents();
-            AddCurrentItemChangedHandler(symbolBindingSource, new EventHandler(OnSelectedObjectChanged));
+            symbolBindingSource.CurrentItemChanged += new EventHandler(OnSelectedObjectChanged);
 
             if (editMode == EquipmentLibraryEditModes.Standard)
                 SetTimerEnabled(refreshTimer, true);
@@ -215,7 +215,7 @@ namespace AldaVio
                 selObj = (DisplayPropertyInfo)propertyGrid.SelectedObject;
                 if (selObj == null)
                     throw new NullReferenceException(ResourceLookup.StringTable.GetString(36558));
-                SetCreationMode(selObj, CreationModes.FunctionalBlock);
+                selObj.CreationMode = CreationModes.FunctionalBlock;
                 UpdatePreview(drawingControl.ActiveDocument);
             }
             else
@@ -225,7 +225,7 @@ namespace AldaVio
                 selObj = (DisplayPropertyInfo)propertyGrid.SelectedObject;
                 if (selObj == null)
                     throw new NullReferenceException(ResourceLookup.StringTable.GetString(36496));
-                SetCreationMode(selObj, CreationModes.FunctionalBlock);
+                selObj.CreationMode = CreationModes.FunctionalBlock;
             }
             DoEvents();
 
@@ -282,14 +282,14 @@ namespace AldaVio
                 return;
 
             selObj = (DisplayPropertyInfo)propertyGrid.SelectedObject;
-            symbol = GetCurrentItem(symbolBindingSource) as Symbol;
+            symbol = symbolBindingSource.Current as Symbol;
 
             if (symbol == null)
                 return;
 
             // Choosing a symbol forces the mechanical front elevation mode before the symbol is
             // assigned.
-            SetCreationMode(selObj, CreationModes.MechanicalFrontElevation);
+            selObj.CreationMode = CreationModes.MechanicalFrontElevation;
             selObj.SelectedSymbol = symbol;
 
             if (!isInputGridBusy)

@@ -14,49 +14,46 @@ namespace AldaVio
 
         /// <summary>
         /// Adds five fixed templates to equipmentList on every call, so calling it twice duplicates
-        /// them. The fourth template sets its title through SetTitle, the call that SetTargetName
-        /// makes, so its name is set like the others'.
+        /// them.
         /// </summary>
         private void PopulateLibrary()
         {
-            Symbol newline = null;
+            Symbol symbol = null;
 
-            newline = new Symbol();
-            SetTargetName(newline, ResourceLookup.StringTable.GetString(40928));
-            SetTargetTitle(newline, ResourceLookup.StringTable.GetString(40960));
-            // The first template sets its thumbnail directly and needs a Bitmap, so the image
-            // returned must be a Bitmap or the cast throws.
-            newline.SetThumbnail((Bitmap)Get3dRackEnclosureImage());
-            SetTargetPath(newline, ResourceLookup.StringTable.GetString(41002));
-            equipmentList.Add(newline);
+            symbol = new Symbol();
+            symbol.SetTitle(ResourceLookup.StringTable.GetString(40928));
+            symbol.SetCategory(ResourceLookup.StringTable.GetString(40960));
+            symbol.SetThumbnail(global::SyroTia.Properties.Resources._3dRack_Enclosure128);
+            symbol.SetNotes(ResourceLookup.StringTable.GetString(41002));
+            equipmentList.Add(symbol);
 
-            newline = new Symbol();
-            SetTargetName(newline, ResourceLookup.StringTable.GetString(41046));
-            SetTargetTitle(newline, ResourceLookup.StringTable.GetString(41068));
-            SetTargetBitmap(newline, Get3dRackTrayImage());
-            SetTargetPath(newline, ResourceLookup.StringTable.GetString(41100));
-            equipmentList.Add(newline);
+            symbol = new Symbol();
+            symbol.SetTitle(ResourceLookup.StringTable.GetString(41046));
+            symbol.SetCategory(ResourceLookup.StringTable.GetString(41068));
+            symbol.SetThumbnail(global::SyroTia.Properties.Resources._3d_rackTray128);
+            symbol.SetNotes(ResourceLookup.StringTable.GetString(41100));
+            equipmentList.Add(symbol);
 
-            newline = new Symbol();
-            SetTargetName(newline, ResourceLookup.StringTable.GetString(41134));
-            SetTargetTitle(newline, ResourceLookup.StringTable.GetString(41146));
-            SetTargetBitmap(newline, global::SyroTia.Properties.Resources._3d_cube128);
-            SetTargetPath(newline, ResourceLookup.StringTable.GetString(41228));
-            equipmentList.Add(newline);
+            symbol = new Symbol();
+            symbol.SetTitle(ResourceLookup.StringTable.GetString(41134));
+            symbol.SetCategory(ResourceLookup.StringTable.GetString(41146));
+            symbol.SetThumbnail(global::SyroTia.Properties.Resources._3d_cube128);
+            symbol.SetNotes(ResourceLookup.StringTable.GetString(41228));
+            equipmentList.Add(symbol);
 
-            newline = new Symbol();
-            newline.SetTitle(ResourceLookup.StringTable.GetString(41254));
-            SetTargetTitle(newline, ResourceLookup.StringTable.GetString(41286));
-            SetTargetBitmap(newline, global::SyroTia.Properties.Resources._35_half_left128);
-            SetTargetPath(newline, ResourceLookup.StringTable.GetString(41328));
-            equipmentList.Add(newline);
+            symbol = new Symbol();
+            symbol.SetTitle(ResourceLookup.StringTable.GetString(41254));
+            symbol.SetCategory(ResourceLookup.StringTable.GetString(41286));
+            symbol.SetThumbnail(global::SyroTia.Properties.Resources._35_half_left128);
+            symbol.SetNotes(ResourceLookup.StringTable.GetString(41328));
+            equipmentList.Add(symbol);
 
-            newline = new Symbol();
-            SetTargetName(newline, ResourceLookup.StringTable.GetString(41388));
-            SetTargetTitle(newline, ResourceLookup.StringTable.GetString(41422));
-            SetTargetBitmap(newline, Get3dHalfRightImage());
-            SetTargetPath(newline, ResourceLookup.StringTable.GetString(41464));
-            equipmentList.Add(newline);
+            symbol = new Symbol();
+            symbol.SetTitle(ResourceLookup.StringTable.GetString(41388));
+            symbol.SetCategory(ResourceLookup.StringTable.GetString(41422));
+            symbol.SetThumbnail(global::SyroTia.Properties.Resources._3d_half_right128);
+            symbol.SetNotes(ResourceLookup.StringTable.GetString(41464));
+            equipmentList.Add(symbol);
         }
 
         /// <summary>
@@ -67,21 +64,21 @@ namespace AldaVio
         private void ApplyDisplayProperties(object sender, EventArgs e)
         {
             DisplayPropertyInfo CurrentObject = (DisplayPropertyInfo)propertyGrid.SelectedObject;
-            StockShapesInfo stockShape = (StockShapesInfo)GetCurrentItem(shapesBindingSource);
+            StockShapesInfo stockShape = (StockShapesInfo)shapesBindingSource.Current;
 
-            SetStockShapeNumber(CurrentObject, GetShapeNumber(stockShape));
-            SetBottomBulgeFactor(CurrentObject, stockShape.BulgeBottom);
-            SetLeftBulgeFactor(CurrentObject, GetBulgeLeft(stockShape));
-            SetTopBulgeFactor(CurrentObject, stockShape.BulgeTop);
-            SetRightBulgeFactor(CurrentObject, stockShape.BulgeRight);
-            SetTearBottomSide(CurrentObject, GetTearBottom(stockShape));
-            SetTearLeftSide(CurrentObject, GetTearLeft(stockShape));
-            SetTearRightSide(CurrentObject, GetTearRight(stockShape));
-            SetTearTopSide(CurrentObject, GetTearTop(stockShape));
-            SetVerticallyCenterPins(CurrentObject, GetForceCenter(stockShape));
-            SetTextOutSide(CurrentObject, GetTextOutside(stockShape));
+            CurrentObject.StockShapeNumber = stockShape.ShapeNumber;
+            CurrentObject.BottomBulgeFactor = stockShape.BulgeBottom;
+            CurrentObject.LeftBulgeFactor = stockShape.BulgeLeft;
+            CurrentObject.TopBulgeFactor = stockShape.BulgeTop;
+            CurrentObject.RightBulgeFactor = stockShape.BulgeRight;
+            CurrentObject.TearBottom = stockShape.TearBottom;
+            CurrentObject.TearLeftSide = stockShape.TearLeft;
+            CurrentObject.TearRightSide = stockShape.TearRight;
+            CurrentObject.TearTop = stockShape.TearTop;
+            CurrentObject.VerticallyCenterPins = stockShape.ForceCenter;
+            CurrentObject.TextOutSide = stockShape.TextOutside;
 
-            RefreshControl(propertyGrid);
+            propertyGrid.Refresh();
 
             // While the input grid is busy the preview is not redrawn, so bulk edits do not redraw
             // once per change.
@@ -113,22 +110,22 @@ namespace AldaVio
             switch (creationModeGroup.SelectedIndex)
             {
                 case 0:
-                    SetCreationMode(CurrentObject, CreationModes.FunctionalBlock);
+                    CurrentObject.CreationMode = CreationModes.FunctionalBlock;
                     break;
                 case 1:
-                    SetCreationMode(CurrentObject, CreationModes.ConceptLowDetail);
+                    CurrentObject.CreationMode = CreationModes.ConceptLowDetail;
                     break;
                 case 2:
-                    SetCreationMode(CurrentObject, CreationModes.ConceptHighDetail);
+                    CurrentObject.CreationMode = CreationModes.ConceptHighDetail;
                     break;
                 case 3:
-                    SetCreationMode(CurrentObject, CreationModes.MechanicalFrontElevation);
+                    CurrentObject.CreationMode = CreationModes.MechanicalFrontElevation;
                     // Choices 3 and 4 share the front-elevation mode and differ only in the
                     // mechanical view rule, so that rule must be set in both branches.
-                    SetMechanicalViewRule(CurrentObject, MechanicalViewRules.ShowDwginPath);
+                    CurrentObject.MechanicalViewRule = MechanicalViewRules.ShowDwginPath;
                     break;
                 case 4:
-                    SetCreationMode(CurrentObject, CreationModes.MechanicalFrontElevation);
+                    CurrentObject.CreationMode = CreationModes.MechanicalFrontElevation;
                     CurrentObject.MechanicalViewRule = MechanicalViewRules.CreateFromDimensions;
                     break;
                 default:
@@ -137,10 +134,10 @@ namespace AldaVio
 
             // Property events are frozen while tabs switch so that changes to tab selection do not
             // feed back into the selected object; they are thawed before the grid refresh.
-            FreezePropertyEvents(CurrentObject, true);
-            UpdateTabAvailability(GetCreationMode(CurrentObject));
-            FreezePropertyEvents(CurrentObject, false);
-            RefreshControl(propertyGrid);
+            CurrentObject.FreezePropertyChangedEvent(true);
+            UpdateTabAvailability(CurrentObject.CreationMode);
+            CurrentObject.FreezePropertyChangedEvent(false);
+            propertyGrid.Refresh();
 
             if (!isInputGridBusy)
                 UpdatePreview(drawingControl.ActiveDocument);
@@ -156,7 +153,7 @@ namespace AldaVio
             switch (mode)
             {
                 case CreationModes.FunctionalBlock:
-                    if (GetAppMode(workspace) != AppModes.XL)
+                    if (workspace.AppMode != AppModes.XL)
                     {
                         mainTabControl.SelectedTabPage = basicTab;
                         basicTab.PageEnabled = true;
@@ -175,7 +172,7 @@ namespace AldaVio
                     break;
                 case CreationModes.ConceptHighDetail:
                 case CreationModes.ConceptLowDetail:
-                    if (GetAppMode(workspace) != AppModes.XL)
+                    if (workspace.AppMode != AppModes.XL)
                     {
                         mainTabControl.SelectedTabPage = basicTab;
                         basicTab.PageEnabled = true;
@@ -314,7 +311,7 @@ namespace AldaVio
             drawingControl2.ActiveDocument.CommandAction.Zoom(ResourceLookup.StringTable.GetString(41526), null, null);
             drawingControl2.ActiveDocument.Redraw(true);
 
-            ResumeControlLayout(editorPopup);
+            editorPopup.ResumeLayout();
         }
 
         #endregion
