@@ -61,7 +61,7 @@ namespace AldaVio
             // The manufacturer name is both a required field and, when useManufacturerFolder is
             // set, the name of the export subfolder.
             string manufacturerName = currentEquipment.UpToManufacturersByFKManufacturer.ManufacturerName;
-            if (IsNullOrEmptyText(manufacturerName))
+            if (string.IsNullOrEmpty(manufacturerName))
             {
                 XtraMessageBox.Show(global::ResourceLookup.StringTable.GetString(42244));
                 return;
@@ -179,7 +179,7 @@ namespace AldaVio
             {
                 this.ShowStatusMessage((string) ConcatTwo(global::ResourceLookup.StringTable.GetString(42828), filePath), 4000);
             }
-            else if (IsNullOrEmptyText(this.lastErrorMessage))
+            else if (string.IsNullOrEmpty(this.lastErrorMessage))
             {
                 XtraMessageBox.Show(global::ResourceLookup.StringTable.GetString(42800));
             }
@@ -215,7 +215,7 @@ namespace AldaVio
         {
             // Only the colour row is custom drawn. Every other row keeps the grid's default
             // painting.
-            if (TextNotEquals(e.Row.Name, global::ResourceLookup.StringTable.GetString(42904)))
+            if (e.Row.Name != global::ResourceLookup.StringTable.GetString(42904))
             {
                 return;
             }

@@ -89,7 +89,7 @@ namespace AldaVio
         {
             ucDescriptorLocations oChild = new ucDescriptorLocations();
             string strRepresentationGuid = propertyGrid.Rows[ResourceLookup.StringTable.GetString(36828)].ChildRows[ResourceLookup.StringTable.GetString(36858)].Grid.EditingValue.ToString();
-            InitDescriptorPositions2(oChild, strRepresentationGuid);
+            oChild.InitDescriptorPositions(strRepresentationGuid);
 
             if (oChild.ShowDialog() != DialogResult.Cancel)
             {
@@ -172,7 +172,7 @@ namespace AldaVio
         private void OnNewManufacturerClick(object sender, System.EventArgs e)
         {
             frmNewManufacturer oNewEq = new frmNewManufacturer(workspace);
-            oNewEq.Manufacturer = ((AldaVio.GlobalDataAccess.ManufacturersCollection)GetManufacturersCollection(GetDataAccess(workspace))).AddNew();
+            oNewEq.Manufacturer = workspace.DataAccess.GlobalManufacturersCollection.AddNew();
             oNewEq.ShowDialog();
             oNewEq.Dispose();
         }

@@ -47,7 +47,7 @@ namespace AldaVio
 			}
 			// Equipment without its own display parameters falls back to the application-wide
 			// default string, which may itself be empty.
-			if (!IsNullOrEmptyText(equipment.DisplayParams))
+			if (!string.IsNullOrEmpty(equipment.DisplayParams))
 			{
 				displayInfo = new DisplayPropertyInfo(equipment.DisplayParams);
 			}
@@ -154,7 +154,7 @@ namespace AldaVio
 			// The block file is applied only when the reference resolves to a non-empty path that
 			// exists on disk; otherwise the display settings stay as loaded.
 			string blockPath = this.libraryHelpers.FullPathFromSupportPath(equipment.BlockRef);
-			if (IsNullOrEmptyText(blockPath))
+			if (string.IsNullOrEmpty(blockPath))
 			{
 				return;
 			}
@@ -245,7 +245,7 @@ namespace AldaVio
 			}
 			// The name of the focused details row decides which folder the dialog opens in and how
 			// the chosen file is turned into a support path.
-			if (TextEquals(this.detailsGrid.FocusedRow.Name, global::ResourceLookup.StringTable.GetString(51248)))
+			if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51248))
 			{
 				dialog.InitialDirectory = (string)GetWorkspaceHandle(this.workspace);
 				// Cancelling returns before the editor is touched, so the existing value is kept.
@@ -272,7 +272,7 @@ namespace AldaVio
 				}
 				else
 				{
-					if (TextEquals(this.detailsGrid.FocusedRow.Name, global::ResourceLookup.StringTable.GetString(51342)))
+					if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51342))
 					{
 						SetInitialFolder(dialog, GetLibraryFolder(this.workspace));
 						if (ShowFileDialog(dialog) == System.Windows.Forms.DialogResult.Cancel)
@@ -286,7 +286,7 @@ namespace AldaVio
 					{
 						// For a row matching none of the names the dialog is never shown and the
 						// editor is only refreshed.
-						if (TextEquals(this.detailsGrid.FocusedRow.Name, global::ResourceLookup.StringTable.GetString(51402)))
+						if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51402))
 						{
 							SetInitialFolder(dialog, GetDocumentFolder(this.workspace));
 							if (ShowFileDialog(dialog) == System.Windows.Forms.DialogResult.Cancel)
@@ -374,7 +374,7 @@ namespace AldaVio
 			textEdit = (TextEdit)sender;
 			// The editor name is lowercased before comparing, so only the editor with the matching
 			// name activates the action button, regardless of case.
-			bool flag = !TextEquals(ToLowerText(textEdit.Name), global::ResourceLookup.StringTable.GetString(51452));
+			bool flag = textEdit.Name.ToLower() != global::ResourceLookup.StringTable.GetString(51452);
 			if (flag)
 			{
 				return;

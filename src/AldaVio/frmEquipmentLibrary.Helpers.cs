@@ -25,40 +25,9 @@ namespace AldaVio
     {
         #region "Workspace access"
 
-        /// <summary>
-        /// Every helper here takes loosely typed arguments and casts them to the concrete type at
-        /// the call. A wrong type throws InvalidCastException at that cast. A null passes the cast
-        /// and then fails on the member access with NullReferenceException. The workspace getters
-        /// below only read members and never cache them.
-        /// </summary>
-        internal static object GetProgramIcon(object workspace)
-        {
-            return ((Workspace)workspace).ProgramIcon;
-        }
-
-        internal static object GetDataAccess(object workspace)
-        {
-            return ((Workspace)workspace).DataAccess;
-        }
-
-        internal static object GetManufacturersCollection(object dataAccess)
-        {
-            return ((DataAccess)dataAccess).GlobalManufacturersCollection;
-        }
-
         internal static object GetEquipmentConnection(object workspace)
         {
             return ((Workspace)workspace).GlobalEquipmentConnection;
-        }
-
-        internal static object GetCommunityConnection(object workspace)
-        {
-            return ((Workspace)workspace).GlobalCommunityConnection;
-        }
-
-        internal static object GetWorkspaceItem(object workspace)
-        {
-            return ((Workspace)workspace).GetItem();
         }
 
         internal static object GetWorkspaceHandle(object workspace)
@@ -90,56 +59,11 @@ namespace AldaVio
 
         #endregion
 
-        #region "Event wiring"
-
-        /// <summary>
-        /// Each call adds the handler once more, so wiring the same handler twice makes it run
-        /// twice per event. Nothing here removes handlers.
-        /// </summary>
-        internal static void AddPositionChangedHandler(object bindingSource, object handler)
-        {
-            ((BindingSource)bindingSource).PositionChanged += (EventHandler)handler;
-        }
-
-        /// <summary>
-        /// RunWorkerCompleted is raised on the thread that started the worker when that thread has
-        /// a synchronization context, usually the UI thread. Its handler may touch controls.
-        /// </summary>
-        internal static void AddRunWorkerCompletedHandler(object worker, object handler)
-        {
-            ((BackgroundWorker)worker).RunWorkerCompleted += (RunWorkerCompletedEventHandler)handler;
-        }
-
-        /// <summary>
-        /// DoWork runs on a pool thread, so its handler must not touch controls except through
-        /// Control.Invoke.
-        /// </summary>
-        internal static void AddDoWorkHandler(object worker, object handler)
-        {
-            ((BackgroundWorker)worker).DoWork += (DoWorkEventHandler)handler;
-        }
-
-        internal static void AddActivatedHandler(object form, object handler)
-        {
-            ((Form)form).Activated += (EventHandler)handler;
-        }
-
-        #endregion
-
         #region "Parsing and text"
 
         internal static object GetProductName()
         {
             return Application.ProductName;
-        }
-
-        /// <summary>
-        /// bool.Parse ignores case and surrounding white space, so " True " and "false" both parse.
-        /// A null string throws ArgumentNullException, and any other text throws FormatException.
-        /// </summary>
-        internal static bool ParseBool(object text)
-        {
-            return bool.Parse((string)text);
         }
 
         /// <summary>
@@ -149,15 +73,6 @@ namespace AldaVio
         internal static short ParseShort(object text)
         {
             return short.Parse((string)text);
-        }
-
-        /// <summary>
-        /// Parsing uses the current culture. Values outside the Int32 range throw
-        /// OverflowException, and non-numeric text throws FormatException.
-        /// </summary>
-        internal static int ParseInt(object text)
-        {
-            return int.Parse((string)text);
         }
 
         /// <summary>
@@ -196,40 +111,6 @@ namespace AldaVio
             return StubHelpers.Echo((string)text);
         }
 
-        internal static object ToLowerText(object text)
-        {
-            // This follows the current culture, so results can differ between machines for some
-            // letters.
-            return ((string)text).ToLower();
-        }
-
-        internal static object SplitText(object text, object separators)
-        {
-            // A null or empty separator array splits on white space. Adjacent separators yield
-            // empty entries, so "a,,b" split on ',' gives three parts.
-            return ((string)text).Split((char[])separators);
-        }
-
-        /// <summary>
-        /// Strings are compared ordinally and case-sensitively. Two nulls compare equal, and null
-        /// never equals "".
-        /// </summary>
-        internal static bool TextEquals(object left, object right)
-        {
-            return (string)left == (string)right;
-        }
-
-        internal static bool TextNotEquals(object left, object right)
-        {
-            return (string)left != (string)right;
-        }
-
-        internal static bool IsNullOrEmptyText(object text)
-        {
-            // True for both null and "", so callers cannot tell the two apart through this check.
-            return string.IsNullOrEmpty((string)text);
-        }
-
         internal static object GetExceptionMessage(object exception)
         {
             return ((Exception)exception).Message;
@@ -239,59 +120,18 @@ namespace AldaVio
 
         #region "Enumeration and disposal"
 
-        /// <summary>
-        /// MoveNext throws InvalidOperationException if the underlying collection changed after the
-        /// enumerator was made.
-        /// </summary>
-        internal static bool MoveNextItem(object enumerator)
-        {
-            return ((IEnumerator)enumerator).MoveNext();
-        }
-
-        /// <summary>
-        /// Current is only meaningful after MoveNext has returned true.
-        /// </summary>
-        internal static object GetEnumeratorCurrent(object enumerator)
-        {
-            return ((IEnumerator)enumerator).Current;
-        }
-
         internal static void ClearCollection(object collection)
         {
             ((CollectionBase)collection).Clear();
-        }
-
-        /// <summary>
-        /// Dispose may be called more than once on types that follow the usual disposal pattern.
-        /// The object must not be used after this call.
-        /// </summary>
-        internal static void DisposeObject(object disposable)
-        {
-            ((IDisposable)disposable).Dispose();
         }
 
         #endregion
 
         #region "Controls and forms"
 
-        internal static void SetFormIcon(object form, object icon)
-        {
-            ((Form)form).Icon = (Icon)icon;
-        }
-
         internal static void SetControlText(object control, object text)
         {
             ((Control)control).Text = (string)text;
-        }
-
-        internal static object GetControlText(object control)
-        {
-            return ((Control)control).Text;
-        }
-
-        internal static object GetControlName(object control)
-        {
-            return ((Control)control).Name;
         }
 
         /// <summary>
@@ -356,14 +196,6 @@ namespace AldaVio
         }
 
         /// <summary>
-        /// Passing an explicit owner keeps the dialog above that window.
-        /// </summary>
-        internal static DialogResult ShowDialogOwned(object form, object owner)
-        {
-            return ((Form)form).ShowDialog((IWin32Window)owner);
-        }
-
-        /// <summary>
         /// The library form is handed to the button map itself, so the cast requires this exact
         /// form type.
         /// </summary>
@@ -375,21 +207,6 @@ namespace AldaVio
         internal static void DrawColumnHeader(object e)
         {
             GridPainting.DrawColumnHeader((ColumnHeaderCustomDrawEventArgs)e);
-        }
-
-        internal static void InitDescriptorPositions2(object descriptorLocations, object fileName)
-        {
-            ((ucDescriptorLocations)descriptorLocations).InitDescriptorPositions((string)fileName);
-        }
-
-        internal static int GetMouseX(object e)
-        {
-            return ((MouseEventArgs)e).X;
-        }
-
-        internal static int GetMouseY(object e)
-        {
-            return ((MouseEventArgs)e).Y;
         }
 
         /// <summary>
@@ -415,119 +232,12 @@ namespace AldaVio
         }
 
         /// <summary>
-        /// The interval is in milliseconds and must be at least 1. Zero or a negative value throws
-        /// ArgumentOutOfRangeException.
-        /// </summary>
-        internal static void SetTimerInterval(object timer, int interval)
-        {
-            ((Timer)timer).Interval = interval;
-        }
-
-        /// <summary>
-        /// Pass true when the item schema changed so bound controls rebuild their columns. Pass
-        /// false to refresh values only.
-        /// </summary>
-        internal static void ResetBindings2(object bindingSource, bool metadataChanged)
-        {
-            ((BindingSource)bindingSource).ResetBindings(metadataChanged);
-        }
-
-        /// <summary>
         /// Assigning a data source resets the position and raises the binding source's change
         /// events. Handlers wired above may fire during this call.
         /// </summary>
         internal static void SetDataSource(object bindingSource, object dataSource)
         {
             ((BindingSource)bindingSource).DataSource = dataSource;
-        }
-
-        internal static bool GetIsBusy(object worker)
-        {
-            return ((BackgroundWorker)worker).IsBusy;
-        }
-
-        /// <summary>
-        /// Calling this while the worker is still busy throws InvalidOperationException. GetIsBusy
-        /// should be checked first.
-        /// </summary>
-        internal static void RunWorkerAsync2(object worker)
-        {
-            ((BackgroundWorker)worker).RunWorkerAsync();
-        }
-
-        /// <summary>
-        /// PropertyName may be null or empty, which by convention means all properties changed.
-        /// </summary>
-        internal static object GetPropertyName(object e)
-        {
-            return ((PropertyChangedEventArgs)e).PropertyName;
-        }
-
-        #endregion
-
-        #region "Drawing and blocks"
-
-        internal static void EnsureDwgDefaults(object document, object name)
-        {
-            ValidateDwg.EnsureAldaVioDefaults((vdDocument)document, (string)name);
-        }
-
-        internal static void SetCreateBlockDocument(object createBlock, object document)
-        {
-            ((CreateBlock)createBlock).Document = (vdDocument)document;
-        }
-
-        internal static object GetCreateBlockDocument(object createBlock)
-        {
-            return ((CreateBlock)createBlock).Document;
-        }
-
-        internal static void SetLibEditMode(object createBlock, bool value)
-        {
-            ((CreateBlock)createBlock).LibEditMode = value;
-        }
-
-        /// <summary>
-        /// This returns whatever CreateBlockInDrawing produces, still typed as object. The system
-        /// and equipment arguments are cast to their concrete types before the call.
-        /// </summary>
-        internal static object CreateBlockInDrawing2(object createBlock, bool UseDefaultBlockNames, object insertionPoint, object blockName, bool Silent, object displayProperty, object system, object equipment)
-        {
-            return ((CreateBlock)createBlock).CreateBlockInDrawing(UseDefaultBlockNames, (gPoint)insertionPoint, (string)blockName, Silent, (DisplayPropertyInfo)displayProperty, (Systems)system, (AldaVio.GlobalDataAccess.Equipment)equipment);
-        }
-
-        internal static void SetSystemName(object system, object value)
-        {
-            ((Systems)system).Sysname = (string)value;
-        }
-
-        internal static void SetSystemAlias(object system, object value)
-        {
-            ((Systems)system).Alias = (string)value;
-        }
-
-        internal static void SetSystemLocation(object system, object value)
-        {
-            ((Systems)system).Location = (string)value;
-        }
-
-        #endregion
-
-        #region "Display properties"
-
-        internal static object GetBodyColor(object displayProperty)
-        {
-            return ((DisplayPropertyInfo)displayProperty).BodyColor;
-        }
-
-        internal static void SetShapeMode(object displayProperty, ShapeModes value)
-        {
-            ((DisplayPropertyInfo)displayProperty).ShapeMode = value;
-        }
-
-        internal static ShapeModes GetShapeMode(object displayProperty)
-        {
-            return ((DisplayPropertyInfo)displayProperty).ShapeMode;
         }
 
         #endregion
@@ -587,29 +297,6 @@ namespace AldaVio
         internal static void SetShapeFileImage(object shapeFile, object image)
         {
             ((ShapeFileInfo)shapeFile).ShapeImage = (Image)image;
-        }
-
-        #endregion
-
-        #region "File system"
-
-        /// <summary>
-        /// This lists only the immediate subdirectories. It throws DirectoryNotFoundException if
-        /// the directory no longer exists.
-        /// </summary>
-        internal static object GetDirectories2(object directory)
-        {
-            return ((DirectoryInfo)directory).GetDirectories();
-        }
-
-        internal static object GetFullName(object info)
-        {
-            return ((FileSystemInfo)info).FullName;
-        }
-
-        internal static object GetItemName(object info)
-        {
-            return ((FileSystemInfo)info).Name;
         }
 
         #endregion

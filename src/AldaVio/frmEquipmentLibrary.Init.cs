@@ -20,11 +20,11 @@ namespace AldaVio
 
             this.libraryHelpers = new EquipmentLibraryHelpers(workspace);
             this.checkForUpdatesForm = new SyroTia.frmCheckForUpdates(workspace);
-            this.manufacturersCollection = (ManufacturersCollection)GetManufacturersCollection(GetDataAccess(workspace));
+            this.manufacturersCollection = workspace.DataAccess.GlobalManufacturersCollection;
             this.equipmentCollection.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
             this.equipmentCollection2.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
             this.allEquipmentCollection.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
-            SetFormIcon(this, GetProgramIcon(workspace));
+            this.Icon = workspace.ProgramIcon;
 
             LoadStockShapes();
             PopulateLibrary();
@@ -840,7 +840,7 @@ namespace AldaVio
             // 
             // binding sources
             // 
-            AddPositionChangedHandler(this.equipmentBindingSource2, new System.EventHandler(this.UpdateStatusBarText));
+            this.equipmentBindingSource2.PositionChanged += new System.EventHandler(this.UpdateStatusBarText);
             // 
             // timers
             // 

@@ -69,8 +69,8 @@ namespace AldaVio
 		private void UpdateTipItemOnTabChange(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
 		{
 			// The tip button is enabled only on the two pages named by these strings.
-			if (!TextEquals(GetControlName(e.Page), ResourceLookup.StringTable.GetString(52128))
-				&& !TextEquals(GetControlName(e.Page), ResourceLookup.StringTable.GetString(52154)))
+			if (e.Page.Name != ResourceLookup.StringTable.GetString(52128)
+				&& e.Page.Name != ResourceLookup.StringTable.GetString(52154))
 			{
 				tipItem.Enabled = false;
 			}

@@ -93,7 +93,7 @@ namespace AldaVio
             }
 
             myBlockCreator = new CreateBlock(workspace);
-            SetCreateBlockDocument(myBlockCreator, doc);
+            myBlockCreator.Document = doc;
 
             // Without a selected display object there is nothing to draw; the block creator made
             // above is dropped.
@@ -106,9 +106,9 @@ namespace AldaVio
             // The preview uses a stand-alone system whose name, alias and location come from the
             // string table, not from a real project system.
             _SysInfo = new Systems();
-            SetSystemName(_SysInfo, ResourceLookup.StringTable.GetString(39658));
-            SetSystemAlias(_SysInfo, ResourceLookup.StringTable.GetString(39676));
-            SetSystemLocation(_SysInfo, ResourceLookup.StringTable.GetString(39690));
+            _SysInfo.Sysname = ResourceLookup.StringTable.GetString(39658);
+            _SysInfo.Alias = ResourceLookup.StringTable.GetString(39676);
+            _SysInfo.Location = ResourceLookup.StringTable.GetString(39690);
 
             // The preview drawing is emptied and its erase list cleared before the new block goes
             // in, so only one block is ever shown. DoEvents lets pending UI messages run before
@@ -121,7 +121,7 @@ namespace AldaVio
             // Settings are saved only when the block document's action control name differs from a
             // fixed resource string, so a preview drawn through that control never writes the
             // equipment's display parameters or the project setting.
-            if (TextNotEquals(ToLowerText(GetControlName(((vdDocument)GetCreateBlockDocument(myBlockCreator)).ActionControl)), ResourceLookup.StringTable.GetString(39710)))
+            if (myBlockCreator.Document.ActionControl.Name.ToLower() != ResourceLookup.StringTable.GetString(39710))
             {
                 // The equipment row stores the serialized display settings and is saved on every
                 // preview that passes the check above, so each refresh is a database write.
@@ -145,7 +145,7 @@ namespace AldaVio
                 {
                     // With no earlier value, the current settings become the baseline, so the
                     // first preview never writes the project setting.
-                    if (IsNullOrEmptyText(lastDisplayParams))
+                    if (string.IsNullOrEmpty(lastDisplayParams))
                     {
                         lastDisplayParams = _DisplayPropertyInfo.ToString();
                     }
@@ -153,7 +153,7 @@ namespace AldaVio
                     // The project setting is written only when the serialized settings differ from
                     // the cached value. The cache is not updated here, so every later preview that
                     // still differs writes again.
-                    if (TextNotEquals(lastDisplayParams, _DisplayPropertyInfo.ToString()))
+                    if (lastDisplayParams != _DisplayPropertyInfo.ToString())
                     {
                         SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(39860), _DisplayPropertyInfo.ToString());
                     }
@@ -212,12 +212,12 @@ namespace AldaVio
             }
 
             CreateBlock myBlockCreator = new CreateBlock(workspace);
-            SetCreateBlockDocument(myBlockCreator, doc);
+            myBlockCreator.Document = doc;
 
             // When editing a block in place, the block creator works in library edit mode.
             if (EditMode == EquipmentLibraryEditModes.EditBlockInPlace)
             {
-                SetLibEditMode(myBlockCreator, true);
+                myBlockCreator.LibEditMode = true;
             }
 
             drawingControl.ActiveDocument.ActiveLayOut.Entities.RemoveAll();
@@ -227,15 +227,13 @@ namespace AldaVio
 
             // This overload saves display parameters to the equipment under the same control-name
             // check, but never touches the project setting.
-            if (TextNotEquals(ToLowerText(GetControlName(((vdDocument)GetCreateBlockDocument(myBlockCreator)).ActionControl)), ResourceLookup.StringTable.GetString(40036)))
+            if (myBlockCreator.Document.ActionControl.Name.ToLower() != ResourceLookup.StringTable.GetString(40036))
             {
                 _Equipment.DisplayParams = _DisplayPropertyInfo.ToString();
                 _Equipment.Collection.Save();
             }
 
-            // This path returns whatever CreateBlockInDrawing2 yields, cast to vdInsert; a result
-            // of another type throws InvalidCastException.
-            return (vdInsert)CreateBlockInDrawing2(myBlockCreator, true, new gPoint(0, 0), "", false, _DisplayPropertyInfo, SysInfo, _Equipment);
+            return myBlockCreator.CreateBlockInDrawing(true, new gPoint(0, 0), "", false, _DisplayPropertyInfo, SysInfo, _Equipment);
         }
         #endregion
 
@@ -260,28 +258,28 @@ namespace AldaVio
             // NullReferenceException here. An unmatched name only fails at the visibility update
             // below.
             DisplayPropertyInfo _DisplayPropertyInfo = (DisplayPropertyInfo)propertyGrid.SelectedObject;
-            string _PageName = (string)GetControlName(e.Page);
+            string _PageName = e.Page.Name;
 
             // A page whose name matches none of the three keeps the current shape mode, but the
             // grid is still refreshed.
             if (_PageName != null)
             {
-                if (TextEquals(_PageName, ResourceLookup.StringTable.GetString(40052)))
+                if (_PageName == ResourceLookup.StringTable.GetString(40052))
                 {
-                    SetShapeMode(_DisplayPropertyInfo, ShapeModes.StockShape);
+                    _DisplayPropertyInfo.ShapeMode = ShapeModes.StockShape;
                 }
-                else if (TextEquals(_PageName, ResourceLookup.StringTable.GetString(40084)))
+                else if (_PageName == ResourceLookup.StringTable.GetString(40084))
                 {
                     _DisplayPropertyInfo.ShapeMode = ShapeModes.MappableTerminal;
                 }
-                else if (TextEquals(_PageName, ResourceLookup.StringTable.GetString(40130)))
+                else if (_PageName == ResourceLookup.StringTable.GetString(40130))
                 {
                     _DisplayPropertyInfo.ShapeMode = ShapeModes.CustomShape;
                 }
             }
 
             propertyGrid.Refresh();
-            UpdateRowVisibility(GetShapeMode(_DisplayPropertyInfo));
+            UpdateRowVisibility(_DisplayPropertyInfo.ShapeMode);
         }
 
         #endregion

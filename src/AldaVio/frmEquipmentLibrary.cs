@@ -159,7 +159,7 @@ namespace AldaVio
             // only the shared editors that follow.
             if (EditMode == EquipmentLibraryEditModes.Standard)
             {
-                ResetBindings2(equipmentBindingSource2, true);
+                equipmentBindingSource2.ResetBindings(true);
                 BindPropertyGrids();
                 DoEvents();
                 ConfigureEquipmentColumns();
@@ -185,13 +185,13 @@ namespace AldaVio
                 SetTimerEnabled(refreshTimer, true);
 
             drawingControl.EnsureDocument();
-            EnsureDwgDefaults(drawingControl.ActiveDocument, GetWorkspaceItem(workspace));
+            ValidateDwg.EnsureAldaVioDefaults(drawingControl.ActiveDocument, workspace.GetItem());
             // Turn off UCS axis and tooltips in both previews
             drawingControl.ActiveDocument.ShowUCSAxis = false;
             drawingControl.ActiveDocument.EnableToolTips = false;
 
             drawingControl2.EnsureDocument();
-            EnsureDwgDefaults(drawingControl2.ActiveDocument, GetWorkspaceItem(workspace));
+            ValidateDwg.EnsureAldaVioDefaults(drawingControl2.ActiveDocument, workspace.GetItem());
             drawingControl2.ActiveDocument.ShowUCSAxis = false;
             drawingControl2.ActiveDocument.EnableToolTips = false;
             DoEvents();
@@ -203,7 +203,7 @@ namespace AldaVio
             {
                 this.InitializeLibraryWork(null, null);
             }
-            else if (!GetIsBusy(libraryWorker))
+            else if (!libraryWorker.IsBusy)
             {
                 libraryWorker.RunWorkerAsync();
             }
@@ -241,7 +241,7 @@ namespace AldaVio
                 // opens.
                 try
                 {
-                    RunWorkerAsync2(previewWorker);
+                    previewWorker.RunWorkerAsync();
                 }
                 catch
                 {
@@ -255,7 +255,7 @@ namespace AldaVio
                 true.ToString()), out runSymbolWorker);
 
             if (runSymbolWorker)
-                RunWorkerAsync2(symbolWorker);
+                symbolWorker.RunWorkerAsync();
 
             DoEvents();
             ApplyPaletteSettings();
