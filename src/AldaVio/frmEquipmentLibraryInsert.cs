@@ -18,42 +18,42 @@ namespace AldaVio
         /// </summary>
         private void PopulateLibrary()
         {
-            Symbol symbol = null;
+            Symbol newline = null;
 
-            symbol = new Symbol();
-            symbol.SetTitle(ResourceLookup.StringTable.GetString(40928));
-            symbol.SetCategory(ResourceLookup.StringTable.GetString(40960));
-            symbol.SetThumbnail(global::SyroTia.Properties.Resources._3dRack_Enclosure128);
-            symbol.SetNotes(ResourceLookup.StringTable.GetString(41002));
-            equipmentList.Add(symbol);
+            newline = new Symbol();
+            newline.SetTitle(ResourceLookup.StringTable.GetString(40928));
+            newline.SetCategory(ResourceLookup.StringTable.GetString(40960));
+            newline.SetThumbnail(global::SyroTia.Properties.Resources._3dRack_Enclosure128);
+            newline.SetNotes(ResourceLookup.StringTable.GetString(41002));
+            equipmentList.Add(newline);
 
-            symbol = new Symbol();
-            symbol.SetTitle(ResourceLookup.StringTable.GetString(41046));
-            symbol.SetCategory(ResourceLookup.StringTable.GetString(41068));
-            symbol.SetThumbnail(global::SyroTia.Properties.Resources._3d_rackTray128);
-            symbol.SetNotes(ResourceLookup.StringTable.GetString(41100));
-            equipmentList.Add(symbol);
+            newline = new Symbol();
+            newline.SetTitle(ResourceLookup.StringTable.GetString(41046));
+            newline.SetCategory(ResourceLookup.StringTable.GetString(41068));
+            newline.SetThumbnail(global::SyroTia.Properties.Resources._3d_rackTray128);
+            newline.SetNotes(ResourceLookup.StringTable.GetString(41100));
+            equipmentList.Add(newline);
 
-            symbol = new Symbol();
-            symbol.SetTitle(ResourceLookup.StringTable.GetString(41134));
-            symbol.SetCategory(ResourceLookup.StringTable.GetString(41146));
-            symbol.SetThumbnail(global::SyroTia.Properties.Resources._3d_cube128);
-            symbol.SetNotes(ResourceLookup.StringTable.GetString(41228));
-            equipmentList.Add(symbol);
+            newline = new Symbol();
+            newline.SetTitle(ResourceLookup.StringTable.GetString(41134));
+            newline.SetCategory(ResourceLookup.StringTable.GetString(41146));
+            newline.SetThumbnail(global::SyroTia.Properties.Resources._3d_cube128);
+            newline.SetNotes(ResourceLookup.StringTable.GetString(41228));
+            equipmentList.Add(newline);
 
-            symbol = new Symbol();
-            symbol.SetTitle(ResourceLookup.StringTable.GetString(41254));
-            symbol.SetCategory(ResourceLookup.StringTable.GetString(41286));
-            symbol.SetThumbnail(global::SyroTia.Properties.Resources._35_half_left128);
-            symbol.SetNotes(ResourceLookup.StringTable.GetString(41328));
-            equipmentList.Add(symbol);
+            newline = new Symbol();
+            newline.SetTitle(ResourceLookup.StringTable.GetString(41254));
+            newline.SetCategory(ResourceLookup.StringTable.GetString(41286));
+            newline.SetThumbnail(global::SyroTia.Properties.Resources._35_half_left128);
+            newline.SetNotes(ResourceLookup.StringTable.GetString(41328));
+            equipmentList.Add(newline);
 
-            symbol = new Symbol();
-            symbol.SetTitle(ResourceLookup.StringTable.GetString(41388));
-            symbol.SetCategory(ResourceLookup.StringTable.GetString(41422));
-            symbol.SetThumbnail(global::SyroTia.Properties.Resources._3d_half_right128);
-            symbol.SetNotes(ResourceLookup.StringTable.GetString(41464));
-            equipmentList.Add(symbol);
+            newline = new Symbol();
+            newline.SetTitle(ResourceLookup.StringTable.GetString(41388));
+            newline.SetCategory(ResourceLookup.StringTable.GetString(41422));
+            newline.SetThumbnail(global::SyroTia.Properties.Resources._3d_half_right128);
+            newline.SetNotes(ResourceLookup.StringTable.GetString(41464));
+            equipmentList.Add(newline);
         }
 
         /// <summary>

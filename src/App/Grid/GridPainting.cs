@@ -71,48 +71,6 @@ namespace App.Grid
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object SaveGraphicsState(object e) => 
-            ((Graphics) e).Save();
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetTrimming(object e, StringTrimming A_1)
-        {
-            ((StringFormat) e).Trimming = A_1;
-        }
-
-        internal static bool AlwaysFalse() => 
-            false;
-
-        internal static bool AlwaysTrue() => 
-            true;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static StringFormatFlags GetFormatFlags(object e) => 
-            ((StringFormat) e).FormatFlags;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetFormatFlags(object e, StringFormatFlags A_1)
-        {
-            ((StringFormat) e).FormatFlags = A_1;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static RectangleF ToRectangleF(Rectangle e) => 
-            e;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void DrawCaptionText(object e, object A_1, object A_2, object A_3, RectangleF A_4, object A_5)
-        {
-            ((Graphics) e).DrawString((string) A_1, (Font) A_2, (Brush) A_3, A_4, (StringFormat) A_5);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RestoreGraphicsState(object e, object A_1)
-        {
-            ((Graphics) e).Restore((GraphicsState) A_1);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeLicense()
         {
             Licensing2.HostBootstrap.SLV0fFIsptsZtjvFft17();
