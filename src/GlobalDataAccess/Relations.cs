@@ -108,7 +108,7 @@ namespace AldaVio.GlobalDataAccess
 
     public partial class EquipmentCollection
     {
-        // frmEquipmentLibrary.Designer.cs ConfigureEquipmentColumns; 39604 is the community flag (.ImportAndStatus.cs:167).
+        // frmEquipmentLibrary.FormCode.cs ConfigureEquipmentColumns; 39604 is the community flag (.ImportAndStatus.cs:167).
         private static readonly int[] gridFieldIds =
         {
             37032, 37064, 37090, 37118, 37152, 37186, 37220, 37264, 37296, 37310, 37324, 37338, 37352, 37372, 37386,
@@ -125,7 +125,7 @@ namespace AldaVio.GlobalDataAccess
     public partial class InputsCollection
     {
         // The inputs grid (frmEquipmentLibrary.Details.cs:117-124, .Preview.cs:200, .ShapesAndPorts.cs:263-339,
-        // .MenuAndSettings.cs:116, Designer.cs:226); 38222 is the selected flag (Designer.cs:258).
+        // .MenuAndSettings.cs:116, .FormCode.cs:226); 38222 is the selected flag (.FormCode.cs:258).
         private static readonly int[] gridFieldIds =
         {
             51054, 51066, 51078, 51106, 51208, 38198, 39936, 52308, 41730, 41744, 41758, 41772, 41786, 41800, 41828
@@ -140,7 +140,7 @@ namespace AldaVio.GlobalDataAccess
     public partial class OutputsCollection
     {
         // The outputs grid (frmEquipmentLibrary.Details.cs:123-127, .Preview.cs:193, .ShapesAndPorts.cs:263-322,
-        // .MenuAndSettings.cs:127, Designer.cs:233); 38246 is the selected flag (Designer.cs:277).
+        // .MenuAndSettings.cs:127, .FormCode.cs:233); 38246 is the selected flag (.FormCode.cs:277).
         private static readonly int[] gridFieldIds =
         {
             51092, 51130, 51154, 51166, 51236, 38210, 39908, 52470, 41730, 41744, 41758, 41772, 41786, 41800, 41814
