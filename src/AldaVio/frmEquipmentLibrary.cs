@@ -159,7 +159,7 @@ namespace AldaVio
             // only the shared editors that follow.
             if (EditMode == EquipmentLibraryEditModes.Standard)
             {
-                ResetBindings2(equipmentBindingSource2, true);
+                equipmentBindingSource2.ResetBindings(true);
                 BindPropertyGrids();
                 DoEvents();
                 ConfigureEquipmentColumns();
@@ -167,7 +167,7 @@ namespace AldaVio
 
                 selObj = new DisplayPropertyInfo(PresetModes.UserValues);
                 propertyGrid.SelectedObject = selObj;
-                AddPropertyChangedHandler(selObj, new PropertyChangedEventHandler(SyncCreationModeSelection));
+                selObj.PropertyChanged += new PropertyChangedEventHandler(SyncCreationModeSelection);
                 // The property grid's rows must already exist for these name lookups, so
                 // BindPropertyGrids and the SelectedObject assignment have to come first.
                 propertyGrid.Rows[ResourceLookup.StringTable.GetString(36306)].ChildRows[ResourceLookup.StringTable.GetString(36336)].Properties.RowEdit = locationsButtonEdit;
@@ -179,19 +179,19 @@ namespace AldaVio
 
             BindSignalAndConnectorLists();
             DoEvents();
-            AddCurrentItemChangedHandler(symbolBindingSource, new EventHandler(OnSelectedObjectChanged));
+            symbolBindingSource.CurrentItemChanged += new EventHandler(OnSelectedObjectChanged);
 
             if (editMode == EquipmentLibraryEditModes.Standard)
                 SetTimerEnabled(refreshTimer, true);
 
             drawingControl.EnsureDocument();
-            EnsureDwgDefaults(drawingControl.ActiveDocument, GetWorkspaceItem(workspace));
+            ValidateDwg.EnsureAldaVioDefaults(drawingControl.ActiveDocument, workspace.GetCommonBlocksFolder());
             // Turn off UCS axis and tooltips in both previews
             drawingControl.ActiveDocument.ShowUCSAxis = false;
             drawingControl.ActiveDocument.EnableToolTips = false;
 
             drawingControl2.EnsureDocument();
-            EnsureDwgDefaults(drawingControl2.ActiveDocument, GetWorkspaceItem(workspace));
+            ValidateDwg.EnsureAldaVioDefaults(drawingControl2.ActiveDocument, workspace.GetCommonBlocksFolder());
             drawingControl2.ActiveDocument.ShowUCSAxis = false;
             drawingControl2.ActiveDocument.EnableToolTips = false;
             DoEvents();
@@ -203,7 +203,7 @@ namespace AldaVio
             {
                 this.InitializeLibraryWork(null, null);
             }
-            else if (!GetIsBusy(libraryWorker))
+            else if (!libraryWorker.IsBusy)
             {
                 libraryWorker.RunWorkerAsync();
             }
@@ -215,7 +215,7 @@ namespace AldaVio
                 selObj = (DisplayPropertyInfo)propertyGrid.SelectedObject;
                 if (selObj == null)
                     throw new NullReferenceException(ResourceLookup.StringTable.GetString(36558));
-                SetCreationMode(selObj, CreationModes.FunctionalBlock);
+                selObj.CreationMode = CreationModes.FunctionalBlock;
                 UpdatePreview(drawingControl.ActiveDocument);
             }
             else
@@ -225,7 +225,7 @@ namespace AldaVio
                 selObj = (DisplayPropertyInfo)propertyGrid.SelectedObject;
                 if (selObj == null)
                     throw new NullReferenceException(ResourceLookup.StringTable.GetString(36496));
-                SetCreationMode(selObj, CreationModes.FunctionalBlock);
+                selObj.CreationMode = CreationModes.FunctionalBlock;
             }
             DoEvents();
 
@@ -241,7 +241,7 @@ namespace AldaVio
                 // opens.
                 try
                 {
-                    RunWorkerAsync2(previewWorker);
+                    previewWorker.RunWorkerAsync();
                 }
                 catch
                 {
@@ -255,7 +255,7 @@ namespace AldaVio
                 true.ToString()), out runSymbolWorker);
 
             if (runSymbolWorker)
-                RunWorkerAsync2(symbolWorker);
+                symbolWorker.RunWorkerAsync();
 
             DoEvents();
             ApplyPaletteSettings();
@@ -282,14 +282,14 @@ namespace AldaVio
                 return;
 
             selObj = (DisplayPropertyInfo)propertyGrid.SelectedObject;
-            symbol = GetCurrentItem(symbolBindingSource) as Symbol;
+            symbol = symbolBindingSource.Current as Symbol;
 
             if (symbol == null)
                 return;
 
             // Choosing a symbol forces the mechanical front elevation mode before the symbol is
             // assigned.
-            SetCreationMode(selObj, CreationModes.MechanicalFrontElevation);
+            selObj.CreationMode = CreationModes.MechanicalFrontElevation;
             selObj.SelectedSymbol = symbol;
 
             if (!isInputGridBusy)

@@ -69,8 +69,8 @@ namespace AldaVio
 		private void UpdateTipItemOnTabChange(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
 		{
 			// The tip button is enabled only on the two pages named by these strings.
-			if (!TextEquals(GetControlName(e.Page), ResourceLookup.StringTable.GetString(52128))
-				&& !TextEquals(GetControlName(e.Page), ResourceLookup.StringTable.GetString(52154)))
+			if (e.Page.Name != ResourceLookup.StringTable.GetString(52128)
+				&& e.Page.Name != ResourceLookup.StringTable.GetString(52154))
 			{
 				tipItem.Enabled = false;
 			}
@@ -135,7 +135,7 @@ namespace AldaVio
 				return;
 			}
 
-			AldaVio.GlobalDataAccess.Equipment eqItemTmp = GetCurrentItem(equipmentBindingSource2) as AldaVio.GlobalDataAccess.Equipment;
+			AldaVio.GlobalDataAccess.Equipment eqItemTmp = equipmentBindingSource2.Current as AldaVio.GlobalDataAccess.Equipment;
 			// The save is skipped when there is no current equipment, or it has no name or no
 			// manufacturer.
 			if (eqItemTmp == null || eqItemTmp.EquipmentName == null || eqItemTmp.UpToManufacturersByFKManufacturer == null)
@@ -165,7 +165,7 @@ namespace AldaVio
 				return;
 			}
 
-			AldaVio.GlobalDataAccess.Equipment tmp = (AldaVio.GlobalDataAccess.Equipment)GetCurrentItem(equipmentBindingSource2);
+			AldaVio.GlobalDataAccess.Equipment tmp = (AldaVio.GlobalDataAccess.Equipment)equipmentBindingSource2.Current;
 			// The change is cancelled when there is no current equipment or it has no
 			// manufacturer.
 			if (tmp == null || tmp.UpToManufacturersByFKManufacturer == null)

@@ -1,0 +1,391 @@
+#region Using Directives
+
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using VectorDraw.Geometry;
+using VectorDraw.Professional.vdObjects;
+using Settings;
+using ShapeLibrary;
+using App.Grid;
+using App.Support;
+
+#endregion
+
+// ReSharper disable once CheckNamespace
+
+namespace AldaVio
+{
+    public partial class frmEquipmentLibrary : XtraForm
+    {
+        #region "Workspace access"
+
+        internal static object GetEquipmentConnection(object workspace)
+        {
+            return ((Workspace)workspace).GlobalEquipmentConnection;
+        }
+
+        internal static object GetWorkspaceHandle(object workspace)
+        {
+            return ((Workspace)workspace).GetShapesFolder();
+        }
+
+        #endregion
+
+        #region "Settings"
+
+        /// <summary>
+        /// Section and key must be strings or null. Any other type throws at the cast before the
+        /// settings store is reached.
+        /// </summary>
+        internal static object GetProjectSetting(SettingsPaths sp, object section, object key)
+        {
+            return SettingsUtilities.GetProjectSetting(sp, (string)section, (string)key);
+        }
+
+        /// <summary>
+        /// The second argument is passed to the store as its section and the third as the value.
+        /// Both must be strings or null.
+        /// </summary>
+        internal static void SetProjectSetting(SettingsPaths sp, object section, object value)
+        {
+            SettingsUtilities.SetProjectSetting(sp, (string)section, (string)value);
+        }
+
+        #endregion
+
+        #region "Parsing and text"
+
+        internal static object GetProductName()
+        {
+            return Application.ProductName;
+        }
+
+        /// <summary>
+        /// The accepted range is -32768 to 32767, so "40000" throws OverflowException. Parsing
+        /// follows the current culture, and a null string throws ArgumentNullException.
+        /// </summary>
+        internal static short ParseShort(object text)
+        {
+            return short.Parse((string)text);
+        }
+
+        /// <summary>
+        /// string.Concat treats a null part as empty, so ("a", null, "c") gives "ac".
+        /// </summary>
+        internal static object ConcatThree(object first, object second, object third)
+        {
+            return string.Concat((string)first, (string)second, (string)third);
+        }
+
+        internal static object ConcatTwo(object first, object second)
+        {
+            return string.Concat((string)first, (string)second);
+        }
+
+        /// <summary>
+        /// The argument binds to the single-object overload, so an object[] passed in counts as one
+        /// value and fills only {0}. A null format throws ArgumentNullException. An index above {0}
+        /// throws FormatException.
+        /// </summary>
+        internal static object FormatText(object format, object arg)
+        {
+            return string.Format((string)format, arg);
+        }
+
+        internal static void WriteLine(object text)
+        {
+            Console.WriteLine((string)text);
+        }
+
+        /// <summary>
+        /// Only the cast to string happens here; the result is whatever StubHelpers.Echo returns.
+        /// </summary>
+        internal static object LookupString(object text)
+        {
+            return StubHelpers.Echo((string)text);
+        }
+
+        internal static object GetExceptionMessage(object exception)
+        {
+            return ((Exception)exception).Message;
+        }
+
+        #endregion
+
+        #region "Enumeration and disposal"
+
+        internal static void ClearCollection(object collection)
+        {
+            ((CollectionBase)collection).Clear();
+        }
+
+        #endregion
+
+        #region "Controls and forms"
+
+        internal static void SetControlText(object control, object text)
+        {
+            ((Control)control).Text = (string)text;
+        }
+
+        /// <summary>
+        /// Invoke blocks the caller until the UI thread has run the delegate. Calling it from a
+        /// worker while the UI thread waits on that worker deadlocks both threads. It throws if the
+        /// control's handle has not been created.
+        /// </summary>
+        internal static object InvokeControl(object control, object method)
+        {
+            return ((Control)control).Invoke((Delegate)method);
+        }
+
+        /// <summary>
+        /// The array elements are matched to the delegate's parameters by position. A count or type
+        /// mismatch throws when the delegate runs.
+        /// </summary>
+        internal static object InvokeControlWithArgs(object control, object method, object args)
+        {
+            return ((Control)control).Invoke((Delegate)method, (object[])args);
+        }
+
+        internal static void SetControlEnabled(object control, bool enabled)
+        {
+            ((Control)control).Enabled = enabled;
+        }
+
+        internal static void SetControlVisible(object control, bool visible)
+        {
+            ((Control)control).Visible = visible;
+        }
+
+        /// <summary>
+        /// Focus returns false when the control cannot take focus, for example while hidden or
+        /// disabled. Callers should check the result rather than assume focus moved.
+        /// </summary>
+        internal static bool FocusControl(object control)
+        {
+            return ((Control)control).Focus();
+        }
+
+        internal static void ShowControl(object control)
+        {
+            ((Control)control).Show();
+        }
+
+        /// <summary>
+        /// Closing a form shown modally hides it but does not dispose it. Disposal is left to
+        /// whoever showed it.
+        /// </summary>
+        internal static void CloseForm(object form)
+        {
+            ((Form)form).Close();
+        }
+
+        /// <summary>
+        /// The form is not disposed when ShowDialog returns, so the caller owns its disposal. The
+        /// owner is the active window.
+        /// </summary>
+        internal static DialogResult ShowDialogForm(object form)
+        {
+            return ((Form)form).ShowDialog();
+        }
+
+        /// <summary>
+        /// The library form is handed to the button map itself, so the cast requires this exact
+        /// form type.
+        /// </summary>
+        internal static void ApplyButtonMap(object buttonMap, object library, object workspace)
+        {
+            ((ucButtonMap)buttonMap).Init((frmEquipmentLibrary)library, (Workspace)workspace);
+        }
+
+        internal static void DrawColumnHeader(object e)
+        {
+            GridPainting.DrawColumnHeader((ColumnHeaderCustomDrawEventArgs)e);
+        }
+
+        /// <summary>
+        /// DoEvents processes queued messages immediately. This can re-enter event handlers of this
+        /// form, including the one calling it, before this call returns.
+        /// </summary>
+        internal static void DoEvents()
+        {
+            Application.DoEvents();
+        }
+
+        #endregion
+
+        #region "Timers, binding and background work"
+
+        /// <summary>
+        /// This is a Windows Forms timer, so its Tick event runs on the UI thread. It only fires
+        /// while messages are being pumped.
+        /// </summary>
+        internal static void SetTimerEnabled(object timer, bool enabled)
+        {
+            ((Timer)timer).Enabled = enabled;
+        }
+
+        /// <summary>
+        /// Assigning a data source resets the position and raises the binding source's change
+        /// events. Handlers wired above may fire during this call.
+        /// </summary>
+        internal static void SetDataSource(object bindingSource, object dataSource)
+        {
+            ((BindingSource)bindingSource).DataSource = dataSource;
+        }
+
+        #endregion
+
+        #region "Stock shapes"
+
+        internal static void SetShapeImage(object shape, object image)
+        {
+            ((StockShapesInfo)shape).ShapeImage = (Image)image;
+        }
+
+        internal static void SetDescription(object shape, object value)
+        {
+            ((StockShapesInfo)shape).Description = (string)value;
+        }
+
+        internal static void SetShapeNumber(object shape, int value)
+        {
+            ((StockShapesInfo)shape).ShapeNumber = value;
+        }
+
+        internal static void SetForceCenter(object shape, bool value)
+        {
+            ((StockShapesInfo)shape).ForceCenter = value;
+        }
+
+        internal static void SetTearBottom(object shape, bool value)
+        {
+            ((StockShapesInfo)shape).TearBottom = value;
+        }
+
+        internal static void SetTearLeft(object shape, bool value)
+        {
+            ((StockShapesInfo)shape).TearLeft = value;
+        }
+
+        internal static void SetTearRight(object shape, bool value)
+        {
+            ((StockShapesInfo)shape).TearRight = value;
+        }
+
+        internal static void SetTearTop(object shape, bool value)
+        {
+            ((StockShapesInfo)shape).TearTop = value;
+        }
+
+        internal static void SetBulgeRight(object shape, double value)
+        {
+            ((StockShapesInfo)shape).BulgeRight = value;
+        }
+
+        internal static void SetBulgeLeft(object shape, double value)
+        {
+            ((StockShapesInfo)shape).BulgeLeft = value;
+        }
+
+        internal static void SetShapeFileImage(object shapeFile, object image)
+        {
+            ((ShapeFileInfo)shapeFile).ShapeImage = (Image)image;
+        }
+
+        #endregion
+
+        #region "Images"
+
+        /// <summary>
+        /// Generated resource properties return a new image on each access, so the caller owns the
+        /// returned instance and repeated calls do not share one.
+        /// </summary>
+        internal static object GetLibraryImage0()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1280;
+        }
+
+        internal static object GetLibraryImage2()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1282;
+        }
+
+        internal static object GetLibraryImage3()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1283;
+        }
+
+        internal static object GetLibraryImage4()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1284;
+        }
+
+        internal static object GetLibraryImage5()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1285;
+        }
+
+        internal static object GetLibraryImage7()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1287;
+        }
+
+        internal static object GetLibraryImage8()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1288;
+        }
+
+        internal static object GetLibraryImage9()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x1289;
+        }
+
+        internal static object GetLibraryImage10()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12810;
+        }
+
+        internal static object GetLibraryImage11()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12811;
+        }
+
+        internal static object GetLibraryImage12()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12812;
+        }
+
+        internal static object GetLibraryImage13()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12813;
+        }
+
+        internal static object GetLibraryImage14()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12814;
+        }
+
+        internal static object GetLibraryImage15()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_il128x12815;
+        }
+
+        /// <summary>
+        /// This image is returned when no preview is available, and like the others it is a fresh
+        /// instance on each call.
+        /// </summary>
+        internal static object GetNoPreviewImage()
+        {
+            return SyroTia.Properties.Resources.frmLib_3_ilNoPrev0;
+        }
+
+        #endregion
+    }
+}
