@@ -13,6 +13,7 @@ using DevExpress.XtraTreeList;
 using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors.Repository;
+using System.IO;
 
 
 namespace AldaVio
@@ -35,7 +36,7 @@ namespace AldaVio
             }
 
             //there is nothing to show
-            if ( GetImageDisplayMode( display ) == ImageDisplayModes.None )
+            if ( display.ImageDisplayMode == ImageDisplayModes.None )
             {
                 return false;
             }
@@ -47,13 +48,13 @@ namespace AldaVio
 
             if ( display.ImageDisplayMode == ImageDisplayModes.Image )
             {
-                if ( IsNullOrEmptyString( entity.ImagePath ) )
+                if ( string.IsNullOrEmpty(entity.ImagePath) )
                 {
                     return false;
                 }
 
-                String sFilename = ( string )ResolveFullSupportPath( helper, entity.ImagePath );
-                if ( !FileExists( sFilename ) )
+                String sFilename = helper.FullPathFromSupportPath(entity.ImagePath);
+                if ( !File.Exists(sFilename) )
                 {
                     return false;
                 }
@@ -69,9 +70,7 @@ namespace AldaVio
                 Box imageBox = oImage.BoundingBox;
 
                 Matrix m = new Matrix();
-                // The x factor comes through GetImageScaleFactor, but the y factor reads
-                // display.ImageScaleFactor directly.
-                m.ScaleMatrix( GetImageScaleFactor( display ), display.ImageScaleFactor, 1.0 );
+                m.ScaleMatrix( display.ImageScaleFactor, display.ImageScaleFactor, 1.0 );
                 oImage.Transformby( m );
                 // The bounds are read again after scaling, so placement uses the scaled size and
                 // not the size of the raw file.
@@ -92,11 +91,11 @@ namespace AldaVio
                 return retValue;
             }
 
-            if ( GetImageDisplayMode( display ) == ImageDisplayModes.DWGIcon )
+            if ( display.ImageDisplayMode == ImageDisplayModes.DWGIcon )
             {
                 //the symbol is available as a DWG in the Library
-                String sFilename = ( string )ResolveFullSupportPath( helper, entity.DWGIconPath );
-                if ( FileExists( sFilename ) )
+                String sFilename = helper.FullPathFromSupportPath(entity.DWGIconPath);
+                if ( File.Exists(sFilename) )
                 {
                     // The file is forced in as a block definition so that a vdInsert can point to
                     // it. A null result means nothing is added and the method returns false.
@@ -153,7 +152,7 @@ namespace AldaVio
             // 10 wide, MiddleCenter gives x = 15 for an image and x = 20 for an insert.
             parentIsBlock = !wantToCenterOnDANumber;
 
-            if (GetImagePosition(displayInfo) == ImagePositions.MiddleCenter)
+            if (displayInfo.ImagePosition == ImagePositions.MiddleCenter)
             {
                 if (parentIsBlock)
                 {
@@ -164,7 +163,7 @@ namespace AldaVio
                     startPoint = new gPoint(blockRect.Left + (width / 2.0), height / 2.0);
                 }
             }
-            else if (GetImagePosition(displayInfo) == ImagePositions.BottomCenter)
+            else if (displayInfo.ImagePosition == ImagePositions.BottomCenter)
             {
                 if (parentIsBlock)
                 {
@@ -175,7 +174,7 @@ namespace AldaVio
                     startPoint = new gPoint(blockRect.Left + (width / 2.0), shapeHeight / 2.0);
                 }
             }
-            else if (GetImagePosition(displayInfo) == ImagePositions.TopCenter)
+            else if (displayInfo.ImagePosition == ImagePositions.TopCenter)
             {
                 if (parentIsBlock)
                 {
@@ -186,7 +185,7 @@ namespace AldaVio
                     startPoint = new gPoint(blockRect.Left + (width / 2.0), height - (shapeHeight / 2.0));
                 }
             }
-            else if (GetImagePosition(displayInfo) == ImagePositions.BottomLeft)
+            else if (displayInfo.ImagePosition == ImagePositions.BottomLeft)
             {
                 if (parentIsBlock)
                 {
@@ -197,7 +196,7 @@ namespace AldaVio
                     startPoint = new gPoint(shapeWidth / 2.0, shapeHeight / 2.0);
                 }
             }
-            else if (GetImagePosition(displayInfo) == ImagePositions.MiddleLeft)
+            else if (displayInfo.ImagePosition == ImagePositions.MiddleLeft)
             {
                 if (parentIsBlock)
                 {
@@ -208,7 +207,7 @@ namespace AldaVio
                     startPoint = new gPoint(shapeWidth / 2.0, height / 2.0);
                 }
             }
-            else if (GetImagePosition(displayInfo) == ImagePositions.TopLeft)
+            else if (displayInfo.ImagePosition == ImagePositions.TopLeft)
             {
                 if (parentIsBlock)
                 {
@@ -225,35 +224,33 @@ namespace AldaVio
                 {
                     // Right-side positions keep the shape clear of the pin strip: block 40 wide at
                     // Left 0, pin width 4, shape 10 wide gives x = 40 - 4 - 10 = 26.
-                    startPoint = new gPoint(blockRect.Left + width - GetPinWidth(displayInfo) - shapeWidth, 0.0);
+                    startPoint = new gPoint(blockRect.Left + width - displayInfo.PinWidth - shapeWidth, 0.0);
                 }
                 else
                 {
-                    startPoint = new gPoint(blockRect.Left + width - GetPinWidth(displayInfo) - (shapeWidth / 2.0), shapeHeight / 2.0);
+                    startPoint = new gPoint(blockRect.Left + width - displayInfo.PinWidth - (shapeWidth / 2.0), shapeHeight / 2.0);
                 }
             }
-            else if (GetImagePosition(displayInfo) == ImagePositions.MiddleRight)
+            else if (displayInfo.ImagePosition == ImagePositions.MiddleRight)
             {
                 if (parentIsBlock)
                 {
-                    startPoint = new gPoint(blockRect.Left + width - GetPinWidth(displayInfo) - shapeWidth, (height / 2.0) - (shapeHeight / 2.0));
+                    startPoint = new gPoint(blockRect.Left + width - displayInfo.PinWidth - shapeWidth, (height / 2.0) - (shapeHeight / 2.0));
                 }
                 else
                 {
-                    // This branch reads displayInfo.PinWidth directly, while the other right-side
-                    // branches go through GetPinWidth.
                     startPoint = new gPoint(blockRect.Left + width - displayInfo.PinWidth - (shapeWidth / 2.0), height / 2.0);
                 }
             }
-            else if (GetImagePosition(displayInfo) == ImagePositions.TopRight)
+            else if (displayInfo.ImagePosition == ImagePositions.TopRight)
             {
                 if (parentIsBlock)
                 {
-                    startPoint = new gPoint(blockRect.Left + width - GetPinWidth(displayInfo) - shapeWidth, height - shapeHeight);
+                    startPoint = new gPoint(blockRect.Left + width - displayInfo.PinWidth - shapeWidth, height - shapeHeight);
                 }
                 else
                 {
-                    startPoint = new gPoint(blockRect.Left + width - GetPinWidth(displayInfo) - (shapeWidth / 2.0), height - (shapeHeight / 2.0));
+                    startPoint = new gPoint(blockRect.Left + width - displayInfo.PinWidth - (shapeWidth / 2.0), height - (shapeHeight / 2.0));
                 }
             }
 
@@ -273,7 +270,7 @@ namespace AldaVio
             gPoint retValue = null;
             // The centre and right columns are measured against the body width, not blockRect, so
             // width / 2.0 is the centre of the body.
-            double width = GetBodyWidth( displayInfo );
+            double width = displayInfo.BodyWidth;
 
             vdConstHorJus = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorLeft;
             doit = false;
@@ -359,7 +356,7 @@ namespace AldaVio
                     vdConstHorJus = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorCenter;
                     break;
                 case 18:
-                    retValue = new gPoint( GetBodyWidth( displayInfo ) / 2.0, -( 2.0 * DescriptorVSpacing ) );
+                    retValue = new gPoint( displayInfo.BodyWidth / 2.0, -( 2.0 * DescriptorVSpacing ) );
                     vdConstHorJus = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorCenter;
                     break;
                 case 19:

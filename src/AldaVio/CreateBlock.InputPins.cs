@@ -10,6 +10,7 @@ using VectorDraw.Geometry;
 using VectorDraw.Professional.Constants;
 
 using EntitySpaces.Interfaces;
+using App.Support;
 
 namespace AldaVio
 {
@@ -53,31 +54,31 @@ namespace AldaVio
             BlockConnectorArc = new vdArc();
 
             // Justify Block and Text to PIN
-            if (!GetVerticallyCenterPins(DisplayPropertiesInfo))
+            if (!DisplayPropertiesInfo.VerticallyCenterPins)
             {
                 // Pins run downward from the top. For example, with CurrentDisplayModus 0,
                 // numDevicesInConn 4, padding 0.5, spacing 1 and PinCounter 2, YPos is 0 + 4 - 1 -
                 // 0.5 - 2 = 0.5.
-                YPos = CurrentDisplayModus + numDevicesInConn - 1f - GetVerticalPadding(DisplayPropertiesInfo) - PinCounter * GetPinSpacing(DisplayPropertiesInfo);
+                YPos = CurrentDisplayModus + numDevicesInConn - 1f - DisplayPropertiesInfo.VerticalPadding - PinCounter * DisplayPropertiesInfo.PinSpacing;
             }
             else
             {
                 // Centres the pins around half the height. For example, with CurrentDisplayModus
                 // 0, numDevicesInConn 4, nISO 3, spacing 1 and PinCounter 0, YPos is 2 + 1 - 0 =
                 // 3.
-                YPos = (CurrentDisplayModus + numDevicesInConn) / 2f + (nISO - 1) * GetPinSpacing(DisplayPropertiesInfo) / 2d - PinCounter * DisplayPropertiesInfo.PinSpacing;
+                YPos = (CurrentDisplayModus + numDevicesInConn) / 2f + (nISO - 1) * DisplayPropertiesInfo.PinSpacing / 2d - PinCounter * DisplayPropertiesInfo.PinSpacing;
             }
 
             // Create a temporary line at the side of block
             PinLine = new vdLine();
             PinLine.SetUnRegisterDocument(Document);
-            PinLine.StartPoint = new gPoint(CorrectXPos - GetPinWidth(DisplayPropertiesInfo), YPos);
+            PinLine.StartPoint = new gPoint(CorrectXPos - DisplayPropertiesInfo.PinWidth, YPos);
             PinLine.EndPoint = new gPoint(CorrectXPos, YPos);
 
             // Find Border Connecttion Points
             if (PinLine.IntersectWith(ConnectionBorderLine, VdConstInters.VdIntExtendThis, IntersectionPoints))
             {
-                if (GetCreationMode(DisplayPropertiesInfo) == CreationModes.ConceptLowDetail || GetCreationMode(DisplayPropertiesInfo) == CreationModes.ConceptHighDetail)
+                if (DisplayPropertiesInfo.CreationMode == CreationModes.ConceptLowDetail || DisplayPropertiesInfo.CreationMode == CreationModes.ConceptHighDetail)
                 {
                     // Origin is set only in the two concept modes. It later becomes the insertion
                     // point of the non-functional connector attribute.
@@ -95,13 +96,13 @@ namespace AldaVio
             PinLine.setDocumentDefaults();
 
             PinName = Devices.Name;
-            if (GetCreationMode(DisplayPropertiesInfo) == CreationModes.FunctionalBlock)
+            if (DisplayPropertiesInfo.CreationMode == CreationModes.FunctionalBlock)
             {
-                PinLine.StartPoint = new gPoint(CorrectXPos - GetPinWidth(DisplayPropertiesInfo), YPos);
+                PinLine.StartPoint = new gPoint(CorrectXPos - DisplayPropertiesInfo.PinWidth, YPos);
                 PinLine.EndPoint = new gPoint(CorrectXPos, YPos);
                 NewBlock.Entities.AddItem(PinLine);
             }
-            else if (GetCreationMode(DisplayPropertiesInfo) == CreationModes.ConceptLowDetail)
+            else if (DisplayPropertiesInfo.CreationMode == CreationModes.ConceptLowDetail)
             {
                 PinName = Devices.TagString;
             }
@@ -112,11 +113,11 @@ namespace AldaVio
             PinNameAttrib.setDocumentDefaults();
             // Appending CompCounter keeps the tags of different components in one block from
             // clashing.
-            PinNameAttrib.TagString = (string)JoinStrings(ResourceLookup.StringTable.GetString(180572), CompCounter.ToString());
+            PinNameAttrib.TagString = string.Concat(ResourceLookup.StringTable.GetString(180572), CompCounter.ToString());
             PinNameAttrib.ValueString = PinName;
-            PinNameAttrib.InsertionPoint = new gPoint(CorrectXPos + 0.5, YPos + GetNudgeVerticalPinTextPosition(DisplayPropertiesInfo));
+            PinNameAttrib.InsertionPoint = new gPoint(CorrectXPos + 0.5, YPos + DisplayPropertiesInfo.NudgeVerticalPinTextPosition);
             PinNameAttrib.InVisibleMode = false;
-            PinNameAttrib.Height = GetTextHeight(DisplayPropertiesInfo);
+            PinNameAttrib.Height = DisplayPropertiesInfo.TextHeight;
 
             BlockLayer = Document.Layers.FindName(ResourceLookup.StringTable.GetString(180588));
             if (BlockLayer == null)
@@ -132,7 +133,7 @@ namespace AldaVio
             if (BlockTextStyle == null)
             {
                 BlockTextStyle = Document.TextStyles.Add(ResourceLookup.StringTable.GetString(180658));
-                BlockTextStyle.Height = GetTextHeight(DisplayPropertiesInfo);
+                BlockTextStyle.Height = DisplayPropertiesInfo.TextHeight;
             }
 
             PinNameAttrib.Style = BlockTextStyle;
@@ -147,45 +148,45 @@ namespace AldaVio
             BlockNameArray[2] = Devices.Conn;
             BlockNameArray[3] = ResourceLookup.StringTable.GetString(180680);
             BlockNameArray[4] = Devices.Type;
-            BlockName = (string)JoinStringArray(BlockNameArray);
+            BlockName = string.Concat(BlockNameArray);
 
-            if (GetCreationMode(DisplayPropertiesInfo) == CreationModes.FunctionalBlock)
+            if (DisplayPropertiesInfo.CreationMode == CreationModes.FunctionalBlock)
             {
                 // Hidden link attributes are added only when isDeferred is set. In FunctionalBlock
                 // mode they sit at the pin line's outer start point.
                 if (isDeferred)
                 {
-                    BlockConnector = CreateAttribute(true, (string)JoinStrings(ResourceLookup.StringTable.GetString(180686), CompCounter.ToString()), BlockName, PinLine.StartPoint, GetTextHeight(DisplayPropertiesInfo), ResourceLookup.StringTable.GetString(180702));
+                    BlockConnector = CreateAttribute(true, string.Concat(ResourceLookup.StringTable.GetString(180686), CompCounter.ToString()), BlockName, PinLine.StartPoint, DisplayPropertiesInfo.TextHeight, ResourceLookup.StringTable.GetString(180702));
                     NewBlock.Entities.AddItem(BlockConnector);
                 }
             }
             else if (isDeferred)
             {
-                BlockConnector = CreateAttribute(true, (string)JoinStrings(ResourceLookup.StringTable.GetString(180720), CompCounter.ToString()), BlockName, Origin, GetTextHeight(DisplayPropertiesInfo), ResourceLookup.StringTable.GetString(180736));
+                BlockConnector = CreateAttribute(true, string.Concat(ResourceLookup.StringTable.GetString(180720), CompCounter.ToString()), BlockName, Origin, DisplayPropertiesInfo.TextHeight, ResourceLookup.StringTable.GetString(180736));
                 NewBlock.Entities.AddItem(BlockConnector);
             }
 
-            if (!ReadNoSignalTypeDisplay(DisplayPropertiesInfo))
+            if (!DisplayPropertiesInfo.NoSignalTypeDisplay)
             {
-                ((SignalTypesCollection)GetGlobalSignalTypesCollection(GetDataAccess(workspace))).QueryReset();
-                ((SignalTypesCollection)GetGlobalSignalTypesCollection(GetDataAccess(workspace))).Query.Where(((SignalTypesCollection)GetGlobalSignalTypesCollection(GetDataAccess(workspace))).Query.Type == Devices.Type);
+                workspace.DataAccess.GlobalSignalTypesCollection.QueryReset();
+                workspace.DataAccess.GlobalSignalTypesCollection.Query.Where(workspace.DataAccess.GlobalSignalTypesCollection.Query.Type == Devices.Type);
 
                 // Load() must report rows before [0] is read. The layer and colour are applied
                 // only in FunctionalBlock mode.
-                if (((SignalTypesCollection)GetGlobalSignalTypesCollection(GetDataAccess(workspace))).Query.Load() && GetCreationMode(DisplayPropertiesInfo) == CreationModes.FunctionalBlock)
+                if (workspace.DataAccess.GlobalSignalTypesCollection.Query.Load() && DisplayPropertiesInfo.CreationMode == CreationModes.FunctionalBlock)
                 {
                     LayerName = Devices.Type;
                     // The signal type's OnLayer replaces the type name as the layer name, except
                     // when it is empty or equal to the registry value.
-                    if (!IsNullOrEmptyString(((esSignalTypesCollection)GetGlobalSignalTypesCollection(GetDataAccess(workspace)))[0].OnLayer)
-                        && StringNotEquals(((esSignalTypesCollection)GetGlobalSignalTypesCollection(GetDataAccess(workspace)))[0].OnLayer, LookupRegistryEntry(ResourceLookup.StringTable.GetString(180754))))
+                    if (!string.IsNullOrEmpty(workspace.DataAccess.GlobalSignalTypesCollection[0].OnLayer)
+                        && workspace.DataAccess.GlobalSignalTypesCollection[0].OnLayer != StubHelpers.Echo(ResourceLookup.StringTable.GetString(180754)))
                     {
-                        LayerName = ((esSignalTypesCollection)GetGlobalSignalTypesCollection(GetDataAccess(workspace)))[0].OnLayer;
+                        LayerName = workspace.DataAccess.GlobalSignalTypesCollection[0].OnLayer;
                     }
 
-                    if (!IsNullOrEmptyString(LayerName))
+                    if (!string.IsNullOrEmpty(LayerName))
                     {
-                        if (StringEquals(LayerName, ResourceLookup.StringTable.GetString(180786)))
+                        if (LayerName == ResourceLookup.StringTable.GetString(180786))
                         {
                             LayerName = ResourceLookup.StringTable.GetString(180792);
                         }
@@ -198,23 +199,23 @@ namespace AldaVio
                             Document.Layers.Add(LayerName);
                         }
 
-                        OnLayerConn = Document.Layers.FindName((string)JoinStrings(LayerName, ResourceLookup.StringTable.GetString(180798)));
+                        OnLayerConn = Document.Layers.FindName(string.Concat(LayerName, ResourceLookup.StringTable.GetString(180798)));
                         if (OnLayerConn == null)
                         {
-                            Document.Layers.Add((string)JoinStrings(LayerName, ResourceLookup.StringTable.GetString(180810)));
+                            Document.Layers.Add(string.Concat(LayerName, ResourceLookup.StringTable.GetString(180810)));
                         }
 
-                        PinConnLayer = Document.Layers.FindName((string)JoinStrings(LayerName, ResourceLookup.StringTable.GetString(180822)));
+                        PinConnLayer = Document.Layers.FindName(string.Concat(LayerName, ResourceLookup.StringTable.GetString(180822)));
                         if (PinConnLayer == null)
                         {
-                            Document.Layers.Add((string)JoinStrings(LayerName, ResourceLookup.StringTable.GetString(180832)));
+                            Document.Layers.Add(string.Concat(LayerName, ResourceLookup.StringTable.GetString(180832)));
                         }
 
-                        PinLine.Layer = Document.Layers.FindName((string)JoinStrings(LayerName, ResourceLookup.StringTable.GetString(180842)));
+                        PinLine.Layer = Document.Layers.FindName(string.Concat(LayerName, ResourceLookup.StringTable.GetString(180842)));
                     }
 
                     // The colour comes from the first matching signal-type row.
-                    PinLine.PenColor = (vdColor)LookupResourceString(((esSignalTypesCollection)GetGlobalSignalTypesCollection(GetDataAccess(workspace)))[0].Color);
+                    PinLine.PenColor = ColorText.ColorStringConverter.ParseColor(workspace.DataAccess.GlobalSignalTypesCollection[0].Color);
                 }
 
                 if (PinLine != null)
@@ -229,14 +230,14 @@ namespace AldaVio
 
             if (DisplayPropertiesInfo.CreationMode == CreationModes.FunctionalBlock)
             {
-                ConnectorText = CreateTextLabel(Devices.Conn, new gPoint(CorrectXPos - 0.25, YPos + GetNudgeVerticalConnectorTextPosition(DisplayPropertiesInfo)), DisplayPropertiesInfo.TextHeight, ResourceLookup.StringTable.GetString(180860));
+                ConnectorText = CreateTextLabel(Devices.Conn, new gPoint(CorrectXPos - 0.25, YPos + DisplayPropertiesInfo.NudgeVerticalConnectorTextPosition), DisplayPropertiesInfo.TextHeight, ResourceLookup.StringTable.GetString(180860));
                 ConnectorText.HorJustify = VdConstHorJust.VdTextHorRight;
 
                 BlockTextStyleConn = Document.TextStyles.FindName(ResourceLookup.StringTable.GetString(180884));
                 if (BlockTextStyleConn == null)
                 {
                     BlockTextStyleConn = Document.TextStyles.Add(ResourceLookup.StringTable.GetString(180912));
-                    BlockTextStyleConn.Height = GetTextHeight(DisplayPropertiesInfo);
+                    BlockTextStyleConn.Height = DisplayPropertiesInfo.TextHeight;
                 }
 
                 ConnectorText.Style = BlockTextStyleConn;
@@ -246,7 +247,7 @@ namespace AldaVio
             }
 
             // Create Attributes for Symbol Connector
-            if (StringNotEquals(Devices.PinType, ResourceLookup.StringTable.GetString(180940)))
+            if (Devices.PinType != ResourceLookup.StringTable.GetString(180940))
             {
                 BlockConnectorArc.SetUnRegisterDocument(Document);
                 BlockConnectorArc.setDocumentDefaults();
@@ -271,7 +272,7 @@ namespace AldaVio
                 // link point follows the arc geometry.
                 GripPointsForConnection = BlockConnectorArc.GetGripPoints();
 
-                if (GetCreationMode(DisplayPropertiesInfo) == CreationModes.FunctionalBlock && isDeferred)
+                if (DisplayPropertiesInfo.CreationMode == CreationModes.FunctionalBlock && isDeferred)
                 {
                     BlockNameArray = new string[5];
                     BlockNameArray[0] = Devices.Name;
@@ -279,9 +280,9 @@ namespace AldaVio
                     BlockNameArray[2] = Devices.Conn;
                     BlockNameArray[3] = ResourceLookup.StringTable.GetString(180972);
                     BlockNameArray[4] = Devices.Type;
-                    BlockName = (string)JoinStringArray(BlockNameArray);
+                    BlockName = string.Concat(BlockNameArray);
 
-                    BlockConnector = CreateAttribute(true, (string)JoinStrings(ResourceLookup.StringTable.GetString(180978), CompCounter.ToString()), BlockName, GripPointsForConnection[0], GetTextHeight(DisplayPropertiesInfo), ResourceLookup.StringTable.GetString(180998));
+                    BlockConnector = CreateAttribute(true, string.Concat(ResourceLookup.StringTable.GetString(180978), CompCounter.ToString()), BlockName, GripPointsForConnection[0], DisplayPropertiesInfo.TextHeight, ResourceLookup.StringTable.GetString(180998));
                     NewBlock.Entities.AddItem(BlockConnector);
                 }
 
@@ -309,8 +310,8 @@ namespace AldaVio
             attribute.SetUnRegisterDocument(Document);
             attribute.setDocumentDefaults();
             attribute.Height = height;
-            attribute.TagString = IsNullOrEmptyString(tag) ? string.Empty : tag;
-            attribute.ValueString = IsNullOrEmptyString(value) ? string.Empty : value;
+            attribute.TagString = string.IsNullOrEmpty(tag) ? string.Empty : tag;
+            attribute.ValueString = string.IsNullOrEmpty(value) ? string.Empty : value;
             attribute.Layer = Document.Layers.FindName(layerName);
             attribute.InVisibleMode = invisible;
             attribute.InsertionPoint = insertionPoint;

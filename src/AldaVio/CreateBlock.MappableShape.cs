@@ -14,6 +14,8 @@ using VectorDraw.Render;
 using DevExpress.XtraEditors;
 using System.Diagnostics;
 using AldaVio;
+using App.Support;
+using System.IO;
 namespace AldaVio
 {
     /// <summary>
@@ -68,14 +70,14 @@ namespace AldaVio
             }
 
             doc = Document;
-            blockName = (string)GetFileNameNoExtension(blkinfo.ShapePath);
+            blockName = Path.GetFileNameWithoutExtension(blkinfo.ShapePath);
 
             //make sure the block is in the document, loading it from the shape file if needed
-            if (IsNullOrEmptyString(blockName))
+            if (string.IsNullOrEmpty(blockName))
             {
                 // An empty block name only records a message and leaves blockAvailable false, so
                 // nothing is inserted.
-                lastMessage = (string)LookupRegistryEntry(ResourceLookup.StringTable.GetString(181704));
+                lastMessage = StubHelpers.Echo(ResourceLookup.StringTable.GetString(181704));
             }
             else
             {
@@ -84,24 +86,24 @@ namespace AldaVio
                 {
                     blockAvailable = true;
                 }
-                else if (FileExists(GetShapePath(blkinfo)))
+                else if (File.Exists(blkinfo.ShapePath))
                 {
                     // The shape file is loaded once into the document's blocks; later calls find
                     // it by name and skip the file check.
-                    doc.Blocks.AddFromFile((string)GetShapePath(blkinfo), false);
+                    doc.Blocks.AddFromFile(blkinfo.ShapePath, false);
                     blockAvailable = true;
                 }
                 else
                 {
-                    XtraMessageBox.Show((string)FormatText(ResourceLookup.StringTable.GetString(181778), GetShapePath(blkinfo)));
+                    XtraMessageBox.Show(string.Format(ResourceLookup.StringTable.GetString(181778), blkinfo.ShapePath));
                 }
             }
 
             if (blockAvailable)
             {
-                WriteDebugLine(ResourceLookup.StringTable.GetString(181836));
+                Debug.WriteLine(ResourceLookup.StringTable.GetString(181836));
 
-                if (!IsNullOrEmptyString(GetShapePath(blkinfo)))
+                if (!string.IsNullOrEmpty(blkinfo.ShapePath))
                 {
                     outputIndex = 0;
 
@@ -124,13 +126,13 @@ namespace AldaVio
                             inName[2] = input.Conn;
                             inName[3] = ResourceLookup.StringTable.GetString(181880);
                             inName[4] = input.Type;
-                            conn = (string)JoinStringArray(inName);
+                            conn = string.Concat(inName);
 
                             // Rows count downward from zero, so the first input sits at y = 0, the
                             // second at y = -PinSpacing, and so on; with a spacing of 10 the third
                             // input lands at y = -20.
                             inputRow--;
-                            if (!Document.CommandAction.CmdInsert(blockName, new gPoint(x, GetPinSpacing(blkinfo) * inputRow), 1d, 1d, 0d))
+                            if (!Document.CommandAction.CmdInsert(blockName, new gPoint(x, blkinfo.PinSpacing * inputRow), 1d, 1d, 0d))
                             {
                                 return false;
                             }
@@ -157,18 +159,18 @@ namespace AldaVio
 
                             if (vda != null)
                             {
-                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(181916), (string)GetSysname(sys));
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(181934), myEquip.UpToManufacturersByFKManufacturer.ManufacturerName);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(181970), myEquip.EquipmentName);
-                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182000), (string)GetAlias(sys));
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182014), GetLocation(sys));
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182034), myEquip.EquipmentGUID.ToString());
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(181916), sys.Sysname);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(181934), myEquip.UpToManufacturersByFKManufacturer.ManufacturerName);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(181970), myEquip.EquipmentName);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182000), sys.Alias);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182014), sys.Location);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182034), myEquip.EquipmentGUID.ToString());
                                 _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182060), myEquip.EquipmentDescription);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182086), ResourceLookup.StringTable.GetString(182116));
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182086), ResourceLookup.StringTable.GetString(182116));
                                 _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182138), conn);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182152), input.Name);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182176), input.Conn);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182200), input.Type);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182152), input.Name);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182176), input.Conn);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182200), input.Type);
                                 vS.AddItem(vdInserted, false, vdSelection.AddItemCheck.Nochecking);
                                 returner = true;
                             }
@@ -186,10 +188,10 @@ namespace AldaVio
                             // pass and the preview checks below.
                             if (collOutput.Count != 0)
                             {
-                                if (vdaIO != null && GetTerminalMergeMode(blkinfo) != TerminalMergeModes.None)
+                                if (vdaIO != null && blkinfo.TerminalMergeMode != TerminalMergeModes.None)
                                 {
                                     //Apply matching if we are doing it by row
-                                    if (GetTerminalMergeMode(blkinfo) == TerminalMergeModes.ByRow)
+                                    if (blkinfo.TerminalMergeMode == TerminalMergeModes.ByRow)
                                     {
                                         // outputIndex starts at 0, so in ByRow mode the first
                                         // selected input pairs with collOutput[0], the second with
@@ -202,12 +204,12 @@ namespace AldaVio
                                             inName[2] = collOutput[outputIndex].Conn;
                                             inName[3] = ResourceLookup.StringTable.GetString(182230);
                                             inName[4] = collOutput[outputIndex].Type;
-                                            conn = (string)JoinStringArray(inName);
+                                            conn = string.Concat(inName);
 
-                                            SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182236), conn);
-                                            SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182252), collOutput[outputIndex].Name);
-                                            SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182278), collOutput[outputIndex].Conn);
-                                            SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182304), collOutput[outputIndex].Type);
+                                            _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182236), conn);
+                                            _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182252), collOutput[outputIndex].Name);
+                                            _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182278), collOutput[outputIndex].Conn);
+                                            _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182304), collOutput[outputIndex].Type);
                                             // Marking the output's TagString is what makes the
                                             // output pass below skip it, so a paired output never
                                             // gets a block of its own.
@@ -215,13 +217,13 @@ namespace AldaVio
                                         }
                                     }
                                     //check through the outputs collection for terminals that match this input by name
-                                    else if (GetTerminalMergeMode(blkinfo) == TerminalMergeModes.ByName)
+                                    else if (blkinfo.TerminalMergeMode == TerminalMergeModes.ByName)
                                     {
                                         foreach (AldaVio.GlobalDataAccess.Outputs output in collOutput)
                                         {
                                             if (output.IsSelected)
                                             {
-                                                if (StringEquals(output.Name, input.Name))
+                                                if (output.Name == input.Name)
                                                 {
                                                     inName = new string[5];
                                                     inName[0] = output.Name;
@@ -229,11 +231,11 @@ namespace AldaVio
                                                     inName[2] = output.Conn;
                                                     inName[3] = ResourceLookup.StringTable.GetString(182348);
                                                     inName[4] = output.Type;
-                                                    conn = (string)JoinStringArray(inName);
-                                                    SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182354), conn);
-                                                    SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182370), output.Name);
+                                                    conn = string.Concat(inName);
+                                                    _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182354), conn);
+                                                    _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182370), output.Name);
                                                     _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182396), output.Conn);
-                                                    SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182422), output.Type);
+                                                    _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182422), output.Type);
                                                     // Every selected output whose name matches is
                                                     // written to the same insert, so with duplicate
                                                     // names the last match wins the attributes, yet all
@@ -272,7 +274,7 @@ namespace AldaVio
                                 // Outputs already tagged by row or name matching are skipped; the
                                 // comparison string must stay the same as the one assigned when
                                 // matching, or paired outputs are inserted twice.
-                                if (StringEquals(output.TagString, ResourceLookup.StringTable.GetString(182500)))
+                                if (output.TagString == ResourceLookup.StringTable.GetString(182500))
                                 {
                                     continue;
                                 }
@@ -283,7 +285,7 @@ namespace AldaVio
                                 inName[2] = output.Conn;
                                 inName[3] = ResourceLookup.StringTable.GetString(182518);
                                 inName[4] = output.Type;
-                                conn = (string)JoinStringArray(inName);
+                                conn = string.Concat(inName);
 
                                 // Output rows restart at zero, so output blocks stack from y = 0
                                 // in the same column x as the inputs.
@@ -308,18 +310,18 @@ namespace AldaVio
 
                                 vS.AddItem(vdInserted, false, vdSelection.AddItemCheck.Nochecking);
                                 returner = true;
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182524), GetSysname(sys));
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182524), sys.Sysname);
                                 _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182542), myEquip.UpToManufacturersByFKManufacturer.ManufacturerName);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182578), myEquip.EquipmentName);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182608), GetAlias(sys));
-                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182622), (string)GetLocation(sys));
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182642), myEquip.EquipmentGUID.ToString());
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182668), myEquip.EquipmentDescription);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182694), ResourceLookup.StringTable.GetString(182724));
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182746), conn);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182762), output.Name);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182788), output.Conn);
-                                SafeSetAttribute(_Util, vdInserted, ResourceLookup.StringTable.GetString(182814), output.Type);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182578), myEquip.EquipmentName);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182608), sys.Alias);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182622), sys.Location);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182642), myEquip.EquipmentGUID.ToString());
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182668), myEquip.EquipmentDescription);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182694), ResourceLookup.StringTable.GetString(182724));
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182746), conn);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182762), output.Name);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182788), output.Conn);
+                                _Util.SafeSetAttributeValue(vdInserted, ResourceLookup.StringTable.GetString(182814), output.Type);
                                 output.TagString = ResourceLookup.StringTable.GetString(182840);
                             }
                         }

@@ -1,17 +1,10 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
-using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Geometry;
 using AldaVio.GlobalDataAccess;
-using ShapeLibrary;
-using AldaVio.Symbols;
 
 namespace AldaVio
 {
@@ -45,7 +38,7 @@ namespace AldaVio
 		/// </summary>
 		private float GetPinCount(Equipment device, DisplayPropertyInfo dispProps)
 		{
-			double pinSpacing = GetPinSpacing(dispProps);
+			double pinSpacing = dispProps.PinSpacing;
 			int inputCount = 0;
 			int outputCount = 0;
 
@@ -78,8 +71,8 @@ namespace AldaVio
 			// * 1 + 0.5 * 2 = 5.
 			if (pinSpacing == 1d)
 			{
-				inputPins = ConvertDoubleToInt(inputCount + pinSpacing);
-				outputPins = ConvertDoubleToInt(outputCount + pinSpacing);
+				inputPins = Convert.ToInt32(inputCount + pinSpacing);
+				outputPins = Convert.ToInt32(outputCount + pinSpacing);
 			}
 			else
 			{
@@ -90,11 +83,11 @@ namespace AldaVio
 			// The taller side sets the height; on a tie either branch gives the same value.
 			if (inputPins > outputPins)
 			{
-				blockHeight = ConvertDoubleToFloat(inputPins * GetPinSpacing(dispProps) + GetVerticalPadding(dispProps) * 2d);
+				blockHeight = Convert.ToSingle(inputPins * dispProps.PinSpacing + dispProps.VerticalPadding * 2d);
 			}
 			else
 			{
-				blockHeight = ConvertDoubleToFloat(outputPins * GetPinSpacing(dispProps) + GetVerticalPadding(dispProps) * 2d);
+				blockHeight = Convert.ToSingle(outputPins * dispProps.PinSpacing + dispProps.VerticalPadding * 2d);
 			}
 
 			// Returns the height, and also stores it in blockHeight as a side effect, so callers
@@ -134,7 +127,7 @@ namespace AldaVio
 			{
 				// Ratio of body width to drawn width. Example: body width 2 over a box 0.5 wide
 				// scales by 4.
-				symbolWidth = GetBodyWidth(displayProperties) / box.Width;
+				symbolWidth = displayProperties.BodyWidth / box.Width;
 			}
 			return symbolWidth;
 		}
@@ -181,36 +174,36 @@ namespace AldaVio
 				return;
 			}
 
-			if (!IsNullOrEmptyString(GetDescriptorLocations(displayProperties)))
+			if (!string.IsNullOrEmpty(displayProperties.DescriptorLocations))
 			{
-				string descriptorLocations = (string)GetDescriptorLocations(displayProperties);
+				string descriptorLocations = displayProperties.DescriptorLocations;
 				// Expects at least 12 '|' tokens in a fixed order, each read from after its last
 				// ':'; fewer tokens throw IndexOutOfRangeException.
-				string[] DisplayPropertyTokens = (string[])SplitByCharacters(descriptorLocations, new char[] { '|' });
+				string[] DisplayPropertyTokens = descriptorLocations.Split(new char[] { '|' });
 
 				// The integer fields have no fallback, so a non-numeric value throws instead of
 				// taking a default.
-				liSysname = ParseInt(SubstringFrom(DisplayPropertyTokens[0], FindLastIndexOfChar(DisplayPropertyTokens[0], ':') + 1));
-				liManufacturer = Convert.ToInt32(DisplayPropertyTokens[1].Substring(FindLastIndexOfChar(DisplayPropertyTokens[1], ':') + 1));
-				liEquipmentName = ParseInt(SubstringFrom(DisplayPropertyTokens[2], FindLastIndexOfChar(DisplayPropertyTokens[2], ':') + 1));
-				liAlias = Convert.ToInt32((string)SubstringFrom(DisplayPropertyTokens[3], FindLastIndexOfChar(DisplayPropertyTokens[3], ':') + 1));
-				liLocation = ParseInt(SubstringFrom(DisplayPropertyTokens[4], FindLastIndexOfChar(DisplayPropertyTokens[4], ':') + 1));
-				liDescription = ParseInt(SubstringFrom(DisplayPropertyTokens[5], FindLastIndexOfChar(DisplayPropertyTokens[5], ':') + 1));
-				liUser1 = ParseInt(SubstringFrom(DisplayPropertyTokens[6], FindLastIndexOfChar(DisplayPropertyTokens[6], ':') + 1));
-				liUser2 = ParseInt(SubstringFrom(DisplayPropertyTokens[7], FindLastIndexOfChar(DisplayPropertyTokens[7], ':') + 1));
-				liUser3 = ParseInt(DisplayPropertyTokens[8].Substring(FindLastIndexOfChar(DisplayPropertyTokens[8], ':') + 1));
-				liUser4 = ParseInt(SubstringFrom(DisplayPropertyTokens[9], FindLastIndexOfChar(DisplayPropertyTokens[9], ':') + 1));
+				liSysname = Convert.ToInt32(DisplayPropertyTokens[0].Substring(DisplayPropertyTokens[0].LastIndexOf(':') + 1));
+				liManufacturer = Convert.ToInt32(DisplayPropertyTokens[1].Substring(DisplayPropertyTokens[1].LastIndexOf(':') + 1));
+				liEquipmentName = Convert.ToInt32(DisplayPropertyTokens[2].Substring(DisplayPropertyTokens[2].LastIndexOf(':') + 1));
+				liAlias = Convert.ToInt32(DisplayPropertyTokens[3].Substring(DisplayPropertyTokens[3].LastIndexOf(':') + 1));
+				liLocation = Convert.ToInt32(DisplayPropertyTokens[4].Substring(DisplayPropertyTokens[4].LastIndexOf(':') + 1));
+				liDescription = Convert.ToInt32(DisplayPropertyTokens[5].Substring(DisplayPropertyTokens[5].LastIndexOf(':') + 1));
+				liUser1 = Convert.ToInt32(DisplayPropertyTokens[6].Substring(DisplayPropertyTokens[6].LastIndexOf(':') + 1));
+				liUser2 = Convert.ToInt32(DisplayPropertyTokens[7].Substring(DisplayPropertyTokens[7].LastIndexOf(':') + 1));
+				liUser3 = Convert.ToInt32(DisplayPropertyTokens[8].Substring(DisplayPropertyTokens[8].LastIndexOf(':') + 1));
+				liUser4 = Convert.ToInt32(DisplayPropertyTokens[9].Substring(DisplayPropertyTokens[9].LastIndexOf(':') + 1));
 
 				double test;
 				// The two offsets fall back to .25 and .3 when their text does not parse as a
 				// double.
-				if (double.TryParse((string)SubstringFrom(DisplayPropertyTokens[10], FindLastIndexOfChar(DisplayPropertyTokens[10], ':') + 1), out test))
+				if (double.TryParse(DisplayPropertyTokens[10].Substring(DisplayPropertyTokens[10].LastIndexOf(':') + 1), out test))
 					DescriptorHOffset = test;
 				else
 					DescriptorHOffset = .25;
 
 				double spacing;
-				if (double.TryParse((string)SubstringFrom(DisplayPropertyTokens[11], FindLastIndexOfChar(DisplayPropertyTokens[11], ':') + 1), out spacing))
+				if (double.TryParse(DisplayPropertyTokens[11].Substring(DisplayPropertyTokens[11].LastIndexOf(':') + 1), out spacing))
 					DescriptorVSpacing = spacing;
 				else
 					DescriptorVSpacing = .3;
@@ -232,243 +225,6 @@ namespace AldaVio
 				DescriptorHOffset = .25;
 				DescriptorVSpacing = .3;
 			}
-		}
-
-		/// <summary>
-		/// These wrappers cast their object arguments directly, so a value of the wrong type throws
-		/// InvalidCastException.
-		/// </summary>
-		internal static object SubstringRange(object value, int startIndex, int length)
-		{
-			return ((string)value).Substring(startIndex, length);
-		}
-
-		internal static object ConcatStrings(object values)
-		{
-			return string.Concat((object[])values);
-		}
-
-		internal static int GetStringLength(object value)
-		{
-			return ((string)value).Length;
-		}
-
-		internal static object SubstringFrom(object value, int startIndex)
-		{
-			return ((string)value).Substring(startIndex);
-		}
-
-		internal static void WriteDebugLine(object message)
-		{
-			Debug.WriteLine((string)message);
-		}
-
-		internal static bool RegexIsMatch(object input, object pattern)
-		{
-			return Regex.IsMatch((string)input, (string)pattern);
-		}
-
-		internal static object ConcatObjects(object first, object second)
-		{
-			return string.Concat(first, second);
-		}
-
-		internal static short ParseShort(object value)
-		{
-			return short.Parse((string)value);
-		}
-
-		internal static bool StringEquals(object first, object second)
-		{
-			// Compares string contents ordinally, and two nulls count as equal.
-			return (string)first == (string)second;
-		}
-
-		internal static bool MoveNextEnumerator(object enumerator)
-		{
-			return ((IEnumerator)enumerator).MoveNext();
-		}
-
-		internal static void DisposeObject(object disposable)
-		{
-			((IDisposable)disposable).Dispose();
-		}
-
-		internal static void CallOnDocument(object builder, object document)
-		{
-			((SymbolBuilder)builder).SetDocument((vdDocument)document);
-		}
-
-		internal static object GetCeValue(object dispProps)
-		{
-			return ((DisplayPropertyInfo)dispProps).SelectedSymbol;
-		}
-
-		internal static void SetCeValue(object dispProps, object symbol)
-		{
-			((DisplayPropertyInfo)dispProps).SelectedSymbol = (Symbol)symbol;
-		}
-
-		internal static void CallUeWithString(object symbol, object notes)
-		{
-			((Symbol)symbol).SetNotes((string)notes);
-		}
-
-		internal static object InvokeDe(object symbol)
-		{
-			return ((Symbol)symbol).GetNotes();
-		}
-
-		internal static bool IsNullOrEmptyString(object value)
-		{
-			// True for both null and the empty string.
-			return string.IsNullOrEmpty((string)value);
-		}
-
-		internal static int ToInt32Value(object value)
-		{
-			return Convert.ToInt32(value);
-		}
-
-		internal static double ToDoubleValue(object value)
-		{
-			return Convert.ToDouble(value);
-		}
-
-		internal static object CallEe(object builder, int count, double x, double y, double size)
-		{
-			return ((SymbolBuilder)builder).BuildContactSymbol(count, x, y, size);
-		}
-
-		internal static object CallIe(object builder, double x, double y, double width, double height)
-		{
-			return ((SymbolBuilder)builder).BuildFrame(x, y, width, height);
-		}
-
-		internal static object CallYd(object builder, int count, double x, double y, double size)
-		{
-			return ((SymbolBuilder)builder).BuildBox(count, x, y, size);
-		}
-
-		internal static object CallHe(object builder, int count, double x, double y, double size)
-		{
-			return ((SymbolBuilder)builder).BuildCoil(count, x, y, size);
-		}
-
-		internal static object CallFe(object builder, int count, double x, double y, double size)
-		{
-			return ((SymbolBuilder)builder).BuildSwitch(count, x, y, size);
-		}
-
-		internal static object GetCurrent(object enumerator)
-		{
-			return ((IEnumerator)enumerator).Current;
-		}
-
-		internal static object GetFileNameNoExtension(object path)
-		{
-			return Path.GetFileNameWithoutExtension((string)path);
-		}
-
-		internal static bool FileExists(object path)
-		{
-			return File.Exists((string)path);
-		}
-
-		internal static object GetMainForm(object workspace)
-		{
-			return ((Workspace)workspace).MainForm;
-		}
-
-		internal static bool StringNotEquals(object first, object second)
-		{
-			return (string)first != (string)second;
-		}
-
-		internal static object GetControlName(object control)
-		{
-			return ((Control)control).Name;
-		}
-
-		internal static object ToLowerString(object value)
-		{
-			// Lower-cases using the current culture.
-			return ((string)value).ToLower();
-		}
-
-		internal static object GetSysname(object system)
-		{
-			return ((Systems)system).Sysname;
-		}
-
-		internal static bool SafeSetAttribute(object utilities, object insert, object attributeName, object attributeValue)
-		{
-			return ((Utilities)utilities).SafeSetAttributeValue((vdInsert)insert, (string)attributeName, (string)attributeValue);
-		}
-
-		internal static object GetAlias(object system)
-		{
-			return ((Systems)system).Alias;
-		}
-
-		internal static object GetLocation(object system)
-		{
-			return ((Systems)system).Location;
-		}
-
-		internal static object GetAppVersion(object workspace)
-		{
-			return ((Workspace)workspace).AppVersion;
-		}
-
-		internal static void SetWcXData(object figure, object value1, object value2, object value3, object value4, object value5, object value6, object value7, object value8, object value9)
-		{
-			XDataFunctions.SetWireXData((vdFigure)figure, (string)value1, (string)value2, (string)value3, (string)value4, (string)value5, (string)value6, (string)value7, (string)value8, (string)value9);
-		}
-
-		internal static bool GetVerticallyCenterPins(object dispProps)
-		{
-			return ((DisplayPropertyInfo)dispProps).VerticallyCenterPins;
-		}
-
-		internal static double GetPinSpacing(object dispProps)
-		{
-			return ((DisplayPropertyInfo)dispProps).PinSpacing;
-		}
-
-		internal static double GetVerticalPadding(object dispProps)
-		{
-			return ((DisplayPropertyInfo)dispProps).VerticalPadding;
-		}
-
-		internal static double GetPinWidth(object dispProps)
-		{
-			return ((DisplayPropertyInfo)dispProps).PinWidth;
-		}
-
-		internal static CreationModes GetCreationMode(object dispProps)
-		{
-			return ((DisplayPropertyInfo)dispProps).CreationMode;
-		}
-
-		internal static object JoinStrings(object first, object second)
-		{
-			return string.Concat((string)first, (string)second);
-		}
-
-		internal static double GetNudgeVerticalPinTextPosition(object dispProps)
-		{
-			return ((DisplayPropertyInfo)dispProps).NudgeVerticalPinTextPosition;
-		}
-
-		internal static double GetTextHeight(object dispProps)
-		{
-			return ((DisplayPropertyInfo)dispProps).TextHeight;
-		}
-
-		internal static object JoinStringArray(object values)
-		{
-			return string.Concat((string[])values);
 		}
 	}
 }

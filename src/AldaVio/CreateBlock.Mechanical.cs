@@ -31,7 +31,7 @@ namespace AldaVio
             vdSelection figures;
             string symboltype;
 
-            CallOnDocument(builder, Document);
+            builder.SetDocument(Document);
             figures = null;
 
             //all three dimensions are needed to draw the equipment
@@ -49,7 +49,7 @@ namespace AldaVio
             if (pi.SelectedSymbol == null)
             {
                 pi.SelectedSymbol = new Symbol();
-                CallUeWithString(pi.SelectedSymbol, ResourceLookup.StringTable.GetString(179436));
+                ((Symbol)pi.SelectedSymbol).SetNotes(ResourceLookup.StringTable.GetString(179436));
             }
 
             symboltype = ((Symbol)pi.SelectedSymbol).GetNotes();
@@ -58,15 +58,15 @@ namespace AldaVio
             // dimensions in the same order, so check each call's argument order before adding or
             // reordering branches.
             if (symboltype == ResourceLookup.StringTable.GetString(179480) || string.IsNullOrEmpty(symboltype))
-                figures = (vdSelection)CallEe(builder, Convert.ToInt32(equip.EquipmentHeight), Convert.ToDouble(equip.EquipmentDepth), scale, Convert.ToDouble(equip.EquipmentWidth));
+                figures = builder.BuildContactSymbol(Convert.ToInt32(equip.EquipmentHeight), Convert.ToDouble(equip.EquipmentDepth), scale, Convert.ToDouble(equip.EquipmentWidth));
             else if (symboltype == ResourceLookup.StringTable.GetString(179524))
-                figures = (vdSelection)CallIe(builder, Convert.ToInt32(equip.EquipmentHeight), Convert.ToDouble(equip.EquipmentWidth), Convert.ToDouble(equip.EquipmentDepth), scale);
+                figures = builder.BuildFrame(Convert.ToInt32(equip.EquipmentHeight), Convert.ToDouble(equip.EquipmentWidth), Convert.ToDouble(equip.EquipmentDepth), scale);
             else if (symboltype == ResourceLookup.StringTable.GetString(179550))
-                figures = (vdSelection)CallYd(builder, Convert.ToInt32(equip.EquipmentHeight), Convert.ToDouble(equip.EquipmentDepth), scale, Convert.ToDouble(equip.EquipmentWidth));
+                figures = builder.BuildBox(Convert.ToInt32(equip.EquipmentHeight), Convert.ToDouble(equip.EquipmentDepth), scale, Convert.ToDouble(equip.EquipmentWidth));
             else if (symboltype == ResourceLookup.StringTable.GetString(179610))
-                figures = (vdSelection)CallHe(builder, Convert.ToInt32(equip.EquipmentHeight), Convert.ToDouble(equip.EquipmentDepth), scale, Convert.ToDouble(equip.EquipmentWidth));
+                figures = builder.BuildCoil(Convert.ToInt32(equip.EquipmentHeight), Convert.ToDouble(equip.EquipmentDepth), scale, Convert.ToDouble(equip.EquipmentWidth));
             else if (symboltype == ResourceLookup.StringTable.GetString(179672))
-                figures = (vdSelection)CallFe(builder, Convert.ToInt32(equip.EquipmentHeight), Convert.ToDouble(equip.EquipmentWidth), Convert.ToDouble(equip.EquipmentDepth), scale);
+                figures = builder.BuildSwitch(Convert.ToInt32(equip.EquipmentHeight), Convert.ToDouble(equip.EquipmentWidth), Convert.ToDouble(equip.EquipmentDepth), scale);
 
             //Create block 
             blk = doc.Blocks.Add(blockname);
@@ -92,10 +92,10 @@ namespace AldaVio
         /// </summary>
         private bool BuildEquipmentBlock(vdBlock blk, DisplayPropertyInfo pi, Equipment equip, Systems sysInfo)
         {
-            if (!FileExists(GetShapePath(pi)))
+            if (!File.Exists(pi.ShapePath))
                 return false;
 
-            vdBlock shape = Document.Blocks.FindName((string)GetFileNameNoExtension(pi.ShapePath));
+            vdBlock shape = Document.Blocks.FindName(Path.GetFileNameWithoutExtension(pi.ShapePath));
             if (shape == null)
                 shape = Document.Blocks.AddFromFile(pi.ShapePath, false);
             if (shape == null)
@@ -151,7 +151,7 @@ namespace AldaVio
                 // again with false. Either way the file must still exist on disk.
                 if (!File.Exists(BlockPath))
                 {
-                    XtraMessageBox.Show((IWin32Window)GetMainForm(workspace), ResourceLookup.StringTable.GetString(179814));
+                    XtraMessageBox.Show(workspace.MainForm, ResourceLookup.StringTable.GetString(179814));
                     return false;
                 }
                 doc.Blocks.AddFromFile(BlockPath, true);
@@ -160,7 +160,7 @@ namespace AldaVio
             {
                 if (!File.Exists(BlockPath))
                 {
-                    XtraMessageBox.Show((IWin32Window)GetMainForm(workspace), ResourceLookup.StringTable.GetString(179864));
+                    XtraMessageBox.Show(workspace.MainForm, ResourceLookup.StringTable.GetString(179864));
                     return false;
                 }
                 doc.Blocks.AddFromFile(BlockPath, false);
@@ -192,19 +192,19 @@ namespace AldaVio
 
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180228), sysInfo.Sysname);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180246), equip.EquipmentName);
-                    util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180260), (string)GetAlias(sysInfo));
+                    util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180260), sysInfo.Alias);
                     // equip must have its manufacturer loaded; a null manufacturer throws here.
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180274), equip.UpToManufacturersByFKManufacturer.ManufacturerName);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180284), equip.EquipmentDescription);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180296), equip.EquipmentName);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180326), equip.EquipmentDescription);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180370), equip.UpToManufacturersByFKManufacturer.ManufacturerName);
-                    util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180406), (string)GetLocation(sysInfo));
+                    util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180406), sysInfo.Location);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180426), equip.EquipmentGUID.ToString());
 
                     // In this branch the XData carries sysInfo.EquipID. The other branch writes
                     // empty strings in that position.
-                    SetWcXData(ins, ResourceLookup.StringTable.GetString(180464), sysInfo.EquipID.ToString(), "", "", "", "", "", "", GetAppVersion(workspace));
+                    XDataFunctions.SetWireXData(ins, ResourceLookup.StringTable.GetString(180464), sysInfo.EquipID.ToString(), "", "", "", "", "", "", workspace.AppVersion);
 
                     Document.CommandAction.RegenAll();
                     result = true;
@@ -231,16 +231,16 @@ namespace AldaVio
 
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(179946), sysInfo.Sysname);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(179964), equip.EquipmentName);
-                    util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(179978), (string)GetAlias(sysInfo));
+                    util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(179978), sysInfo.Alias);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(179992), equip.UpToManufacturersByFKManufacturer.ManufacturerName);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180002), equip.EquipmentDescription);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180014), equip.EquipmentName);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180044), equip.EquipmentDescription);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180088), equip.UpToManufacturersByFKManufacturer.ManufacturerName);
-                    util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180124), (string)GetLocation(sysInfo));
+                    util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180124), sysInfo.Location);
                     util.SafeSetAttributeValue(ins, ResourceLookup.StringTable.GetString(180144), equip.EquipmentGUID.ToString());
 
-                    SetWcXData(ins, ResourceLookup.StringTable.GetString(180182), "", "", "", "", "", "", "", GetAppVersion(workspace));
+                    XDataFunctions.SetWireXData(ins, ResourceLookup.StringTable.GetString(180182), "", "", "", "", "", "", "", workspace.AppVersion);
 
                     result = true;
                 }

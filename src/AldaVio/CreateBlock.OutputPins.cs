@@ -4,6 +4,7 @@ using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.vdFigures;
+using App.Support;
 
 namespace AldaVio
 {
@@ -39,22 +40,22 @@ namespace AldaVio
 
                 // Set y for connnectors
                 double y;
-                if (GetVerticallyCenterPins(VDP))
+                if (VDP.VerticallyCenterPins)
                 {
                     // With centred pins, y sits at the midpoint of N1 and maxConns, shifted by
                     // startDisplay. For example, N1=0, maxConns=4, startDisplay=1 and spacing 1
                     // give y = 2 - j, so row 2 lands at 0.
-                    y = ((float)N1 + maxConns) / 2f + ((float)startDisplay - 1) * GetPinSpacing(VDP) / 2d - j * GetPinSpacing(VDP);
+                    y = ((float)N1 + maxConns) / 2f + ((float)startDisplay - 1) * VDP.PinSpacing / 2d - j * VDP.PinSpacing;
                 }
                 else
-                    y = N1 + maxConns - 1f - GetVerticalPadding(VDP) - j * GetPinSpacing(VDP);
+                    y = N1 + maxConns - 1f - VDP.VerticalPadding - j * VDP.PinSpacing;
 
                 // Draw Connector Line
                 vdLine DrawLine = new vdLine();
                 // This probe line is not added to the block. It only exists to find where the
                 // pin's row meets the figure outline.
-                DrawLine.StartPoint = new gPoint(x + GetBodyWidth(VDP), y);
-                DrawLine.EndPoint = new gPoint(x + GetBodyWidth(VDP) + GetPinWidth(VDP), y);
+                DrawLine.StartPoint = new gPoint(x + VDP.BodyWidth, y);
+                DrawLine.EndPoint = new gPoint(x + VDP.BodyWidth + VDP.PinWidth, y);
 
                 // VdIntExtendThis lets the probe reach the outline even when it falls short of it.
                 // The first intersection then becomes the pin's start x.
@@ -62,18 +63,18 @@ namespace AldaVio
                 {
                     // Circle markers are drawn for every mode except FunctionalBlock. markerPoint
                     // stays null when nothing is hit or the mode is FunctionalBlock.
-                    if (GetCreationMode(VDP) != CreationModes.FunctionalBlock)
+                    if (VDP.CreationMode != CreationModes.FunctionalBlock)
                         markerPoint = AddCircleMarkers(vertices, VDB);
                     x = vertices[0].x;
                 }
                 else
-                    x = GetBodyWidth(VDP);
+                    x = VDP.BodyWidth;
 
-                if (GetCreationMode(VDP) == CreationModes.FunctionalBlock)
+                if (VDP.CreationMode == CreationModes.FunctionalBlock)
                 {
                     // Only FunctionalBlock adds a pin line to the block. It is rebuilt from the
                     // final x, so it starts at the outline rather than at the probe.
-                    DrawLine = new vdLine(new gPoint(x, y), new gPoint(x + GetPinWidth(VDP), y));
+                    DrawLine = new vdLine(new gPoint(x, y), new gPoint(x + VDP.PinWidth, y));
                     DrawLine.SetUnRegisterDocument(Document);
                     DrawLine.setDocumentDefaults();
                     VDB.Entities.AddItem(DrawLine);
@@ -85,8 +86,8 @@ namespace AldaVio
                                                    __Conn.Conn,
                                                    ResourceLookup.StringTable.GetString(181142),
                                                    __Conn.Type };
-                        lblConn = (string)JoinStringArray(fieldList);
-                        attpinTyp = CreateAttribute(true, (string)JoinStrings(ResourceLookup.StringTable.GetString(181148), i.ToString()), lblConn, DrawLine.EndPoint, GetTextHeight(VDP), ResourceLookup.StringTable.GetString(181166));
+                        lblConn = string.Concat(fieldList);
+                        attpinTyp = CreateAttribute(true, string.Concat(ResourceLookup.StringTable.GetString(181148), i.ToString()), lblConn, DrawLine.EndPoint, VDP.TextHeight, ResourceLookup.StringTable.GetString(181166));
                         attpinTyp.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorRight;
                         VDB.Entities.AddItem(attpinTyp);
                     }
@@ -98,8 +99,8 @@ namespace AldaVio
                                                __Conn.Conn,
                                                ResourceLookup.StringTable.GetString(181190),
                                                __Conn.Type };
-                    lblConn = (string)JoinStringArray(fieldList);
-                    attpinTyp = CreateAttribute(true, (string)JoinStrings(ResourceLookup.StringTable.GetString(181196), i.ToString()), lblConn, markerPoint, GetTextHeight(VDP), ResourceLookup.StringTable.GetString(181214));
+                    lblConn = string.Concat(fieldList);
+                    attpinTyp = CreateAttribute(true, string.Concat(ResourceLookup.StringTable.GetString(181196), i.ToString()), lblConn, markerPoint, VDP.TextHeight, ResourceLookup.StringTable.GetString(181214));
                     attpinTyp.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorRight;
                     VDB.Entities.AddItem(attpinTyp);
                 }
@@ -117,14 +118,14 @@ namespace AldaVio
                 // body.
                 if (VDP.TextOutSide)
                 {
-                    attConNam = CreateAttribute(false, (string)JoinStrings(ResourceLookup.StringTable.GetString(181232), i.ToString()), displayName, new gPoint(x + 0.1, y + 0.1 + GetNudgeVerticalPinTextPosition(VDP)), VDP.TextHeight, ResourceLookup.StringTable.GetString(181244));
+                    attConNam = CreateAttribute(false, string.Concat(ResourceLookup.StringTable.GetString(181232), i.ToString()), displayName, new gPoint(x + 0.1, y + 0.1 + VDP.NudgeVerticalPinTextPosition), VDP.TextHeight, ResourceLookup.StringTable.GetString(181244));
                     attConNam.Style = Document.TextStyles.FindName(ResourceLookup.StringTable.GetString(181262));
                     attConNam.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.VdTextVerBottom;
                     attConNam.Invalidate();
                     VDB.Entities.AddItem(attConNam);
                     if (VDP.CreationMode == CreationModes.FunctionalBlock)
                     {
-                        pinText = CreateTextLabel(__Conn.Conn, new gPoint(x + 0.1, y - 0.25 + GetNudgeVerticalConnectorTextPosition(VDP)), VDP.TextHeight, ResourceLookup.StringTable.GetString(181278));
+                        pinText = CreateTextLabel(__Conn.Conn, new gPoint(x + 0.1, y - 0.25 + VDP.NudgeVerticalConnectorTextPosition), VDP.TextHeight, ResourceLookup.StringTable.GetString(181278));
                         pinText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorLeft;
                         pinText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.VdTextVerBaseLine;
                         // Invalidate is called again after Style is set so the text's bounds
@@ -137,15 +138,15 @@ namespace AldaVio
                 }
                 else
                 {
-                    attConNam = CreateAttribute(false, (string)JoinStrings(ResourceLookup.StringTable.GetString(181330), i.ToString()), displayName, new gPoint(x - 0.5, y + GetNudgeVerticalPinTextPosition(VDP)), GetTextHeight(VDP), ResourceLookup.StringTable.GetString(181348));
+                    attConNam = CreateAttribute(false, string.Concat(ResourceLookup.StringTable.GetString(181330), i.ToString()), displayName, new gPoint(x - 0.5, y + VDP.NudgeVerticalPinTextPosition), VDP.TextHeight, ResourceLookup.StringTable.GetString(181348));
                     attConNam.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorRight;
                     attConNam.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.VdTextVerBottom;
                     attConNam.Style = Document.TextStyles.FindName(ResourceLookup.StringTable.GetString(181366));
                     attConNam.Invalidate();
                     VDB.Entities.AddItem(attConNam);
-                    if (GetCreationMode(VDP) == CreationModes.FunctionalBlock)
+                    if (VDP.CreationMode == CreationModes.FunctionalBlock)
                     {
-                        pinText = CreateTextLabel(__Conn.Conn, new gPoint(x + 0.25, y + GetNudgeVerticalConnectorTextPosition(VDP)), GetTextHeight(VDP), ResourceLookup.StringTable.GetString(181382));
+                        pinText = CreateTextLabel(__Conn.Conn, new gPoint(x + 0.25, y + VDP.NudgeVerticalConnectorTextPosition), VDP.TextHeight, ResourceLookup.StringTable.GetString(181382));
                         pinText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorLeft;
                         pinText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.VdTextVerBottom;
                         pinText.Style = Document.TextStyles.FindName(ResourceLookup.StringTable.GetString(181406));
@@ -159,9 +160,9 @@ namespace AldaVio
                 // Signal-type layers and colour apply only to FunctionalBlock symbols, and only
                 // when signal-type display is not turned off. In every other case the line keeps
                 // its document defaults.
-                if (!ReadNoSignalTypeDisplay(VDP) && GetCreationMode(VDP) == CreationModes.FunctionalBlock)
+                if (!VDP.NoSignalTypeDisplay && VDP.CreationMode == CreationModes.FunctionalBlock)
                 {
-                    GlobalDataAccess.SignalTypesCollection signalTypes = (GlobalDataAccess.SignalTypesCollection)GetGlobalSignalTypesCollection(workspace.DataAccess);
+                    GlobalDataAccess.SignalTypesCollection signalTypes = workspace.DataAccess.GlobalSignalTypesCollection;
                     signalTypes.QueryReset();
                     signalTypes.Query.Where(signalTypes.Query.Type == __Conn.Type);
                     // Only the first matching signal type is used. When nothing matches, the line
@@ -170,17 +171,17 @@ namespace AldaVio
                     {
                         // OnLayer replaces the connector type as the layer name unless it is empty
                         // or equals the registry value.
-                        if (!IsNullOrEmptyString(signalTypes[0].OnLayer) &&
-                            StringNotEquals(signalTypes[0].OnLayer, LookupRegistryEntry(ResourceLookup.StringTable.GetString(181434))))
+                        if (!string.IsNullOrEmpty(signalTypes[0].OnLayer) &&
+                            signalTypes[0].OnLayer != StubHelpers.Echo(ResourceLookup.StringTable.GetString(181434)))
                         {
                             layerName = signalTypes[0].OnLayer;
                         }
 
-                        if (!IsNullOrEmptyString(layerName))
+                        if (!string.IsNullOrEmpty(layerName))
                         {
                             // One reserved layer name is mapped to another before any layers are
                             // looked up.
-                            if (StringEquals(layerName, ResourceLookup.StringTable.GetString(181476)))
+                            if (layerName == ResourceLookup.StringTable.GetString(181476))
                                 layerName = ResourceLookup.StringTable.GetString(181482);
 
                             // The base layer and two suffixed layers are created when missing.
@@ -192,31 +193,31 @@ namespace AldaVio
                                 layer = Document.Layers.Add(layerName);
                                 layer.Update();
                             }
-                            layer = Document.Layers.FindName((string)JoinStrings(layerName, ResourceLookup.StringTable.GetString(181488)));
+                            layer = Document.Layers.FindName(string.Concat(layerName, ResourceLookup.StringTable.GetString(181488)));
                             if (layer == null)
                             {
-                                layer = Document.Layers.Add((string)JoinStrings(layerName, ResourceLookup.StringTable.GetString(181500)));
+                                layer = Document.Layers.Add(string.Concat(layerName, ResourceLookup.StringTable.GetString(181500)));
                                 layer.Update();
                             }
-                            layer = Document.Layers.FindName((string)JoinStrings(layerName, ResourceLookup.StringTable.GetString(181512)));
+                            layer = Document.Layers.FindName(string.Concat(layerName, ResourceLookup.StringTable.GetString(181512)));
                             if (layer == null)
                             {
-                                layer = Document.Layers.Add((string)JoinStrings(layerName, ResourceLookup.StringTable.GetString(181522)));
+                                layer = Document.Layers.Add(string.Concat(layerName, ResourceLookup.StringTable.GetString(181522)));
                                 layer.Update();
                             }
                             // The line goes on one of the suffixed layers. If layerName is empty,
                             // the line keeps its default layer.
-                            DrawLine.Layer = Document.Layers.FindName((string)JoinStrings(layerName, ResourceLookup.StringTable.GetString(181532)));
+                            DrawLine.Layer = Document.Layers.FindName(string.Concat(layerName, ResourceLookup.StringTable.GetString(181532)));
                         }
-                        DrawLine.PenColor = (vdColor)LookupResourceString(signalTypes[0].Color);
+                        DrawLine.PenColor = ColorText.ColorStringConverter.ParseColor(signalTypes[0].Color);
                     }
 
                     // Pin Type attribute
                     bool hasPinType = false;
                     // A PinType compared case-insensitively against the string-table value counts
                     // as having no pin type.
-                    if (!IsNullOrEmptyString(__Conn.PinType) &&
-                        StringNotEquals(ToLowerString(__Conn.PinType), ResourceLookup.StringTable.GetString(181544)))
+                    if (!string.IsNullOrEmpty(__Conn.PinType) &&
+                        __Conn.PinType.ToLower() != ResourceLookup.StringTable.GetString(181544))
                     {
                         hasPinType = true;
                     }
@@ -231,8 +232,8 @@ namespace AldaVio
                         // The marker starts at the line start and drops 0.5 below the pin row. It
                         // runs a quarter of the pin width and then along to the pin end.
                         vPoints.Add(new gPoint(DrawLine.StartPoint));
-                        vPoints.Add(new gPoint(x + GetPinWidth(VDP) * 0.25, y - 0.5));
-                        vPoints.Add(new gPoint(x + GetPinWidth(VDP), y - 0.5));
+                        vPoints.Add(new gPoint(x + VDP.PinWidth * 0.25, y - 0.5));
+                        vPoints.Add(new gPoint(x + VDP.PinWidth, y - 0.5));
                         __PolyLine.VertexList = vPoints;
                         VDB.Entities.AddItem(__PolyLine);
                         // The marker's layer is looked up by name through DrawLine.Layer, so the
@@ -245,8 +246,8 @@ namespace AldaVio
                                                    __Conn.Conn,
                                                    ResourceLookup.StringTable.GetString(181582),
                                                    __Conn.Type };
-                        lblConn = (string)JoinStringArray(fieldList);
-                        attpinTyp = CreateAttribute(true, (string)JoinStrings(ResourceLookup.StringTable.GetString(181588), i.ToString()), lblConn, new gPoint(x + GetPinWidth(VDP), y - 0.5), VDP.TextHeight, ResourceLookup.StringTable.GetString(181614));
+                        lblConn = string.Concat(fieldList);
+                        attpinTyp = CreateAttribute(true, string.Concat(ResourceLookup.StringTable.GetString(181588), i.ToString()), lblConn, new gPoint(x + VDP.PinWidth, y - 0.5), VDP.TextHeight, ResourceLookup.StringTable.GetString(181614));
                         VDB.Entities.AddItem(attpinTyp);
                         attpinTyp.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorRight;
                         __PolyLine.Invalidate();
