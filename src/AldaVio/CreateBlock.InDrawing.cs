@@ -422,10 +422,8 @@ namespace AldaVio
                         if (InputsCol == null) { }
                         else
                         {
-                            foreach (Inputs Io in InputsCol)
+                            foreach (Inputs input in InputsCol)
                             {
-                                Inputs input = Io;
-
                                 if (!input.IsSelected)
                                     continue;
 
@@ -462,10 +460,8 @@ namespace AldaVio
                         // circuitCNT and iDecCheck still holding the values from the count loops.
                         if (OutputsCol != null)
                         {
-                            foreach (Outputs OTp in OutputsCol)
+                            foreach (Outputs output in OutputsCol)
                             {
-                                Outputs output = OTp;
-
                                 if (!output.IsSelected)
                                     continue;
                                 iDecCheck++;
@@ -527,10 +523,8 @@ namespace AldaVio
 	                    if (OutputsCol == null){}
 	                    else
                         {
-                            foreach (Outputs OTp in OutputsCol)
+                            foreach (Outputs output in OutputsCol)
                             {
-                                Outputs output = OTp;
-
                                 if (!output.IsSelected)
                                     continue;
                                 lCircuitN = lCircuitN + 1;
@@ -552,10 +546,8 @@ namespace AldaVio
                         if (InputsCol == null) { }
                         else
                         {
-                            foreach (Inputs Io in InputsCol)
+                            foreach (Inputs input in InputsCol)
                             {
-                                Inputs input = Io;
-
                                 if (!input.IsSelected)
                                     continue;
                                 // iDecCheck goes on from the last output index, so input indices
@@ -630,10 +622,8 @@ namespace AldaVio
                         if (InputsCol == null) { }
                         else
                         {
-                            foreach (Inputs Io in InputsCol)
+                            foreach (Inputs input in InputsCol)
                             {
-                                Inputs input = Io;
-
                                 if (!input.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;
@@ -648,10 +638,8 @@ namespace AldaVio
 	                    System.Diagnostics.Debug.WriteLine("Rectangle Body Terminal 22");
                         if (OutputsCol != null)
                         {
-                            foreach (Outputs OTp in OutputsCol)
+                            foreach (Outputs output in OutputsCol)
                             {
-                                Outputs output = OTp;
-
                                 if (!output.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;
@@ -725,10 +713,8 @@ namespace AldaVio
                         if (InputsCol == null) { }
                         else
                         {
-                            foreach (Inputs Io in InputsCol)
+                            foreach (Inputs input in InputsCol)
                             {
-                                Inputs input = Io;
-
                                 if (!input.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;
@@ -746,10 +732,8 @@ namespace AldaVio
 	                    System.Diagnostics.Debug.WriteLine("Rectangle Body Terminal 23");
                         if (OutputsCol != null)
                         {
-                            foreach (Outputs OTp in OutputsCol)
+                            foreach (Outputs output in OutputsCol)
                             {
-                                Outputs output = OTp;
-
                                 if (!output.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;

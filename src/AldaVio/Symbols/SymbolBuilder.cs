@@ -670,7 +670,7 @@ namespace AldaVio.Symbols
             outline.VertexList.Add(new VectorDraw.Geometry.gPoint(0, height));
             outline.Flag = VectorDraw.Professional.Constants.VdConstPlineFlag.PlFlagCLOSE;
             outline.Thickness = 0.125;
-            Ne_AddToModel(outline);
+            AddToModel(outline);
 
             outline = new VectorDraw.Professional.vdFigures.vdPolyline();
             outline.SetUnRegisterDocument(GetDocument());
@@ -683,7 +683,7 @@ namespace AldaVio.Symbols
             outline.VertexList.Add(new VectorDraw.Geometry.gPoint(width - 0.75, height));
             // The negative depth extrudes the notch walls opposite to the outer outline's 0.125.
             outline.Thickness = -depth;
-            Ne_AddToModel(outline);
+            AddToModel(outline);
 
             parts = this.BuildTerminals(width, poles, 1.75, height, AldaVio.Sides.Both);
             foreach (VectorDraw.Professional.vdPrimaries.vdFigure figure in parts)
@@ -703,7 +703,7 @@ namespace AldaVio.Symbols
         /// Adds the polyline to the model entities and then refreshes it. It is added first so that
         /// Update and Invalidate act on a figure that belongs to the model.
         /// </summary>
-        private void Ne_AddToModel(VectorDraw.Professional.vdFigures.vdPolyline outline)
+        private void AddToModel(VectorDraw.Professional.vdFigures.vdPolyline outline)
         {
             GetDocument().Model.Entities.AddItem(outline);
             outline.Update();
