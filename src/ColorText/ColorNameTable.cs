@@ -8,9 +8,9 @@ namespace ColorText
     /// </summary>
     internal class ColorNameTable
     {
-        public static readonly ColorNameTable Re = new ColorNameTable();
+        public static readonly ColorNameTable Instance = new ColorNameTable();
 
-        public bool Ee(string colorText)
+        public bool IsColorIndex(string colorText)
         {
             short index;
             return short.TryParse(colorText, NumberStyles.None, CultureInfo.InvariantCulture, out index) && index <= 255;

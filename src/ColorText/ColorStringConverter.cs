@@ -69,7 +69,7 @@ namespace ColorText
             {
                 dictColor = new vdColor();
             }
-            else if (ColorNameTable.Re.Ee(sColor)) //Normal Color Index
+            else if (ColorNameTable.Instance.IsColorIndex(sColor)) //Normal Color Index
             {
                 short shIndex = 0;
                 if (short.TryParse(sColor, out shIndex))
