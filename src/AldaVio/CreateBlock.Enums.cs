@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.PrimaryObjects;
 using VectorDraw.Geometry;
+using GlobalDAL;
 
 namespace AldaVio
 {

@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors.Repository;
 using System.IO;
+using GlobalDAL;
 
 
 namespace AldaVio

@@ -14,6 +14,7 @@ using VectorDraw.Professional.vdObjects;
 using VectorDraw.Render;
 
 using AldaVio.GlobalDataAccess;
+using GlobalDAL;
 
 namespace AldaVio
 {

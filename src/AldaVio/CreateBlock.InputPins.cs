@@ -11,6 +11,7 @@ using VectorDraw.Professional.Constants;
 
 using EntitySpaces.Interfaces;
 using App.Support;
+using GlobalDAL;
 
 namespace AldaVio
 {

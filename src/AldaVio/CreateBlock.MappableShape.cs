@@ -16,6 +16,7 @@ using System.Diagnostics;
 using AldaVio;
 using App.Support;
 using System.IO;
+using GlobalDAL;
 namespace AldaVio
 {
     /// <summary>

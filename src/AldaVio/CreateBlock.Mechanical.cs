@@ -19,6 +19,7 @@ using SyroTia;
 using ShapeLibrary;
 using AldaVio.Symbols;
 using App.Support;
+using GlobalDAL;
 
 namespace AldaVio
 {

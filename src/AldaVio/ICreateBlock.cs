@@ -7,13 +7,3 @@ namespace GlobalDAL
     {
     }
 }
-
-namespace AldaVio
-{
-    /// <summary>
-    /// The name the CreateBlock parts in namespace AldaVio see without a using of GlobalDAL.
-    /// </summary>
-    public interface ICreateBlock : GlobalDAL.ICreateBlock
-    {
-    }
-}
