@@ -23,8 +23,8 @@ namespace AldaVio
         /// PinCounter sets the pin's vertical slot and CompCounter makes its attribute tags
         /// distinct.
         /// </summary>
-        private void BuildBlockGraphics(double CorrectXPos, int CurrentDisplayModus, float numDevicesInConn, Inputs Devices, vdBlock NewBlock, int CompCounter, 
-                                int PinCounter, vdPolyline ConnectionBorderLine, DisplayPropertyInfo DisplayPropertiesInfo, int nISO)
+        private void BuildBlockGraphics(double CorrectXPos, int bottomY, float bodyHeight, Inputs Devices, vdBlock NewBlock, int CompCounter, 
+                                int PinCounter, vdPolyline ConnectionBorderLine, DisplayPropertyInfo DisplayPropertiesInfo, int pinCount)
         {
             double YPos;
             vdLine PinLine = null;
@@ -57,17 +57,17 @@ namespace AldaVio
             // Justify Block and Text to PIN
             if (!DisplayPropertiesInfo.VerticallyCenterPins)
             {
-                // Pins run downward from the top. For example, with CurrentDisplayModus 0,
-                // numDevicesInConn 4, padding 0.5, spacing 1 and PinCounter 2, YPos is 0 + 4 - 1 -
+                // Pins run downward from the top. For example, with bottomY 0,
+                // bodyHeight 4, padding 0.5, spacing 1 and PinCounter 2, YPos is 0 + 4 - 1 -
                 // 0.5 - 2 = 0.5.
-                YPos = CurrentDisplayModus + numDevicesInConn - 1f - DisplayPropertiesInfo.VerticalPadding - PinCounter * DisplayPropertiesInfo.PinSpacing;
+                YPos = bottomY + bodyHeight - 1f - DisplayPropertiesInfo.VerticalPadding - PinCounter * DisplayPropertiesInfo.PinSpacing;
             }
             else
             {
-                // Centres the pins around half the height. For example, with CurrentDisplayModus
-                // 0, numDevicesInConn 4, nISO 3, spacing 1 and PinCounter 0, YPos is 2 + 1 - 0 =
+                // Centres the pins around half the height. For example, with bottomY
+                // 0, bodyHeight 4, pinCount 3, spacing 1 and PinCounter 0, YPos is 2 + 1 - 0 =
                 // 3.
-                YPos = (CurrentDisplayModus + numDevicesInConn) / 2f + (nISO - 1) * DisplayPropertiesInfo.PinSpacing / 2d - PinCounter * DisplayPropertiesInfo.PinSpacing;
+                YPos = (bottomY + bodyHeight) / 2f + (pinCount - 1) * DisplayPropertiesInfo.PinSpacing / 2d - PinCounter * DisplayPropertiesInfo.PinSpacing;
             }
 
             // Create a temporary line at the side of block

@@ -18,14 +18,14 @@ namespace AldaVio
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         void BuildBlockFigures(ref double x,
-                             int N1, 
-                             float maxConns, 
+                             int bottomY, 
+                             float bodyHeight, 
                              GlobalDataAccess.Outputs __Conn, 
                              vdBlock VDB, 
                              int i, int j, 
                              VectorDraw.Professional.vdPrimaries.vdFigure vdf, 
                              DisplayPropertyInfo VDP,
-                             int startDisplay)
+                             int pinCount)
 
         {
                 string lblConn = "";
@@ -42,13 +42,13 @@ namespace AldaVio
                 double y;
                 if (VDP.VerticallyCenterPins)
                 {
-                    // With centred pins, y sits at the midpoint of N1 and maxConns, shifted by
-                    // startDisplay. For example, N1=0, maxConns=4, startDisplay=1 and spacing 1
+                    // With centred pins, y sits at the midpoint of bottomY and bodyHeight, shifted by
+                    // pinCount. For example, bottomY=0, bodyHeight=4, pinCount=1 and spacing 1
                     // give y = 2 - j, so row 2 lands at 0.
-                    y = ((float)N1 + maxConns) / 2f + ((float)startDisplay - 1) * VDP.PinSpacing / 2d - j * VDP.PinSpacing;
+                    y = (bottomY + bodyHeight) / 2f + (pinCount - 1) * VDP.PinSpacing / 2d - j * VDP.PinSpacing;
                 }
                 else
-                    y = N1 + maxConns - 1f - VDP.VerticalPadding - j * VDP.PinSpacing;
+                    y = bottomY + bodyHeight - 1f - VDP.VerticalPadding - j * VDP.PinSpacing;
 
                 // Draw Connector Line
                 vdLine DrawLine = new vdLine();
