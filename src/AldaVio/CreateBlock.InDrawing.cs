@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 
 using VectorDraw.Geometry;
@@ -30,7 +29,6 @@ namespace AldaVio
 		/// be set or a NullReferenceException is thrown; man and equip are read without checks, so
 		/// their names must be non-null.
 		/// </summary>
-		[MethodImplAttribute(MethodImplOptions.NoInlining)]
         public VectorDraw.Professional.vdFigures.vdInsert CreateBlockInDrawing(bool UseDefaultBlockNames, gPoint AtPt,
                                                                                string sBlockName, bool Silent,
                                                                                DisplayPropertyInfo pi, Systems SysInfo,

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using System.Runtime.CompilerServices;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using AldaVio.GlobalDataAccess;
@@ -31,7 +30,6 @@ namespace AldaVio
         /// <param name="myEquip">Current symbol's EquipmentLibrary implementation</param>
         /// <param name="blkinfo">Current symbol's DisplayPropertyInfo object </param>
         /// <param name="sys">Chosen systems to be used by insert being substituted for all signal type tags.</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool InsertEquipmentBlock(vdSelection vS, Equipment myEquip, DisplayPropertyInfo blkinfo, Systems sys)
         {
             //local vars
@@ -349,7 +347,6 @@ namespace AldaVio
             return returner;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ResetDefaults()
         {
         }
@@ -357,7 +354,6 @@ namespace AldaVio
         /// <summary>
         /// Reduces the inputs to one per known signal type and tags each remaining input with its type.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private List<AldaVio.GlobalDataAccess.Inputs> DistinctInputsByType(List<AldaVio.GlobalDataAccess.Inputs> blkIOs)
         {
             // The signal types are reloaded on every call, so the reduction always uses the
@@ -411,7 +407,6 @@ namespace AldaVio
         /// <summary>
         /// Reduces the outputs to one per known signal type and tags each remaining output with its type.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private List<AldaVio.GlobalDataAccess.Outputs> DistinctOutputsByType(List<AldaVio.GlobalDataAccess.Outputs> blkIOs)
         {
             workspace.DataAccess.GlobalSignalTypesCollection.QueryReset();

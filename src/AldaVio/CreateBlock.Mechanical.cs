@@ -25,7 +25,6 @@ namespace AldaVio
 {
     public partial class CreateBlock : ICreateBlock
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private vdBlock BuildEquipmentBlock(DisplayPropertyInfo pi, Equipment equip, double scale, vdDocument doc, vdBlock blk, string blockname)
         {
             SymbolBuilder builder = new SymbolBuilder();
@@ -109,7 +108,6 @@ namespace AldaVio
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool CreateMechBlockInDWG(string BlockPath, gPoint AtPoint, bool NoReDefine, DisplayPropertyInfo pi, Systems sysInfo, Equipment equip)
         {
             bool result = false;
@@ -254,7 +252,6 @@ namespace AldaVio
             return result;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         gPoint AddCircleMarkers(gPoints ptslist, vdBlock listedpartlayer)
         {
             gPoint cenpt = null;

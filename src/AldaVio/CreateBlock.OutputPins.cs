@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Geometry;
@@ -16,7 +15,6 @@ namespace AldaVio
         /// suffix of the attribute tags. x is passed by ref, so the next connector starts from
         /// where this pin's line was placed.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void BuildBlockFigures(ref double x,
                              int bottomY, 
                              float bodyHeight, 
