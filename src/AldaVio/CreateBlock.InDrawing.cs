@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 
 using VectorDraw.Geometry;
@@ -14,6 +13,7 @@ using VectorDraw.Professional.vdObjects;
 using VectorDraw.Render;
 
 using AldaVio.GlobalDataAccess;
+using GlobalDAL;
 
 namespace AldaVio
 {
@@ -29,7 +29,6 @@ namespace AldaVio
 		/// be set or a NullReferenceException is thrown; man and equip are read without checks, so
 		/// their names must be non-null.
 		/// </summary>
-		[MethodImplAttribute(MethodImplOptions.NoInlining)]
         public VectorDraw.Professional.vdFigures.vdInsert CreateBlockInDrawing(bool UseDefaultBlockNames, gPoint AtPt,
                                                                                string sBlockName, bool Silent,
                                                                                DisplayPropertyInfo pi, Systems SysInfo,
@@ -422,10 +421,8 @@ namespace AldaVio
                         if (InputsCol == null) { }
                         else
                         {
-                            foreach (Inputs Io in InputsCol)
+                            foreach (Inputs input in InputsCol)
                             {
-                                Inputs input = Io;
-
                                 if (!input.IsSelected)
                                     continue;
 
@@ -462,10 +459,8 @@ namespace AldaVio
                         // circuitCNT and iDecCheck still holding the values from the count loops.
                         if (OutputsCol != null)
                         {
-                            foreach (Outputs OTp in OutputsCol)
+                            foreach (Outputs output in OutputsCol)
                             {
-                                Outputs output = OTp;
-
                                 if (!output.IsSelected)
                                     continue;
                                 iDecCheck++;
@@ -527,10 +522,8 @@ namespace AldaVio
 	                    if (OutputsCol == null){}
 	                    else
                         {
-                            foreach (Outputs OTp in OutputsCol)
+                            foreach (Outputs output in OutputsCol)
                             {
-                                Outputs output = OTp;
-
                                 if (!output.IsSelected)
                                     continue;
                                 lCircuitN = lCircuitN + 1;
@@ -552,10 +545,8 @@ namespace AldaVio
                         if (InputsCol == null) { }
                         else
                         {
-                            foreach (Inputs Io in InputsCol)
+                            foreach (Inputs input in InputsCol)
                             {
-                                Inputs input = Io;
-
                                 if (!input.IsSelected)
                                     continue;
                                 // iDecCheck goes on from the last output index, so input indices
@@ -630,10 +621,8 @@ namespace AldaVio
                         if (InputsCol == null) { }
                         else
                         {
-                            foreach (Inputs Io in InputsCol)
+                            foreach (Inputs input in InputsCol)
                             {
-                                Inputs input = Io;
-
                                 if (!input.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;
@@ -648,10 +637,8 @@ namespace AldaVio
 	                    System.Diagnostics.Debug.WriteLine("Rectangle Body Terminal 22");
                         if (OutputsCol != null)
                         {
-                            foreach (Outputs OTp in OutputsCol)
+                            foreach (Outputs output in OutputsCol)
                             {
-                                Outputs output = OTp;
-
                                 if (!output.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;
@@ -725,10 +712,8 @@ namespace AldaVio
                         if (InputsCol == null) { }
                         else
                         {
-                            foreach (Inputs Io in InputsCol)
+                            foreach (Inputs input in InputsCol)
                             {
-                                Inputs input = Io;
-
                                 if (!input.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;
@@ -746,10 +731,8 @@ namespace AldaVio
 	                    System.Diagnostics.Debug.WriteLine("Rectangle Body Terminal 23");
                         if (OutputsCol != null)
                         {
-                            foreach (Outputs OTp in OutputsCol)
+                            foreach (Outputs output in OutputsCol)
                             {
-                                Outputs output = OTp;
-
                                 if (!output.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;
