@@ -71,7 +71,7 @@ namespace AldaVio
 
             #endregion Handle Passed dependencies
 
-	        int lG;
+	        int bottomY;
 	        int iDecCheck = 0;
             string strLeft = "";
             int iDashLoc;
@@ -121,7 +121,7 @@ namespace AldaVio
             int calcSheet;
             object valueobject;
 	        int circuitCNT = 0;
-            int lY = 0;
+            int componentCounter = 0;
             vdLayer oLayer = new vdLayer();
 	        vdLayer oInLayer = new vdLayer();
 	        vdLayer oOutLayer = new vdLayer();
@@ -267,7 +267,7 @@ namespace AldaVio
 	            oBlock = oDoc.Blocks.Add(strName);
 
 	            dAddDist = 0.0F;
-	            lG = 0;
+	            bottomY = 0;
 
                 // Body width is rounded to a whole number, e.g. 2.6 becomes 3.
                 dBoxWidth = Convert.ToInt32(pi.BodyWidth);
@@ -361,17 +361,17 @@ namespace AldaVio
 	                    // Nine vertices run around the box through the midpoint of each side so
 	                    // every side has its own segment pair that can be bulged. The first and
 	                    // last vertex coincide to close the outline.
-	                    vertices.Add(new gPoint(dAddDist, lG));
+	                    vertices.Add(new gPoint(dAddDist, bottomY));
 	                    // The midpoints divide the whole coordinate by 2, so they sit at the side
-	                    // centres only while dAddDist and lG are zero, as they are here.
-	                    vertices.Add(new gPoint((dAddDist + dBoxWidth)/2, lG));
-	                    vertices.Add(new gPoint(dAddDist + dBoxWidth,lG));
-	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, (lG + blockHeight)/2));
-	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, (lG + blockHeight)));
-	                    vertices.Add(new gPoint((dAddDist + dBoxWidth)/2, (lG + blockHeight)));
-	                    vertices.Add(new gPoint(dAddDist, (lG + blockHeight)));
-	                    vertices.Add(new gPoint(dAddDist, (lG + blockHeight)/2));
-	                    vertices.Add(new gPoint(dAddDist, lG));
+	                    // centres only while dAddDist and bottomY are zero, as they are here.
+	                    vertices.Add(new gPoint((dAddDist + dBoxWidth)/2, bottomY));
+	                    vertices.Add(new gPoint(dAddDist + dBoxWidth,bottomY));
+	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, (bottomY + blockHeight)/2));
+	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, (bottomY + blockHeight)));
+	                    vertices.Add(new gPoint((dAddDist + dBoxWidth)/2, (bottomY + blockHeight)));
+	                    vertices.Add(new gPoint(dAddDist, (bottomY + blockHeight)));
+	                    vertices.Add(new gPoint(dAddDist, (bottomY + blockHeight)/2));
+	                    vertices.Add(new gPoint(dAddDist, bottomY));
 	                    oPoly.VertexList = vertices;
 	                    oBlock.Entities.AddItem(oPoly);
 	                    oPoly.PenWidth = pi.BodyPenWidth;
@@ -415,7 +415,7 @@ namespace AldaVio
 	                    // Inputs are numbered from 1 in list order; iDecCheck is the zero-based
 	                    // index among selected inputs only.
 	                    lPinNumber = lCselect;
-	                    lY = 1;
+	                    componentCounter = 1;
 	                    iDecCheck = -1;
 
                         if (InputsCol == null) { }
@@ -427,8 +427,8 @@ namespace AldaVio
                                     continue;
 
                                 iDecCheck++;
-                                this.BuildBlockGraphics(dAddDist, lG, blockHeight, input, oBlock, lY, iDecCheck, oPoly, pi, lCselect);
-                                lY = lY + 1;
+                                this.BuildBlockGraphics(dAddDist, bottomY, blockHeight, input, oBlock, componentCounter, iDecCheck, oPoly, pi, lCselect);
+                                componentCounter = componentCounter + 1;
                             }
 
 
@@ -466,7 +466,7 @@ namespace AldaVio
                                 iDecCheck++;
                                 // dAddDist is passed by reference and may be moved by
                                 // BuildBlockFigures, so later drawing uses the updated offset.
-                                BuildBlockFigures(ref dAddDist, lG, blockHeight, output, oBlock, circuitCNT, iDecCheck, oPoly, pi, lCselect);
+                                BuildBlockFigures(ref dAddDist, bottomY, blockHeight, output, oBlock, circuitCNT, iDecCheck, oPoly, pi, lCselect);
                                 circuitCNT = circuitCNT + 1;
                             }
 
@@ -490,12 +490,12 @@ namespace AldaVio
 
 	                    blockHeight = Convert.ToSingle((blkHeight*pi.PinSpacing) + (pi.PinSpacing));
 	                    var vertices = new Vertexes();
-	                    vertices.Add(new gPoint(dAddDist, lG));
+	                    vertices.Add(new gPoint(dAddDist, bottomY));
 	                    // A closed triangle with its point at the middle of the right side;
 	                    // outputs come out of that point.
-	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, (lG + blockHeight/2)));
-	                    vertices.Add(new gPoint(dAddDist, (lG + blockHeight)));
-	                    vertices.Add(new gPoint(dAddDist, lG));
+	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, (bottomY + blockHeight/2)));
+	                    vertices.Add(new gPoint(dAddDist, (bottomY + blockHeight)));
+	                    vertices.Add(new gPoint(dAddDist, bottomY));
 	                    oPoly.VertexList = vertices;
 	                    oBlock.Entities.AddItem(oPoly);
 
@@ -509,8 +509,8 @@ namespace AldaVio
 	                    oOLine.setDocumentDefaults();
 	                    // A vertical line centred on the apex, as long as the spread of the output
 	                    // pins, e.g. 4 outputs at spacing 0.5 give a line 1.5 long.
-	                    oOLine.StartPoint = new gPoint(dAddDist + dBoxWidth, (lG + blockHeight)*0.5F + (OutputsCol.Count - 1)*pi.PinSpacing*0.5F);
-	                    oOLine.EndPoint = new gPoint(dAddDist + dBoxWidth, ((lG + blockHeight)*0.5F - (OutputsCol.Count - 1)*pi.PinSpacing*0.5F));
+	                    oOLine.StartPoint = new gPoint(dAddDist + dBoxWidth, (bottomY + blockHeight)*0.5F + (OutputsCol.Count - 1)*pi.PinSpacing*0.5F);
+	                    oOLine.EndPoint = new gPoint(dAddDist + dBoxWidth, ((bottomY + blockHeight)*0.5F - (OutputsCol.Count - 1)*pi.PinSpacing*0.5F));
 	                    oBlock.Entities.AddItem(oOLine);
 	                    oOLine.Invalidate();
 
@@ -529,12 +529,12 @@ namespace AldaVio
                                 lCircuitN = lCircuitN + 1;
                                 // Outputs are drawn before inputs here and use the apex line as
                                 // their reference instead of the body outline.
-                                BuildBlockFigures(ref dAddDist, lG, blockHeight, output, oBlock, lPinNumber, lCircuitN, oOLine, pi, outputCount);
+                                BuildBlockFigures(ref dAddDist, bottomY, blockHeight, output, oBlock, lPinNumber, lCircuitN, oOLine, pi, outputCount);
                                 lPinNumber = lPinNumber + 1;
                             }
 	                    }
 
-	                    lY = 1;
+	                    componentCounter = 1;
 
 
 
@@ -552,8 +552,8 @@ namespace AldaVio
                                 // iDecCheck goes on from the last output index, so input indices
                                 // follow the outputs rather than starting at 0.
                                 iDecCheck = iDecCheck + 1;
-                                this.BuildBlockGraphics(dAddDist, lG, blockHeight, input, oBlock, lY, iDecCheck, oPoly, pi, lCselect);
-                                lY = lY + 1;
+                                this.BuildBlockGraphics(dAddDist, bottomY, blockHeight, input, oBlock, componentCounter, iDecCheck, oPoly, pi, lCselect);
+                                componentCounter = componentCounter + 1;
                             }
                         }
 
@@ -598,11 +598,11 @@ namespace AldaVio
 	                    oPoly.setDocumentDefaults();
 
 	                    var vertices = new Vertexes();
-	                    vertices.Add(new gPoint(dAddDist, lG));
-	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, lG));
-	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, (lG + blockHeight)));
-	                    vertices.Add(new gPoint(dAddDist, (lG + blockHeight)));
-	                    vertices.Add(new gPoint(dAddDist, lG));
+	                    vertices.Add(new gPoint(dAddDist, bottomY));
+	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, bottomY));
+	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, (bottomY + blockHeight)));
+	                    vertices.Add(new gPoint(dAddDist, (bottomY + blockHeight)));
+	                    vertices.Add(new gPoint(dAddDist, bottomY));
 	                    oPoly.VertexList = vertices;
 	                    oBlock.Entities.AddItem(oPoly);
 	                    oPoly.PenWidth = pi.BodyPenWidth;
@@ -615,7 +615,7 @@ namespace AldaVio
 	                    oPoly.Invalidate();
 
 	                    lPinNumber = lCselect;
-	                    lY = 1;
+	                    componentCounter = 1;
 	                    iDecCheck = -1;
 
                         if (InputsCol == null) { }
@@ -626,8 +626,8 @@ namespace AldaVio
                                 if (!input.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;
-                                this.BuildBlockGraphics(dAddDist, lG, blockHeight, input, oBlock, lY, iDecCheck, oPoly, pi, lCselect);
-                                lY = lY + 1;
+                                this.BuildBlockGraphics(dAddDist, bottomY, blockHeight, input, oBlock, componentCounter, iDecCheck, oPoly, pi, lCselect);
+                                componentCounter = componentCounter + 1;
                             }
 
                             circuitCNT = 1;
@@ -642,7 +642,7 @@ namespace AldaVio
                                 if (!output.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;
-                                BuildBlockFigures(ref dAddDist, lG, blockHeight, output, oBlock, circuitCNT, iDecCheck, oPoly, pi, lCselect);
+                                BuildBlockFigures(ref dAddDist, bottomY, blockHeight, output, oBlock, circuitCNT, iDecCheck, oPoly, pi, lCselect);
                                 circuitCNT = circuitCNT + 1;
                             }
                         }
@@ -685,15 +685,15 @@ namespace AldaVio
 	                    oPoly.setDocumentDefaults();
 
 	                    var vertices = new Vertexes();
-	                    vertices.Add(new gPoint(dAddDist, lG));
-	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, lG));
+	                    vertices.Add(new gPoint(dAddDist, bottomY));
+	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, bottomY));
 	                    // A chevron: the right side points out and the left side is notched in,
 	                    // both by a quarter of the body width at mid height.
-	                    vertices.Add(new gPoint(dAddDist + dBoxWidth + dBoxWidth*0.25F, (lG + blockHeight)*0.5F));
-	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, (lG + blockHeight)));
-	                    vertices.Add(new gPoint(dAddDist, (lG + blockHeight)));
-	                    vertices.Add(new gPoint(dAddDist + dBoxWidth*0.25F, (lG + blockHeight)*0.5F));
-	                    vertices.Add(new gPoint(dAddDist, lG));
+	                    vertices.Add(new gPoint(dAddDist + dBoxWidth + dBoxWidth*0.25F, (bottomY + blockHeight)*0.5F));
+	                    vertices.Add(new gPoint(dAddDist + dBoxWidth, (bottomY + blockHeight)));
+	                    vertices.Add(new gPoint(dAddDist, (bottomY + blockHeight)));
+	                    vertices.Add(new gPoint(dAddDist + dBoxWidth*0.25F, (bottomY + blockHeight)*0.5F));
+	                    vertices.Add(new gPoint(dAddDist, bottomY));
 	                    oPoly.VertexList = vertices;
 	                    oBlock.Entities.AddItem(oPoly);
 	                    oPoly.PenWidth = pi.BodyPenWidth;
@@ -706,7 +706,7 @@ namespace AldaVio
 	                    oPoly.Invalidate();
 
 	                    lPinNumber = lCselect;
-	                    lY = 1;
+	                    componentCounter = 1;
 	                    iDecCheck = -1;
 
                         if (InputsCol == null) { }
@@ -720,8 +720,8 @@ namespace AldaVio
                                 // This shape passes the full input and output list counts,
                                 // selected or not, where the other shapes pass only the selected
                                 // counts.
-                                this.BuildBlockGraphics(dAddDist, lG, blockHeight, input, oBlock, lY, iDecCheck, oPoly, pi, InputsCol.Count);
-                                lY = lY + 1;
+                                this.BuildBlockGraphics(dAddDist, bottomY, blockHeight, input, oBlock, componentCounter, iDecCheck, oPoly, pi, InputsCol.Count);
+                                componentCounter = componentCounter + 1;
                             }
 
                             circuitCNT = 1;
@@ -736,7 +736,7 @@ namespace AldaVio
                                 if (!output.IsSelected)
                                     continue;
                                 iDecCheck = iDecCheck + 1;
-                                BuildBlockFigures(ref dAddDist, lG, blockHeight, output, oBlock, circuitCNT, iDecCheck, oPoly, pi, OutputsCol.Count);
+                                BuildBlockFigures(ref dAddDist, bottomY, blockHeight, output, oBlock, circuitCNT, iDecCheck, oPoly, pi, OutputsCol.Count);
                                 circuitCNT = circuitCNT + 1;
                             }
                         }

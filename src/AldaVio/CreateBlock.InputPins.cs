@@ -23,7 +23,7 @@ namespace AldaVio
         /// PinCounter sets the pin's vertical slot and CompCounter makes its attribute tags
         /// distinct.
         /// </summary>
-        private void BuildBlockGraphics(double CorrectXPos, int bottomY, float bodyHeight, Inputs Devices, vdBlock NewBlock, int CompCounter, 
+        private void BuildBlockGraphics(double CorrectXPos, int bottomY, float bodyHeight, Inputs input, vdBlock NewBlock, int CompCounter, 
                                 int PinCounter, vdPolyline ConnectionBorderLine, DisplayPropertyInfo DisplayPropertiesInfo, int pinCount)
         {
             double YPos;
@@ -96,7 +96,7 @@ namespace AldaVio
             PinLine.SetUnRegisterDocument(Document);
             PinLine.setDocumentDefaults();
 
-            PinName = Devices.Name;
+            PinName = input.Name;
             if (DisplayPropertiesInfo.CreationMode == CreationModes.FunctionalBlock)
             {
                 PinLine.StartPoint = new gPoint(CorrectXPos - DisplayPropertiesInfo.PinWidth, YPos);
@@ -105,7 +105,7 @@ namespace AldaVio
             }
             else if (DisplayPropertiesInfo.CreationMode == CreationModes.ConceptLowDetail)
             {
-                PinName = Devices.TagString;
+                PinName = input.TagString;
             }
 
             // Create Text
@@ -144,11 +144,11 @@ namespace AldaVio
             // The hidden value joins name, separator, connector, separator and type. This is the
             // text that links the symbol back to its record.
             BlockNameArray = new string[5];
-            BlockNameArray[0] = Devices.Name;
+            BlockNameArray[0] = input.Name;
             BlockNameArray[1] = ResourceLookup.StringTable.GetString(180674);
-            BlockNameArray[2] = Devices.Conn;
+            BlockNameArray[2] = input.Conn;
             BlockNameArray[3] = ResourceLookup.StringTable.GetString(180680);
-            BlockNameArray[4] = Devices.Type;
+            BlockNameArray[4] = input.Type;
             BlockName = string.Concat(BlockNameArray);
 
             if (DisplayPropertiesInfo.CreationMode == CreationModes.FunctionalBlock)
@@ -170,13 +170,13 @@ namespace AldaVio
             if (!DisplayPropertiesInfo.NoSignalTypeDisplay)
             {
                 workspace.DataAccess.GlobalSignalTypesCollection.QueryReset();
-                workspace.DataAccess.GlobalSignalTypesCollection.Query.Where(workspace.DataAccess.GlobalSignalTypesCollection.Query.Type == Devices.Type);
+                workspace.DataAccess.GlobalSignalTypesCollection.Query.Where(workspace.DataAccess.GlobalSignalTypesCollection.Query.Type == input.Type);
 
                 // Load() must report rows before [0] is read. The layer and colour are applied
                 // only in FunctionalBlock mode.
                 if (workspace.DataAccess.GlobalSignalTypesCollection.Query.Load() && DisplayPropertiesInfo.CreationMode == CreationModes.FunctionalBlock)
                 {
-                    LayerName = Devices.Type;
+                    LayerName = input.Type;
                     // The signal type's OnLayer replaces the type name as the layer name, except
                     // when it is empty or equal to the registry value.
                     if (!string.IsNullOrEmpty(workspace.DataAccess.GlobalSignalTypesCollection[0].OnLayer)
@@ -231,7 +231,7 @@ namespace AldaVio
 
             if (DisplayPropertiesInfo.CreationMode == CreationModes.FunctionalBlock)
             {
-                ConnectorText = CreateTextLabel(Devices.Conn, new gPoint(CorrectXPos - 0.25, YPos + DisplayPropertiesInfo.NudgeVerticalConnectorTextPosition), DisplayPropertiesInfo.TextHeight, ResourceLookup.StringTable.GetString(180860));
+                ConnectorText = CreateTextLabel(input.Conn, new gPoint(CorrectXPos - 0.25, YPos + DisplayPropertiesInfo.NudgeVerticalConnectorTextPosition), DisplayPropertiesInfo.TextHeight, ResourceLookup.StringTable.GetString(180860));
                 ConnectorText.HorJustify = VdConstHorJust.VdTextHorRight;
 
                 BlockTextStyleConn = Document.TextStyles.FindName(ResourceLookup.StringTable.GetString(180884));
@@ -248,7 +248,7 @@ namespace AldaVio
             }
 
             // Create Attributes for Symbol Connector
-            if (Devices.PinType != ResourceLookup.StringTable.GetString(180940))
+            if (input.PinType != ResourceLookup.StringTable.GetString(180940))
             {
                 BlockConnectorArc.SetUnRegisterDocument(Document);
                 BlockConnectorArc.setDocumentDefaults();
@@ -276,11 +276,11 @@ namespace AldaVio
                 if (DisplayPropertiesInfo.CreationMode == CreationModes.FunctionalBlock && isDeferred)
                 {
                     BlockNameArray = new string[5];
-                    BlockNameArray[0] = Devices.Name;
+                    BlockNameArray[0] = input.Name;
                     BlockNameArray[1] = ResourceLookup.StringTable.GetString(180956);
-                    BlockNameArray[2] = Devices.Conn;
+                    BlockNameArray[2] = input.Conn;
                     BlockNameArray[3] = ResourceLookup.StringTable.GetString(180972);
-                    BlockNameArray[4] = Devices.Type;
+                    BlockNameArray[4] = input.Type;
                     BlockName = string.Concat(BlockNameArray);
 
                     BlockConnector = CreateAttribute(true, string.Concat(ResourceLookup.StringTable.GetString(180978), CompCounter.ToString()), BlockName, GripPointsForConnection[0], DisplayPropertiesInfo.TextHeight, ResourceLookup.StringTable.GetString(180998));

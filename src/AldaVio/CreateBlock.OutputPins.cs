@@ -18,7 +18,7 @@ namespace AldaVio
         void BuildBlockFigures(ref double x,
                              int bottomY, 
                              float bodyHeight, 
-                             GlobalDataAccess.Outputs __Conn, 
+                             GlobalDataAccess.Outputs output, 
                              vdBlock VDB, 
                              int i, int j, 
                              VectorDraw.Professional.vdPrimaries.vdFigure vdf, 
@@ -79,11 +79,11 @@ namespace AldaVio
                     // The hidden pin-type attribute is only written when isDeferred is set.
                     if (isDeferred)
                     {
-                        fieldList = new string[] { __Conn.Name,
+                        fieldList = new string[] { output.Name,
                                                    ResourceLookup.StringTable.GetString(181136),
-                                                   __Conn.Conn,
+                                                   output.Conn,
                                                    ResourceLookup.StringTable.GetString(181142),
-                                                   __Conn.Type };
+                                                   output.Type };
                         lblConn = string.Concat(fieldList);
                         attpinTyp = CreateAttribute(true, string.Concat(ResourceLookup.StringTable.GetString(181148), i.ToString()), lblConn, DrawLine.EndPoint, VDP.TextHeight, ResourceLookup.StringTable.GetString(181166));
                         attpinTyp.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorRight;
@@ -92,11 +92,11 @@ namespace AldaVio
                 }
                 else if (isDeferred)
                 {
-                    fieldList = new string[] { __Conn.Name,
+                    fieldList = new string[] { output.Name,
                                                ResourceLookup.StringTable.GetString(181184),
-                                               __Conn.Conn,
+                                               output.Conn,
                                                ResourceLookup.StringTable.GetString(181190),
-                                               __Conn.Type };
+                                               output.Type };
                     lblConn = string.Concat(fieldList);
                     attpinTyp = CreateAttribute(true, string.Concat(ResourceLookup.StringTable.GetString(181196), i.ToString()), lblConn, markerPoint, VDP.TextHeight, ResourceLookup.StringTable.GetString(181214));
                     attpinTyp.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorRight;
@@ -104,10 +104,10 @@ namespace AldaVio
                 }
 
                 // Connector Name attribute
-                displayName = __Conn.Name;
+                displayName = output.Name;
                 // ConceptLowDetail labels the pin with its tag instead of its name.
                 if (VDP.CreationMode == CreationModes.ConceptLowDetail)
-                    displayName = __Conn.TagString;
+                    displayName = output.TagString;
 
                 vdAttribDef attConNam;
                 vdText pinText;
@@ -123,7 +123,7 @@ namespace AldaVio
                     VDB.Entities.AddItem(attConNam);
                     if (VDP.CreationMode == CreationModes.FunctionalBlock)
                     {
-                        pinText = CreateTextLabel(__Conn.Conn, new gPoint(x + 0.1, y - 0.25 + VDP.NudgeVerticalConnectorTextPosition), VDP.TextHeight, ResourceLookup.StringTable.GetString(181278));
+                        pinText = CreateTextLabel(output.Conn, new gPoint(x + 0.1, y - 0.25 + VDP.NudgeVerticalConnectorTextPosition), VDP.TextHeight, ResourceLookup.StringTable.GetString(181278));
                         pinText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorLeft;
                         pinText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.VdTextVerBaseLine;
                         // Invalidate is called again after Style is set so the text's bounds
@@ -144,7 +144,7 @@ namespace AldaVio
                     VDB.Entities.AddItem(attConNam);
                     if (VDP.CreationMode == CreationModes.FunctionalBlock)
                     {
-                        pinText = CreateTextLabel(__Conn.Conn, new gPoint(x + 0.25, y + VDP.NudgeVerticalConnectorTextPosition), VDP.TextHeight, ResourceLookup.StringTable.GetString(181382));
+                        pinText = CreateTextLabel(output.Conn, new gPoint(x + 0.25, y + VDP.NudgeVerticalConnectorTextPosition), VDP.TextHeight, ResourceLookup.StringTable.GetString(181382));
                         pinText.HorJustify = VectorDraw.Professional.Constants.VdConstHorJust.VdTextHorLeft;
                         pinText.VerJustify = VectorDraw.Professional.Constants.VdConstVerJust.VdTextVerBottom;
                         pinText.Style = Document.TextStyles.FindName(ResourceLookup.StringTable.GetString(181406));
@@ -154,7 +154,7 @@ namespace AldaVio
                 }
 
                 // Put the connector line on the layers of its signal type
-                string layerName = __Conn.Type;
+                string layerName = output.Type;
                 // Signal-type layers and colour apply only to FunctionalBlock symbols, and only
                 // when signal-type display is not turned off. In every other case the line keeps
                 // its document defaults.
@@ -162,7 +162,7 @@ namespace AldaVio
                 {
                     GlobalDataAccess.SignalTypesCollection signalTypes = workspace.DataAccess.GlobalSignalTypesCollection;
                     signalTypes.QueryReset();
-                    signalTypes.Query.Where(signalTypes.Query.Type == __Conn.Type);
+                    signalTypes.Query.Where(signalTypes.Query.Type == output.Type);
                     // Only the first matching signal type is used. When nothing matches, the line
                     // keeps its default layer and colour.
                     if (signalTypes.Query.Load())
@@ -214,8 +214,8 @@ namespace AldaVio
                     bool hasPinType = false;
                     // A PinType compared case-insensitively against the string-table value counts
                     // as having no pin type.
-                    if (!string.IsNullOrEmpty(__Conn.PinType) &&
-                        __Conn.PinType.ToLower() != ResourceLookup.StringTable.GetString(181544))
+                    if (!string.IsNullOrEmpty(output.PinType) &&
+                        output.PinType.ToLower() != ResourceLookup.StringTable.GetString(181544))
                     {
                         hasPinType = true;
                     }
@@ -239,11 +239,11 @@ namespace AldaVio
                         __PolyLine.Layer = Document.Layers.FindName(DrawLine.Layer.Name);
                         __PolyLine.PenColor = DrawLine.PenColor;
 
-                        fieldList = new string[] { __Conn.Name,
+                        fieldList = new string[] { output.Name,
                                                    ResourceLookup.StringTable.GetString(181560),
-                                                   __Conn.Conn,
+                                                   output.Conn,
                                                    ResourceLookup.StringTable.GetString(181582),
-                                                   __Conn.Type };
+                                                   output.Type };
                         lblConn = string.Concat(fieldList);
                         attpinTyp = CreateAttribute(true, string.Concat(ResourceLookup.StringTable.GetString(181588), i.ToString()), lblConn, new gPoint(x + VDP.PinWidth, y - 0.5), VDP.TextHeight, ResourceLookup.StringTable.GetString(181614));
                         VDB.Entities.AddItem(attpinTyp);
