@@ -15,7 +15,6 @@ namespace AldaVio
 		/// selections. An exception from any load or add stops the method, and whatever was added
 		/// before that point stays in Doc.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void EnsureAldaVioDefaults(VectorDraw.Professional.vdObjects.vdDocument Doc, string CommonBlocksPath) 
 		{
 			// The values set here and the new objects made just before each section are all

@@ -11,7 +11,6 @@ namespace AldaVio
         /// </summary>
         public static XDBuf m_XDBuf;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void SetWireXData(VectorDraw.Professional.vdPrimaries.vdFigure Ent, string Entity_Type, string DB_Ref_1, string DB_Ref_2, string DB_Ref_3, string DB_Ref_4, string Assoc, string SRC, string DST, string Version)
         {
             // If this check fails, the method returns before any property is written, leaving the
@@ -55,7 +54,6 @@ namespace AldaVio
             vdXProperty.PropValue = ((Version == null) ? string.Empty : Version);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetWCEntity_Type(VectorDraw.Professional.vdPrimaries.vdFigure Ent)
         {
             if (!ResourceLookup.StringTable.Ee(680))
@@ -82,7 +80,6 @@ namespace AldaVio
             return vdXProperty.PropValue.ToString();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetWCDB_REF_1(VectorDraw.Professional.vdPrimaries.vdFigure Ent)
         {
             if (!ResourceLookup.StringTable.Ee(684))
@@ -104,7 +101,6 @@ namespace AldaVio
             return vdXProperty.PropValue.ToString();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetWCDB_REF_2(VectorDraw.Professional.vdPrimaries.vdFigure Ent)
         {
             if (!ResourceLookup.StringTable.Ee(688))
@@ -130,7 +126,6 @@ namespace AldaVio
             return vdXProperty.PropValue.ToString();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetWCDB_REF_3(VectorDraw.Professional.vdPrimaries.vdFigure Ent)
         {
             if (!ResourceLookup.StringTable.Ee(692))
@@ -152,7 +147,6 @@ namespace AldaVio
             return vdXProperty.PropValue.ToString();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetWCDB_REF_4(VectorDraw.Professional.vdPrimaries.vdFigure Ent)
         {
             if (!ResourceLookup.StringTable.Ee(696))
@@ -175,7 +169,6 @@ namespace AldaVio
             return vdXProperty.PropValue.ToString();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetWCASSOC(VectorDraw.Professional.vdPrimaries.vdFigure Ent)
         {
             if (!ResourceLookup.StringTable.Ee(700))
@@ -197,7 +190,6 @@ namespace AldaVio
             return vdXProperty.PropValue.ToString();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetWireSrc(VectorDraw.Professional.vdPrimaries.vdFigure Ent)
         {
             if (!ResourceLookup.StringTable.Ee(704))
@@ -219,7 +211,6 @@ namespace AldaVio
             return vdXProperty.PropValue.ToString();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetWCDST(VectorDraw.Professional.vdPrimaries.vdFigure Ent)
         {
             if (!ResourceLookup.StringTable.Ee(708))
@@ -241,7 +232,6 @@ namespace AldaVio
             return vdXProperty.PropValue.ToString();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetWCCloseSet(VectorDraw.Professional.vdPrimaries.vdFigure Ent)
         {
             VectorDraw.Professional.vdObjects.vdXProperty vdXProperty = null;
@@ -266,7 +256,6 @@ namespace AldaVio
             return vdXProperty.PropValue.ToString().ToUpper();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool SetWCDB_REF_1(VectorDraw.Professional.vdPrimaries.vdFigure Ent, string Value)
         {
             if (!ResourceLookup.StringTable.Ee(716))
@@ -294,7 +283,6 @@ namespace AldaVio
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool SetWCDB_REF_2(VectorDraw.Professional.vdPrimaries.vdFigure Ent, string Value)
         {
             if (!ResourceLookup.StringTable.Ee(720))
@@ -318,7 +306,6 @@ namespace AldaVio
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool SetWCDB_REF_3(VectorDraw.Professional.vdPrimaries.vdFigure Ent, string Value)
         {
             if (!ResourceLookup.StringTable.Ee(724))
@@ -341,7 +328,6 @@ namespace AldaVio
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool SetWCDB_REF_4(VectorDraw.Professional.vdPrimaries.vdFigure Ent, string Value)
         {
             if (!ResourceLookup.StringTable.Ee(728))
@@ -367,7 +353,6 @@ namespace AldaVio
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool SetWCASSOC(VectorDraw.Professional.vdPrimaries.vdFigure Ent, string Value)
         {
             if (!ResourceLookup.StringTable.Ee(732))
@@ -390,7 +375,6 @@ namespace AldaVio
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool SetWireSrc(VectorDraw.Professional.vdPrimaries.vdFigure Ent, string Value)
         {
             if (!ResourceLookup.StringTable.Ee(736))
@@ -413,7 +397,6 @@ namespace AldaVio
             return true;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool SetWCDST(VectorDraw.Professional.vdPrimaries.vdFigure Ent, string Value)
         {
             if (!ResourceLookup.StringTable.Ee(740))
