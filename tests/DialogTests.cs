@@ -353,11 +353,11 @@ namespace AldaVio.Tests
                 frmIncomingSignalTypes dialog = new frmIncomingSignalTypes(ws);
                 dialog.InitData(new List<string> { "Analog Audio", "Video" });
 
-                Assert.Equal(2, dialog.uckGridView1.Rows.Count);
-                Assert.Equal("Video", dialog.uckGridView1.Rows["Video"].Properties.Value);
-                RepositoryItemComboBox choices = (RepositoryItemComboBox)dialog.uckGridView1.Rows["Analog Audio"].Properties.RowEdit;
+                Assert.Equal(2, dialog.mappingGrid.Rows.Count);
+                Assert.Equal("Video", dialog.mappingGrid.Rows["Video"].Properties.Value);
+                RepositoryItemComboBox choices = (RepositoryItemComboBox)dialog.mappingGrid.Rows["Analog Audio"].Properties.RowEdit;
                 Assert.Equal("Audio", choices.Items[0]);
-                Assert.Null(dialog.uckGridView1.Rows["Data"]);
+                Assert.Null(dialog.mappingGrid.Rows["Data"]);
                 dialog.Dispose();
             }
         }
@@ -417,7 +417,7 @@ namespace AldaVio.Tests
                     Step(ResourceLookup.StringTable.GetString(184668), f =>
                     {
                         frmIncomingSignalTypes dialog = (frmIncomingSignalTypes)f;
-                        dialog.uckGridView1.Rows["XLR"].Properties.Value = "XLR 3";
+                        dialog.mappingGrid.Rows["XLR"].Properties.Value = "XLR 3";
                         Click(f, "OK");
                     }));
                 grid.Close();

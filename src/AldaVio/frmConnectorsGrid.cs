@@ -234,11 +234,11 @@ namespace AldaVio
 					objInput = objInput_loopVariable;
 					// A row is looked up by the record's current connection name. If there is no
 					// such row, or it has no value, the record keeps its Conn unchanged.
-					if (!(objFrmIncomingSignalTypes.uckGridView1.Rows[objInput.Conn] == null) && !(objFrmIncomingSignalTypes.uckGridView1.Rows[objInput.Conn].Properties.Value == null))
+					if (!(objFrmIncomingSignalTypes.mappingGrid.Rows[objInput.Conn] == null) && !(objFrmIncomingSignalTypes.mappingGrid.Rows[objInput.Conn].Properties.Value == null))
 					{
 						// This replaces the connection name itself with the value picked in the
 						// dialog, so every record sharing that name gets the same new value.
-						objInput.Conn = objFrmIncomingSignalTypes.uckGridView1.Rows[objInput.Conn].Properties.Value.ToString();
+						objInput.Conn = objFrmIncomingSignalTypes.mappingGrid.Rows[objInput.Conn].Properties.Value.ToString();
 					}
 				}
 				// Inputs are saved before Outputs are loaded. If the Outputs save fails, the
@@ -252,9 +252,9 @@ namespace AldaVio
 				foreach (AldaVio.GlobalDataAccess.Outputs objOutput_loopVariable in objOutput)
 				{
 					objOutputs = objOutput_loopVariable;
-					if (!(objFrmIncomingSignalTypes.uckGridView1.Rows[objOutputs.Conn] == null) && !(objFrmIncomingSignalTypes.uckGridView1.Rows[objOutputs.Conn].Properties.Value == null))
+					if (!(objFrmIncomingSignalTypes.mappingGrid.Rows[objOutputs.Conn] == null) && !(objFrmIncomingSignalTypes.mappingGrid.Rows[objOutputs.Conn].Properties.Value == null))
 					{
-						objOutputs.Conn = objFrmIncomingSignalTypes.uckGridView1.Rows[objOutputs.Conn].Properties.Value.ToString();
+						objOutputs.Conn = objFrmIncomingSignalTypes.mappingGrid.Rows[objOutputs.Conn].Properties.Value.ToString();
 					}
 				}
 				objOutput.Save();

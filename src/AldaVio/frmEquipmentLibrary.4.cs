@@ -94,11 +94,11 @@ namespace AldaVio
 			// type here must have a row built by InitData from the list above.
 			foreach(Inputs inputs in (IEnumerable<Inputs>)equipment.InputsCollectionByFKEquip)
 			{
-				inputs.Type=frmIncomingSignalTypes.uckGridView1.Rows[inputs.Type].Properties.Value.ToString();
+				inputs.Type=frmIncomingSignalTypes.mappingGrid.Rows[inputs.Type].Properties.Value.ToString();
 			}
 			foreach(Outputs outputs in (IEnumerable<Outputs>)equipment.OutputsCollectionByFkEquipment)
 			{
-				outputs.Type=frmIncomingSignalTypes.uckGridView1.Rows[outputs.Type].Properties.Value.ToString();
+				outputs.Type=frmIncomingSignalTypes.mappingGrid.Rows[outputs.Type].Properties.Value.ToString();
 			}
 			equipment.EndEdit();
 			Equipment equipment2=equipmentCollection.AddNew();

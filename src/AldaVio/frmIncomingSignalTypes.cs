@@ -58,7 +58,7 @@ namespace AldaVio
                 }
             }
 
-            this.uckGridView1.Rows.Clear();
+            this.mappingGrid.Rows.Clear();
             foreach (string name in names)
             {
                 EditorRow row = new EditorRow();
@@ -66,7 +66,7 @@ namespace AldaVio
                 row.Properties.Caption = name;
                 row.Properties.RowEdit = this.valueEdit;
                 row.Properties.Value = name;
-                this.uckGridView1.Rows.Add(row);
+                this.mappingGrid.Rows.Add(row);
             }
         }
 
@@ -85,21 +85,21 @@ namespace AldaVio
 
         private void InitializeComponent()
         {
-            this.uckGridView1 = new DevExpress.XtraVerticalGrid.VGridControl();
+            this.mappingGrid = new DevExpress.XtraVerticalGrid.VGridControl();
             this.valueEdit = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
             this.okButton = new DevExpress.XtraEditors.SimpleButton();
             this.cancelButton = new DevExpress.XtraEditors.SimpleButton();
             this.buttonPanel = new System.Windows.Forms.Panel();
-            ((System.ComponentModel.ISupportInitialize)(this.uckGridView1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mappingGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.valueEdit)).BeginInit();
             this.buttonPanel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // uckGridView1
+            // mappingGrid
             // 
-            this.uckGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.uckGridView1.Name = "uckGridView1";
-            this.uckGridView1.TabIndex = 0;
+            this.mappingGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.mappingGrid.Name = "mappingGrid";
+            this.mappingGrid.TabIndex = 0;
             // 
             // valueEdit
             // 
@@ -138,12 +138,12 @@ namespace AldaVio
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(384, 300);
-            this.Controls.Add(this.uckGridView1);
+            this.Controls.Add(this.mappingGrid);
             this.Controls.Add(this.buttonPanel);
             this.Name = "frmIncomingSignalTypes";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Incoming Signal Types";
-            ((System.ComponentModel.ISupportInitialize)(this.uckGridView1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.mappingGrid)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.valueEdit)).EndInit();
             this.buttonPanel.ResumeLayout(false);
             this.ResumeLayout(false);
@@ -152,7 +152,7 @@ namespace AldaVio
         /// <summary>
         /// The mapping grid: Rows[incoming name].Properties.Value is the chosen name.
         /// </summary>
-        public DevExpress.XtraVerticalGrid.VGridControl uckGridView1;
+        public DevExpress.XtraVerticalGrid.VGridControl mappingGrid;
         private DevExpress.XtraEditors.Repository.RepositoryItemComboBox valueEdit;
         private DevExpress.XtraEditors.SimpleButton okButton;
         private DevExpress.XtraEditors.SimpleButton cancelButton;
