@@ -305,9 +305,9 @@ namespace AldaVio.Tests
                     Step("Save Equipment As", f =>
                     {
                         frmSaveEquipmentAs dialog = (frmSaveEquipmentAs)f;
-                        offeredName = dialog.textEdit1.Text;
+                        offeredName = dialog.nameEdit.Text;
                         dialog.lueManufacturers.EditValue = other.ManuGUID.Value;
-                        dialog.textEdit1.Text = "Mixer 12 Pro";
+                        dialog.nameEdit.Text = "Mixer 12 Pro";
                         dialog.okButton.PerformClick();
                     }));
 

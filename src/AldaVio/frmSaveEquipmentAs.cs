@@ -6,8 +6,8 @@ namespace AldaVio
 {
     /// <summary>
     /// Asks for the manufacturer and the new name under which an equipment is saved as a copy.
-    /// Equipment.EquipmentSaver reads lueManufacturers.EditValue (the manufacturer key) and
-    /// textEdit1.Text (the new name) once the dialog closes with OK.
+    /// EquipmentSaver reads lueManufacturers.EditValue (the manufacturer key) and
+    /// nameEdit.Text (the new name) once the dialog closes with OK.
     /// </summary>
     public class frmSaveEquipmentAs : XtraForm
     {
@@ -35,14 +35,14 @@ namespace AldaVio
                 {
                     this.lueManufacturers.EditValue = currentEquipment.FKManufacturer.Value;
                 }
-                this.textEdit1.Text = currentEquipment.EquipmentName;
+                this.nameEdit.Text = currentEquipment.EquipmentName;
             }
         }
 
         private void okButton_Click(object sender, EventArgs e)
         {
             // The copy needs a manufacturer and a name, so OK keeps the dialog open without them.
-            if (this.lueManufacturers.EditValue == null || this.textEdit1.Text.Trim().Length == 0)
+            if (this.lueManufacturers.EditValue == null || this.nameEdit.Text.Trim().Length == 0)
             {
                 return;
             }
@@ -67,11 +67,11 @@ namespace AldaVio
             this.manufacturerLabel = new DevExpress.XtraEditors.LabelControl();
             this.lueManufacturers = new DevExpress.XtraEditors.LookUpEdit();
             this.nameLabel = new DevExpress.XtraEditors.LabelControl();
-            this.textEdit1 = new DevExpress.XtraEditors.TextEdit();
+            this.nameEdit = new DevExpress.XtraEditors.TextEdit();
             this.okButton = new DevExpress.XtraEditors.SimpleButton();
             this.cancelButton = new DevExpress.XtraEditors.SimpleButton();
             ((System.ComponentModel.ISupportInitialize)(this.lueManufacturers.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.textEdit1.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nameEdit.Properties)).BeginInit();
             this.SuspendLayout();
             // 
             // manufacturerLabel
@@ -93,13 +93,13 @@ namespace AldaVio
             this.nameLabel.Name = "nameLabel";
             this.nameLabel.Text = "Equipment name";
             // 
-            // textEdit1
+            // nameEdit
             // 
-            this.textEdit1.Location = new System.Drawing.Point(110, 38);
-            this.textEdit1.Name = "textEdit1";
-            this.textEdit1.Properties.MaxLength = 50;
-            this.textEdit1.Size = new System.Drawing.Size(262, 20);
-            this.textEdit1.TabIndex = 1;
+            this.nameEdit.Location = new System.Drawing.Point(110, 38);
+            this.nameEdit.Name = "nameEdit";
+            this.nameEdit.Properties.MaxLength = 50;
+            this.nameEdit.Size = new System.Drawing.Size(262, 20);
+            this.nameEdit.TabIndex = 1;
             // 
             // okButton
             // 
@@ -129,7 +129,7 @@ namespace AldaVio
             this.Controls.Add(this.manufacturerLabel);
             this.Controls.Add(this.lueManufacturers);
             this.Controls.Add(this.nameLabel);
-            this.Controls.Add(this.textEdit1);
+            this.Controls.Add(this.nameEdit);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.cancelButton);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -140,7 +140,7 @@ namespace AldaVio
             this.Text = "Save Equipment As";
             this.Load += new System.EventHandler(this.frmSaveEquipmentAs_Load);
             ((System.ComponentModel.ISupportInitialize)(this.lueManufacturers.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.textEdit1.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nameEdit.Properties)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -154,7 +154,7 @@ namespace AldaVio
         /// <summary>
         /// The new equipment name.
         /// </summary>
-        internal DevExpress.XtraEditors.TextEdit textEdit1;
+        internal DevExpress.XtraEditors.TextEdit nameEdit;
         internal DevExpress.XtraEditors.SimpleButton okButton;
         private DevExpress.XtraEditors.SimpleButton cancelButton;
 

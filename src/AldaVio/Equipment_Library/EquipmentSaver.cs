@@ -8,31 +8,31 @@ namespace AldaVio.Equipment_Library
     internal class EquipmentSaver
     {
         private GlobalDataAccess.Equipment m_new;
-        private Workspace m_current;
+        private Workspace m_workspace;
 
-        public EquipmentSaver(Workspace ws, GlobalDataAccess.Equipment currentquipment)
+        public EquipmentSaver(Workspace ws, GlobalDataAccess.Equipment currentEquipment)
         {
-            this.m_current = ws;
-            this.m_new = currentquipment;
+            this.m_workspace = ws;
+            this.m_new = currentEquipment;
         }
 
         public EquipmentSaver(Workspace ws)
         {
-            this.m_current = ws;
+            this.m_workspace = ws;
         }
 
         public void Save(GlobalDataAccess.Equipment current)
         {
 
 
-            using (frmSaveEquipmentAs frm = new frmSaveEquipmentAs(this.m_current, current))
+            using (frmSaveEquipmentAs frm = new frmSaveEquipmentAs(this.m_workspace, current))
             {
 
 
                 // Any result other than Cancel counts as confirmation.
                 if (frm.ShowDialog() != DialogResult.Cancel)
                 {
-                    m_new = this.m_current.DataAccess.GlobalEquipmentCollection.AddNew();
+                    m_new = this.m_workspace.DataAccess.GlobalEquipmentCollection.AddNew();
 
                     // Only non-key columns are copied, so the new record keeps the key it got from
                     // AddNew.
@@ -46,30 +46,30 @@ namespace AldaVio.Equipment_Library
 
                     // The manufacturer lookup casts the form's EditValue straight to Guid, so a
                     // manufacturer must be selected.
-                    GlobalDataAccess.Manufacturers m = ((AldaVio.GlobalDataAccess.ManufacturersCollection)this.m_current.DataAccess.GlobalManufacturersCollection).FindByPrimaryKey((Guid)frm.lueManufacturers.EditValue);
+                    GlobalDataAccess.Manufacturers manufacturer = this.m_workspace.DataAccess.GlobalManufacturersCollection.FindByPrimaryKey((Guid)frm.lueManufacturers.EditValue);
 
                     // ManufacturerID holds at most 8 characters. For example, the name
                     // "ABCDEFGHIJ" (10 characters) is stored as "ABCDEFGH".
-                    bool bNoTruncation = ((String)m.ManufacturerName).Length <= 8;
+                    bool bNoTruncation = manufacturer.ManufacturerName.Length <= 8;
 
                     if (bNoTruncation)
                     {
-                        m_new.ManufacturerID = m.ManufacturerName;
+                        m_new.ManufacturerID = manufacturer.ManufacturerName;
                     }
                     else
                     {
-                        m_new.ManufacturerID = ((String)m.ManufacturerName).Remove(8);
+                        m_new.ManufacturerID = manufacturer.ManufacturerName.Remove(8);
                     }
 
                     // The foreign key keeps the manufacturer's full GUID even when the name is
                     // truncated.
-                    m_new.FKManufacturer = m.ManuGUID;
+                    m_new.FKManufacturer = manufacturer.ManuGUID;
 
-                    m_new.EquipmentName = frm.textEdit1.Text;
+                    m_new.EquipmentName = frm.nameEdit.Text;
 
                     // The equipment is saved before any children are added, so the new record
                     // exists before inputs and outputs reference it.
-                    this.m_current.DataAccess.GlobalEquipmentCollection.Save();
+                    this.m_workspace.DataAccess.GlobalEquipmentCollection.Save();
                 }
                 else
                 {
@@ -125,26 +125,26 @@ namespace AldaVio.Equipment_Library
 
                 // A second save persists the inputs and outputs that were added to the new
                 // equipment.
-                this.m_current.DataAccess.GlobalEquipmentCollection.Save();
+                this.m_workspace.DataAccess.GlobalEquipmentCollection.Save();
 
-                if (((String)m_new.UpToManufacturersByFKManufacturer.ManufacturerName).Length > 8)
-                    DevExpress.XtraEditors.XtraMessageBox.Show(this.m_current.MainForm, String.Format("Manufacturer ID '{0}' length is greater than the maximum for the old style ID. It has been truncated to '{1}' ", m_new.UpToManufacturersByFKManufacturer.ManufacturerName, m_new.ManufacturerID));
+                if (m_new.UpToManufacturersByFKManufacturer.ManufacturerName.Length > 8)
+                    DevExpress.XtraEditors.XtraMessageBox.Show(this.m_workspace.MainForm, String.Format("Manufacturer ID '{0}' length is greater than the maximum for the old style ID. It has been truncated to '{1}' ", m_new.UpToManufacturersByFKManufacturer.ManufacturerName, m_new.ManufacturerID));
             }
         }
 
        
         /// <summary>
         /// Shows the same dialog without a source record. On Cancel both outputs are null.
-        /// Otherwise newGUID gets the name text box contents and newMan gets the manufacturer's
+        /// Otherwise newName gets the name text box contents and newMan gets the manufacturer's
         /// display text.
         /// </summary>
-        public void GetSaveDetails(out string newMan, out string newGUID)
+        public void GetSaveDetails(out string newMan, out string newName)
         {
             frmSaveEquipmentAs frm = null;
 
             bool bAssignManu = false;
 
-            frm = new frmSaveEquipmentAs(this.m_current, null);
+            frm = new frmSaveEquipmentAs(this.m_workspace, null);
 
             if (frm.ShowDialog() != DialogResult.Cancel)
             {
@@ -153,12 +153,12 @@ namespace AldaVio.Equipment_Library
 
             if (bAssignManu)
             {
-                newGUID = (string)frm.textEdit1.Text;
-                newMan = (string)frm.lueManufacturers.Text;
+                newName = frm.nameEdit.Text;
+                newMan = frm.lueManufacturers.Text;
             }
             else
             {
-                newGUID = null;
+                newName = null;
                 newMan = null;
             }
 
