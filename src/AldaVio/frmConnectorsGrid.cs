@@ -56,8 +56,8 @@ namespace AldaVio
 
 		void frmConnectorsGrid_Load(object sender, EventArgs e)
 		{
-		  BarItem item2;
-		  BarSubItem item3;
+		  BarItem saveNamesItem;
+		  BarSubItem additionalMenu;
 		  try
 		  {
 			  Application = ActiveDocWorkspace;
@@ -112,19 +112,19 @@ namespace AldaVio
 		  // The bar manager has to be fully built before items are added to its main menu.
 		  barManager.ForceInitialize();
 
-		  item2 = new BarButtonItem();
-		  item3 = new BarSubItem();
-		  item3.Id = barManager.GetNewItemId();
-		  barManager.Items.Add(item3);
-		  barManager.MainMenu.AddItem(item3);
-		  item3.Caption = ResourceLookup.StringTable.GetString(184516);
+		  saveNamesItem = new BarButtonItem();
+		  additionalMenu = new BarSubItem();
+		  additionalMenu.Id = barManager.GetNewItemId();
+		  barManager.Items.Add(additionalMenu);
+		  barManager.MainMenu.AddItem(additionalMenu);
+		  additionalMenu.Caption = ResourceLookup.StringTable.GetString(184516);
 
-		  item2.Id = barManager.GetNewItemId();
-		  item2.Caption = "Save";
-		  item2.Visibility = BarItemVisibility.Always;
-		  barManager.Items.Add(item2);
-		  item3.ItemLinks.Add(item2);
-		  item2.ItemClick += new ItemClickEventHandler(item2_ItemClick);
+		  saveNamesItem.Id = barManager.GetNewItemId();
+		  saveNamesItem.Caption = "Save";
+		  saveNamesItem.Visibility = BarItemVisibility.Always;
+		  barManager.Items.Add(saveNamesItem);
+		  additionalMenu.ItemLinks.Add(saveNamesItem);
+		  saveNamesItem.ItemClick += new ItemClickEventHandler(saveNamesItem_ItemClick);
 
 		  #endregion
 
@@ -139,15 +139,15 @@ namespace AldaVio
 		  if (e.Column.FieldName != "Connector")
 			return;
 
-		  PinsColumn_GotFocus(View.GetRowCellDisplayText(e.RowHandle, "Connector"));
+		  RefreshPinList(View.GetRowCellDisplayText(e.RowHandle, "Connector"));
 		}
 
-		void item2_ItemClick(object sender, ItemClickEventArgs e)
+		void saveNamesItem_ItemClick(object sender, ItemClickEventArgs e)
 		{
-		  SaveSignalTypes();
+		  SaveConnectionNames();
 		}
 
-		  void PinsColumn_GotFocus(String SearchPinsData)
+		  void RefreshPinList(String connectorName)
 		  {
 			  int i;
 			  // The items are cleared first so pins from the previously chosen connector never
@@ -156,7 +156,7 @@ namespace AldaVio
 			  // Resetting the query drops the previous connector's Where clause before the new
 			  // filter is added.
 			  ActiveDocWorkspace.DataAccess.GlobalPinsCollection.QueryReset();
-			  ActiveDocWorkspace.DataAccess.GlobalPinsCollection.Query.Where(ActiveDocWorkspace.DataAccess.GlobalPinsCollection.Query.ConnectorName.Equal(SearchPinsData));
+			  ActiveDocWorkspace.DataAccess.GlobalPinsCollection.Query.Where(ActiveDocWorkspace.DataAccess.GlobalPinsCollection.Query.ConnectorName.Equal(connectorName));
 			  ActiveDocWorkspace.DataAccess.GlobalPinsCollection.Query.Load();
 			  if (ActiveDocWorkspace.DataAccess.GlobalPinsCollection.Count <= 0)
 				  return;
@@ -173,47 +173,47 @@ namespace AldaVio
 			  }
 		  }
 
-		  void SaveSignalTypes()
+		  void SaveConnectionNames()
 		  {
 
-			AldaVio.GlobalDataAccess.InputsCollection Inputs = null;
-			  AldaVio.GlobalDataAccess.OutputsCollection objOutput = null;
+			AldaVio.GlobalDataAccess.InputsCollection objInputs = null;
+			  AldaVio.GlobalDataAccess.OutputsCollection objOutputs = null;
 			List<string> objConnNames = new List<string>();
 			AldaVio.GlobalDataAccess.Inputs objInput = null;
-			AldaVio.GlobalDataAccess.Outputs objOutputs = null;
+			AldaVio.GlobalDataAccess.Outputs objOutput = null;
 			AldaVio.frmIncomingSignalTypes objFrmIncomingSignalTypes = null;
 
-			Inputs = new InputsCollection();
-			objOutput = new AldaVio.GlobalDataAccess.OutputsCollection();
-			Inputs.es.Connection.Name = ActiveDocWorkspace.GlobalEquipmentConnection.Name;
-			objOutput.es.Connection.Name = ActiveDocWorkspace.GlobalEquipmentConnection.Name;
+			objInputs = new InputsCollection();
+			objOutputs = new AldaVio.GlobalDataAccess.OutputsCollection();
+			objInputs.es.Connection.Name = ActiveDocWorkspace.GlobalEquipmentConnection.Name;
+			objOutputs.es.Connection.Name = ActiveDocWorkspace.GlobalEquipmentConnection.Name;
 
 			// Distinct with a single selected column gives one row per connection name, not full
 			// records.
-			Inputs.Query.es.Distinct = true;
-			Inputs.Query.Select(Inputs.Query.Conn);
-			Inputs.Query.OrderBy(ResourceLookup.StringTable.GetString(184644), EntitySpaces.Interfaces.esOrderByDirection.Ascending);
-			Inputs.Query.Load();
+			objInputs.Query.es.Distinct = true;
+			objInputs.Query.Select(objInputs.Query.Conn);
+			objInputs.Query.OrderBy(ResourceLookup.StringTable.GetString(184644), EntitySpaces.Interfaces.esOrderByDirection.Ascending);
+			objInputs.Query.Load();
 
-			objOutput.Query.es.Distinct = true;
-			objOutput.Query.Select(objOutput.Query.Conn);
-			objOutput.Query.OrderBy(ResourceLookup.StringTable.GetString(184656), EntitySpaces.Interfaces.esOrderByDirection.Ascending);
-			objOutput.Query.Load();
+			objOutputs.Query.es.Distinct = true;
+			objOutputs.Query.Select(objOutputs.Query.Conn);
+			objOutputs.Query.OrderBy(ResourceLookup.StringTable.GetString(184656), EntitySpaces.Interfaces.esOrderByDirection.Ascending);
+			objOutputs.Query.Load();
 
-			foreach (AldaVio.GlobalDataAccess.Inputs objInput_loopVariable in Inputs)
+			foreach (AldaVio.GlobalDataAccess.Inputs objInput_loopVariable in objInputs)
 			{
 				objInput = objInput_loopVariable;
 				objConnNames.Add(objInput.Conn);
 			}
 
-			foreach (AldaVio.GlobalDataAccess.Outputs objOutput_loopVariable in objOutput)
+			foreach (AldaVio.GlobalDataAccess.Outputs objOutput_loopVariable in objOutputs)
 			{
-				objOutputs = objOutput_loopVariable;
+				objOutput = objOutput_loopVariable;
 				// Input names are already distinct from the query, so only Outputs need the check.
 				// The check is case-sensitive, so names differing only in case both appear.
-				if (!(objConnNames.Contains(objOutputs.Conn)))
+				if (!(objConnNames.Contains(objOutput.Conn)))
 				{
-					objConnNames.Add(objOutputs.Conn);
+					objConnNames.Add(objOutput.Conn);
 				}
 			}
 
@@ -227,9 +227,9 @@ namespace AldaVio
 			if ((objFrmIncomingSignalTypes.ShowDialog() != DialogResult.Cancel))
 			{
 				//***************************Saving Inputs**********************************
-				Inputs.QueryReset();
-				Inputs.LoadAll();
-				foreach (AldaVio.GlobalDataAccess.Inputs objInput_loopVariable in Inputs)
+				objInputs.QueryReset();
+				objInputs.LoadAll();
+				foreach (AldaVio.GlobalDataAccess.Inputs objInput_loopVariable in objInputs)
 				{
 					objInput = objInput_loopVariable;
 					// A row is looked up by the record's current connection name. If there is no
@@ -243,21 +243,21 @@ namespace AldaVio
 				}
 				// Inputs are saved before Outputs are loaded. If the Outputs save fails, the
 				// Inputs changes are already stored.
-				Inputs.Save();
+				objInputs.Save();
 
 				//*******************************Saving Outputs***********************************
-				objOutput.QueryReset();
-				objOutput.LoadAll();
+				objOutputs.QueryReset();
+				objOutputs.LoadAll();
 
-				foreach (AldaVio.GlobalDataAccess.Outputs objOutput_loopVariable in objOutput)
+				foreach (AldaVio.GlobalDataAccess.Outputs objOutput_loopVariable in objOutputs)
 				{
-					objOutputs = objOutput_loopVariable;
-					if (!(objFrmIncomingSignalTypes.mappingGrid.Rows[objOutputs.Conn] == null) && !(objFrmIncomingSignalTypes.mappingGrid.Rows[objOutputs.Conn].Properties.Value == null))
+					objOutput = objOutput_loopVariable;
+					if (!(objFrmIncomingSignalTypes.mappingGrid.Rows[objOutput.Conn] == null) && !(objFrmIncomingSignalTypes.mappingGrid.Rows[objOutput.Conn].Properties.Value == null))
 					{
-						objOutputs.Conn = objFrmIncomingSignalTypes.mappingGrid.Rows[objOutputs.Conn].Properties.Value.ToString();
+						objOutput.Conn = objFrmIncomingSignalTypes.mappingGrid.Rows[objOutput.Conn].Properties.Value.ToString();
 					}
 				}
-				objOutput.Save();
+				objOutputs.Save();
 			}
 			objFrmIncomingSignalTypes.Dispose();
 		  }
