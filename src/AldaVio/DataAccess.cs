@@ -173,7 +173,7 @@ namespace AldaVio
 			
             if(isSQL)
 			{
-				string sourceDir = Path.Combine((string) _work.GetApplicationDataDirectory(), ResourceLookup.StringTable.GetString(170704));
+				string sourceDir = Path.Combine(_work.GetApplicationDataDirectory(), ResourceLookup.StringTable.GetString(170704));
 				sqlScriptFiles = Directory.GetFiles(sourceDir, ResourceLookup.StringTable.GetString(170722));
 				for(int i = 0; i < sqlScriptFiles.Length; i++)
 				{
@@ -215,7 +215,7 @@ namespace AldaVio
 			}
 			else
 			{
-				sqlScriptFiles = Directory.GetFiles(Path.Combine((string) _work.GetApplicationDataDirectory(), ResourceLookup.StringTable.GetString(170758)), ResourceLookup.StringTable.GetString(170776));
+				sqlScriptFiles = Directory.GetFiles(Path.Combine(_work.GetApplicationDataDirectory(), ResourceLookup.StringTable.GetString(170758)), ResourceLookup.StringTable.GetString(170776));
 				for(int i = 0; i < sqlScriptFiles.Length; i++)
 				{
 					scriptFile = sqlScriptFiles[i];
@@ -235,28 +235,28 @@ namespace AldaVio
 					// Each embedded script gets its own connection and command, and both are
 					// disposed even if ExecuteNonQuery throws. Unlike the server branch, an error
 					// here is not caught and leaves the method.
-					VistaDB.Provider.VistaDBConnection qbConn = new VistaDB.Provider.VistaDBConnection();
+					VistaDB.Provider.VistaDBConnection vistaConn = new VistaDB.Provider.VistaDBConnection();
 					try
 					{
-						VistaDB.Provider.VistaDBCommand qbCmd = new VistaDB.Provider.VistaDBCommand();
+						VistaDB.Provider.VistaDBCommand vistaCmd = new VistaDB.Provider.VistaDBCommand();
 						try
 						{
-							qbConn.ConnectionString = conn.ConnectionString;
-							qbConn.Open();
-							qbCmd.Connection = qbConn;
-							qbCmd.CommandText = scriptText;
-							qbCmd.ExecuteNonQuery();
+							vistaConn.ConnectionString = conn.ConnectionString;
+							vistaConn.Open();
+							vistaCmd.Connection = vistaConn;
+							vistaCmd.CommandText = scriptText;
+							vistaCmd.ExecuteNonQuery();
 						}	
 						finally
 						{
-							if (qbCmd != null)
-								qbCmd.Dispose();
+							if (vistaCmd != null)
+								vistaCmd.Dispose();
 						}
 					}
 					finally
 					{
-						if (qbConn != null)
-							qbConn.Dispose();
+						if (vistaConn != null)
+							vistaConn.Dispose();
 					}
 				}
 			}
@@ -282,7 +282,7 @@ namespace AldaVio
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private bool ExecuteScript(string readToEnd, SqlConnection sc)
+		private bool ExecuteScript(string scriptText, SqlConnection sc)
 		{
 			SqlCommand sqlCommand;
 			bool success;
@@ -293,7 +293,7 @@ namespace AldaVio
 				sc.Close();
 			}
 			sc.Open();
-			sqlCommand = new SqlCommand(readToEnd, sc);
+			sqlCommand = new SqlCommand(scriptText, sc);
 			try
 			{
 				sqlCommand.ExecuteNonQuery();
@@ -362,38 +362,27 @@ namespace AldaVio
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SaveGlobalDataIfChanged()
 		{
-			bool isDirty;
 			// Each collection is saved on its own. If one save throws, the collections after it
 			// are not saved, while those before it have already been written.
-			isDirty = _globalEquipment.IsDirty;
-			if(isDirty)
+			if(_globalEquipment.IsDirty)
 				_globalEquipment.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
-			isDirty = GlobalCableTypesCollection.IsDirty;
-			if(isDirty)
+			if(GlobalCableTypesCollection.IsDirty)
 				GlobalCableTypesCollection.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
-			isDirty = GlobalColorCodesCollection.IsDirty;
-			if(isDirty)
+			if(GlobalColorCodesCollection.IsDirty)
 				GlobalColorCodesCollection.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
-			isDirty = GlobalConnectorsCollection.IsDirty;
-			if(isDirty)
+			if(GlobalConnectorsCollection.IsDirty)
 				GlobalConnectorsCollection.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
-			isDirty = GlobalKitsCollection.IsDirty;
-			if(isDirty)
+			if(GlobalKitsCollection.IsDirty)
 				GlobalKitsCollection.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
-			isDirty = GlobalManufacturersCollection.IsDirty;
-			if(isDirty)
+			if(GlobalManufacturersCollection.IsDirty)
 				GlobalManufacturersCollection.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
-			isDirty = GlobalPinOutProfilesCollection.IsDirty;
-			if(isDirty)
+			if(GlobalPinOutProfilesCollection.IsDirty)
 				GlobalPinOutProfilesCollection.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
-			isDirty = GlobalPinsCollection.IsDirty;
-			if(isDirty)
+			if(GlobalPinsCollection.IsDirty)
 				GlobalPinsCollection.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
-			isDirty = GlobalPreferencesCollection.IsDirty;
-			if(isDirty)
+			if(GlobalPreferencesCollection.IsDirty)
 				GlobalPreferencesCollection.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
-			isDirty = GlobalSignalTypesCollection.IsDirty;
-			if(isDirty)
+			if(GlobalSignalTypesCollection.IsDirty)
 				GlobalSignalTypesCollection.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
 		}
 		
