@@ -395,12 +395,12 @@ namespace AldaVio
             return this.ValidateEquipmentName(equipmentNameEdit, 50)
                 && ValidateEdit(codeEdit, 50)
                 && ValidateEdit(catalogNumberEdit, 50)
-                && this.ValidateManufacturerEdit(manufacturerPopupEdit)
-                && this.ValidateManufacturerEdit(catalogNumberEdit)
-                && this.ValidateManufacturerEdit(this.descriptionEdit2);
+                && this.ValidateRequiredEdit(manufacturerPopupEdit)
+                && this.ValidateRequiredEdit(catalogNumberEdit)
+                && this.ValidateRequiredEdit(this.descriptionEdit2);
         }
 
-        private bool ValidateManufacturerEdit(BaseEdit edit)
+        private bool ValidateRequiredEdit(BaseEdit edit)
         {
             // A null or whitespace-only value counts as empty, and the error is cleared only when
             // there is real text.
