@@ -9,7 +9,6 @@ namespace AldaVio
 	using DevExpress.XtraEditors;
 	using ExceptionLogger;
 	using System;
-	using System.Runtime.CompilerServices;
 	using EntitySpaces.Interfaces;
 	using VistaDB;
 	using System.IO;
@@ -116,7 +115,6 @@ namespace AldaVio
 		/// VistaDB file. It registers the element in the EntitySpaces registry as well as returning
 		/// it.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public EntitySpaces.Interfaces.esConnectionElement GetGlobalConnection(bool isSQL)
 		{
 			
@@ -163,7 +161,6 @@ namespace AldaVio
 		/// Runs each script file found in the application data directory against the chosen
 		/// database. Files run in whatever order Directory.GetFiles returns them.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void RunDatabaseScripts(bool isSQL, EntitySpaces.Interfaces.esConnectionElement conn)
 		{
             string[] sqlScriptFiles;
@@ -262,14 +259,12 @@ namespace AldaVio
 			}
 		}
 		
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string GetConnectionString(string server, string user, string password, bool useIntegratedTrust)
 		{
 			string template = ResourceLookup.StringTable.GetString(170794);
 			return BuildProviderConnectionString(server, user, password, useIntegratedTrust, template);
 		}
 		
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string BuildProviderConnectionString(string server, string user, string password, bool useIntegratedTrust, string template)
 		{
 			// The result is built from three pieces in order: server, template, then the
@@ -281,7 +276,6 @@ namespace AldaVio
 			return connectionString;
 		}
 		
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool ExecuteScript(string scriptText, SqlConnection sc)
 		{
 			SqlCommand sqlCommand;
@@ -316,7 +310,6 @@ namespace AldaVio
 		/// Unlike the library connection, this connection is built entirely from fixed string table
 		/// entries, with no user settings. It is also added to the shared registry on every call.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public EntitySpaces.Interfaces.esConnectionElement GetCommunityConnection()
 		{
 			EntitySpaces.Interfaces.esConnectionElement conn;
@@ -332,7 +325,6 @@ namespace AldaVio
 			return conn;
 		}
 		
-		[MethodImpl(MethodImplOptions.NoInlining)]
         public void SetGlobalCollectionConnections(EntitySpaces.Interfaces.esConnectionElement conn)
 		{
 			// Each call replaces every collection with a new, empty one, so any unsaved changes in
@@ -359,7 +351,6 @@ namespace AldaVio
 			GlobalKitsCollection.es.Connection.Name = conn.Name;
 		}
 		
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SaveGlobalDataIfChanged()
 		{
 			// Each collection is saved on its own. If one save throws, the collections after it
@@ -386,7 +377,6 @@ namespace AldaVio
 				GlobalSignalTypesCollection.Save(EntitySpaces.Interfaces.esSqlAccessType.DynamicSQL);
 		}
 		
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void GlobalDataLoadAll()
 		{
 			try 
@@ -423,7 +413,6 @@ namespace AldaVio
 			}
 		}
 		
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void EmitNeedsRefresh()
 		{
 		}
