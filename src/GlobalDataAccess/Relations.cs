@@ -108,7 +108,7 @@ namespace AldaVio.GlobalDataAccess
 
     public partial class EquipmentCollection
     {
-        // frmEquipmentLibrary.ConfigureEquipmentColumns; 39604 is the community flag (ApplyGridFormatting).
+        // frmEquipmentLibrary.Designer.cs ConfigureEquipmentColumns; 39604 is the community flag (.4.cs:167).
         private static readonly int[] gridFieldIds =
         {
             37032, 37064, 37090, 37118, 37152, 37186, 37220, 37264, 37296, 37310, 37324, 37338, 37352, 37372, 37386,
@@ -124,9 +124,8 @@ namespace AldaVio.GlobalDataAccess
 
     public partial class InputsCollection
     {
-        // The library window's inputs grid (RefreshEquipmentDetails, UpdatePreview, MoveRowSelection,
-        // SetInputRowNumbers, ConfirmAndSaveEquipment, SyncManufacturerRowSelection); 38222 is the
-        // selected flag (OnEquipmentSelectionChanged).
+        // The inputs grid (frmEquipmentLibrary.9.cs:117-124, .5.cs:200, .6.cs:263-339, .10.cs:116,
+        // Designer.cs:226); 38222 is the selected flag (Designer.cs:258).
         private static readonly int[] gridFieldIds =
         {
             51054, 51066, 51078, 51106, 51208, 38198, 39936, 52308, 41730, 41744, 41758, 41772, 41786, 41800, 41828
@@ -140,9 +139,8 @@ namespace AldaVio.GlobalDataAccess
 
     public partial class OutputsCollection
     {
-        // The library window's outputs grid (RefreshEquipmentDetails, UpdatePreview, MoveRowSelection,
-        // SetOutputRowNumbers, ConfirmAndSaveEquipment, SyncManufacturerRowSelection); 38246 is the
-        // selected flag (OnManufacturerSelectionChanged).
+        // The outputs grid (frmEquipmentLibrary.9.cs:123-127, .5.cs:193, .6.cs:263-322, .10.cs:127,
+        // Designer.cs:233); 38246 is the selected flag (Designer.cs:277).
         private static readonly int[] gridFieldIds =
         {
             51092, 51130, 51154, 51166, 51236, 38210, 39908, 52470, 41730, 41744, 41758, 41772, 41786, 41800, 41814
