@@ -35,7 +35,7 @@ namespace AldaVio
                 return;
             // Builds the update pop-up and shows it; if the flag is false the method returns
             // before touching the alert control, so no pop-up appears.
-            AlertInfo info = new AlertInfo(ResourceLookup.StringTable.GetString(53136), (String)LookupString(ResourceLookup.StringTable.GetString(53190)), SyroTia.Properties.Resources.download_icon_64);
+            AlertInfo info = new AlertInfo(ResourceLookup.StringTable.GetString(53136), ResourceLookup.StringTable.GetString(53190), SyroTia.Properties.Resources.download_icon_64);
             alertControl.ShowToolTips = false;
             alertControl.FormLocation = AlertFormLocation.BottomRight;
             // The handler is added on every call, so each call that gets here adds another

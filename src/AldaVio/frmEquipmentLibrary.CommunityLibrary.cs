@@ -18,7 +18,7 @@ namespace AldaVio
             EquipmentCollection countCollection = new EquipmentCollection();
             countCollection.es.Connection.Name = this.allEquipmentCollection.es.Connection.Name;
             countCollection.QueryReset();
-            string status = (string)LookupString(ResourceLookup.StringTable.GetString(38826));
+            string status = ResourceLookup.StringTable.GetString(38826);
             // This method runs on the worker thread, so every control update has to go through
             // Invoke.
             this.Invoke(new ReloadHandler(this.SetStatusText), new object[] { status });
@@ -70,7 +70,7 @@ namespace AldaVio
                 this.lockCheckBox.Enabled = true;
                 this.cancelButton2.Enabled = false;
                 this.saveButton.Enabled = false;
-                status = (string)LookupString(ResourceLookup.StringTable.GetString(38988));
+                status = ResourceLookup.StringTable.GetString(38988);
                 this.Invoke(new ReloadHandler(this.SetStatusText), new object[] { status });
                 return;
             }
@@ -79,7 +79,7 @@ namespace AldaVio
             this.lockCheckBox.Properties.ReadOnly = false;
             this.lockCheckBox.Enabled = true;
             this.messagePanel.ContentVisible = true;
-            status = (string)FormatText(LookupString(ResourceLookup.StringTable.GetString(38912)), count.ToString());
+            status = (string)FormatText(ResourceLookup.StringTable.GetString(38912), count.ToString());
             this.Invoke(new ReloadHandler(this.SetStatusText), new object[] { status });
             // If neither box is checked, the button states are left as they were.
             if (this.lockCheckBox.Checked)
@@ -207,7 +207,7 @@ namespace AldaVio
             if (ecLoaded.Query.Load())
             {
                 if (!requery)
-                    XtraMessageBox.Show(this, (string)LookupString(ResourceLookup.StringTable.GetString(39046)));
+                    XtraMessageBox.Show(this, ResourceLookup.StringTable.GetString(39046));
                 return 0;
             }
 
@@ -218,7 +218,7 @@ namespace AldaVio
             if (ecLoaded.Query.Load())
             {
                 if (!requery)
-                    XtraMessageBox.Show(this, (string)LookupString(ResourceLookup.StringTable.GetString(39140)));
+                    XtraMessageBox.Show(this, ResourceLookup.StringTable.GetString(39140));
                 return 0;
             }
 
@@ -276,7 +276,7 @@ namespace AldaVio
 
             item.Collection.Save();
             if (!requery)
-                this.ShowStatusMessage((string)FormatText(LookupString(ResourceLookup.StringTable.GetString(39278)), equip.EquipmentName), 3000);
+                this.ShowStatusMessage((string)FormatText(ResourceLookup.StringTable.GetString(39278), equip.EquipmentName), 3000);
             return 1;
         }
 

@@ -392,7 +392,7 @@ namespace AldaVio
 			GridView[] views = new GridView[3];
 			this.equipmentGridView.OptionsView.ColumnAutoWidth = true;
 			this.pictureEditor.AutoHeight = false;
-			this.pictureEditor.NullText = (string)LookupString(global::ResourceLookup.StringTable.GetString(51470));
+			this.pictureEditor.NullText = global::ResourceLookup.StringTable.GetString(51470);
 			string[] levelNames = new string[3];
 			levelNames[0] = global::ResourceLookup.StringTable.GetString(51522);
 			levelNames[1] = global::ResourceLookup.StringTable.GetString(51576);

@@ -103,14 +103,6 @@ namespace AldaVio
             Console.WriteLine((string)text);
         }
 
-        /// <summary>
-        /// Only the cast to string happens here; the result is whatever StubHelpers.Echo returns.
-        /// </summary>
-        internal static object LookupString(object text)
-        {
-            return StubHelpers.Echo((string)text);
-        }
-
         internal static object GetExceptionMessage(object exception)
         {
             return ((Exception)exception).Message;

@@ -52,7 +52,7 @@ namespace AldaVio
 			query.Where(array);
 			if(equipmentCollection.Query.Load())
 			{
-				XtraMessageBox.Show(this, (string)LookupString(ResourceLookup.StringTable.GetString(39372)));
+				XtraMessageBox.Show(this, ResourceLookup.StringTable.GetString(39372));
 				return;
 			}
 			// Collects each distinct signal type once across inputs and outputs; for example,
@@ -138,7 +138,7 @@ namespace AldaVio
 			}
 			equipment2.OutputsCollectionByFkEquipment.Save();
 			equipment2.Collection.Save();
-			ShowStatusMessage((string)FormatText(LookupString(ResourceLookup.StringTable.GetString(39510)), equipment.EquipmentName), 3000);
+			ShowStatusMessage((string)FormatText(ResourceLookup.StringTable.GetString(39510), equipment.EquipmentName), 3000);
 		}
 		#endregion
 
@@ -195,7 +195,7 @@ namespace AldaVio
 		{
 			// One-shot: the timer is stopped on the first tick so the default caption is set once.
 			statusTimer.Enabled=false;
-			statusBarItem.Caption=(string)LookupString(ResourceLookup.StringTable.GetString(39640));
+			statusBarItem.Caption=ResourceLookup.StringTable.GetString(39640);
 		}
 		
 		private void OnToolbarItemClick(object sender, ItemClickEventArgs e)

@@ -107,7 +107,7 @@ namespace AldaVio
 		private void ConfirmAndSaveEquipment(object sender, EventArgs e)
 		{
 			bool bRenumbered = false;
-			if (DevExpress.XtraEditors.XtraMessageBox.Show(this, (string)LookupString(ResourceLookup.StringTable.GetString(52176)), (string)LookupString(ResourceLookup.StringTable.GetString(52270)), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+			if (DevExpress.XtraEditors.XtraMessageBox.Show(this, ResourceLookup.StringTable.GetString(52176), ResourceLookup.StringTable.GetString(52270), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				// Each row's order column is set to its current visual index, so three rows get 0,
 				// 1 and 2. The cast to short wraps past 32767 rows.
@@ -120,7 +120,7 @@ namespace AldaVio
 
 			// This prompt is independent of the first. Either grid can be renumbered alone, both
 			// can, or neither.
-			if (DevExpress.XtraEditors.XtraMessageBox.Show(this, (string)LookupString(ResourceLookup.StringTable.GetString(52336)), (string)LookupString(ResourceLookup.StringTable.GetString(52432)), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+			if (DevExpress.XtraEditors.XtraMessageBox.Show(this, ResourceLookup.StringTable.GetString(52336), ResourceLookup.StringTable.GetString(52432), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				for (int i = 0; i <= manufacturerGridView.RowCount - 1; i++)
 				{
@@ -176,7 +176,7 @@ namespace AldaVio
 			// This also reports a cancel set before this handler ran.
 			if (e.Cancel)
 			{
-				DevExpress.XtraEditors.XtraMessageBox.Show((string)LookupString(ResourceLookup.StringTable.GetString(52542)));
+				DevExpress.XtraEditors.XtraMessageBox.Show(ResourceLookup.StringTable.GetString(52542));
 			}
 		}
 

@@ -154,7 +154,7 @@ namespace AldaVio
                         // For this row the caption is replaced instead of its visibility being
                         // set. A case that does not set this caption leaves the text from the last
                         // call that did.
-                        propertyGrid.Rows[ResourceLookup.StringTable.GetString(45958)].ChildRows[ResourceLookup.StringTable.GetString(45988)].Properties.Caption = (string)LookupString(ResourceLookup.StringTable.GetString(46018));
+                        propertyGrid.Rows[ResourceLookup.StringTable.GetString(45958)].ChildRows[ResourceLookup.StringTable.GetString(45988)].Properties.Caption = ResourceLookup.StringTable.GetString(46018);
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(46062)].ChildRows[ResourceLookup.StringTable.GetString(46090)].Visible = true;
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(46134)].ChildRows[ResourceLookup.StringTable.GetString(46162)].Visible = true;
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(46202)].ChildRows[ResourceLookup.StringTable.GetString(46230)].Visible = true;
@@ -192,7 +192,7 @@ namespace AldaVio
                         // The caption text is looked up through LookupString using a key from the
                         // string table and cast to string, so the lookup has to return a string or
                         // the cast throws.
-                        propertyGrid.Rows[ResourceLookup.StringTable.GetString(49902)].ChildRows[ResourceLookup.StringTable.GetString(49932)].Properties.Caption = (string)LookupString(ResourceLookup.StringTable.GetString(49962));
+                        propertyGrid.Rows[ResourceLookup.StringTable.GetString(49902)].ChildRows[ResourceLookup.StringTable.GetString(49932)].Properties.Caption = ResourceLookup.StringTable.GetString(49962);
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(50016)].ChildRows[ResourceLookup.StringTable.GetString(50044)].Visible = false;
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(50088)].ChildRows[ResourceLookup.StringTable.GetString(50116)].Visible = false;
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(50156)].ChildRows[ResourceLookup.StringTable.GetString(50184)].Visible = false;
@@ -204,7 +204,7 @@ namespace AldaVio
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(50528)].ChildRows[ResourceLookup.StringTable.GetString(50556)].Visible = false;
                         // As above, the caption stays as set here until another call assigns it
                         // again.
-                        propertyGrid.Rows[ResourceLookup.StringTable.GetString(50600)].ChildRows[ResourceLookup.StringTable.GetString(50630)].Properties.Caption = (string)LookupString(ResourceLookup.StringTable.GetString(50660));
+                        propertyGrid.Rows[ResourceLookup.StringTable.GetString(50600)].ChildRows[ResourceLookup.StringTable.GetString(50630)].Properties.Caption = ResourceLookup.StringTable.GetString(50660);
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(50704)].ChildRows[ResourceLookup.StringTable.GetString(50732)].Visible = false;
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(50810)].ChildRows[ResourceLookup.StringTable.GetString(50838)].Visible = false;
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(50904)].ChildRows[ResourceLookup.StringTable.GetString(50934)].Visible = true;

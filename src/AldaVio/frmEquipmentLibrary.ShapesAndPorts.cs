@@ -45,8 +45,8 @@ namespace AldaVio {
             // Only folders whose lower-cased name matches one of two lookup strings contribute
             // files. Subfolders were already recursed above, so a skipped folder's children are
             // still scanned.
-            if (folderName != (string)LookupString(ResourceLookup.StringTable.GetString(41638))
-                && folderName != (string)LookupString(ResourceLookup.StringTable.GetString(41652)))
+            if (folderName != ResourceLookup.StringTable.GetString(41638)
+                && folderName != ResourceLookup.StringTable.GetString(41652))
                 return;
 
             foreach (FileInfo nextFile in FolDir.GetFiles(ResourceLookup.StringTable.GetString(41674))) {

@@ -122,10 +122,10 @@ namespace AldaVio
             if (tse == null || tse.EquipmentName == null || tse.UpToManufacturersByFKManufacturer == null)
                 return;
 
-            SetControlText(this, string.Format((string)LookupString(ResourceLookup.StringTable.GetString(36170)),
+            SetControlText(this, string.Format(ResourceLookup.StringTable.GetString(36170),
                 tse.UpToManufacturersByFKManufacturer.ManufacturerName, tse.EquipmentName, tse.es.Connection.Name, GetProductName()));
 
-            SetSbText(string.Format((string)LookupString(ResourceLookup.StringTable.GetString(36234)),
+            SetSbText(string.Format(ResourceLookup.StringTable.GetString(36234),
                 tse.EquipmentName.ToString(), tse.InputsCollectionByFKEquip.Count.ToString(), tse.OutputsCollectionByFkEquipment.Count.ToString()));
 
             // The signal grids are initialised only when selectAllCheck is checked. The signals
