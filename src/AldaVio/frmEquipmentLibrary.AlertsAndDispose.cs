@@ -91,7 +91,7 @@ namespace AldaVio
             String target = null;
             // When the setting is absent, the default path is the product name under the user's
             // Personal folder.
-            helpFilePath = (String)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53262), System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Application.ProductName));
+            helpFilePath = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53262), System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Application.ProductName));
             if (!File.Exists(helpFilePath))
                 target = helpFilePath;
             else

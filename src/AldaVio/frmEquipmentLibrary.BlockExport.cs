@@ -27,11 +27,11 @@ namespace AldaVio
             bool parsedValue = false;
             // The fallback is "True", so a missing setting turns the option on. A stored value
             // that bool.TryParse cannot read leaves parsedValue false and turns it off.
-            string settingValue = (string) GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(41948), true.ToString());
+            string settingValue = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(41948), true.ToString());
             bool.TryParse(settingValue, out parsedValue);
             bool showSaveDialog = parsedValue;
 
-            settingValue = (string) GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(41982), true.ToString());
+            settingValue = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(41982), true.ToString());
             // Reset before each parse because TryParse overwrites the out value even when it
             // fails.
             parsedValue = false;
@@ -48,7 +48,7 @@ namespace AldaVio
             bool.TryParse(settingValue, out parsedValue);
             bool appendTimestamp = parsedValue;
 
-            string exportFolder = (string) GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42072), Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Application.ProductName));
+            string exportFolder = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42072), Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Application.ProductName));
             string fileExtension = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(42096), global::ResourceLookup.StringTable.GetString(42128));
 
             Equipment currentEquipment = (Equipment) this.equipmentBindingSource2.Current;

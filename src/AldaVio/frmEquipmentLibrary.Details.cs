@@ -53,7 +53,7 @@ namespace AldaVio
 			}
 			else
 			{
-				string defaultParams = (string)GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(51006), string.Empty);
+				string defaultParams = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(51006), string.Empty);
 				displayInfo = new DisplayPropertyInfo(defaultParams);
 			}
 			this.propertyGrid.SelectedObject = displayInfo;

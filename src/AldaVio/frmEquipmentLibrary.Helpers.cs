@@ -37,28 +37,6 @@ namespace AldaVio
 
         #endregion
 
-        #region "Settings"
-
-        /// <summary>
-        /// Section and key must be strings or null. Any other type throws at the cast before the
-        /// settings store is reached.
-        /// </summary>
-        internal static object GetProjectSetting(SettingsPaths sp, object section, object key)
-        {
-            return SettingsUtilities.GetProjectSetting(sp, (string)section, (string)key);
-        }
-
-        /// <summary>
-        /// The second argument is passed to the store as its section and the third as the value.
-        /// Both must be strings or null.
-        /// </summary>
-        internal static void SetProjectSetting(SettingsPaths sp, object section, object value)
-        {
-            SettingsUtilities.SetProjectSetting(sp, (string)section, (string)value);
-        }
-
-        #endregion
-
         #region "Parsing and text"
 
         internal static object GetProductName()

@@ -23,14 +23,14 @@ namespace AldaVio
 				// The colour is tied to this document's palette before it is parsed from the
 				// stored setting.
 				vdColor.Palette = drawingControl.ActiveDocument.Palette;
-				vdColor.FromString((string)(GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52004), ResourceLookup.StringTable.GetString(52040))));
+				vdColor.FromString(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52004), ResourceLookup.StringTable.GetString(52040)));
 				drawingControl.ActiveDocument.Palette.Background = vdColor.SystemColor;
 				// This regenerates the drawing so the new background is visible.
 				drawingControl.ActiveDocument.CommandAction.RegenAll();
 
 				vdColor = new VectorDraw.Professional.vdObjects.vdColor();
 				vdColor.Palette = drawingControl2.ActiveDocument.Palette;
-				vdColor.FromString((string)(GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52066), ResourceLookup.StringTable.GetString(52102))));
+				vdColor.FromString(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52066), ResourceLookup.StringTable.GetString(52102)));
 				drawingControl2.ActiveDocument.Palette.Background = vdColor.SystemColor;
 				drawingControl2.ActiveDocument.CommandAction.RegenAll();
 			}
@@ -286,7 +286,7 @@ namespace AldaVio
 		{
 			defaultLookAndFeel.LookAndFeel.SkinName = (string)skinEditItem.EditValue;
 			// The chosen skin is stored in the application settings as well as applied now.
-			SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53096), (string)skinEditItem.EditValue);
+			SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53096), (string)skinEditItem.EditValue);
 		}
 
 		private void PopulateSkinList()
@@ -307,7 +307,7 @@ namespace AldaVio
 		{
 			// The timer is stopped first so the tip is offered only once per start.
 			SetTimerEnabled(startupTimer, false);
-			string showTipSetting = (string)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53116), true.ToString());
+			string showTipSetting = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53116), true.ToString());
 			bool bShowTip = true;
 			// TryParse writes false on failure, so an unreadable setting hides the tip. A missing
 			// setting defaults to "True" and shows it.

@@ -138,7 +138,7 @@ namespace AldaVio
                 // The save-display-parameters setting defaults to the text of true, so a missing
                 // setting enables saving. If the stored text does not parse, TryParse leaves the
                 // flag false and nothing is written.
-                _SettingText = (string)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(39774), bool.TrueString);
+                _SettingText = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(39774), bool.TrueString);
                 bool.TryParse(_SettingText, out _SaveDisplayParameters);
 
                 if (_SaveDisplayParameters)
@@ -155,7 +155,7 @@ namespace AldaVio
                     // still differs writes again.
                     if (lastDisplayParams != _DisplayPropertyInfo.ToString())
                     {
-                        SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(39860), _DisplayPropertyInfo.ToString());
+                        SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(39860), _DisplayPropertyInfo.ToString());
                     }
                 }
             }

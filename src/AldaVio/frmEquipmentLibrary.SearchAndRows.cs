@@ -42,7 +42,7 @@ namespace AldaVio
         {
             // Stores the filter check box state as the text "True" or "False" under an
             // application-level setting key.
-            SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(38270), this.filterCheckEdit.Checked.ToString());
+            SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(38270), this.filterCheckEdit.Checked.ToString());
             this.RefreshEquipmentDetails();
         }
 

@@ -37,7 +37,7 @@ namespace AldaVio
             equips.LoadAll();
 
             // 0 = no previews, 1 = all equipments, 2 = approved equipments only
-            previewMode = ParseShort(GetProjectSetting(SettingsPaths.Application,
+            previewMode = ParseShort(SettingsUtilities.GetProjectSetting(SettingsPaths.Application,
                 ResourceLookup.StringTable.GetString(35610), ResourceLookup.StringTable.GetString(35652)));
 
             // A zero mode ends the worker before any block preview is generated. The count of
@@ -232,7 +232,7 @@ namespace AldaVio
             // If the setting is missing or unparsable, int.TryParse writes 0 to the out value. The
             // preset 1 is then lost, and previews stay off.
             previewMode = 1;
-            int.TryParse((string)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36620),
+            int.TryParse(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36620),
                 ResourceLookup.StringTable.GetString(36662)), out previewMode);
 
             if (previewMode != 0)
@@ -251,7 +251,7 @@ namespace AldaVio
             // bool.TryParse likewise sets the value to false on failure. A non-boolean setting
             // therefore disables the symbol worker even though the default passed in is true.
             runSymbolWorker = true;
-            bool.TryParse((string)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36668),
+            bool.TryParse(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36668),
                 true.ToString()), out runSymbolWorker);
 
             if (runSymbolWorker)
