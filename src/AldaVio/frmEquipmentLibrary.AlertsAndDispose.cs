@@ -58,7 +58,7 @@ namespace AldaVio
         private void OnTipItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             SyroTia.TipForm form = new SyroTia.TipForm(workspace);
-            ShowDialogForm(form);
+            form.ShowDialog();
         }
 
         private void OnViewSelectionChanged(object sender, EventArgs e)

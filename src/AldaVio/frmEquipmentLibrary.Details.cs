@@ -71,10 +71,10 @@ namespace AldaVio
 			equipment.InputsCollectionByFKEquip.LoadAll();
 			// Clearing the source first makes the binding source rebind even when the same
 			// collection instance is assigned again.
-			SetDataSource(this.outputsBindingSource, null);
-			SetDataSource(this.outputsBindingSource, equipment.OutputsCollectionByFkEquipment);
-			SetDataSource(this.inputsBindingSource, null);
-			SetDataSource(this.inputsBindingSource, equipment.InputsCollectionByFKEquip);
+			this.outputsBindingSource.DataSource = null;
+			this.outputsBindingSource.DataSource = equipment.OutputsCollectionByFkEquipment;
+			this.inputsBindingSource.DataSource = null;
+			this.inputsBindingSource.DataSource = equipment.InputsCollectionByFKEquip;
 			try
 			{
 				this.outputsGrid.DataSource = this.outputsBindingSource;
@@ -137,12 +137,12 @@ namespace AldaVio
 				this.equipmentCollection2.Query.Load();
 				// The source is cleared before the reloaded collection is assigned, so the same
 				// collection instance is bound again.
-				SetDataSource(this.equipmentBindingSource, null);
-				SetDataSource(this.equipmentBindingSource, this.equipmentCollection2);
+				this.equipmentBindingSource.DataSource = null;
+				this.equipmentBindingSource.DataSource = this.equipmentCollection2;
 			}
 			else
 			{
-				SetDataSource(this.equipmentBindingSource, null);
+				this.equipmentBindingSource.DataSource = null;
 			}
 			// The display info is read back from the property grid rather than reused from the
 			// local variable, so the block file is applied to the object actually on display.

@@ -214,7 +214,7 @@ namespace AldaVio
 			}
 			manuGrid.WindowState = FormWindowState.Maximized;
 			manuGrid.ShowInTaskbar = true;
-			ShowControl(manuGrid);
+			manuGrid.Show();
 		}
 
 		private void OpenConnectorsGrid(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -245,7 +245,7 @@ namespace AldaVio
 
 		private void OnCheckUpdatesClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			ShowDialogForm(checkForUpdatesForm);
+			checkForUpdatesForm.ShowDialog();
 		}
 
 		private void OnAboutItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -256,7 +256,7 @@ namespace AldaVio
 		private void OnOpenLibraryClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			LibraryToolWindow libraryWindow = new LibraryToolWindow(workspace);
-			ShowDialogForm(libraryWindow);
+			libraryWindow.ShowDialog();
 		}
 
 		private void OnSettingsItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -279,7 +279,7 @@ namespace AldaVio
 			}
 			signalTypesForm.WindowState = FormWindowState.Maximized;
 			signalTypesForm.ShowInTaskbar = true;
-			ShowControl(signalTypesForm);
+			signalTypesForm.Show();
 		}
 
 		private void OnSkinChanged(object sender, EventArgs e)
@@ -300,13 +300,13 @@ namespace AldaVio
 		private void OnSyncEquipmentClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			frmSyncEquip syncForm = new frmSyncEquip(workspace);
-			ShowDialogForm(syncForm);
+			syncForm.ShowDialog();
 		}
 
 		private void ShowStartupTip(object sender, EventArgs e)
 		{
 			// The timer is stopped first so the tip is offered only once per start.
-			SetTimerEnabled(startupTimer, false);
+			startupTimer.Enabled = false;
 			string showTipSetting = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53116), true.ToString());
 			bool bShowTip = true;
 			// TryParse writes false on failure, so an unreadable setting hides the tip. A missing
@@ -317,7 +317,7 @@ namespace AldaVio
 				return;
 			}
 			SyroTia.TipForm tipForm = new SyroTia.TipForm(workspace);
-			ShowDialogForm(tipForm);
+			tipForm.ShowDialog();
 		}
 
 		public string GetDrawingEngineVersion()
@@ -343,17 +343,17 @@ namespace AldaVio
 
 		private void OnUpdateAlertClick(object sender, DevExpress.XtraBars.Alerter.AlertClickEventArgs e)
 		{
-			ShowDialogForm(checkForUpdatesForm);
+			checkForUpdatesForm.ShowDialog();
 		}
 
 		private void StartUpdateTimer()
 		{
-			SetTimerEnabled(updateTimer, true);
+			updateTimer.Enabled = true;
 		}
 
 		private void OnFormShown(object sender, EventArgs e)
 		{
-			SetTimerEnabled(updateTimer, false);
+			updateTimer.Enabled = false;
 			// ShowAlert touches controls, so it must run on the UI thread. It is marshalled when
 			// this handler is called from another thread.
 			if (!InvokeRequired)
@@ -362,7 +362,7 @@ namespace AldaVio
 			}
 			else
 			{
-				InvokeControl(this, new VoidHandler(ShowAlert));
+				this.Invoke(new VoidHandler(ShowAlert));
 			}
 		}
 	}

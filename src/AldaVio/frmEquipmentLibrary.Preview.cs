@@ -115,7 +115,7 @@ namespace AldaVio
             // the redraw, which can re-enter form event handlers.
             drawingControl.ActiveDocument.ActiveLayOut.Entities.RemoveAll();
             drawingControl.ActiveDocument.ClearEraseItems();
-            DoEvents();
+            Application.DoEvents();
             drawingControl.Redraw();
 
             // Settings are saved only when the block document's action control name differs from a
@@ -222,7 +222,7 @@ namespace AldaVio
 
             drawingControl.ActiveDocument.ActiveLayOut.Entities.RemoveAll();
             drawingControl.ActiveDocument.ClearEraseItems();
-            DoEvents();
+            Application.DoEvents();
             drawingControl.Redraw();
 
             // This overload saves display parameters to the equipment under the same control-name

@@ -81,7 +81,7 @@ namespace AldaVio {
 
             // Nested recursive calls rebind the input source each time. The last binding is the
             // one made by the outermost call before it recurses.
-            SetDataSource(inputShapeSource, inputShapes);
+            inputShapeSource.DataSource = inputShapes;
             this.shapeGridA.DataSource = this.inputShapeSource;
 
             #region 文件、文件夹显示在TreeList
@@ -127,7 +127,7 @@ namespace AldaVio {
 
             // The grid is bound only after the recursion finishes. Nested calls add to
             // outputShapes, and only the outermost call's binding runs last.
-            SetDataSource(outputShapeSource, outputShapes);
+            outputShapeSource.DataSource = outputShapes;
             this.shapeGridB.DataSource = this.outputShapeSource;
         }
 

@@ -74,11 +74,11 @@ namespace AldaVio
 
             // This method runs on a worker thread in Standard mode, so every control update is
             // marshalled back to the form's thread.
-            InvokeControl(this, new MethodInvoker(BindGridSources));
+            this.Invoke(new MethodInvoker(BindGridSources));
             this.Invoke(new MethodInvoker(BuildNavigationTree));
-            InvokeControlWithArgs(this, new LibraryTaskDelegate(LoadShapeFiles), new object[1]);
-            InvokeControlWithArgs(this, new LibraryTaskDelegate(LoadShapeTree), new object[1]);
-            InvokeControl(this, new MethodInvoker(ResetTabSelection));
+            this.Invoke(new LibraryTaskDelegate(LoadShapeFiles), new object[1]);
+            this.Invoke(new LibraryTaskDelegate(LoadShapeTree), new object[1]);
+            this.Invoke(new MethodInvoker(ResetTabSelection));
             this.Invoke(new MethodInvoker(SetTitleText));
 
             // The flag is not cleared if one of the invoked steps throws.
@@ -91,7 +91,7 @@ namespace AldaVio
 
         private void OnClosingSaveSettings(object sender, CancelEventArgs e)
         {
-            ApplyButtonMap(barManager, this, workspace);
+            barManager.Init(this, workspace);
         }
 
         private void HandleIdleEvent(object sender, EventArgs e)
@@ -122,8 +122,8 @@ namespace AldaVio
             if (tse == null || tse.EquipmentName == null || tse.UpToManufacturersByFKManufacturer == null)
                 return;
 
-            SetControlText(this, string.Format(ResourceLookup.StringTable.GetString(36170),
-                tse.UpToManufacturersByFKManufacturer.ManufacturerName, tse.EquipmentName, tse.es.Connection.Name, GetProductName()));
+            this.Text = string.Format(ResourceLookup.StringTable.GetString(36170),
+                tse.UpToManufacturersByFKManufacturer.ManufacturerName, tse.EquipmentName, tse.es.Connection.Name, GetProductName());
 
             SetSbText(string.Format(ResourceLookup.StringTable.GetString(36234),
                 tse.EquipmentName.ToString(), tse.InputsCollectionByFKEquip.Count.ToString(), tse.OutputsCollectionByFkEquipment.Count.ToString()));
@@ -134,16 +134,16 @@ namespace AldaVio
             if (!selectAllCheck.Checked)
                 return;
 
-            FocusControl(signalsTabPage);
+            signalsTabPage.Focus();
             inputsGrid.ForceInitialize();
             outputsGrid.ForceInitialize();
-            FocusControl(equipmentTabPage);
-            SetTimerEnabled(previewTimer, true);
+            equipmentTabPage.Focus();
+            previewTimer.Enabled = true;
         }
 
         private void OnRefreshRequested(object sender, EventArgs e)
         {
-            CloseForm(this);
+            this.Close();
         }
 
         /// <summary>
@@ -161,9 +161,9 @@ namespace AldaVio
             {
                 equipmentBindingSource2.ResetBindings(true);
                 BindPropertyGrids();
-                DoEvents();
+                Application.DoEvents();
                 ConfigureEquipmentColumns();
-                DoEvents();
+                Application.DoEvents();
 
                 selObj = new DisplayPropertyInfo(PresetModes.UserValues);
                 propertyGrid.SelectedObject = selObj;
@@ -178,11 +178,11 @@ namespace AldaVio
             bodyColorButtonEdit.ButtonClick += new ButtonPressedEventHandler(OnBodyColorButtonPressed);
 
             BindSignalAndConnectorLists();
-            DoEvents();
+            Application.DoEvents();
             symbolBindingSource.CurrentItemChanged += new EventHandler(OnSelectedObjectChanged);
 
             if (editMode == EquipmentLibraryEditModes.Standard)
-                SetTimerEnabled(refreshTimer, true);
+                refreshTimer.Enabled = true;
 
             drawingControl.EnsureDocument();
             ValidateDwg.EnsureAldaVioDefaults(drawingControl.ActiveDocument, workspace.GetCommonBlocksFolder());
@@ -194,7 +194,7 @@ namespace AldaVio
             ValidateDwg.EnsureAldaVioDefaults(drawingControl2.ActiveDocument, workspace.GetCommonBlocksFolder());
             drawingControl2.ActiveDocument.ShowUCSAxis = false;
             drawingControl2.ActiveDocument.EnableToolTips = false;
-            DoEvents();
+            Application.DoEvents();
 
             // Outside Standard mode the library setup runs synchronously on the UI thread. In
             // Standard mode it goes to libraryWorker, which is started only when the worker is not
@@ -227,7 +227,7 @@ namespace AldaVio
                     throw new NullReferenceException(ResourceLookup.StringTable.GetString(36496));
                 selObj.CreationMode = CreationModes.FunctionalBlock;
             }
-            DoEvents();
+            Application.DoEvents();
 
             // If the setting is missing or unparsable, int.TryParse writes 0 to the out value. The
             // preset 1 is then lost, and previews stay off.
@@ -257,17 +257,17 @@ namespace AldaVio
             if (runSymbolWorker)
                 symbolWorker.RunWorkerAsync();
 
-            DoEvents();
+            Application.DoEvents();
             ApplyPaletteSettings();
 
             equipmentGridView.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(OnFocusedRowChangedNoOp);
             equipmentGridView.SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(OnSelectionChangedNoOp);
-            SetTimerEnabled(startupTimer, true);
+            startupTimer.Enabled = true;
 
             // OnSelectedObjectChanged ignores symbol changes until this point. This keeps the
             // bindings made during loading from switching the creation mode.
             IsLocked = true;
-            DoEvents();
+            Application.DoEvents();
         }
 
         /// <summary>
@@ -315,7 +315,7 @@ namespace AldaVio
 
             // The data source is cleared first so the bound controls drop the old collection
             // before the new one is attached.
-            SetDataSource(signalTypesSource, null);
+            signalTypesSource.DataSource = null;
             signalTypesSource.DataSource = tseBlock;
 
             // For connectors table
@@ -325,8 +325,8 @@ namespace AldaVio
             tseConnectors.LoadAll();
             tseConnectors.Sort = ResourceLookup.StringTable.GetString(36722);
 
-            SetDataSource(connectorsSource, null);
-            SetDataSource(connectorsSource, tseConnectors);
+            connectorsSource.DataSource = null;
+            connectorsSource.DataSource = tseConnectors;
         }
 
         /// <summary>
@@ -334,10 +334,10 @@ namespace AldaVio
         /// </summary>
         private void BindGridSources()
         {
-            SetDataSource(shapesBindingSource, stockShapes);
+            shapesBindingSource.DataSource = stockShapes;
             shapesGrid.DataSource = shapesBindingSource;
 
-            SetDataSource(symbolBindingSource, equipmentList);
+            symbolBindingSource.DataSource = equipmentList;
             symbolGrid.DataSource = symbolBindingSource;
         }
 
@@ -360,8 +360,8 @@ namespace AldaVio
 
         internal void ResetTabSelection()
         {
-            SetControlEnabled(addButton2, true);
-            SetControlVisible(optionsPanel, false);
+            addButton2.Enabled = true;
+            optionsPanel.Visible = false;
             creationModeGroup.SelectedIndex = 0;
         }
 
@@ -384,7 +384,7 @@ namespace AldaVio
         /// </summary>
         private void DrawColumnHeaderCustom(object sender, ColumnHeaderCustomDrawEventArgs e)
         {
-            DrawColumnHeader(e);
+            GridPainting.DrawColumnHeader(e);
             e.Handled = true;
         }
 
