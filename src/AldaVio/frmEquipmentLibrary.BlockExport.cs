@@ -177,7 +177,7 @@ namespace AldaVio
             bool written = this.drawingControl.ActiveDocument.CommandAction.CmdWriteBlock(this.FinishedEditedInsert.Block.Name, new gPoint(0d, 0d), filePath);
             if (written)
             {
-                this.ShowStatusMessage((string) ConcatTwo(global::ResourceLookup.StringTable.GetString(42828), filePath), 4000);
+                this.ShowStatusMessage(string.Concat(global::ResourceLookup.StringTable.GetString(42828), filePath), 4000);
             }
             else if (string.IsNullOrEmpty(this.lastErrorMessage))
             {

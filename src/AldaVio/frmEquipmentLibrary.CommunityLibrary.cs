@@ -79,7 +79,7 @@ namespace AldaVio
             this.lockCheckBox.Properties.ReadOnly = false;
             this.lockCheckBox.Enabled = true;
             this.messagePanel.ContentVisible = true;
-            status = (string)FormatText(ResourceLookup.StringTable.GetString(38912), count.ToString());
+            status = string.Format(ResourceLookup.StringTable.GetString(38912), count.ToString());
             this.Invoke(new ReloadHandler(this.SetStatusText), new object[] { status });
             // If neither box is checked, the button states are left as they were.
             if (this.lockCheckBox.Checked)
@@ -276,7 +276,7 @@ namespace AldaVio
 
             item.Collection.Save();
             if (!requery)
-                this.ShowStatusMessage((string)FormatText(ResourceLookup.StringTable.GetString(39278), equip.EquipmentName), 3000);
+                this.ShowStatusMessage(string.Format(ResourceLookup.StringTable.GetString(39278), equip.EquipmentName), 3000);
             return 1;
         }
 

@@ -100,15 +100,15 @@ namespace AldaVio
 					}
 					else
 					{
-						ResetGridView(this.manufacturerGridView);
-						ResetGridView(this.equipmentGridView2);
+						this.manufacturerGridView.SortInfo.Clear();
+						this.equipmentGridView2.SortInfo.Clear();
 					}
 				}
 				else
 				{
 					// Outside the standard edit mode both grids are left unsorted.
-					ClearCollection(this.equipmentGridView2.SortInfo);
-					ClearCollection(this.manufacturerGridView.SortInfo);
+					this.equipmentGridView2.SortInfo.Clear();
+					this.manufacturerGridView.SortInfo.Clear();
 				}
 			}
 			catch
@@ -158,11 +158,11 @@ namespace AldaVio
 			{
 				return;
 			}
-			if (!FileExists(blockPath))
+			if (!System.IO.File.Exists(blockPath))
 			{
 				return;
 			}
-			ApplyBlockFile(displayInfo, blockPath);
+			displayInfo.BlockReferecePath = blockPath;
 		}
 
 		/// <summary>
@@ -175,7 +175,7 @@ namespace AldaVio
 			try
 			{
 				// Existing sorting is cleared so the single column set below is the only sort key.
-				ClearCollection(view.SortInfo);
+				view.SortInfo.Clear();
 				view.BeginSort();
 				view.Columns[global::ResourceLookup.StringTable.GetString(51208)].SortOrder = ColumnSortOrder.Ascending;
 			}
@@ -197,7 +197,7 @@ namespace AldaVio
 			try
 			{
 				// Existing sorting is cleared so the single column set below is the only sort key.
-				ClearCollection(view.SortInfo);
+				view.SortInfo.Clear();
 				view.BeginSort();
 				view.Columns[global::ResourceLookup.StringTable.GetString(51236)].SortOrder = ColumnSortOrder.Ascending;
 			}
@@ -247,40 +247,40 @@ namespace AldaVio
 			// the chosen file is turned into a support path.
 			if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51248))
 			{
-				dialog.InitialDirectory = (string)GetWorkspaceHandle(this.workspace);
+				dialog.InitialDirectory = this.workspace.GetShapesFolder();
 				// Cancelling returns before the editor is touched, so the existing value is kept.
-				if (ShowFileDialog(dialog) == System.Windows.Forms.DialogResult.Cancel)
+				if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 				{
 					return;
 				}
 				// The in-place editor is shown before its text is set, so the new path goes into
 				// the active editor of the focused row.
 				this.detailsGrid.ShowEditor();
-				SetControlText(editor, ConvertToSupportPath(this.libraryHelpers, GetFileName(dialog), global::ResourceLookup.StringTable.GetString(51274)));
+				editor.Text = this.libraryHelpers.ConvertFullPathToSupportPath(dialog.FileName, global::ResourceLookup.StringTable.GetString(51274));
 			}
 			else
 			{
 				if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51294))
 				{
-					dialog.InitialDirectory = (string)GetSupportFolder(this.workspace);
-					if (ShowFileDialog(dialog) == System.Windows.Forms.DialogResult.Cancel)
+					dialog.InitialDirectory = Paths.GetCommonAldaVioFolderPath();
+					if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 					{
 						return;
 					}
 					this.detailsGrid.ShowEditor();
-					SetControlText(editor, this.libraryHelpers.ConvertFullPathToSupportPath((string)GetFileName(dialog), global::ResourceLookup.StringTable.GetString(51322)));
+					editor.Text = this.libraryHelpers.ConvertFullPathToSupportPath(dialog.FileName, global::ResourceLookup.StringTable.GetString(51322));
 				}
 				else
 				{
 					if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51342))
 					{
-						SetInitialFolder(dialog, GetLibraryFolder(this.workspace));
-						if (ShowFileDialog(dialog) == System.Windows.Forms.DialogResult.Cancel)
+						dialog.InitialDirectory = this.workspace.GetCommonBlocksFolder();
+						if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 						{
 							return;
 						}
 						this.detailsGrid.ShowEditor();
-						SetControlText(editor, ConvertToSupportPath(this.libraryHelpers, GetFileName(dialog), global::ResourceLookup.StringTable.GetString(51376)));
+						editor.Text = this.libraryHelpers.ConvertFullPathToSupportPath(dialog.FileName, global::ResourceLookup.StringTable.GetString(51376));
 					}
 					else
 					{
@@ -288,13 +288,13 @@ namespace AldaVio
 						// editor is only refreshed.
 						if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51402))
 						{
-							SetInitialFolder(dialog, GetDocumentFolder(this.workspace));
-							if (ShowFileDialog(dialog) == System.Windows.Forms.DialogResult.Cancel)
+							dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+							if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 							{
 								return;
 							}
 							this.detailsGrid.ShowEditor();
-							SetControlText(editor, ConvertToSupportPath(this.libraryHelpers, GetFileName(dialog), global::ResourceLookup.StringTable.GetString(51434)));
+							editor.Text = this.libraryHelpers.ConvertFullPathToSupportPath(dialog.FileName, global::ResourceLookup.StringTable.GetString(51434));
 						}
 					}
 				}

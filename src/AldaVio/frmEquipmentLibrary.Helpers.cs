@@ -1,19 +1,8 @@
 #region Using Directives
 
 using System;
-using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
-using System.IO;
-using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Views.Grid;
-using VectorDraw.Geometry;
-using VectorDraw.Professional.vdObjects;
-using Settings;
-using ShapeLibrary;
-using App.Grid;
-using App.Support;
 
 #endregion
 
@@ -23,89 +12,6 @@ namespace AldaVio
 {
     public partial class frmEquipmentLibrary : XtraForm
     {
-        #region "Workspace access"
-
-        internal static object GetEquipmentConnection(object workspace)
-        {
-            return ((Workspace)workspace).GlobalEquipmentConnection;
-        }
-
-        internal static object GetWorkspaceHandle(object workspace)
-        {
-            return ((Workspace)workspace).GetShapesFolder();
-        }
-
-        #endregion
-
-        #region "Parsing and text"
-
-        internal static object GetProductName()
-        {
-            return Application.ProductName;
-        }
-
-        /// <summary>
-        /// The accepted range is -32768 to 32767, so "40000" throws OverflowException. Parsing
-        /// follows the current culture, and a null string throws ArgumentNullException.
-        /// </summary>
-        internal static short ParseShort(object text)
-        {
-            return short.Parse((string)text);
-        }
-
-        /// <summary>
-        /// string.Concat treats a null part as empty, so ("a", null, "c") gives "ac".
-        /// </summary>
-        internal static object ConcatThree(object first, object second, object third)
-        {
-            return string.Concat((string)first, (string)second, (string)third);
-        }
-
-        internal static object ConcatTwo(object first, object second)
-        {
-            return string.Concat((string)first, (string)second);
-        }
-
-        /// <summary>
-        /// The argument binds to the single-object overload, so an object[] passed in counts as one
-        /// value and fills only {0}. A null format throws ArgumentNullException. An index above {0}
-        /// throws FormatException.
-        /// </summary>
-        internal static object FormatText(object format, object arg)
-        {
-            return string.Format((string)format, arg);
-        }
-
-        internal static void WriteLine(object text)
-        {
-            Console.WriteLine((string)text);
-        }
-
-        internal static object GetExceptionMessage(object exception)
-        {
-            return ((Exception)exception).Message;
-        }
-
-        #endregion
-
-        #region "Enumeration and disposal"
-
-        internal static void ClearCollection(object collection)
-        {
-            ((CollectionBase)collection).Clear();
-        }
-
-        #endregion
-
-        #region "Controls and forms"
-
-        internal static void SetControlText(object control, object text)
-        {
-            ((Control)control).Text = (string)text;
-        }
-
-        #endregion
-
         #region "Stock shapes"
 
         internal static void SetShapeImage(object shape, object image)

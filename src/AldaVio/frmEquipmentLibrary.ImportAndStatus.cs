@@ -31,7 +31,7 @@ namespace AldaVio
 			ManufacturersCollection manufacturersCollection=new ManufacturersCollection();
 			// The manufacturer lookup runs against the equipment connection of the workspace, so
 			// the by-name match is made in that database.
-			manufacturersCollection.es.Connection.Name=((esConnectionElement)GetEquipmentConnection(workspace)).Name;
+			manufacturersCollection.es.Connection.Name=workspace.GlobalEquipmentConnection.Name;
 			ManufacturersQuery query2=manufacturersCollection.Query;
 			object[] array2=new object[1];
 			array2[0]=manufacturersCollection.Query.ManufacturerName==upToManufacturersByFKManufacturer.ManufacturerName;
@@ -138,7 +138,7 @@ namespace AldaVio
 			}
 			equipment2.OutputsCollectionByFkEquipment.Save();
 			equipment2.Collection.Save();
-			ShowStatusMessage((string)FormatText(ResourceLookup.StringTable.GetString(39510), equipment.EquipmentName), 3000);
+			ShowStatusMessage(string.Format(ResourceLookup.StringTable.GetString(39510), equipment.EquipmentName), 3000);
 		}
 		#endregion
 

@@ -73,16 +73,6 @@ namespace AldaVio
 
         #region Shape files
 
-        internal static void SetShapeFilePath(object shapeFile, object path)
-        {
-            ((ShapeFileInfo)shapeFile).Path = (string)path;
-        }
-
-        internal static void SetShapeFolder(object shapeFile, object folder)
-        {
-            ((ShapeFileInfo)shapeFile).Folder = (string)folder;
-        }
-
         /// <summary>
         /// The shape file's path, which the display settings draw as custom shape; null when no
         /// shape is current.
@@ -101,59 +91,6 @@ namespace AldaVio
         #endregion
 
         #region Details and files
-
-        internal static void ResetGridView(DevExpress.XtraGrid.Views.Grid.GridView view)
-        {
-            ClearCollection(view.SortInfo);
-        }
-
-        internal static bool FileExists(object path)
-        {
-            return File.Exists((string)path);
-        }
-
-        /// <summary>
-        /// The equipment's block file becomes the block the display settings draw.
-        /// </summary>
-        internal static void ApplyBlockFile(object displayProperty, object path)
-        {
-            ((DisplayPropertyInfo)displayProperty).BlockReferecePath = (string)path;
-        }
-
-        internal static DialogResult ShowFileDialog(object dialog)
-        {
-            return ((FileDialog)dialog).ShowDialog();
-        }
-
-        internal static object GetFileName(object dialog)
-        {
-            return ((FileDialog)dialog).FileName;
-        }
-
-        internal static object ConvertToSupportPath(object helpers, object fullPath, object supportPathVar)
-        {
-            return ((EquipmentLibraryHelpers)helpers).ConvertFullPathToSupportPath((string)fullPath, (string)supportPathVar);
-        }
-
-        internal static object GetSupportFolder(object workspace)
-        {
-            return Paths.GetCommonAldaVioFolderPath();
-        }
-
-        internal static object GetLibraryFolder(object workspace)
-        {
-            return ((Workspace)workspace).GetCommonBlocksFolder();
-        }
-
-        internal static object GetDocumentFolder(object workspace)
-        {
-            return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-        }
-
-        internal static void SetInitialFolder(object dialog, object folder)
-        {
-            ((FileDialog)dialog).InitialDirectory = (string)folder;
-        }
 
         /// <summary>
         /// Restores the bounds the button map stored for the window when it last closed; false

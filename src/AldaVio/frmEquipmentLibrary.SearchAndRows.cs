@@ -191,11 +191,11 @@ namespace AldaVio
             {
                 // Each grid with a selection is asked for confirmation separately. The save below
                 // runs even if both prompts are declined or nothing was selected.
-                this.ConfirmDeleteRows(equipmentGridView2, (string)FormatText(ResourceLookup.StringTable.GetString(38570), equipmentGridView2.GetSelectedRows().Length.ToString()));
+                this.ConfirmDeleteRows(equipmentGridView2, string.Format(ResourceLookup.StringTable.GetString(38570), equipmentGridView2.GetSelectedRows().Length.ToString()));
             }
             if (manufacturerGridView.SelectedRowsCount > 0)
             {
-                this.ConfirmDeleteRows(manufacturerGridView, (string)FormatText(ResourceLookup.StringTable.GetString(38662), manufacturerGridView.GetSelectedRows().Length.ToString()));
+                this.ConfirmDeleteRows(manufacturerGridView, string.Format(ResourceLookup.StringTable.GetString(38662), manufacturerGridView.GetSelectedRows().Length.ToString()));
             }
 
             this.OnSaveClick(null, null);
@@ -207,7 +207,7 @@ namespace AldaVio
         /// </summary>
         private void ConfirmDeleteRows(GridView gridView, string ats)
         {
-            if (DialogResult.Yes != XtraMessageBox.Show((string)FormatText(ats, gridView.GetSelectedRows().Length.ToString()), ResourceLookup.StringTable.GetString(38756), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+            if (DialogResult.Yes != XtraMessageBox.Show(string.Format(ats, gridView.GetSelectedRows().Length.ToString()), ResourceLookup.StringTable.GetString(38756), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
                 return;
             }
@@ -219,7 +219,7 @@ namespace AldaVio
             }
             catch (Exception deleteEx)
             {
-                XtraMessageBox.Show(string.Concat(ResourceLookup.StringTable.GetString(38784), GetExceptionMessage(deleteEx)));
+                XtraMessageBox.Show(string.Concat(ResourceLookup.StringTable.GetString(38784), deleteEx.Message));
             }
             finally
             {

@@ -27,7 +27,7 @@ namespace AldaVio {
 
             //未指定目录时使用工作区目录
             if (path == null)
-                path = (string)GetWorkspaceHandle(workspace);
+                path = workspace.GetShapesFolder();
             FolDir = new DirectoryInfo(path);
 
             //递归调用，查找目录所有子目录        
@@ -65,8 +65,8 @@ namespace AldaVio {
                     SetShapeFileImage(fileInfoNode, img);
                 else
                     SetShapeFileImage(fileInfoNode, GetNoPreviewImage());
-                SetShapeFilePath(fileInfoNode, fInfo.FullName);
-                SetShapeFolder(fileInfoNode, fInfo.Directory.Name);
+                fileInfoNode.Path = fInfo.FullName;
+                fileInfoNode.Folder = fInfo.Directory.Name;
 
                 inputShapes.Add(fileInfoNode);
             }
@@ -89,7 +89,7 @@ namespace AldaVio {
             if (path == null) {
                 // With no path given, a lookup-string suffix is appended to the workspace handle.
                 // Only this top-level call creates rootNode.
-                path = string.Concat(GetWorkspaceHandle(workspace), ResourceLookup.StringTable.GetString(41688));
+                path = string.Concat(workspace.GetShapesFolder(), ResourceLookup.StringTable.GetString(41688));
                 rootNode = shapeTree.AppendNode(null, null); //节点1
             }
             FolDir = new DirectoryInfo(path);
@@ -118,8 +118,8 @@ namespace AldaVio {
                     SetShapeFileImage(fileInfoNode, img);
                 else
                     SetShapeFileImage(fileInfoNode, GetNoPreviewImage());
-                SetShapeFilePath(fileInfoNode, fInfo.FullName);
-                SetShapeFolder(fileInfoNode, fInfo.Directory.Name);
+                fileInfoNode.Path = fInfo.FullName;
+                fileInfoNode.Folder = fInfo.Directory.Name;
 
                 outputShapes.Add(fileInfoNode);
             }

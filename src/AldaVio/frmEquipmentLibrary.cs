@@ -33,11 +33,11 @@ namespace AldaVio
             // The collection must be pointed at the workspace's equipment connection before
             // LoadAll. Otherwise the query runs against whatever connection the collection would
             // use by default.
-            equips.es.Connection.Name = ((esConnectionElement)GetEquipmentConnection(workspace)).Name;
+            equips.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
             equips.LoadAll();
 
             // 0 = no previews, 1 = all equipments, 2 = approved equipments only
-            previewMode = ParseShort(SettingsUtilities.GetProjectSetting(SettingsPaths.Application,
+            previewMode = short.Parse(SettingsUtilities.GetProjectSetting(SettingsPaths.Application,
                 ResourceLookup.StringTable.GetString(35610), ResourceLookup.StringTable.GetString(35652)));
 
             // A zero mode ends the worker before any block preview is generated. The count of
@@ -57,7 +57,7 @@ namespace AldaVio
                 }
             }
 
-            WriteLine(ConcatThree(ResourceLookup.StringTable.GetString(35658), initialSerial.ToString(),
+            Console.WriteLine(string.Concat(ResourceLookup.StringTable.GetString(35658), initialSerial.ToString(),
                 ResourceLookup.StringTable.GetString(35682)));
         }
 
@@ -123,7 +123,7 @@ namespace AldaVio
                 return;
 
             this.Text = string.Format(ResourceLookup.StringTable.GetString(36170),
-                tse.UpToManufacturersByFKManufacturer.ManufacturerName, tse.EquipmentName, tse.es.Connection.Name, GetProductName());
+                tse.UpToManufacturersByFKManufacturer.ManufacturerName, tse.EquipmentName, tse.es.Connection.Name, Application.ProductName);
 
             SetSbText(string.Format(ResourceLookup.StringTable.GetString(36234),
                 tse.EquipmentName.ToString(), tse.InputsCollectionByFKEquip.Count.ToString(), tse.OutputsCollectionByFkEquipment.Count.ToString()));
@@ -308,7 +308,7 @@ namespace AldaVio
             ConnectorsCollection tseConnectors;
 
             // For signal types table
-            tseBlock.es.Connection.Name = ((esConnectionElement)GetEquipmentConnection(workspace)).Name;
+            tseBlock.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
             tseBlock.QueryReset();
             tseBlock.LoadAll();
             tseBlock.Sort = ResourceLookup.StringTable.GetString(36702);
@@ -320,7 +320,7 @@ namespace AldaVio
 
             // For connectors table
             tseConnectors = new ConnectorsCollection();
-            tseConnectors.es.Connection.Name = ((esConnectionElement)GetEquipmentConnection(workspace)).Name;
+            tseConnectors.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
             tseConnectors.QueryReset();
             tseConnectors.LoadAll();
             tseConnectors.Sort = ResourceLookup.StringTable.GetString(36722);
