@@ -155,8 +155,8 @@ namespace AldaVio.Tests
                 Select(form, MixerName);
                 Assert.Equal(ResourceLookup.StringTable.GetString(36170), form.Text);
                 Assert.Equal(ResourceLookup.StringTable.GetString(36234), Get<BarStaticItem>(form, "statusBarItem").Caption);
-                Assert.Equal(3, Get<GridView>(form, "equipmentGridView2").RowCount);
-                Assert.Equal(3, Get<GridView>(form, "manufacturerGridView").RowCount);
+                Assert.Equal(3, Get<GridView>(form, "inputsGridView").RowCount);
+                Assert.Equal(3, Get<GridView>(form, "outputsGridView").RowCount);
 
                 // The wizard finds the equipment it saved by its GUID.
                 form.FindItem(workspace.DataAccess.GlobalEquipmentCollection.Single(e => e.EquipmentName == "Projector").EquipmentGUID);
@@ -260,7 +260,7 @@ namespace AldaVio.Tests
                 // The ports of the equipment that is current when the window opens are shown.
                 Equipment current = (Equipment)Get<BindingSource>(form, "equipmentBindingSource2").Current;
                 Assert.NotEmpty(current.InputsCollectionByFKEquip);
-                Assert.Equal(current.InputsCollectionByFKEquip.Count, Get<GridView>(form, "equipmentGridView2").RowCount);
+                Assert.Equal(current.InputsCollectionByFKEquip.Count, Get<GridView>(form, "inputsGridView").RowCount);
             }
         }
 
@@ -348,8 +348,8 @@ namespace AldaVio.Tests
             using (frmEquipmentLibrary form = OpenWindow(workspace))
             {
                 Select(form, MixerName);
-                GridView inputs = Get<GridView>(form, "equipmentGridView2");
-                GridView outputs = Get<GridView>(form, "manufacturerGridView");
+                GridView inputs = Get<GridView>(form, "inputsGridView");
+                GridView outputs = Get<GridView>(form, "outputsGridView");
 
                 // Sorting the pin grids writes each row's position into its number column.
                 Get<CheckEdit>(form, "filterCheckEdit").Checked = true;
@@ -367,8 +367,8 @@ namespace AldaVio.Tests
             {
                 Select(form, MixerName);
                 Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex = 2;
-                GridView inputs = Get<GridView>(form, "equipmentGridView2");
-                GridView outputs = Get<GridView>(form, "manufacturerGridView");
+                GridView inputs = Get<GridView>(form, "inputsGridView");
+                GridView outputs = Get<GridView>(form, "outputsGridView");
                 string[] labels = { "Video", "Audio", "Video" };
                 for (int i = 0; i < 3; i++)
                 {
@@ -432,7 +432,7 @@ namespace AldaVio.Tests
                 typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cells.EditingControl, new object[] { key });
 
                 Assert.False(cells.IsCurrentCellInEditMode);
-                Assert.Equal("Left In", Get<GridView>(form, "equipmentGridView2").GetRowCellValue(1, "Name"));
+                Assert.Equal("Left In", Get<GridView>(form, "inputsGridView").GetRowCellValue(1, "Name"));
                 WaitFor(() => save.Enabled);
             }
         }
@@ -446,8 +446,8 @@ namespace AldaVio.Tests
                 {
                     Select(form, "Amplifier");
                     Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex = 2;
-                    GridView inputs = Get<GridView>(form, "equipmentGridView2");
-                    GridView outputs = Get<GridView>(form, "manufacturerGridView");
+                    GridView inputs = Get<GridView>(form, "inputsGridView");
+                    GridView outputs = Get<GridView>(form, "outputsGridView");
 
                     // The right-hand button copies the selected inputs to the outputs.
                     inputs.ClearSelection();
@@ -505,7 +505,7 @@ namespace AldaVio.Tests
             {
                 Select(form, MixerName);
                 Get<DevExpress.XtraTab.XtraTabControl>(form, "equipmentTabs").SelectedTabPageIndex = 2;
-                GridView inputs = Get<GridView>(form, "equipmentGridView2");
+                GridView inputs = Get<GridView>(form, "inputsGridView");
                 inputs.SetRowCellValue(0, "Type", "Video");
                 inputs.ClearSelection();
                 for (int row = 0; row < inputs.RowCount; row++)

@@ -95,37 +95,37 @@ namespace AldaVio
 					// unchecked, both views are reset.
 					if (this.filterCheckEdit.Checked)
 					{
-						ApplySecondarySort(this.manufacturerGridView);
-						ApplyPrimarySort(this.equipmentGridView2);
+						ApplySecondarySort(this.outputsGridView);
+						ApplyPrimarySort(this.inputsGridView);
 					}
 					else
 					{
-						this.manufacturerGridView.SortInfo.Clear();
-						this.equipmentGridView2.SortInfo.Clear();
+						this.outputsGridView.SortInfo.Clear();
+						this.inputsGridView.SortInfo.Clear();
 					}
 				}
 				else
 				{
 					// Outside the standard edit mode both grids are left unsorted.
-					this.equipmentGridView2.SortInfo.Clear();
-					this.manufacturerGridView.SortInfo.Clear();
+					this.inputsGridView.SortInfo.Clear();
+					this.outputsGridView.SortInfo.Clear();
 				}
 			}
 			catch
 			{
 			}
-			this.equipmentGridView2.Columns[global::ResourceLookup.StringTable.GetString(51054)].ColumnEdit = this.primaryLookUp;
-			this.equipmentGridView2.Columns[global::ResourceLookup.StringTable.GetString(51066)].ColumnEdit = this.secondaryLookUp;
+			this.inputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51054)].ColumnEdit = this.primaryLookUp;
+			this.inputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51066)].ColumnEdit = this.secondaryLookUp;
 			// Editors open on the first click, so the lookup editors assigned above react without
 			// a prior focus click.
-			this.equipmentGridView2.OptionsBehavior.EditorShowMode = EditorShowMode.Click;
-			this.equipmentGridView2.Columns[global::ResourceLookup.StringTable.GetString(51078)].Visible = false;
-			this.manufacturerGridView.Columns[global::ResourceLookup.StringTable.GetString(51092)].Visible = false;
-			this.equipmentGridView2.Columns[global::ResourceLookup.StringTable.GetString(51106)].Visible = false;
-			this.manufacturerGridView.Columns[global::ResourceLookup.StringTable.GetString(51130)].Visible = false;
-			this.manufacturerGridView.Columns[global::ResourceLookup.StringTable.GetString(51154)].ColumnEdit = this.primaryLookUp;
-			this.manufacturerGridView.Columns[global::ResourceLookup.StringTable.GetString(51166)].ColumnEdit = this.secondaryLookUp;
-			this.manufacturerGridView.OptionsBehavior.EditorShowMode = EditorShowMode.Click;
+			this.inputsGridView.OptionsBehavior.EditorShowMode = EditorShowMode.Click;
+			this.inputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51078)].Visible = false;
+			this.outputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51092)].Visible = false;
+			this.inputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51106)].Visible = false;
+			this.outputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51130)].Visible = false;
+			this.outputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51154)].ColumnEdit = this.primaryLookUp;
+			this.outputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51166)].ColumnEdit = this.secondaryLookUp;
+			this.outputsGridView.OptionsBehavior.EditorShowMode = EditorShowMode.Click;
 			// Lists other models of the same maker, ordered ascending; equipment without a maker
 			// shows an empty list.
 			if (equipment.FKManufacturer.HasValue)
@@ -216,7 +216,7 @@ namespace AldaVio
 		/// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
 		private void SelectAllInputs(object sender, EventArgs e)
 		{
-			this.equipmentGridView2.SelectAll();
+			this.inputsGridView.SelectAll();
 		}
 
 		/// <summary>
@@ -226,7 +226,7 @@ namespace AldaVio
 		/// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
 		private void SelectAllOutputs(object sender, EventArgs e)
 		{
-			this.manufacturerGridView.SelectAll();
+			this.outputsGridView.SelectAll();
 		}
 
 		/// <summary>
@@ -338,14 +338,14 @@ namespace AldaVio
 				equipment = (AldaVio.GlobalDataAccess.Equipment)equipmentBindingSource2.Current;
 				if (equipment != null)
 				{
-					this.CopyInputsToOutputs(this.equipmentGridView2, equipment.OutputsCollectionByFkEquipment);
+					this.CopyInputsToOutputs(this.inputsGridView, equipment.OutputsCollectionByFkEquipment);
 				}
 				return;
 			}
 			equipment = (AldaVio.GlobalDataAccess.Equipment)equipmentBindingSource2.Current;
 			if (equipment != null)
 			{
-				this.CopyOutputsToInputs(this.manufacturerGridView, equipment.InputsCollectionByFKEquip);
+				this.CopyOutputsToInputs(this.outputsGridView, equipment.InputsCollectionByFKEquip);
 			}
 		}
 

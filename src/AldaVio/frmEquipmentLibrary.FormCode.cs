@@ -224,18 +224,18 @@ namespace AldaVio
                 return;
 
             isSyncingSelection = true;
-            for (int f = 0; f <= this.equipmentGridView2.RowCount - 1; f++)
+            for (int f = 0; f <= this.inputsGridView.RowCount - 1; f++)
             {
-                if (this.equipmentGridView2.GetRowCellValue(f, ResourceLookup.StringTable.GetString(38198)).ToString() == obj.Text)
+                if (this.inputsGridView.GetRowCellValue(f, ResourceLookup.StringTable.GetString(38198)).ToString() == obj.Text)
                 {
-                    equipmentGridView2.SelectRow(f);
+                    inputsGridView.SelectRow(f);
                 }
             }
-            for (int f = 0; f <= this.manufacturerGridView.RowCount - 1; f++)
+            for (int f = 0; f <= this.outputsGridView.RowCount - 1; f++)
             {
-                if (this.manufacturerGridView.GetRowCellValue(f, ResourceLookup.StringTable.GetString(38210)).ToString() == obj.Text)
+                if (this.outputsGridView.GetRowCellValue(f, ResourceLookup.StringTable.GetString(38210)).ToString() == obj.Text)
                 {
-                    manufacturerGridView.SelectRow(f);
+                    outputsGridView.SelectRow(f);
                 }
             }
 
@@ -246,38 +246,38 @@ namespace AldaVio
         #endregion
 
         /// <summary>
-        /// Selection event handler for the equipment preview grid.
+        /// Selection event handler for the inputs grid.
         /// Stores the selection state of each row and refreshes the preview.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnEquipmentSelectionChanged(System.Object sender, DevExpress.Data.SelectionChangedEventArgs e)
+        private void OnInputsSelectionChanged(System.Object sender, DevExpress.Data.SelectionChangedEventArgs e)
         {
             int rowHandle;
             if (suppressPreviewUpdates)
                 return;
 
-            for (rowHandle = 0; rowHandle <= equipmentGridView2.RowCount - 1; rowHandle++)
-                equipmentGridView2.SetRowCellValue(rowHandle, equipmentGridView2.Columns[ResourceLookup.StringTable.GetString(38222)], equipmentGridView2.IsRowSelected(rowHandle));
+            for (rowHandle = 0; rowHandle <= inputsGridView.RowCount - 1; rowHandle++)
+                inputsGridView.SetRowCellValue(rowHandle, inputsGridView.Columns[ResourceLookup.StringTable.GetString(38222)], inputsGridView.IsRowSelected(rowHandle));
 
             if (isSyncingSelection == false && selectAllCheck.Checked == true)
                 UpdatePreview(drawingControl.ActiveDocument);
         }
 
         /// <summary>
-        /// Selection event handler for the manufacturer preview grid.
+        /// Selection event handler for the outputs grid.
         /// Stores the selection state of each row and refreshes the preview.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void OnManufacturerSelectionChanged(System.Object sender, DevExpress.Data.SelectionChangedEventArgs e)
+        private void OnOutputsSelectionChanged(System.Object sender, DevExpress.Data.SelectionChangedEventArgs e)
         {
             int rowHandle;
             if (suppressPreviewUpdates)
                 return;
 
-            for (rowHandle = 0; rowHandle <= manufacturerGridView.RowCount - 1; rowHandle++)
-                this.manufacturerGridView.SetRowCellValue(rowHandle, manufacturerGridView.Columns[ResourceLookup.StringTable.GetString(38246)], manufacturerGridView.IsRowSelected(rowHandle));
+            for (rowHandle = 0; rowHandle <= outputsGridView.RowCount - 1; rowHandle++)
+                this.outputsGridView.SetRowCellValue(rowHandle, outputsGridView.Columns[ResourceLookup.StringTable.GetString(38246)], outputsGridView.IsRowSelected(rowHandle));
 
             if (isSyncingSelection == false && selectAllCheck.Checked == true)
                 UpdatePreview(drawingControl.ActiveDocument);

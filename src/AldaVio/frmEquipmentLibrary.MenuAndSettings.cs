@@ -111,9 +111,9 @@ namespace AldaVio
 			{
 				// Each row's order column is set to its current visual index, so three rows get 0,
 				// 1 and 2. The cast to short wraps past 32767 rows.
-				for (int i = 0; i <= equipmentGridView2.RowCount - 1; i++)
+				for (int i = 0; i <= inputsGridView.RowCount - 1; i++)
 				{
-					equipmentGridView2.SetRowCellValue(i, ResourceLookup.StringTable.GetString(52308), (short)i);
+					inputsGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(52308), (short)i);
 				}
 				bRenumbered = true;
 			}
@@ -122,9 +122,9 @@ namespace AldaVio
 			// can, or neither.
 			if (DevExpress.XtraEditors.XtraMessageBox.Show(this, ResourceLookup.StringTable.GetString(52336), ResourceLookup.StringTable.GetString(52432), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
-				for (int i = 0; i <= manufacturerGridView.RowCount - 1; i++)
+				for (int i = 0; i <= outputsGridView.RowCount - 1; i++)
 				{
-					manufacturerGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(52470), (short)i);
+					outputsGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(52470), (short)i);
 				}
 				bRenumbered = true;
 			}

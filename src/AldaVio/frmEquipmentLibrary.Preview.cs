@@ -70,9 +70,9 @@ namespace AldaVio
             // Inputs are taken from the visible rows of the grid, in grid order, so filtering or
             // sorting the grid changes what the block shows. Null rows are skipped.
             x = 0;
-            while (x <= equipmentGridView2.RowCount - 1)
+            while (x <= inputsGridView.RowCount - 1)
             {
-                _InputsProperty = (Inputs)equipmentGridView2.GetRow(x);
+                _InputsProperty = (Inputs)inputsGridView.GetRow(x);
                 if (_InputsProperty != null)
                 {
                     _InputsProperties.Add(_InputsProperty);
@@ -80,11 +80,11 @@ namespace AldaVio
                 x++;
             }
 
-            // Outputs are gathered the same way from the second grid.
+            // Outputs are gathered the same way from the outputs grid.
             x = 0;
-            while (x <= manufacturerGridView.RowCount - 1)
+            while (x <= outputsGridView.RowCount - 1)
             {
-                _OutputsProperty = (Outputs)manufacturerGridView.GetRow(x);
+                _OutputsProperty = (Outputs)outputsGridView.GetRow(x);
                 if (_OutputsProperty != null)
                 {
                     _OutputsProperties.Add(_OutputsProperty);
@@ -188,16 +188,16 @@ namespace AldaVio
             if (EditMode == EquipmentLibraryEditModes.Standard)
             {
                 int y = 0;
-                while (y <= manufacturerGridView.RowCount - 1)
+                while (y <= outputsGridView.RowCount - 1)
                 {
-                    manufacturerGridView.SetRowCellValue(y, ResourceLookup.StringTable.GetString(39908), (short)y);
+                    outputsGridView.SetRowCellValue(y, ResourceLookup.StringTable.GetString(39908), (short)y);
                     y++;
                 }
 
                 int z = 0;
-                while (z <= equipmentGridView2.RowCount - 1)
+                while (z <= inputsGridView.RowCount - 1)
                 {
-                    equipmentGridView2.SetRowCellValue(z, ResourceLookup.StringTable.GetString(39936), (short)z);
+                    inputsGridView.SetRowCellValue(z, ResourceLookup.StringTable.GetString(39936), (short)z);
                     z++;
                 }
 

@@ -161,10 +161,10 @@ namespace AldaVio
             }
             else
             {
-                // Any tab other than the equipment tab clears cells in both the second equipment
-                // grid and the manufacturer grid.
-                this.ClearSelectedCells(equipmentGridView2);
-                this.ClearSelectedCells(manufacturerGridView);
+                // Any tab other than the equipment tab clears cells in both the inputs grid and
+                // the outputs grid.
+                this.ClearSelectedCells(inputsGridView);
+                this.ClearSelectedCells(outputsGridView);
             }
         }
 
@@ -176,8 +176,8 @@ namespace AldaVio
             }
             else
             {
-                this.FillCellValues(equipmentGridView2);
-                this.FillCellValues(manufacturerGridView);
+                this.FillCellValues(inputsGridView);
+                this.FillCellValues(outputsGridView);
             }
         }
 
@@ -187,15 +187,15 @@ namespace AldaVio
 
         private void UpdateSelectionCounts(object sender, EventArgs e)
         {
-            if (equipmentGridView2.SelectedRowsCount > 0)
+            if (inputsGridView.SelectedRowsCount > 0)
             {
                 // Each grid with a selection is asked for confirmation separately. The save below
                 // runs even if both prompts are declined or nothing was selected.
-                this.ConfirmDeleteRows(equipmentGridView2, string.Format(ResourceLookup.StringTable.GetString(38570), equipmentGridView2.GetSelectedRows().Length.ToString()));
+                this.ConfirmDeleteRows(inputsGridView, string.Format(ResourceLookup.StringTable.GetString(38570), inputsGridView.GetSelectedRows().Length.ToString()));
             }
-            if (manufacturerGridView.SelectedRowsCount > 0)
+            if (outputsGridView.SelectedRowsCount > 0)
             {
-                this.ConfirmDeleteRows(manufacturerGridView, string.Format(ResourceLookup.StringTable.GetString(38662), manufacturerGridView.GetSelectedRows().Length.ToString()));
+                this.ConfirmDeleteRows(outputsGridView, string.Format(ResourceLookup.StringTable.GetString(38662), outputsGridView.GetSelectedRows().Length.ToString()));
             }
 
             this.OnSaveClick(null, null);
@@ -247,8 +247,8 @@ namespace AldaVio
 
         private void ClearSelections(object sender, EventArgs e)
         {
-            this.equipmentGridView2.ClearSelection();
-            this.manufacturerGridView.ClearSelection();
+            this.inputsGridView.ClearSelection();
+            this.outputsGridView.ClearSelection();
 
             if (!this.selectAllCheck.Checked)
             {
@@ -259,8 +259,8 @@ namespace AldaVio
 
         private void SelectAllRows(object sender, EventArgs e)
         {
-            this.equipmentGridView2.SelectAll();
-            this.manufacturerGridView.SelectAll();
+            this.inputsGridView.SelectAll();
+            this.outputsGridView.SelectAll();
         }
 
         /// <summary>

@@ -238,12 +238,12 @@ namespace AldaVio {
 
         /// <summary>移动选项</summary>
         private void OnInputRowSpin(object sender, DevExpress.XtraEditors.Controls.SpinEventArgs e) {
-            MoveRowSelection(equipmentGridView2, e);
+            MoveRowSelection(inputsGridView, e);
         }
 
         /// <summary>移动选项</summary>
         private void OnOutputRowSpin(object sender, DevExpress.XtraEditors.Controls.SpinEventArgs e) {
-            MoveRowSelection(manufacturerGridView, e);
+            MoveRowSelection(outputsGridView, e);
         }
 
         /// <summary>移动选项（公用函数）</summary>
@@ -320,10 +320,10 @@ namespace AldaVio {
                 return;
             i = 0;
             while (true) {
-                if (i > manufacturerGridView.RowCount - 1)
+                if (i > outputsGridView.RowCount - 1)
                     break;
 
-                manufacturerGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(41814), i);
+                outputsGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(41814), i);
                 i++;
             }
         }
@@ -337,10 +337,10 @@ namespace AldaVio {
                 return;
             i = 0;
             while (true) {
-                if (i > equipmentGridView2.RowCount - 1)
+                if (i > inputsGridView.RowCount - 1)
                     break;
 
-                equipmentGridView2.SetRowCellValue(i, ResourceLookup.StringTable.GetString(41828), i);
+                inputsGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(41828), i);
                 i++;
             }
         }
