@@ -111,22 +111,22 @@ namespace AldaVio
         /// </summary>
         private void UpdateStatusBarText(object sender, EventArgs e)
         {
-            Equipment tse = null;
+            Equipment equipment = null;
 
             RefreshEquipmentDetails();
 
-            tse = equipmentBindingSource2.Current as Equipment;
+            equipment = equipmentBindingSource2.Current as Equipment;
 
             // Without a name or a manufacturer there is nothing to build the caption from. The
             // status bar and caption keep their previous text.
-            if (tse == null || tse.EquipmentName == null || tse.UpToManufacturersByFKManufacturer == null)
+            if (equipment == null || equipment.EquipmentName == null || equipment.UpToManufacturersByFKManufacturer == null)
                 return;
 
             this.Text = string.Format(ResourceLookup.StringTable.GetString(36170),
-                tse.UpToManufacturersByFKManufacturer.ManufacturerName, tse.EquipmentName, tse.es.Connection.Name, Application.ProductName);
+                equipment.UpToManufacturersByFKManufacturer.ManufacturerName, equipment.EquipmentName, equipment.es.Connection.Name, Application.ProductName);
 
             SetSbText(string.Format(ResourceLookup.StringTable.GetString(36234),
-                tse.EquipmentName.ToString(), tse.InputsCollectionByFKEquip.Count.ToString(), tse.OutputsCollectionByFkEquipment.Count.ToString()));
+                equipment.EquipmentName.ToString(), equipment.InputsCollectionByFKEquip.Count.ToString(), equipment.OutputsCollectionByFkEquipment.Count.ToString()));
 
             // The signal grids are initialised only when selectAllCheck is checked. The signals
             // tab is focused first and the equipment tab is then restored, so the user's view does
@@ -304,29 +304,29 @@ namespace AldaVio
         /// </summary>
         private void BindSignalAndConnectorLists()
         {
-            SignalTypesCollection tseBlock = new SignalTypesCollection();
-            ConnectorsCollection tseConnectors;
+            SignalTypesCollection signalTypes = new SignalTypesCollection();
+            ConnectorsCollection connectors;
 
             // For signal types table
-            tseBlock.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
-            tseBlock.QueryReset();
-            tseBlock.LoadAll();
-            tseBlock.Sort = ResourceLookup.StringTable.GetString(36702);
+            signalTypes.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
+            signalTypes.QueryReset();
+            signalTypes.LoadAll();
+            signalTypes.Sort = ResourceLookup.StringTable.GetString(36702);
 
             // The data source is cleared first so the bound controls drop the old collection
             // before the new one is attached.
             signalTypesSource.DataSource = null;
-            signalTypesSource.DataSource = tseBlock;
+            signalTypesSource.DataSource = signalTypes;
 
             // For connectors table
-            tseConnectors = new ConnectorsCollection();
-            tseConnectors.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
-            tseConnectors.QueryReset();
-            tseConnectors.LoadAll();
-            tseConnectors.Sort = ResourceLookup.StringTable.GetString(36722);
+            connectors = new ConnectorsCollection();
+            connectors.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
+            connectors.QueryReset();
+            connectors.LoadAll();
+            connectors.Sort = ResourceLookup.StringTable.GetString(36722);
 
             connectorsSource.DataSource = null;
-            connectorsSource.DataSource = tseConnectors;
+            connectorsSource.DataSource = connectors;
         }
 
         /// <summary>
