@@ -8,10 +8,9 @@ namespace App.Grid
 
     internal partial class GridPainting
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DrawColumnHeader(ColumnHeaderCustomDrawEventArgs e)
         {
-            Rectangle rectangle4 = e.Info.CaptionRect;
+            Rectangle captionRect = e.Info.CaptionRect;
             e.Info.Caption = "";
             // The caption is blanked before the default painter runs so it draws background,
             // borders and sort glyphs without horizontal text, leaving room for the vertical
@@ -30,17 +29,16 @@ namespace App.Grid
             // DirectionVertical turns the text a quarter turn; the ellipsis trimming cuts captions
             // longer than the header height.
             format.FormatFlags |= StringFormatFlags.DirectionVertical;
-            graphics.DrawString(e.Column.Caption, e.Appearance.Font, e.Appearance.GetForeBrush(e.Cache), rectangle4, format);
+            graphics.DrawString(e.Column.Caption, e.Appearance.Font, e.Appearance.GetForeBrush(e.Cache), captionRect, format);
             format.Dispose();
             // The state saved above is restored so later painting on the same Graphics is
             // unaffected.
             graphics.Restore(state);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void SelectCellsAndRefresh(GridView e)
+        public static void SelectCellsAndRefresh(GridView view)
         {
-            int[] selectedRows = e.GetSelectedRows();
+            int[] selectedRows = view.GetSelectedRows();
             if (selectedRows == null || selectedRows.Length == 0)
             {
                 return;
@@ -48,7 +46,7 @@ namespace App.Grid
             // The first entry of GetSelectedRows is the source row; its values are copied down to
             // every other selected cell.
             int rowHandle = selectedRows[0];
-            GridCell[] selectedCells = e.GetSelectedCells();
+            GridCell[] selectedCells = view.GetSelectedCells();
             for (int index = 0; index < selectedCells.Length; index++)
             {
                 GridCell cell = selectedCells[index];
@@ -57,10 +55,10 @@ namespace App.Grid
                 {
                     continue;
                 }
-                e.SetRowCellValue(cell.RowHandle, cell.Column, e.GetRowCellValue(rowHandle, cell.Column));
+                view.SetRowCellValue(cell.RowHandle, cell.Column, view.GetRowCellValue(rowHandle, cell.Column));
             }
             // One refresh after the loop redraws the grid once for all the values set.
-            e.RefreshData();
+            view.RefreshData();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
