@@ -26,7 +26,7 @@ namespace AldaVio
         private void LoadEquipmentInBackground(object sender, DoWorkEventArgs e)
         {
             EquipmentCollection equips = null;
-            Int32 initialSerial = 0;
+            Int32 savedCount = 0;
             int previewMode;
 
             equips = new EquipmentCollection();
@@ -53,11 +53,11 @@ namespace AldaVio
                 {
                     // SaveEquipment returns a number that is summed into the total reported below.
                     // For example, three approved items each returning 1 give a total of 3.
-                    initialSerial += SaveEquipment(e1, true);
+                    savedCount += SaveEquipment(e1, true);
                 }
             }
 
-            Console.WriteLine(string.Concat(ResourceLookup.StringTable.GetString(35658), initialSerial.ToString(),
+            Console.WriteLine(string.Concat(ResourceLookup.StringTable.GetString(35658), savedCount.ToString(),
                 ResourceLookup.StringTable.GetString(35682)));
         }
 
