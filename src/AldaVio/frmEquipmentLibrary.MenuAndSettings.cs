@@ -219,8 +219,7 @@ namespace AldaVio
 
 		private void OpenConnectorsGrid(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			// This follows the same recreate rule as the manufacturers grid, but it is shown with
-			// Show instead of ShowControl.
+			// This follows the same recreate rule as the manufacturers grid.
 			if (frmConnGrid == null)
 			{
 				frmConnGrid = new frmConnectorsGrid(workspace);

@@ -189,9 +189,6 @@ namespace AldaVio
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(49688)].ChildRows[ResourceLookup.StringTable.GetString(49718)].Visible = true;
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(49768)].ChildRows[ResourceLookup.StringTable.GetString(49798)].Visible = false;
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(49832)].ChildRows[ResourceLookup.StringTable.GetString(49862)].Visible = true;
-                        // The caption text is looked up through LookupString using a key from the
-                        // string table and cast to string, so the lookup has to return a string or
-                        // the cast throws.
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(49902)].ChildRows[ResourceLookup.StringTable.GetString(49932)].Properties.Caption = ResourceLookup.StringTable.GetString(49962);
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(50016)].ChildRows[ResourceLookup.StringTable.GetString(50044)].Visible = false;
                         propertyGrid.Rows[ResourceLookup.StringTable.GetString(50088)].ChildRows[ResourceLookup.StringTable.GetString(50116)].Visible = false;
