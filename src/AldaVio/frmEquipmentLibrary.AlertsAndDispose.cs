@@ -35,7 +35,7 @@ namespace AldaVio
                 return;
             // Builds the update pop-up and shows it; if the flag is false the method returns
             // before touching the alert control, so no pop-up appears.
-            AlertInfo info = new AlertInfo(ResourceLookup.StringTable.GetString(53136), (String)LookupString(ResourceLookup.StringTable.GetString(53190)), SyroTia.Properties.Resources.download_icon_64);
+            AlertInfo info = new AlertInfo(ResourceLookup.StringTable.GetString(53136), ResourceLookup.StringTable.GetString(53190), SyroTia.Properties.Resources.download_icon_64);
             alertControl.ShowToolTips = false;
             alertControl.FormLocation = AlertFormLocation.BottomRight;
             // The handler is added on every call, so each call that gets here adds another
@@ -58,7 +58,7 @@ namespace AldaVio
         private void OnTipItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             SyroTia.TipForm form = new SyroTia.TipForm(workspace);
-            ShowDialogForm(form);
+            form.ShowDialog();
         }
 
         private void OnViewSelectionChanged(object sender, EventArgs e)
@@ -91,7 +91,7 @@ namespace AldaVio
             String target = null;
             // When the setting is absent, the default path is the product name under the user's
             // Personal folder.
-            helpFilePath = (String)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53262), System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Application.ProductName));
+            helpFilePath = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53262), System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Application.ProductName));
             if (!File.Exists(helpFilePath))
                 target = helpFilePath;
             else

@@ -53,7 +53,7 @@ namespace AldaVio
 			}
 			else
 			{
-				string defaultParams = (string)GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(51006), string.Empty);
+				string defaultParams = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, global::ResourceLookup.StringTable.GetString(51006), string.Empty);
 				displayInfo = new DisplayPropertyInfo(defaultParams);
 			}
 			this.propertyGrid.SelectedObject = displayInfo;
@@ -71,10 +71,10 @@ namespace AldaVio
 			equipment.InputsCollectionByFKEquip.LoadAll();
 			// Clearing the source first makes the binding source rebind even when the same
 			// collection instance is assigned again.
-			SetDataSource(this.outputsBindingSource, null);
-			SetDataSource(this.outputsBindingSource, equipment.OutputsCollectionByFkEquipment);
-			SetDataSource(this.inputsBindingSource, null);
-			SetDataSource(this.inputsBindingSource, equipment.InputsCollectionByFKEquip);
+			this.outputsBindingSource.DataSource = null;
+			this.outputsBindingSource.DataSource = equipment.OutputsCollectionByFkEquipment;
+			this.inputsBindingSource.DataSource = null;
+			this.inputsBindingSource.DataSource = equipment.InputsCollectionByFKEquip;
 			try
 			{
 				this.outputsGrid.DataSource = this.outputsBindingSource;
@@ -95,37 +95,37 @@ namespace AldaVio
 					// unchecked, both views are reset.
 					if (this.filterCheckEdit.Checked)
 					{
-						ApplySecondarySort(this.manufacturerGridView);
-						ApplyPrimarySort(this.equipmentGridView2);
+						ApplySecondarySort(this.outputsGridView);
+						ApplyPrimarySort(this.inputsGridView);
 					}
 					else
 					{
-						ResetGridView(this.manufacturerGridView);
-						ResetGridView(this.equipmentGridView2);
+						this.outputsGridView.SortInfo.Clear();
+						this.inputsGridView.SortInfo.Clear();
 					}
 				}
 				else
 				{
 					// Outside the standard edit mode both grids are left unsorted.
-					ClearCollection(this.equipmentGridView2.SortInfo);
-					ClearCollection(this.manufacturerGridView.SortInfo);
+					this.inputsGridView.SortInfo.Clear();
+					this.outputsGridView.SortInfo.Clear();
 				}
 			}
 			catch
 			{
 			}
-			this.equipmentGridView2.Columns[global::ResourceLookup.StringTable.GetString(51054)].ColumnEdit = this.primaryLookUp;
-			this.equipmentGridView2.Columns[global::ResourceLookup.StringTable.GetString(51066)].ColumnEdit = this.secondaryLookUp;
+			this.inputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51054)].ColumnEdit = this.primaryLookUp;
+			this.inputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51066)].ColumnEdit = this.secondaryLookUp;
 			// Editors open on the first click, so the lookup editors assigned above react without
 			// a prior focus click.
-			this.equipmentGridView2.OptionsBehavior.EditorShowMode = EditorShowMode.Click;
-			this.equipmentGridView2.Columns[global::ResourceLookup.StringTable.GetString(51078)].Visible = false;
-			this.manufacturerGridView.Columns[global::ResourceLookup.StringTable.GetString(51092)].Visible = false;
-			this.equipmentGridView2.Columns[global::ResourceLookup.StringTable.GetString(51106)].Visible = false;
-			this.manufacturerGridView.Columns[global::ResourceLookup.StringTable.GetString(51130)].Visible = false;
-			this.manufacturerGridView.Columns[global::ResourceLookup.StringTable.GetString(51154)].ColumnEdit = this.primaryLookUp;
-			this.manufacturerGridView.Columns[global::ResourceLookup.StringTable.GetString(51166)].ColumnEdit = this.secondaryLookUp;
-			this.manufacturerGridView.OptionsBehavior.EditorShowMode = EditorShowMode.Click;
+			this.inputsGridView.OptionsBehavior.EditorShowMode = EditorShowMode.Click;
+			this.inputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51078)].Visible = false;
+			this.outputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51092)].Visible = false;
+			this.inputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51106)].Visible = false;
+			this.outputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51130)].Visible = false;
+			this.outputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51154)].ColumnEdit = this.primaryLookUp;
+			this.outputsGridView.Columns[global::ResourceLookup.StringTable.GetString(51166)].ColumnEdit = this.secondaryLookUp;
+			this.outputsGridView.OptionsBehavior.EditorShowMode = EditorShowMode.Click;
 			// Lists other models of the same maker, ordered ascending; equipment without a maker
 			// shows an empty list.
 			if (equipment.FKManufacturer.HasValue)
@@ -137,12 +137,12 @@ namespace AldaVio
 				this.equipmentCollection2.Query.Load();
 				// The source is cleared before the reloaded collection is assigned, so the same
 				// collection instance is bound again.
-				SetDataSource(this.equipmentBindingSource, null);
-				SetDataSource(this.equipmentBindingSource, this.equipmentCollection2);
+				this.equipmentBindingSource.DataSource = null;
+				this.equipmentBindingSource.DataSource = this.equipmentCollection2;
 			}
 			else
 			{
-				SetDataSource(this.equipmentBindingSource, null);
+				this.equipmentBindingSource.DataSource = null;
 			}
 			// The display info is read back from the property grid rather than reused from the
 			// local variable, so the block file is applied to the object actually on display.
@@ -158,11 +158,11 @@ namespace AldaVio
 			{
 				return;
 			}
-			if (!FileExists(blockPath))
+			if (!System.IO.File.Exists(blockPath))
 			{
 				return;
 			}
-			ApplyBlockFile(displayInfo, blockPath);
+			displayInfo.BlockReferecePath = blockPath;
 		}
 
 		/// <summary>
@@ -175,7 +175,7 @@ namespace AldaVio
 			try
 			{
 				// Existing sorting is cleared so the single column set below is the only sort key.
-				ClearCollection(view.SortInfo);
+				view.SortInfo.Clear();
 				view.BeginSort();
 				view.Columns[global::ResourceLookup.StringTable.GetString(51208)].SortOrder = ColumnSortOrder.Ascending;
 			}
@@ -197,7 +197,7 @@ namespace AldaVio
 			try
 			{
 				// Existing sorting is cleared so the single column set below is the only sort key.
-				ClearCollection(view.SortInfo);
+				view.SortInfo.Clear();
 				view.BeginSort();
 				view.Columns[global::ResourceLookup.StringTable.GetString(51236)].SortOrder = ColumnSortOrder.Ascending;
 			}
@@ -216,7 +216,7 @@ namespace AldaVio
 		/// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
 		private void SelectAllInputs(object sender, EventArgs e)
 		{
-			this.equipmentGridView2.SelectAll();
+			this.inputsGridView.SelectAll();
 		}
 
 		/// <summary>
@@ -226,7 +226,7 @@ namespace AldaVio
 		/// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
 		private void SelectAllOutputs(object sender, EventArgs e)
 		{
-			this.manufacturerGridView.SelectAll();
+			this.outputsGridView.SelectAll();
 		}
 
 		/// <summary>
@@ -247,40 +247,40 @@ namespace AldaVio
 			// the chosen file is turned into a support path.
 			if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51248))
 			{
-				dialog.InitialDirectory = (string)GetWorkspaceHandle(this.workspace);
+				dialog.InitialDirectory = this.workspace.GetShapesFolder();
 				// Cancelling returns before the editor is touched, so the existing value is kept.
-				if (ShowFileDialog(dialog) == System.Windows.Forms.DialogResult.Cancel)
+				if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 				{
 					return;
 				}
 				// The in-place editor is shown before its text is set, so the new path goes into
 				// the active editor of the focused row.
 				this.detailsGrid.ShowEditor();
-				SetControlText(editor, ConvertToSupportPath(this.libraryHelpers, GetFileName(dialog), global::ResourceLookup.StringTable.GetString(51274)));
+				editor.Text = this.libraryHelpers.ConvertFullPathToSupportPath(dialog.FileName, global::ResourceLookup.StringTable.GetString(51274));
 			}
 			else
 			{
 				if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51294))
 				{
-					dialog.InitialDirectory = (string)GetSupportFolder(this.workspace);
-					if (ShowFileDialog(dialog) == System.Windows.Forms.DialogResult.Cancel)
+					dialog.InitialDirectory = Paths.GetCommonAldaVioFolderPath();
+					if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 					{
 						return;
 					}
 					this.detailsGrid.ShowEditor();
-					SetControlText(editor, this.libraryHelpers.ConvertFullPathToSupportPath((string)GetFileName(dialog), global::ResourceLookup.StringTable.GetString(51322)));
+					editor.Text = this.libraryHelpers.ConvertFullPathToSupportPath(dialog.FileName, global::ResourceLookup.StringTable.GetString(51322));
 				}
 				else
 				{
 					if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51342))
 					{
-						SetInitialFolder(dialog, GetLibraryFolder(this.workspace));
-						if (ShowFileDialog(dialog) == System.Windows.Forms.DialogResult.Cancel)
+						dialog.InitialDirectory = this.workspace.GetCommonBlocksFolder();
+						if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 						{
 							return;
 						}
 						this.detailsGrid.ShowEditor();
-						SetControlText(editor, ConvertToSupportPath(this.libraryHelpers, GetFileName(dialog), global::ResourceLookup.StringTable.GetString(51376)));
+						editor.Text = this.libraryHelpers.ConvertFullPathToSupportPath(dialog.FileName, global::ResourceLookup.StringTable.GetString(51376));
 					}
 					else
 					{
@@ -288,13 +288,13 @@ namespace AldaVio
 						// editor is only refreshed.
 						if (this.detailsGrid.FocusedRow.Name == global::ResourceLookup.StringTable.GetString(51402))
 						{
-							SetInitialFolder(dialog, GetDocumentFolder(this.workspace));
-							if (ShowFileDialog(dialog) == System.Windows.Forms.DialogResult.Cancel)
+							dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+							if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 							{
 								return;
 							}
 							this.detailsGrid.ShowEditor();
-							SetControlText(editor, ConvertToSupportPath(this.libraryHelpers, GetFileName(dialog), global::ResourceLookup.StringTable.GetString(51434)));
+							editor.Text = this.libraryHelpers.ConvertFullPathToSupportPath(dialog.FileName, global::ResourceLookup.StringTable.GetString(51434));
 						}
 					}
 				}
@@ -338,14 +338,14 @@ namespace AldaVio
 				equipment = (AldaVio.GlobalDataAccess.Equipment)equipmentBindingSource2.Current;
 				if (equipment != null)
 				{
-					this.CopyInputsToOutputs(this.equipmentGridView2, equipment.OutputsCollectionByFkEquipment);
+					this.CopyInputsToOutputs(this.inputsGridView, equipment.OutputsCollectionByFkEquipment);
 				}
 				return;
 			}
 			equipment = (AldaVio.GlobalDataAccess.Equipment)equipmentBindingSource2.Current;
 			if (equipment != null)
 			{
-				this.CopyOutputsToInputs(this.manufacturerGridView, equipment.InputsCollectionByFKEquip);
+				this.CopyOutputsToInputs(this.outputsGridView, equipment.InputsCollectionByFKEquip);
 			}
 		}
 
@@ -392,7 +392,7 @@ namespace AldaVio
 			GridView[] views = new GridView[3];
 			this.equipmentGridView.OptionsView.ColumnAutoWidth = true;
 			this.pictureEditor.AutoHeight = false;
-			this.pictureEditor.NullText = (string)LookupString(global::ResourceLookup.StringTable.GetString(51470));
+			this.pictureEditor.NullText = global::ResourceLookup.StringTable.GetString(51470);
 			string[] levelNames = new string[3];
 			levelNames[0] = global::ResourceLookup.StringTable.GetString(51522);
 			levelNames[1] = global::ResourceLookup.StringTable.GetString(51576);

@@ -23,14 +23,14 @@ namespace AldaVio
 				// The colour is tied to this document's palette before it is parsed from the
 				// stored setting.
 				vdColor.Palette = drawingControl.ActiveDocument.Palette;
-				vdColor.FromString((string)(GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52004), ResourceLookup.StringTable.GetString(52040))));
+				vdColor.FromString(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52004), ResourceLookup.StringTable.GetString(52040)));
 				drawingControl.ActiveDocument.Palette.Background = vdColor.SystemColor;
 				// This regenerates the drawing so the new background is visible.
 				drawingControl.ActiveDocument.CommandAction.RegenAll();
 
 				vdColor = new VectorDraw.Professional.vdObjects.vdColor();
 				vdColor.Palette = drawingControl2.ActiveDocument.Palette;
-				vdColor.FromString((string)(GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52066), ResourceLookup.StringTable.GetString(52102))));
+				vdColor.FromString(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(52066), ResourceLookup.StringTable.GetString(52102)));
 				drawingControl2.ActiveDocument.Palette.Background = vdColor.SystemColor;
 				drawingControl2.ActiveDocument.CommandAction.RegenAll();
 			}
@@ -107,24 +107,24 @@ namespace AldaVio
 		private void ConfirmAndSaveEquipment(object sender, EventArgs e)
 		{
 			bool bRenumbered = false;
-			if (DevExpress.XtraEditors.XtraMessageBox.Show(this, (string)LookupString(ResourceLookup.StringTable.GetString(52176)), (string)LookupString(ResourceLookup.StringTable.GetString(52270)), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+			if (DevExpress.XtraEditors.XtraMessageBox.Show(this, ResourceLookup.StringTable.GetString(52176), ResourceLookup.StringTable.GetString(52270), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				// Each row's order column is set to its current visual index, so three rows get 0,
 				// 1 and 2. The cast to short wraps past 32767 rows.
-				for (int i = 0; i <= equipmentGridView2.RowCount - 1; i++)
+				for (int i = 0; i <= inputsGridView.RowCount - 1; i++)
 				{
-					equipmentGridView2.SetRowCellValue(i, ResourceLookup.StringTable.GetString(52308), (short)i);
+					inputsGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(52308), (short)i);
 				}
 				bRenumbered = true;
 			}
 
 			// This prompt is independent of the first. Either grid can be renumbered alone, both
 			// can, or neither.
-			if (DevExpress.XtraEditors.XtraMessageBox.Show(this, (string)LookupString(ResourceLookup.StringTable.GetString(52336)), (string)LookupString(ResourceLookup.StringTable.GetString(52432)), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+			if (DevExpress.XtraEditors.XtraMessageBox.Show(this, ResourceLookup.StringTable.GetString(52336), ResourceLookup.StringTable.GetString(52432), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
-				for (int i = 0; i <= manufacturerGridView.RowCount - 1; i++)
+				for (int i = 0; i <= outputsGridView.RowCount - 1; i++)
 				{
-					manufacturerGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(52470), (short)i);
+					outputsGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(52470), (short)i);
 				}
 				bRenumbered = true;
 			}
@@ -176,7 +176,7 @@ namespace AldaVio
 			// This also reports a cancel set before this handler ran.
 			if (e.Cancel)
 			{
-				DevExpress.XtraEditors.XtraMessageBox.Show((string)LookupString(ResourceLookup.StringTable.GetString(52542)));
+				DevExpress.XtraEditors.XtraMessageBox.Show(ResourceLookup.StringTable.GetString(52542));
 			}
 		}
 
@@ -214,13 +214,12 @@ namespace AldaVio
 			}
 			manuGrid.WindowState = FormWindowState.Maximized;
 			manuGrid.ShowInTaskbar = true;
-			ShowControl(manuGrid);
+			manuGrid.Show();
 		}
 
 		private void OpenConnectorsGrid(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			// This follows the same recreate rule as the manufacturers grid, but it is shown with
-			// Show instead of ShowControl.
+			// This follows the same recreate rule as the manufacturers grid.
 			if (frmConnGrid == null)
 			{
 				frmConnGrid = new frmConnectorsGrid(workspace);
@@ -245,7 +244,7 @@ namespace AldaVio
 
 		private void OnCheckUpdatesClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			ShowDialogForm(checkForUpdatesForm);
+			checkForUpdatesForm.ShowDialog();
 		}
 
 		private void OnAboutItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -256,7 +255,7 @@ namespace AldaVio
 		private void OnOpenLibraryClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			LibraryToolWindow libraryWindow = new LibraryToolWindow(workspace);
-			ShowDialogForm(libraryWindow);
+			libraryWindow.ShowDialog();
 		}
 
 		private void OnSettingsItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -279,14 +278,14 @@ namespace AldaVio
 			}
 			signalTypesForm.WindowState = FormWindowState.Maximized;
 			signalTypesForm.ShowInTaskbar = true;
-			ShowControl(signalTypesForm);
+			signalTypesForm.Show();
 		}
 
 		private void OnSkinChanged(object sender, EventArgs e)
 		{
 			defaultLookAndFeel.LookAndFeel.SkinName = (string)skinEditItem.EditValue;
 			// The chosen skin is stored in the application settings as well as applied now.
-			SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53096), (string)skinEditItem.EditValue);
+			SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53096), (string)skinEditItem.EditValue);
 		}
 
 		private void PopulateSkinList()
@@ -300,14 +299,14 @@ namespace AldaVio
 		private void OnSyncEquipmentClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			frmSyncEquip syncForm = new frmSyncEquip(workspace);
-			ShowDialogForm(syncForm);
+			syncForm.ShowDialog();
 		}
 
 		private void ShowStartupTip(object sender, EventArgs e)
 		{
 			// The timer is stopped first so the tip is offered only once per start.
-			SetTimerEnabled(startupTimer, false);
-			string showTipSetting = (string)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53116), true.ToString());
+			startupTimer.Enabled = false;
+			string showTipSetting = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(53116), true.ToString());
 			bool bShowTip = true;
 			// TryParse writes false on failure, so an unreadable setting hides the tip. A missing
 			// setting defaults to "True" and shows it.
@@ -317,7 +316,7 @@ namespace AldaVio
 				return;
 			}
 			SyroTia.TipForm tipForm = new SyroTia.TipForm(workspace);
-			ShowDialogForm(tipForm);
+			tipForm.ShowDialog();
 		}
 
 		public string GetDrawingEngineVersion()
@@ -343,17 +342,17 @@ namespace AldaVio
 
 		private void OnUpdateAlertClick(object sender, DevExpress.XtraBars.Alerter.AlertClickEventArgs e)
 		{
-			ShowDialogForm(checkForUpdatesForm);
+			checkForUpdatesForm.ShowDialog();
 		}
 
 		private void StartUpdateTimer()
 		{
-			SetTimerEnabled(updateTimer, true);
+			updateTimer.Enabled = true;
 		}
 
 		private void OnFormShown(object sender, EventArgs e)
 		{
-			SetTimerEnabled(updateTimer, false);
+			updateTimer.Enabled = false;
 			// ShowAlert touches controls, so it must run on the UI thread. It is marshalled when
 			// this handler is called from another thread.
 			if (!InvokeRequired)
@@ -362,7 +361,7 @@ namespace AldaVio
 			}
 			else
 			{
-				InvokeControl(this, new VoidHandler(ShowAlert));
+				this.Invoke(new VoidHandler(ShowAlert));
 			}
 		}
 	}

@@ -70,9 +70,9 @@ namespace AldaVio
             // Inputs are taken from the visible rows of the grid, in grid order, so filtering or
             // sorting the grid changes what the block shows. Null rows are skipped.
             x = 0;
-            while (x <= equipmentGridView2.RowCount - 1)
+            while (x <= inputsGridView.RowCount - 1)
             {
-                _InputsProperty = (Inputs)equipmentGridView2.GetRow(x);
+                _InputsProperty = (Inputs)inputsGridView.GetRow(x);
                 if (_InputsProperty != null)
                 {
                     _InputsProperties.Add(_InputsProperty);
@@ -80,11 +80,11 @@ namespace AldaVio
                 x++;
             }
 
-            // Outputs are gathered the same way from the second grid.
+            // Outputs are gathered the same way from the outputs grid.
             x = 0;
-            while (x <= manufacturerGridView.RowCount - 1)
+            while (x <= outputsGridView.RowCount - 1)
             {
-                _OutputsProperty = (Outputs)manufacturerGridView.GetRow(x);
+                _OutputsProperty = (Outputs)outputsGridView.GetRow(x);
                 if (_OutputsProperty != null)
                 {
                     _OutputsProperties.Add(_OutputsProperty);
@@ -115,7 +115,7 @@ namespace AldaVio
             // the redraw, which can re-enter form event handlers.
             drawingControl.ActiveDocument.ActiveLayOut.Entities.RemoveAll();
             drawingControl.ActiveDocument.ClearEraseItems();
-            DoEvents();
+            Application.DoEvents();
             drawingControl.Redraw();
 
             // Settings are saved only when the block document's action control name differs from a
@@ -138,7 +138,7 @@ namespace AldaVio
                 // The save-display-parameters setting defaults to the text of true, so a missing
                 // setting enables saving. If the stored text does not parse, TryParse leaves the
                 // flag false and nothing is written.
-                _SettingText = (string)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(39774), bool.TrueString);
+                _SettingText = SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(39774), bool.TrueString);
                 bool.TryParse(_SettingText, out _SaveDisplayParameters);
 
                 if (_SaveDisplayParameters)
@@ -155,7 +155,7 @@ namespace AldaVio
                     // still differs writes again.
                     if (lastDisplayParams != _DisplayPropertyInfo.ToString())
                     {
-                        SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(39860), _DisplayPropertyInfo.ToString());
+                        SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(39860), _DisplayPropertyInfo.ToString());
                     }
                 }
             }
@@ -188,16 +188,16 @@ namespace AldaVio
             if (EditMode == EquipmentLibraryEditModes.Standard)
             {
                 int y = 0;
-                while (y <= manufacturerGridView.RowCount - 1)
+                while (y <= outputsGridView.RowCount - 1)
                 {
-                    manufacturerGridView.SetRowCellValue(y, ResourceLookup.StringTable.GetString(39908), (short)y);
+                    outputsGridView.SetRowCellValue(y, ResourceLookup.StringTable.GetString(39908), (short)y);
                     y++;
                 }
 
                 int z = 0;
-                while (z <= equipmentGridView2.RowCount - 1)
+                while (z <= inputsGridView.RowCount - 1)
                 {
-                    equipmentGridView2.SetRowCellValue(z, ResourceLookup.StringTable.GetString(39936), (short)z);
+                    inputsGridView.SetRowCellValue(z, ResourceLookup.StringTable.GetString(39936), (short)z);
                     z++;
                 }
 
@@ -222,7 +222,7 @@ namespace AldaVio
 
             drawingControl.ActiveDocument.ActiveLayOut.Entities.RemoveAll();
             drawingControl.ActiveDocument.ClearEraseItems();
-            DoEvents();
+            Application.DoEvents();
             drawingControl.Redraw();
 
             // This overload saves display parameters to the equipment under the same control-name

@@ -42,7 +42,7 @@ namespace AldaVio
         {
             // Stores the filter check box state as the text "True" or "False" under an
             // application-level setting key.
-            SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(38270), this.filterCheckEdit.Checked.ToString());
+            SettingsUtilities.SetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(38270), this.filterCheckEdit.Checked.ToString());
             this.RefreshEquipmentDetails();
         }
 
@@ -161,10 +161,10 @@ namespace AldaVio
             }
             else
             {
-                // Any tab other than the equipment tab clears cells in both the second equipment
-                // grid and the manufacturer grid.
-                this.ClearSelectedCells(equipmentGridView2);
-                this.ClearSelectedCells(manufacturerGridView);
+                // Any tab other than the equipment tab clears cells in both the inputs grid and
+                // the outputs grid.
+                this.ClearSelectedCells(inputsGridView);
+                this.ClearSelectedCells(outputsGridView);
             }
         }
 
@@ -176,8 +176,8 @@ namespace AldaVio
             }
             else
             {
-                this.FillCellValues(equipmentGridView2);
-                this.FillCellValues(manufacturerGridView);
+                this.FillCellValues(inputsGridView);
+                this.FillCellValues(outputsGridView);
             }
         }
 
@@ -187,15 +187,15 @@ namespace AldaVio
 
         private void UpdateSelectionCounts(object sender, EventArgs e)
         {
-            if (equipmentGridView2.SelectedRowsCount > 0)
+            if (inputsGridView.SelectedRowsCount > 0)
             {
                 // Each grid with a selection is asked for confirmation separately. The save below
                 // runs even if both prompts are declined or nothing was selected.
-                this.ConfirmDeleteRows(equipmentGridView2, (string)FormatText(LookupString(ResourceLookup.StringTable.GetString(38570)), equipmentGridView2.GetSelectedRows().Length.ToString()));
+                this.ConfirmDeleteRows(inputsGridView, string.Format(ResourceLookup.StringTable.GetString(38570), inputsGridView.GetSelectedRows().Length.ToString()));
             }
-            if (manufacturerGridView.SelectedRowsCount > 0)
+            if (outputsGridView.SelectedRowsCount > 0)
             {
-                this.ConfirmDeleteRows(manufacturerGridView, (string)FormatText(LookupString(ResourceLookup.StringTable.GetString(38662)), manufacturerGridView.GetSelectedRows().Length.ToString()));
+                this.ConfirmDeleteRows(outputsGridView, string.Format(ResourceLookup.StringTable.GetString(38662), outputsGridView.GetSelectedRows().Length.ToString()));
             }
 
             this.OnSaveClick(null, null);
@@ -207,7 +207,7 @@ namespace AldaVio
         /// </summary>
         private void ConfirmDeleteRows(GridView gridView, string ats)
         {
-            if (DialogResult.Yes != XtraMessageBox.Show((string)FormatText(ats, gridView.GetSelectedRows().Length.ToString()), (string)LookupString(ResourceLookup.StringTable.GetString(38756)), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+            if (DialogResult.Yes != XtraMessageBox.Show(string.Format(ats, gridView.GetSelectedRows().Length.ToString()), ResourceLookup.StringTable.GetString(38756), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
                 return;
             }
@@ -219,7 +219,7 @@ namespace AldaVio
             }
             catch (Exception deleteEx)
             {
-                XtraMessageBox.Show((string)LookupString(string.Concat(ResourceLookup.StringTable.GetString(38784), GetExceptionMessage(deleteEx))));
+                XtraMessageBox.Show(string.Concat(ResourceLookup.StringTable.GetString(38784), deleteEx.Message));
             }
             finally
             {
@@ -247,8 +247,8 @@ namespace AldaVio
 
         private void ClearSelections(object sender, EventArgs e)
         {
-            this.equipmentGridView2.ClearSelection();
-            this.manufacturerGridView.ClearSelection();
+            this.inputsGridView.ClearSelection();
+            this.outputsGridView.ClearSelection();
 
             if (!this.selectAllCheck.Checked)
             {
@@ -259,8 +259,8 @@ namespace AldaVio
 
         private void SelectAllRows(object sender, EventArgs e)
         {
-            this.equipmentGridView2.SelectAll();
-            this.manufacturerGridView.SelectAll();
+            this.inputsGridView.SelectAll();
+            this.outputsGridView.SelectAll();
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace AldaVio {
 
             //未指定目录时使用工作区目录
             if (path == null)
-                path = (string)GetWorkspaceHandle(workspace);
+                path = workspace.GetShapesFolder();
             FolDir = new DirectoryInfo(path);
 
             //递归调用，查找目录所有子目录        
@@ -45,8 +45,8 @@ namespace AldaVio {
             // Only folders whose lower-cased name matches one of two lookup strings contribute
             // files. Subfolders were already recursed above, so a skipped folder's children are
             // still scanned.
-            if (folderName != (string)LookupString(ResourceLookup.StringTable.GetString(41638))
-                && folderName != (string)LookupString(ResourceLookup.StringTable.GetString(41652)))
+            if (folderName != ResourceLookup.StringTable.GetString(41638)
+                && folderName != ResourceLookup.StringTable.GetString(41652))
                 return;
 
             foreach (FileInfo nextFile in FolDir.GetFiles(ResourceLookup.StringTable.GetString(41674))) {
@@ -65,8 +65,8 @@ namespace AldaVio {
                     SetShapeFileImage(fileInfoNode, img);
                 else
                     SetShapeFileImage(fileInfoNode, GetNoPreviewImage());
-                SetShapeFilePath(fileInfoNode, fInfo.FullName);
-                SetShapeFolder(fileInfoNode, fInfo.Directory.Name);
+                fileInfoNode.Path = fInfo.FullName;
+                fileInfoNode.Folder = fInfo.Directory.Name;
 
                 inputShapes.Add(fileInfoNode);
             }
@@ -81,7 +81,7 @@ namespace AldaVio {
 
             // Nested recursive calls rebind the input source each time. The last binding is the
             // one made by the outermost call before it recurses.
-            SetDataSource(inputShapeSource, inputShapes);
+            inputShapeSource.DataSource = inputShapes;
             this.shapeGridA.DataSource = this.inputShapeSource;
 
             #region 文件、文件夹显示在TreeList
@@ -89,7 +89,7 @@ namespace AldaVio {
             if (path == null) {
                 // With no path given, a lookup-string suffix is appended to the workspace handle.
                 // Only this top-level call creates rootNode.
-                path = string.Concat(GetWorkspaceHandle(workspace), ResourceLookup.StringTable.GetString(41688));
+                path = string.Concat(workspace.GetShapesFolder(), ResourceLookup.StringTable.GetString(41688));
                 rootNode = shapeTree.AppendNode(null, null); //节点1
             }
             FolDir = new DirectoryInfo(path);
@@ -118,8 +118,8 @@ namespace AldaVio {
                     SetShapeFileImage(fileInfoNode, img);
                 else
                     SetShapeFileImage(fileInfoNode, GetNoPreviewImage());
-                SetShapeFilePath(fileInfoNode, fInfo.FullName);
-                SetShapeFolder(fileInfoNode, fInfo.Directory.Name);
+                fileInfoNode.Path = fInfo.FullName;
+                fileInfoNode.Folder = fInfo.Directory.Name;
 
                 outputShapes.Add(fileInfoNode);
             }
@@ -127,7 +127,7 @@ namespace AldaVio {
 
             // The grid is bound only after the recursion finishes. Nested calls add to
             // outputShapes, and only the outermost call's binding runs last.
-            SetDataSource(outputShapeSource, outputShapes);
+            outputShapeSource.DataSource = outputShapes;
             this.shapeGridB.DataSource = this.outputShapeSource;
         }
 
@@ -238,12 +238,12 @@ namespace AldaVio {
 
         /// <summary>移动选项</summary>
         private void OnInputRowSpin(object sender, DevExpress.XtraEditors.Controls.SpinEventArgs e) {
-            MoveRowSelection(equipmentGridView2, e);
+            MoveRowSelection(inputsGridView, e);
         }
 
         /// <summary>移动选项</summary>
         private void OnOutputRowSpin(object sender, DevExpress.XtraEditors.Controls.SpinEventArgs e) {
-            MoveRowSelection(manufacturerGridView, e);
+            MoveRowSelection(outputsGridView, e);
         }
 
         /// <summary>移动选项（公用函数）</summary>
@@ -320,10 +320,10 @@ namespace AldaVio {
                 return;
             i = 0;
             while (true) {
-                if (i > manufacturerGridView.RowCount - 1)
+                if (i > outputsGridView.RowCount - 1)
                     break;
 
-                manufacturerGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(41814), i);
+                outputsGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(41814), i);
                 i++;
             }
         }
@@ -337,10 +337,10 @@ namespace AldaVio {
                 return;
             i = 0;
             while (true) {
-                if (i > equipmentGridView2.RowCount - 1)
+                if (i > inputsGridView.RowCount - 1)
                     break;
 
-                equipmentGridView2.SetRowCellValue(i, ResourceLookup.StringTable.GetString(41828), i);
+                inputsGridView.SetRowCellValue(i, ResourceLookup.StringTable.GetString(41828), i);
                 i++;
             }
         }

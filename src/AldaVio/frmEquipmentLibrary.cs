@@ -26,18 +26,18 @@ namespace AldaVio
         private void LoadEquipmentInBackground(object sender, DoWorkEventArgs e)
         {
             EquipmentCollection equips = null;
-            Int32 initialSerial = 0;
+            Int32 savedCount = 0;
             int previewMode;
 
             equips = new EquipmentCollection();
             // The collection must be pointed at the workspace's equipment connection before
             // LoadAll. Otherwise the query runs against whatever connection the collection would
             // use by default.
-            equips.es.Connection.Name = ((esConnectionElement)GetEquipmentConnection(workspace)).Name;
+            equips.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
             equips.LoadAll();
 
             // 0 = no previews, 1 = all equipments, 2 = approved equipments only
-            previewMode = ParseShort(GetProjectSetting(SettingsPaths.Application,
+            previewMode = short.Parse(SettingsUtilities.GetProjectSetting(SettingsPaths.Application,
                 ResourceLookup.StringTable.GetString(35610), ResourceLookup.StringTable.GetString(35652)));
 
             // A zero mode ends the worker before any block preview is generated. The count of
@@ -53,11 +53,11 @@ namespace AldaVio
                 {
                     // SaveEquipment returns a number that is summed into the total reported below.
                     // For example, three approved items each returning 1 give a total of 3.
-                    initialSerial += SaveEquipment(e1, true);
+                    savedCount += SaveEquipment(e1, true);
                 }
             }
 
-            WriteLine(ConcatThree(ResourceLookup.StringTable.GetString(35658), initialSerial.ToString(),
+            Console.WriteLine(string.Concat(ResourceLookup.StringTable.GetString(35658), savedCount.ToString(),
                 ResourceLookup.StringTable.GetString(35682)));
         }
 
@@ -74,11 +74,11 @@ namespace AldaVio
 
             // This method runs on a worker thread in Standard mode, so every control update is
             // marshalled back to the form's thread.
-            InvokeControl(this, new MethodInvoker(BindGridSources));
+            this.Invoke(new MethodInvoker(BindGridSources));
             this.Invoke(new MethodInvoker(BuildNavigationTree));
-            InvokeControlWithArgs(this, new LibraryTaskDelegate(LoadShapeFiles), new object[1]);
-            InvokeControlWithArgs(this, new LibraryTaskDelegate(LoadShapeTree), new object[1]);
-            InvokeControl(this, new MethodInvoker(ResetTabSelection));
+            this.Invoke(new LibraryTaskDelegate(LoadShapeFiles), new object[1]);
+            this.Invoke(new LibraryTaskDelegate(LoadShapeTree), new object[1]);
+            this.Invoke(new MethodInvoker(ResetTabSelection));
             this.Invoke(new MethodInvoker(SetTitleText));
 
             // The flag is not cleared if one of the invoked steps throws.
@@ -91,7 +91,7 @@ namespace AldaVio
 
         private void OnClosingSaveSettings(object sender, CancelEventArgs e)
         {
-            ApplyButtonMap(barManager, this, workspace);
+            barManager.Init(this, workspace);
         }
 
         private void HandleIdleEvent(object sender, EventArgs e)
@@ -111,22 +111,22 @@ namespace AldaVio
         /// </summary>
         private void UpdateStatusBarText(object sender, EventArgs e)
         {
-            Equipment tse = null;
+            Equipment equipment = null;
 
             RefreshEquipmentDetails();
 
-            tse = equipmentBindingSource2.Current as Equipment;
+            equipment = equipmentBindingSource2.Current as Equipment;
 
             // Without a name or a manufacturer there is nothing to build the caption from. The
             // status bar and caption keep their previous text.
-            if (tse == null || tse.EquipmentName == null || tse.UpToManufacturersByFKManufacturer == null)
+            if (equipment == null || equipment.EquipmentName == null || equipment.UpToManufacturersByFKManufacturer == null)
                 return;
 
-            SetControlText(this, string.Format((string)LookupString(ResourceLookup.StringTable.GetString(36170)),
-                tse.UpToManufacturersByFKManufacturer.ManufacturerName, tse.EquipmentName, tse.es.Connection.Name, GetProductName()));
+            this.Text = string.Format(ResourceLookup.StringTable.GetString(36170),
+                equipment.UpToManufacturersByFKManufacturer.ManufacturerName, equipment.EquipmentName, equipment.es.Connection.Name, Application.ProductName);
 
-            SetSbText(string.Format((string)LookupString(ResourceLookup.StringTable.GetString(36234)),
-                tse.EquipmentName.ToString(), tse.InputsCollectionByFKEquip.Count.ToString(), tse.OutputsCollectionByFkEquipment.Count.ToString()));
+            SetSbText(string.Format(ResourceLookup.StringTable.GetString(36234),
+                equipment.EquipmentName.ToString(), equipment.InputsCollectionByFKEquip.Count.ToString(), equipment.OutputsCollectionByFkEquipment.Count.ToString()));
 
             // The signal grids are initialised only when selectAllCheck is checked. The signals
             // tab is focused first and the equipment tab is then restored, so the user's view does
@@ -134,16 +134,16 @@ namespace AldaVio
             if (!selectAllCheck.Checked)
                 return;
 
-            FocusControl(signalsTabPage);
+            signalsTabPage.Focus();
             inputsGrid.ForceInitialize();
             outputsGrid.ForceInitialize();
-            FocusControl(equipmentTabPage);
-            SetTimerEnabled(previewTimer, true);
+            equipmentTabPage.Focus();
+            previewTimer.Enabled = true;
         }
 
         private void OnRefreshRequested(object sender, EventArgs e)
         {
-            CloseForm(this);
+            this.Close();
         }
 
         /// <summary>
@@ -161,9 +161,9 @@ namespace AldaVio
             {
                 equipmentBindingSource2.ResetBindings(true);
                 BindPropertyGrids();
-                DoEvents();
+                Application.DoEvents();
                 ConfigureEquipmentColumns();
-                DoEvents();
+                Application.DoEvents();
 
                 selObj = new DisplayPropertyInfo(PresetModes.UserValues);
                 propertyGrid.SelectedObject = selObj;
@@ -178,11 +178,11 @@ namespace AldaVio
             bodyColorButtonEdit.ButtonClick += new ButtonPressedEventHandler(OnBodyColorButtonPressed);
 
             BindSignalAndConnectorLists();
-            DoEvents();
+            Application.DoEvents();
             symbolBindingSource.CurrentItemChanged += new EventHandler(OnSelectedObjectChanged);
 
             if (editMode == EquipmentLibraryEditModes.Standard)
-                SetTimerEnabled(refreshTimer, true);
+                refreshTimer.Enabled = true;
 
             drawingControl.EnsureDocument();
             ValidateDwg.EnsureAldaVioDefaults(drawingControl.ActiveDocument, workspace.GetCommonBlocksFolder());
@@ -194,7 +194,7 @@ namespace AldaVio
             ValidateDwg.EnsureAldaVioDefaults(drawingControl2.ActiveDocument, workspace.GetCommonBlocksFolder());
             drawingControl2.ActiveDocument.ShowUCSAxis = false;
             drawingControl2.ActiveDocument.EnableToolTips = false;
-            DoEvents();
+            Application.DoEvents();
 
             // Outside Standard mode the library setup runs synchronously on the UI thread. In
             // Standard mode it goes to libraryWorker, which is started only when the worker is not
@@ -227,12 +227,12 @@ namespace AldaVio
                     throw new NullReferenceException(ResourceLookup.StringTable.GetString(36496));
                 selObj.CreationMode = CreationModes.FunctionalBlock;
             }
-            DoEvents();
+            Application.DoEvents();
 
             // If the setting is missing or unparsable, int.TryParse writes 0 to the out value. The
             // preset 1 is then lost, and previews stay off.
             previewMode = 1;
-            int.TryParse((string)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36620),
+            int.TryParse(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36620),
                 ResourceLookup.StringTable.GetString(36662)), out previewMode);
 
             if (previewMode != 0)
@@ -251,23 +251,23 @@ namespace AldaVio
             // bool.TryParse likewise sets the value to false on failure. A non-boolean setting
             // therefore disables the symbol worker even though the default passed in is true.
             runSymbolWorker = true;
-            bool.TryParse((string)GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36668),
+            bool.TryParse(SettingsUtilities.GetProjectSetting(SettingsPaths.Application, ResourceLookup.StringTable.GetString(36668),
                 true.ToString()), out runSymbolWorker);
 
             if (runSymbolWorker)
                 symbolWorker.RunWorkerAsync();
 
-            DoEvents();
+            Application.DoEvents();
             ApplyPaletteSettings();
 
             equipmentGridView.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(OnFocusedRowChangedNoOp);
             equipmentGridView.SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(OnSelectionChangedNoOp);
-            SetTimerEnabled(startupTimer, true);
+            startupTimer.Enabled = true;
 
             // OnSelectedObjectChanged ignores symbol changes until this point. This keeps the
             // bindings made during loading from switching the creation mode.
             IsLocked = true;
-            DoEvents();
+            Application.DoEvents();
         }
 
         /// <summary>
@@ -304,29 +304,29 @@ namespace AldaVio
         /// </summary>
         private void BindSignalAndConnectorLists()
         {
-            SignalTypesCollection tseBlock = new SignalTypesCollection();
-            ConnectorsCollection tseConnectors;
+            SignalTypesCollection signalTypes = new SignalTypesCollection();
+            ConnectorsCollection connectors;
 
             // For signal types table
-            tseBlock.es.Connection.Name = ((esConnectionElement)GetEquipmentConnection(workspace)).Name;
-            tseBlock.QueryReset();
-            tseBlock.LoadAll();
-            tseBlock.Sort = ResourceLookup.StringTable.GetString(36702);
+            signalTypes.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
+            signalTypes.QueryReset();
+            signalTypes.LoadAll();
+            signalTypes.Sort = ResourceLookup.StringTable.GetString(36702);
 
             // The data source is cleared first so the bound controls drop the old collection
             // before the new one is attached.
-            SetDataSource(signalTypesSource, null);
-            signalTypesSource.DataSource = tseBlock;
+            signalTypesSource.DataSource = null;
+            signalTypesSource.DataSource = signalTypes;
 
             // For connectors table
-            tseConnectors = new ConnectorsCollection();
-            tseConnectors.es.Connection.Name = ((esConnectionElement)GetEquipmentConnection(workspace)).Name;
-            tseConnectors.QueryReset();
-            tseConnectors.LoadAll();
-            tseConnectors.Sort = ResourceLookup.StringTable.GetString(36722);
+            connectors = new ConnectorsCollection();
+            connectors.es.Connection.Name = workspace.GlobalEquipmentConnection.Name;
+            connectors.QueryReset();
+            connectors.LoadAll();
+            connectors.Sort = ResourceLookup.StringTable.GetString(36722);
 
-            SetDataSource(connectorsSource, null);
-            SetDataSource(connectorsSource, tseConnectors);
+            connectorsSource.DataSource = null;
+            connectorsSource.DataSource = connectors;
         }
 
         /// <summary>
@@ -334,10 +334,10 @@ namespace AldaVio
         /// </summary>
         private void BindGridSources()
         {
-            SetDataSource(shapesBindingSource, stockShapes);
+            shapesBindingSource.DataSource = stockShapes;
             shapesGrid.DataSource = shapesBindingSource;
 
-            SetDataSource(symbolBindingSource, equipmentList);
+            symbolBindingSource.DataSource = equipmentList;
             symbolGrid.DataSource = symbolBindingSource;
         }
 
@@ -360,8 +360,8 @@ namespace AldaVio
 
         internal void ResetTabSelection()
         {
-            SetControlEnabled(addButton2, true);
-            SetControlVisible(optionsPanel, false);
+            addButton2.Enabled = true;
+            optionsPanel.Visible = false;
             creationModeGroup.SelectedIndex = 0;
         }
 
@@ -384,7 +384,7 @@ namespace AldaVio
         /// </summary>
         private void DrawColumnHeaderCustom(object sender, ColumnHeaderCustomDrawEventArgs e)
         {
-            DrawColumnHeader(e);
+            GridPainting.DrawColumnHeader(e);
             e.Handled = true;
         }
 
