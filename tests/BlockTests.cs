@@ -25,10 +25,7 @@ namespace AldaVio.Tests
         private static Workspace GetWorkspace()
         {
             if (workspace == null)
-            {
-                SettingsUtilities.CreatePathsAndFilesIfNotFound();
                 workspace = new Workspace(new string[0]);
-            }
             return workspace;
         }
 
@@ -195,7 +192,6 @@ namespace AldaVio.Tests
             vdBlock rack = source.Blocks.Add("rack12");
             rack.Entities.AddItem(new vdLine(new gPoint(0, 0), new gPoint(19, 0)));
             Assert.True(source.CommandAction.CmdWriteBlock("rack12", new gPoint(0, 0), Path.Combine(folder, "rack12.vdml")));
-            SettingsUtilities.CreateSupportPathsFile();
             Paths.SetSupportPath("PathBlkTest", folder);
             BlockJob job = new BlockJob(UniqueType(), UniqueType());
             job.Display.CreationMode = CreationModes.MechanicalFrontElevation;

@@ -19,6 +19,8 @@ namespace AldaVio.Tests
             string common = Paths.GetCommonAldaVioFolderPath();
             string workDir = Path.Combine(Path.GetTempPath(), "aldavio-start-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(workDir);
+            // Other tests write single support paths; the start must write the defaults itself.
+            File.Delete(Path.Combine(common, "SupportPaths.xml"));
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AldaVio.exe");
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\"") { WorkingDirectory = workDir, UseShellExecute = false, RedirectStandardError = true };
             using (Process process = Process.Start(info))

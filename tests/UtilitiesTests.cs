@@ -151,7 +151,6 @@ namespace AldaVio.Tests
         public void SupportPathsTurnIntoFullPathsAndBack()
         {
             string folder = Path.Combine(Path.GetTempPath(), "blk-support-" + Guid.NewGuid().ToString("N"));
-            SettingsUtilities.CreateSupportPathsFile();
             Paths.SetSupportPath("PathBlkUtil", folder);
             EquipmentLibraryHelpers helpers = new EquipmentLibraryHelpers(null);
             string stored = "%PathBlkUtil%" + Path.DirectorySeparatorChar + "blocks" + Path.DirectorySeparatorChar + "rack.vdml";
